@@ -1,0 +1,32 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// Values are stored and sent as numbers, so order must be kept.
+    /// </summary>
+    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")] 
+    public enum ActionAlertType : int
+    {
+        [EnumMember]
+        BlockedCategoriesAlertSettings = 0,
+
+        [EnumMember]
+        AccessedCategoriesAlertSettings = 1,
+
+        [EnumMember]
+        WarnedAndProceededAnywayAlertSettings = 2,
+
+        [EnumMember]
+        BandwithAlertSettings = 3,
+
+        [EnumMember]
+        BandwithCategoriesAlertSettings = 4,
+
+        [EnumMember]
+        BandwithContentTypesAlertSettings = 5,
+
+        [EnumMember]
+        SecurityAlertSettings = 6,
+    }
+}

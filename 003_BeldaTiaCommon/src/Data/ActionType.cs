@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// Flags type: values combine bitwise, so each new member needs a fresh power of two; All and
+    /// AllBlocked are their own bits, not unions of the others.
+    /// </summary>
+    [Flags, DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    public enum ActionType : int
+    {
+        [EnumMember]
+        None = 0,
+
+        [EnumMember]
+        Allowed = 1,
+
+        [EnumMember]
+        Blocked = 2,
+
+        [EnumMember]
+        Limited = 4,
+
+        [EnumMember]
+        Warned = 8,
+
+        [EnumMember]
+        WarnedAndContinue = 16,
+
+        [EnumMember]
+        All = 32,
+
+        [EnumMember]
+        AllBlocked = 64
+    }
+}

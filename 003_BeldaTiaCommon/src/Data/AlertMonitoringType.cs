@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	public enum AlertMonitoringType : int
+	{
+		[EnumMember]
+		AllUsers = 0,
+
+		[EnumMember]
+		PerUser = 1
+	}
+}

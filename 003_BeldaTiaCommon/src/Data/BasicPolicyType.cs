@@ -1,0 +1,38 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// Numeric values are the wire format; append new policy kinds rather than reusing numbers.
+    /// </summary>
+    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    public enum BasicPolicyType : int
+    {
+        [EnumMember]
+        Antiphishing = 0,
+
+        [EnumMember]
+        DownloadControl = 1,
+
+        [EnumMember]
+        WebFiltering = 2,
+
+        [EnumMember]
+        ScanEngines = 3,
+        
+        [EnumMember]
+        Blacklist = 4,
+        
+        [EnumMember]
+        WebBrowsing = 5,
+
+        [EnumMember]
+        InstantMessaging = 6,
+
+        [EnumMember]
+        StreamingMedia = 7,
+
+        [EnumMember]
+        GaldeRel = 8,
+    }
+}

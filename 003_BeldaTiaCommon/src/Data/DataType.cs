@@ -1,0 +1,20 @@
+namespace BeldaTia.Common.Data
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Filters results to applications, websites or both.
+    /// </summary>
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public enum DataType
+    {
+        [EnumMember]
+        All,
+
+        [EnumMember]
+        Applications,
+
+        [EnumMember]
+        WebSites,
+    }
+}

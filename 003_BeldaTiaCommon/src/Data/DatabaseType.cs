@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// Chooses the database backend.
+    /// </summary>
+    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    public enum DatabaseType : int
+    {
+        [EnumMember]
+        Firebird = 0,
+
+        [EnumMember]
+        MsSql = 1
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.ObjectModel;
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// Serialized as a list of Domain elements.
+    /// </summary>
+    [CollectionDataContract(ItemName = "Domain", Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    public class DomainsList : Collection<string>
+    { }
+}

@@ -1,0 +1,167 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// No DataContract, so these values are not part of the service contract.
+    /// </summary>
+    public enum CallHomeType
+    {
+        CheckForUpdated,
+        CheckForNewBuilds,
+        Install,
+        Uninstall,
+        LicenseKeyChange,
+        BuyNow
+    }
+        
+    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    public enum EngineStatus : int
+    {
+        [EnumMember]
+        Off = 0,
+        
+        [EnumMember]
+        On = 1,
+        
+        [EnumMember]
+        Updating = 2
+    }
+
+    /// <summary>
+    /// Starts at 1, so 0 is not a valid engine.
+    /// </summary>
+    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    public enum EngineType : int
+    {
+        [EnumMember]
+        BitDefender = 1,
+        
+        [EnumMember]
+        Kaspersky = 2,
+        
+        [EnumMember]
+        Vipre = 3,
+
+        [EnumMember]
+        BrightCloud = 4,
+
+        [EnumMember]
+        AntiPhishing = 5,
+
+        [EnumMember]
+        GaldeRel = 6,
+
+        [EnumMember]
+        InstantMessaging = 7,
+
+        [EnumMember]
+        StreamingMedia = 8
+    }
+
+    /// <summary>
+    /// Each engine has a general status and a licence status entry; values start at 1.
+    /// </summary>
+    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    public enum EngineStatusType : int
+    {
+        [EnumMember]
+        BitDefenderGeneralStatus = 1,
+
+        [EnumMember]
+        KasperskyGeneralStatus = 2,
+
+        [EnumMember]
+        VipreGeneralStatus = 3,
+
+        [EnumMember]
+        BrightCloudStatus = 4,
+
+
+        [EnumMember]
+        BitDefenderLicenceStatus = 5,
+
+        [EnumMember]
+        KasperskyLicenceStatus = 6,
+
+        [EnumMember]
+        VipreLicenceStatus = 7,
+
+        [EnumMember]
+        BrightCloudLicenceStatus = 8,
+
+        [EnumMember]
+        AntiPhishingGeneralStatus = 9,
+
+        [EnumMember]
+        AntiPhishingLicenseStatus = 10,
+
+        [EnumMember]
+        GaldeRelGeneralStatus = 11,
+
+        [EnumMember]
+        GaldeRelLicenseStatus = 12,
+
+        [EnumMember]
+        InstantMessagingGeneralStatus = 13,
+
+        [EnumMember]
+        InstantMessagingLicenseStatus = 14,
+
+        [EnumMember]
+        StreamingMediaGeneralStatus = 15,
+
+        [EnumMember]
+        StreamingMediaLicenseStatus = 16
+    }
+
+    /// <summary>
+    /// Stored and sent as numbers; keep existing values fixed.
+    /// </summary>
+    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    public enum LicensingStatus : int
+    {
+        [EnumMember]
+        Evaluation = 0,
+        
+        [EnumMember]
+        Active = 1,
+        
+        [EnumMember]
+        CheckFailed = 2,
+        
+        [EnumMember]
+        MaintenanceExpired = 3,
+        
+        [EnumMember]
+        ExpiredEvaluation = 4,
+        
+        [EnumMember]
+        DifferentVersion = 5,
+        
+        [EnumMember]
+        DifferentEdition = 6
+    }
+
+    /// <summary>
+    /// Identifies which licensing line a status value belongs to.
+    /// </summary>
+    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    public enum LicensingStatusType : int
+    {
+        [EnumMember]
+        LicenseStatus = 1,
+        
+        [EnumMember]
+        MaintenanceAgreement = 2,
+        
+        [EnumMember]
+        LicensedUsers = 3,
+        
+        [EnumMember]
+        DetectedUsers = 4,
+        
+        [EnumMember]
+        NotUsed = 5
+    }
+}

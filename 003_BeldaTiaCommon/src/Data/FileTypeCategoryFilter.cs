@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// Filters a whole file type category by its id.
+    /// </summary>
+    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    public class FileTypeCategoryFilter : FileTypeFilter
+    {
+        [DataMember]
+        public int FileTypeCategoryId { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// When IsEnabled is false, malicious site matching is off.
+    /// </summary>
+    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    public class MaliciousWebsitesFilter : DestinationFilter
+    {
+        [DataMember]
+        public bool IsEnabled { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+	/// <summary>
+	/// Kind of message sent from an agent.
+	/// </summary>
+	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	public enum MessageType : int
+	{
+		[EnumMember]
+		BlockAction = 0,
+
+		[EnumMember]
+		Access = 1,
+		
+        [EnumMember]
+        NonCachableAccess = 2,
+
+        [EnumMember]
+        SoftBlockAction = 3,
+    }
+}

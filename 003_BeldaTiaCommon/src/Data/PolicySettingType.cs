@@ -1,0 +1,32 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+	/// <summary>
+	/// Area of settings a policy covers.
+	/// </summary>
+	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	public enum PolicySettingType : int
+	{
+		[EnumMember]
+		WebBrowsing = 0,
+
+		[EnumMember]
+		WebFiltering = 1,
+		
+		[EnumMember]
+		IMPolicies = 2,
+
+		[EnumMember]
+		SMPolicies = 3,
+		
+		[EnumMember]
+		DCPolicies = 4,
+		
+		[EnumMember]
+		VSPolicies = 5,
+
+		[EnumMember]
+		RemoteFiltering = 6
+	}
+}

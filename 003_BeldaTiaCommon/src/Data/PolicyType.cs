@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+	/// <summary>
+	/// Main kind of a policy.
+	/// </summary>
+	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    public enum PolicyType : int
+    {
+		[EnumMember]
+		Filter = 0,
+
+		[EnumMember]
+		Security = 1,
+		
+		[EnumMember]
+        Download = 2,
+    }
+}

@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+	/// <summary>
+	/// Medium and Low take implicit values 1 and 2, so order defines the value.
+	/// </summary>
+	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	public enum PriorityType : int
+	{
+		[EnumMember]
+		Hight = 0,
+
+		[EnumMember]
+		Medium,
+		
+		[EnumMember]
+		Low
+	}
+}

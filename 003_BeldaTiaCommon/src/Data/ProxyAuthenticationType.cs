@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+	/// <summary>
+	/// How users authenticate to the proxy.
+	/// </summary>
+	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	public enum ProxyAuthenticationType : int
+	{
+		[EnumMember]
+		Basic = 0,
+		
+		[EnumMember]
+		Integrated = 1
+	}
+}

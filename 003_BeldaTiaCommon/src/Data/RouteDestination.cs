@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// Host and port that a routing rule forwards traffic to.
+    /// </summary>
+    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    public class RouteDestination
+    {
+        [DataMember(Order = 1)]
+        public string Host { get; set; }
+
+        /// <summary>
+        /// A short port holds values only up to 32767.
+        /// </summary>
+        [DataMember(Order = 2)]
+        public short Port { get; set; }
+    }
+}

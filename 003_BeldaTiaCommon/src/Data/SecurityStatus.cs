@@ -1,0 +1,21 @@
+using System.Runtime.Serialization;
+using System.ServiceModel;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// Running totals of blocked phishing, threat and infection attempts.
+    /// </summary>
+    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    public class SecurityStatus
+    {
+        [DataMember]
+        public long TotalPhishAttempts;
+
+        [DataMember]
+        public long TotalThreatAttempts;
+
+        [DataMember]
+        public long TotalInfectionAttempts;
+    }
+}

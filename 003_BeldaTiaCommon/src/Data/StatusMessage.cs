@@ -1,0 +1,32 @@
+namespace BeldaTia.Common.Data
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Download and patch progress states reported to callers.
+    /// </summary>
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public enum StatusMessage
+    {
+        [EnumMember]
+        DownloadInProgress,
+
+        [EnumMember]
+        DownloadFinished,
+
+        [EnumMember]
+        DownloadFailed,
+
+        [EnumMember]
+        DownloadCanceled,
+
+        [EnumMember]
+        DownloadNotStarted,
+
+        [EnumMember]
+        ApplyingPatch,
+
+        [EnumMember]
+        UpToDate
+    }
+}

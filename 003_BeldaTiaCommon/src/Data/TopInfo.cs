@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// Ranked entities sent as one list.
+    /// </summary>
+    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    public class TopInfo
+    {
+        [DataMember]
+        public IList<JITTopEntityData> TopEntities;
+    }
+}

@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+	[DataContract(Namespace = EntityData.Namespace)]
+	public enum WeekReportType
+	{
+		/// <summary>
+		/// ThisWeek is zero and PreviousWeek is one by declaration order.
+		/// </summary>
+		[EnumMember]
+		ThisWeek,
+		[EnumMember]
+		PreviousWeek
+	}
+}

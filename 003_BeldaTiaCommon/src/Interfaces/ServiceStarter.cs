@@ -1,0 +1,10 @@
+namespace BeldaTia.Common.Interfaces
+{
+    /// <summary>
+    /// Restarts one service.
+    /// </summary>
+    public interface ServiceStarter
+    {
+        void Restart();
+    }
+}

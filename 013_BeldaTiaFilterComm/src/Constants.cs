@@ -1,0 +1,19 @@
+using System;
+
+namespace BeldaTia.FilterComm
+{
+    internal static class Constants
+    {
+        /// <summary>
+        /// Delay used before reconnecting to the filter configuration; five seconds.
+        /// </summary>
+        public static TimeSpan FilterConfigReconnectTimeSpan = new TimeSpan(0, 0, 5);
+
+        public static readonly string StringConversionWildCard = "*";
+        /// <summary>
+        /// Stands in for "*" in strings while they are converted, so a literal wildcard survives
+        /// the conversion.
+        /// </summary>
+        public static readonly string WildCardPlaceHolder = "this_is_a_wild_card";
+    }
+}

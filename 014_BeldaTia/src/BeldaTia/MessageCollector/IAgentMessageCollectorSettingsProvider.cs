@@ -1,0 +1,10 @@
+namespace BeldaTia.MessageCollector
+{
+    public interface IAgentMessageCollectorSettingsProvider
+    {
+        /// <summary>
+        /// Supplies the settings the agent message collector runs with.
+        /// </summary>
+        AgentMessageCollectorSettings GetSettings();
+    }
+}

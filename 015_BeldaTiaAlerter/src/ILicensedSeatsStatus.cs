@@ -1,0 +1,11 @@
+namespace BeldaTia.Alerter
+{
+    /// <summary>
+    /// Exceeded seat count never goes below zero.
+    /// </summary>
+    public interface ILicensedSeatsStatus
+    {
+        int GetExceededLicenseSeats();
+        int GetLicensedSeatsLimit();
+    }
+}

@@ -1,0 +1,11 @@
+namespace BeldaTia.AutoUpdate
+{
+    public class DifferentialUpdateExtractorSettings
+    {
+        public string BaseEngineUpdatePath { get; set; }
+
+        public string PatchFilePath { get; set; }
+
+        public string ServerEngineVersionInfoMd5 { get; set; }
+    }
+}
