@@ -80,5 +80,10 @@ namespace BeldaTia.Common
 		public const string CentralProcessorName = "ProcessorNameString";
 
 		public const int WaitForWebServerProcessStopMS = 5000;
+
+		/// <summary>
+		/// How long a service in a start or stop pending state is waited for.
+		/// </summary>
+		public static readonly System.TimeSpan WaitIntervalToChangePendingState = System.TimeSpan.FromSeconds(30);
 	}
 }

@@ -118,6 +118,27 @@ namespace BeldaTia.Scheduler
             }
         }
 
+        /// <summary>
+        /// Replaces the task's trigger by one that repeats every interval counted from lastRun;
+        /// the action and state are kept.
+        /// </summary>
+        public void UpdateTask(int taskId, TimeSpan interval, DateTime lastRun)
+        {
+            UpdateTask(taskId, new CustomTimeTrigger { RunAt = lastRun.Add(interval), RunEvery = interval });
+        }
+
+        /// <summary>
+        /// The time the task runs next, or DateTime.MinValue for an unknown id.
+        /// </summary>
+        public DateTime GetNextUpdateRunAt(int taskId)
+        {
+            lock (syncObject)
+            {
+                Task task;
+                return scheduledTasks.TryGetValue(taskId, out task) ? task.Trigger.RunAt : DateTime.MinValue;
+            }
+        }
+
         public void RemoveTask(int taskId)
         {
             using (new ActivityTracerScope(Log.Trace, "Removing scheduler task"))

@@ -355,31 +355,31 @@ namespace BeldaTia.Scheduler
         {
             bool triggerOnWeekday = false;
 
-            if (dateTime.DayOfWeek == DayOfWeek.Monday && (trigger.DaysOfWeek & WeekDays.Monday) == WeekDays.Monday)
+            if (dateTime.DayOfWeek == DayOfWeek.Monday && (trigger.DaysOfWeek & DaysOfTheWeek.Monday) == DaysOfTheWeek.Monday)
             {
                 triggerOnWeekday = true;
             }
-            else if (dateTime.DayOfWeek == DayOfWeek.Tuesday && (trigger.DaysOfWeek & WeekDays.Tuesday) == WeekDays.Tuesday)
+            else if (dateTime.DayOfWeek == DayOfWeek.Tuesday && (trigger.DaysOfWeek & DaysOfTheWeek.Tuesday) == DaysOfTheWeek.Tuesday)
             {
                 triggerOnWeekday = true;
             }
-            else if (dateTime.DayOfWeek == DayOfWeek.Wednesday && (trigger.DaysOfWeek & WeekDays.Wednesday) == WeekDays.Wednesday)
+            else if (dateTime.DayOfWeek == DayOfWeek.Wednesday && (trigger.DaysOfWeek & DaysOfTheWeek.Wednesday) == DaysOfTheWeek.Wednesday)
             {
                 triggerOnWeekday = true;
             }
-            else if (dateTime.DayOfWeek == DayOfWeek.Thursday && (trigger.DaysOfWeek & WeekDays.Thursday) == WeekDays.Thursday)
+            else if (dateTime.DayOfWeek == DayOfWeek.Thursday && (trigger.DaysOfWeek & DaysOfTheWeek.Thursday) == DaysOfTheWeek.Thursday)
             {
                 triggerOnWeekday = true;
             }
-            else if (dateTime.DayOfWeek == DayOfWeek.Friday && (trigger.DaysOfWeek & WeekDays.Friday) == WeekDays.Friday)
+            else if (dateTime.DayOfWeek == DayOfWeek.Friday && (trigger.DaysOfWeek & DaysOfTheWeek.Friday) == DaysOfTheWeek.Friday)
             {
                 triggerOnWeekday = true;
             }
-            else if (dateTime.DayOfWeek == DayOfWeek.Saturday && (trigger.DaysOfWeek & WeekDays.Saturday) == WeekDays.Saturday)
+            else if (dateTime.DayOfWeek == DayOfWeek.Saturday && (trigger.DaysOfWeek & DaysOfTheWeek.Saturday) == DaysOfTheWeek.Saturday)
             {
                 triggerOnWeekday = true;
             }
-            else if (dateTime.DayOfWeek == DayOfWeek.Sunday && (trigger.DaysOfWeek & WeekDays.Sunday) == WeekDays.Sunday)
+            else if (dateTime.DayOfWeek == DayOfWeek.Sunday && (trigger.DaysOfWeek & DaysOfTheWeek.Sunday) == DaysOfTheWeek.Sunday)
             {
                 triggerOnWeekday = true;
             }
@@ -391,51 +391,51 @@ namespace BeldaTia.Scheduler
         {
             bool triggerOnMonth = false;
 
-            if (dateTime.Month == 1 && (trigger.MonthsOfYear & MonthsOfYear.January) == MonthsOfYear.January)
+            if (dateTime.Month == 1 && (trigger.MonthsOfYear & MonthsOfTheYear.January) == MonthsOfTheYear.January)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 2 && (trigger.MonthsOfYear & MonthsOfYear.February) == MonthsOfYear.February)
+            else if (dateTime.Month == 2 && (trigger.MonthsOfYear & MonthsOfTheYear.February) == MonthsOfTheYear.February)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 3 && (trigger.MonthsOfYear & MonthsOfYear.March) == MonthsOfYear.March)
+            else if (dateTime.Month == 3 && (trigger.MonthsOfYear & MonthsOfTheYear.March) == MonthsOfTheYear.March)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 4 && (trigger.MonthsOfYear & MonthsOfYear.April) == MonthsOfYear.April)
+            else if (dateTime.Month == 4 && (trigger.MonthsOfYear & MonthsOfTheYear.April) == MonthsOfTheYear.April)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 5 && (trigger.MonthsOfYear & MonthsOfYear.May) == MonthsOfYear.May)
+            else if (dateTime.Month == 5 && (trigger.MonthsOfYear & MonthsOfTheYear.May) == MonthsOfTheYear.May)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 6 && (trigger.MonthsOfYear & MonthsOfYear.June) == MonthsOfYear.June)
+            else if (dateTime.Month == 6 && (trigger.MonthsOfYear & MonthsOfTheYear.June) == MonthsOfTheYear.June)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 7 && (trigger.MonthsOfYear & MonthsOfYear.July) == MonthsOfYear.July)
+            else if (dateTime.Month == 7 && (trigger.MonthsOfYear & MonthsOfTheYear.July) == MonthsOfTheYear.July)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 8 && (trigger.MonthsOfYear & MonthsOfYear.August) == MonthsOfYear.August)
+            else if (dateTime.Month == 8 && (trigger.MonthsOfYear & MonthsOfTheYear.August) == MonthsOfTheYear.August)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 9 && (trigger.MonthsOfYear & MonthsOfYear.September) == MonthsOfYear.September)
+            else if (dateTime.Month == 9 && (trigger.MonthsOfYear & MonthsOfTheYear.September) == MonthsOfTheYear.September)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 10 && (trigger.MonthsOfYear & MonthsOfYear.October) == MonthsOfYear.October)
+            else if (dateTime.Month == 10 && (trigger.MonthsOfYear & MonthsOfTheYear.October) == MonthsOfTheYear.October)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 11 && (trigger.MonthsOfYear & MonthsOfYear.November) == MonthsOfYear.November)
+            else if (dateTime.Month == 11 && (trigger.MonthsOfYear & MonthsOfTheYear.November) == MonthsOfTheYear.November)
             {
                 triggerOnMonth = true;
             }
-            else if (dateTime.Month == 12 && (trigger.MonthsOfYear & MonthsOfYear.December) == MonthsOfYear.December)
+            else if (dateTime.Month == 12 && (trigger.MonthsOfYear & MonthsOfTheYear.December) == MonthsOfTheYear.December)
             {
                 triggerOnMonth = true;
             }

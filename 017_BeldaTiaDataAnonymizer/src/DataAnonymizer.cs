@@ -76,7 +76,7 @@ namespace BeldaTia.DataAnonymizer
                             anonymizedString = AnonymizeUser(name);
                             break;
 
-                        case EntityType.IPAddress:
+                        case EntityType.IP:
                             anonymizedString = AnonymizeIP(name);
                             break;
 
@@ -164,7 +164,7 @@ namespace BeldaTia.DataAnonymizer
                         deAnonymizedString = DeAnonymizeUser(name, setNameIfNotFound);
                         break;
 
-                    case EntityType.IPAddress:
+                    case EntityType.IP:
                         deAnonymizedString = DeAnonymizeIP(name, setNameIfNotFound);
                         break;
 
@@ -203,7 +203,7 @@ namespace BeldaTia.DataAnonymizer
                     Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "Anonimized user: {0}", anonymizedString);
                     break;
 
-                case EntityType.IPAddress:
+                case EntityType.IP:
                     anonymizedString = string.Format(Resources.DataAnonymizerIp, lastIPEntityId++);
                     Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "Anonimized IP: {0}", anonymizedString);
                     break;
@@ -308,7 +308,7 @@ namespace BeldaTia.DataAnonymizer
             // The same case-insensitive reuse applies to IP strings as to user names.
             if (!ipEntities.ContainsKey(name))
             {
-                ipEntities.Add(name, GetAnonimizedString(EntityType.IPAddress, name));
+                ipEntities.Add(name, GetAnonimizedString(EntityType.IP, name));
             }
 
             return ipEntities[name];

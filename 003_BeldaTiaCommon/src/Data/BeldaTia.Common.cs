@@ -470,6 +470,9 @@ namespace BeldaTia.Common.Data
         [DataMember]
         public DateTime MaintenanceStartDate;
 
+        [DataMember]
+        public LicensingLimitations Limitations;
+
     }
 
     [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
@@ -659,12 +662,12 @@ namespace BeldaTia.Common.Data
         [DataMember]
         public string DatabaseName { get; set; }
         /// <summary>
-        /// For MSAccess only the embedded file path is meaningful, so only that is printed; every
+        /// For the embedded database only the embedded file path is meaningful, so only that is printed; every
         /// other database type prints the server connection details.
         /// </summary>
         public override string ToString()
         {
-            if (DatabaseType == DatabaseType.MSAccess)
+            if (DatabaseType == DatabaseType.Firebird)
             {
                 return string.Format("EmbededDatabasePath: {0}", EmbededDatabasePath);
             }

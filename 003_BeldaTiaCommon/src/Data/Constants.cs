@@ -53,6 +53,7 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]Engine,
 		[EnumMemberAttribute ()]User,
 		[EnumMemberAttribute ()]SearchTermLog,
+		[EnumMemberAttribute ()]SharedFolderPath,
 	}
 
 	[DataContractAttribute (Namespace="http://www.landetro.com/WebMonitor/Services/")]

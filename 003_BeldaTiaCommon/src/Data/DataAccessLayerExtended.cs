@@ -229,6 +229,11 @@ namespace BeldaTia.Common.Data
 	public class EntityData
 	{
 		/// <summary>
+		/// The data-contract namespace of the services' data, for contracts that name it by reference.
+		/// </summary>
+		public const string Namespace = "http://www.landetro.com/WebMonitor/Services/";
+
+		/// <summary>
 		/// Any section may be null; nothing here requires them to be set.
 		/// </summary>
 		[DataMember]

@@ -56,7 +56,10 @@ namespace BeldaTia.Common.Data
         InstantMessaging = 7,
 
         [EnumMember]
-        StreamingMedia = 8
+        StreamingMedia = 8,
+
+        [EnumMember]
+        Patch = 9
     }
 
     /// <summary>

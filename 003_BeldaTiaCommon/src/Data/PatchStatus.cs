@@ -15,6 +15,9 @@ namespace BeldaTia.Common.Data
         Applied,
 
         [EnumMember]
-        ApplyFailed
+        ApplyFailed,
+
+        [EnumMember]
+        Downloaded
     }
 }

@@ -78,12 +78,8 @@ namespace BeldaTia.Common.Diagnostics
         /// </summary>
         public override void Close()
         {
-            // The stream closes first so the file can be moved; a full file is then rotated.
+            // Closing disposes the stream, and Dispose rotates a full file.
             base.Close();
-            if (this.Length >= this.maxLogFileSize)
-            {
-                BackUp();
-            }
         }
 
         /// <summary>
@@ -91,10 +87,12 @@ namespace BeldaTia.Common.Diagnostics
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            // Close and Dispose can both run for one stream, so the size check and BackUp may
-            // happen on each.
+            // The size is read while the stream is open; the stream closes first so the file can
+            // be moved, and a full file is then rotated. A closed stream can't seek, so a second
+            // dispose does nothing.
+            bool isFull = this.CanSeek && this.Length >= this.maxLogFileSize;
             base.Dispose(disposing);
-            if (this.Length >= this.maxLogFileSize)
+            if (isFull)
             {
                 BackUp();
             }

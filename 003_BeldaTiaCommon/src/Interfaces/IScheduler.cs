@@ -1,3 +1,5 @@
+using System;
+
 namespace BeldaTia.Common.Interfaces
 {
 	public interface IScheduler
@@ -11,6 +13,16 @@ namespace BeldaTia.Common.Interfaces
 		/// action and state are optional here, as they are when adding a task.
 		/// </summary>
 		void UpdateTask(int taskId, Trigger trigger, TriggerAction action = null, object state = null);
+
+		/// <summary>
+		/// The task then repeats every interval counted from lastRun, with its action and state.
+		/// </summary>
+		void UpdateTask(int taskId, TimeSpan interval, DateTime lastRun);
+
+		/// <summary>
+		/// The time the task runs next.
+		/// </summary>
+		DateTime GetNextUpdateRunAt(int taskId);
 
 		void RemoveTask(int taskId);
 

@@ -349,7 +349,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to group_### (generated automatically).
+        ///   Looks up a localized string similar to group_{0} (generated automatically).
         /// </summary>
         public static string DataAnonymizerGroup {
             get {
@@ -358,7 +358,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 0.0.0.0.
+        ///   Looks up a localized string similar to 0.0.0.{0}.
         /// </summary>
         public static string DataAnonymizerIp {
             get {
@@ -367,7 +367,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to user_### (generated automatically).
+        ///   Looks up a localized string similar to user_{0} (generated automatically).
         /// </summary>
         public static string DataAnonymizerUser {
             get {

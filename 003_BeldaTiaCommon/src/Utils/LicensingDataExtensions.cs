@@ -35,7 +35,7 @@ namespace BeldaTia.Common.Utils
 
         public static List<EngineType> GetValidControllableEngines(this LicensingInformation information)
         {
-            return information.GetValidEngines().Where(engine => engine != EngineType.PatchFiles).ToList();
+            return information.GetValidEngines().Where(engine => engine != EngineType.Patch).ToList();
         }
 
         public static List<EngineType> GetNotLicensedEngines(this LicensingChangeArgs args)

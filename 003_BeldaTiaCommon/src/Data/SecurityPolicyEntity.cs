@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace BeldaTia.Common.Data
+{
+    /// <summary>
+    /// Scanning settings of a virus scanning policy for one file type.
+    /// </summary>
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public class SecurityPolicyEntity
+    {
+        [DataMember]
+        public FileType FileType { get; set; }
+
+        [DataMember]
+        public PolicyAction PolicyAction { get; set; }
+
+        [DataMember]
+        public bool IsScanned { get; set; }
+
+        [DataMember]
+        public bool ShowDownloadWindow { get; set; }
+    }
+}
