@@ -25,7 +25,7 @@ namespace BeldaTia.ConfigManager
                 { FinalAction.Allow, new RuleActionAllow() },
                 { FinalAction.Block, new RuleActionBlock() },
                 { FinalAction.Warn, new RuleActionWarn() },
-                { FinalAction.Unknown, null }
+                { FinalAction.None, null }
             };
         }
 

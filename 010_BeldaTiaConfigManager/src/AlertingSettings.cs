@@ -11,7 +11,6 @@ using BeldaTia.Common;
 using BeldaTia.Common.Data;
 using BeldaTia.Common.Interfaces;
 using BeldaTia.Common.Utils;
-using BeldaTia.Common.Extensions;
 using BeldaTia.ConfigManager.Utilities;
 
 namespace BeldaTia.ConfigManager

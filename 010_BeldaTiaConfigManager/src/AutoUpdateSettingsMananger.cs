@@ -20,8 +20,8 @@ namespace BeldaTia.ConfigManager
     [Export(typeof(IAutoUpdateSettingsManager))]
     public class AutoUpdateSettingsMananger : IAutoUpdateSettingsManager
     {
-        private AutoUpdateSettings updateSettings;
-        private ISerializer<AutoUpdateSettings> serializer;
+        private Common.Data.AutoUpdateSettings updateSettings;
+        private ISerializer<Common.Data.AutoUpdateSettings> serializer;
         private string autoUpdateSettingsFilePath;
         /// <summary>
         /// Every access to updateSettings and every file save takes this one lock.
@@ -30,7 +30,7 @@ namespace BeldaTia.ConfigManager
         [ImportingConstructor]
         public AutoUpdateSettingsMananger(IGeneralSettings generalSettings)
         {
-            serializer = new DataContractSerializerUtility<AutoUpdateSettings>();
+            serializer = new DataContractSerializerUtility<Common.Data.AutoUpdateSettings>();
             autoUpdateSettingsFilePath = Path.Combine(generalSettings.GetApplicationDataPath(),
                 "AutoUpdateSettings.xml");
 
@@ -406,9 +406,9 @@ namespace BeldaTia.ConfigManager
         /// CLNet engine is at +5, PHP at +10, mode detection at +15, SQLi at +20, XSS at +25 and
         /// Act at +30 minutes.
         /// </summary>
-        private AutoUpdateSettings CreateDefaultAutoUpdateSettings()
+        private Common.Data.AutoUpdateSettings CreateDefaultAutoUpdateSettings()
         {
-            var settings = new AutoUpdateSettings();
+            var settings = new Common.Data.AutoUpdateSettings();
 
             settings.Engines = new List<AutoUpdateEngineData>();
             DateTime next = DateTime.Now;

@@ -272,4 +272,14 @@ namespace BeldaTia.ConfigManager
         public const string ScheduleFullActiveBeginTime = "00:00:00";
         public const string ScheduleFullActiveEndTime = "23:59:59";
     }
+
+    /// <summary>
+    /// The priorities that temporary rules are added with; a rule added with one of them is
+    /// sorted to its place at once.
+    /// </summary>
+    public enum TemporaryRulePriorities
+    {
+        PriorityForEnabling = 1,
+        PriorityForDownloading = 2
+    }
 }

@@ -16,11 +16,11 @@ namespace BeldaTia.ConfigManager {
                 case 0:
                     return WebFilteringPolicyAction.Allow;
                 case 4:
-                    return WebFilteringPolicyAction.Deny;
+                    return WebFilteringPolicyAction.Block;
                 case 2:
-                    return WebFilteringPolicyAction.BypassScans;
+                    return WebFilteringPolicyAction.Warn;
                 case 3:
-                    return WebFilteringPolicyAction.ScanOnly;
+                    return WebFilteringPolicyAction.Quarantine;
                 default:
                     throw new ArgumentOutOfRangeException("Invalid web filtering policy action - " + actionType);
             }
@@ -37,11 +37,11 @@ namespace BeldaTia.ConfigManager {
             switch (actionType) {
                 case WebFilteringPolicyAction.Allow:
                     return 0;
-                case WebFilteringPolicyAction.Deny:
+                case WebFilteringPolicyAction.Block:
                     return 4;
-                case WebFilteringPolicyAction.BypassScans:
+                case WebFilteringPolicyAction.Warn:
                     return 2;
-                case WebFilteringPolicyAction.ScanOnly:
+                case WebFilteringPolicyAction.Quarantine:
                     return 3;
                 default:
                     throw new ArgumentOutOfRangeException("Invalid web filtering policy action - " + actionType);
@@ -53,12 +53,12 @@ namespace BeldaTia.ConfigManager {
         /// </summary>
         /// <param name="entityType"></param>
         /// <returns></returns>
-        public static UserEntityType ToUserEntityType(string entityType) {
+        public static UserEntityType ToUserEntityType(this string entityType) {
             // Matching ignores case, so "IP" and "Ip" both map to Ip. A null string throws
             // NullReferenceException here before the switch is reached.
             switch (entityType.ToLowerInvariant()) {
                 case "ip":
-                    return UserEntityType.Ip;
+                    return UserEntityType.IPAddress;
                 case "user":
                     return UserEntityType.User;
                 case "group":
@@ -73,10 +73,10 @@ namespace BeldaTia.ConfigManager {
         /// </summary>
         /// <param name="entityType"></param>
         /// <returns></returns>
-        public static string UserEntityTypeToString(UserEntityType entityType) {
+        public static string UserEntityTypeToString(this UserEntityType entityType) {
             // Always writes lower case, which the reader above accepts.
             switch (entityType) {
-                case UserEntityType.Ip:
+                case UserEntityType.IPAddress:
                     return "ip";
                 case UserEntityType.User:
                     return "user";
@@ -97,13 +97,13 @@ namespace BeldaTia.ConfigManager {
             // reads as Video.
             switch (mediaType) {
                 case "1":
-                    return StreamingMediaType.Music;
+                    return StreamingMediaType.StreamingCategories;
                 case "2":
-                    return StreamingMediaType.SocialMedia;
+                    return StreamingMediaType.Applications;
                 case "3":
-                    return StreamingMediaType.Video;
+                    return StreamingMediaType.Generic;
                 default:
-                    return StreamingMediaType.Video;
+                    return StreamingMediaType.Generic;
             }
         }
 
@@ -116,11 +116,11 @@ namespace BeldaTia.ConfigManager {
             // An unknown enum value is written as "1", which reads back as Music. This differs
             // from the Video fallback used when reading.
             switch (mediaType) {
-                case StreamingMediaType.Music:
+                case StreamingMediaType.StreamingCategories:
                     return "1";
-                case StreamingMediaType.SocialMedia:
+                case StreamingMediaType.Applications:
                     return "2";
-                case StreamingMediaType.Video:
+                case StreamingMediaType.Generic:
                     return "3";
                 default:
                     return "1";
@@ -139,7 +139,7 @@ namespace BeldaTia.ConfigManager {
                     return "bitdefender";
                 case AntivirusEngine.Kaspersky:
                     return "kaspersky";
-                case AntivirusEngine.Norman:
+                case AntivirusEngine.Vipre:
                     return "norman";
                 default:
                     throw new ArgumentOutOfRangeException("Invalid AntivirusEngine value: " + engine);
@@ -149,20 +149,20 @@ namespace BeldaTia.ConfigManager {
         /// <summary>
         /// Only "2" means Block. Every other string, including null, "0" and "1", reads as LogOnly.
         /// </summary>
-        public static PolicyAction ToPolicyAction(string action) {
+        public static PolicyAction ToPolicyAction(this string action) {
             if (action == "2")
                 return PolicyAction.Block;
             else
-                return PolicyAction.LogOnly;            
+                return PolicyAction.Allow;            
         }
 
         /// <summary>
         /// Writes "0" or "2", both of which round-trip through ToPolicyAction. Other PolicyAction
         /// values are stored as "0" and so read back as LogOnly.
         /// </summary>
-        public static string PolicyActionToString(PolicyAction action) {
+        public static string PolicyActionToString(this PolicyAction action) {
             switch (action) {
-                case PolicyAction.LogOnly:
+                case PolicyAction.Allow:
                     return "0";
                 case PolicyAction.Block:
                     return "2";
@@ -171,7 +171,7 @@ namespace BeldaTia.ConfigManager {
             }
         }
 
-        public static BrowsingPolicyTimePeriod ToBrowsingPolicyTimePeriod(string period) {
+        public static BrowsingPolicyTimePeriod ToBrowsingPolicyTimePeriod(this string period) {
             // Matching ignores case, so "DAY" is accepted. A null period throws
             // NullReferenceException.
             switch (period.ToLowerInvariant()) {
@@ -203,14 +203,14 @@ namespace BeldaTia.ConfigManager {
             }
         }
 
-        public static PolicyAction ToDownloadControlPolicyAction(int actionType) {
+        public static PolicyAction ToDownloadControlPolicyAction(this int actionType) {
             // Download-control codes share 0/2/3 with other tables but map differently: here 2 is
             // RemoveObject and 3 is RemoveVirus. In the security mapping below, RemoveVirus is 1.
             switch (actionType) {
                 case 0:
-                    return PolicyAction.LogOnly;
+                    return PolicyAction.Allow;
                 case 2:
-                    return PolicyAction.RemoveObject;
+                    return PolicyAction.Block;
                 case 3:
                     return PolicyAction.RemoveVirus;
                 default:
@@ -218,11 +218,11 @@ namespace BeldaTia.ConfigManager {
             }
         }
 
-        public static int ToDownloadControlPolicyAction(PolicyAction actionType) {
+        public static int ToDownloadControlPolicyAction(this PolicyAction actionType) {
             switch (actionType) {
-                case PolicyAction.LogOnly:
+                case PolicyAction.Allow:
                     return 0;
-                case PolicyAction.RemoveObject:
+                case PolicyAction.Block:
                     return 2;
                 case PolicyAction.RemoveVirus:
                     return 3;
@@ -242,11 +242,11 @@ namespace BeldaTia.ConfigManager {
             // there.
             switch (actionType) {
                 case 0:
-                    return PolicyAction.LogOnlyVirus;
+                    return PolicyAction.Allow;
                 case 1:
                     return PolicyAction.RemoveVirus;
                 case 2:
-                    return PolicyAction.RemoveObject;
+                    return PolicyAction.Block;
                 default:
                     throw new ArgumentOutOfRangeException("Invalid virus scanning policy action - " + actionType);
             }
@@ -259,11 +259,11 @@ namespace BeldaTia.ConfigManager {
         /// <returns></returns>
         public static int ToSecurityPolicyAction(PolicyAction actionType) {
             switch (actionType) {
-                case PolicyAction.LogOnlyVirus:
+                case PolicyAction.Allow:
                     return 0;
                 case PolicyAction.RemoveVirus:
                     return 1;
-                case PolicyAction.RemoveObject:
+                case PolicyAction.Block:
                     return 2;
                 default:
                     throw new ArgumentOutOfRangeException("Invalid virus scanning policy action - " + actionType);
@@ -370,7 +370,7 @@ namespace BeldaTia.ConfigManager {
             switch (type) {
                 case ProxyAuthenticationType.Basic:
                     return "Basic";
-                case ProxyAuthenticationType.Negotiate:
+                case ProxyAuthenticationType.Integrated:
                     return "Negotiate";
                 default:
                     return "None";
@@ -383,7 +383,7 @@ namespace BeldaTia.ConfigManager {
         /// </summary>
         public static ProxyAuthenticationType StringToAuthenticationType(String type) {
             if (String.Compare(type, "Negotiate", true) == 0)
-                return ProxyAuthenticationType.Negotiate;
+                return ProxyAuthenticationType.Integrated;
             return ProxyAuthenticationType.Basic;
         }
 
@@ -393,9 +393,9 @@ namespace BeldaTia.ConfigManager {
         /// </summary>
         public static X509ContentType SslCertificateTypeToX509ContentType(SslCertificateType type) {
             switch (type) {
-                case SslCertificateType.X509Certificate:
+                case SslCertificateType.Cert:
                     return X509ContentType.Cert;
-                case SslCertificateType.Pkcs12Certificate:
+                case SslCertificateType.Pfx:
                     return X509ContentType.Pfx;
                 default:
                     throw new ArgumentOutOfRangeException("Invalid SslCertificateType - " + type);
@@ -406,23 +406,23 @@ namespace BeldaTia.ConfigManager {
             // Stored quarantine policies use the numbers 109 to 111. Any other number throws.
             switch (policyType) {
                 case 109:
-                    return PolicyType.SourceQuarantine;
+                    return PolicyType.Filter;
                 case 110:
-                    return PolicyType.ProtocolQuarantine;
+                    return PolicyType.Security;
                 case 111:
-                    return PolicyType.DownloadedFileQuarantine;
+                    return PolicyType.Download;
                 default:
                     throw new ArgumentOutOfRangeException("Invalid Quarantine PolicyType value - " + policyType);
             }
         }
 
-        public static int QuarantinePolicyTypeToInt32(PolicyType policyType) {
+        public static int QuarantinePolicyTypeToInt32(this PolicyType policyType) {
             switch (policyType) {
-                case PolicyType.SourceQuarantine:
+                case PolicyType.Filter:
                     return 109;
-                case PolicyType.ProtocolQuarantine:
+                case PolicyType.Security:
                     return 110;
-                case PolicyType.DownloadedFileQuarantine:
+                case PolicyType.Download:
                     return 111;
                 default:
                     throw new ArgumentOutOfRangeException("Invalid Quarantine PolicyType value - " + policyType);

@@ -18,12 +18,12 @@ namespace BeldaTia.ConfigManager
                                 RuleInfo = new RuleInfo()
                                                {
                                                    Id = new Guid("3A36D601-BE4D-4BEC-890C-64D53553F661"),
-                                                   Behavior = RuleBehavior.ALLOW,
+                                                   Behavior = RuleBehavior.Default,
                                                    Name = ConfigManager.Properties.Resources.DefaultRuleName,
                                                    IsEnabled = true,
                                                    Priority = int.MaxValue
                                                },
-                                Action = FinalAction.ALLOW,
+                                Action = FinalAction.Allow,
                                 Actions = new List<ExecutableAction>()
                                               {
                                                   new LogAction()

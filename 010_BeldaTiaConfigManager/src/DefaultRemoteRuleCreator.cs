@@ -15,12 +15,12 @@ namespace BeldaTia.ConfigManager
                                 RuleInfo = new RuleInfo()
                                                {
                                                    Id = new Guid("F1D7A4EB-8147-49DA-9581-F24CD059236F"),
-                                                   Behavior = RuleBehavior.ALLOW,
+                                                   Behavior = RuleBehavior.Default,
                                                    Name = ConfigManager.Properties.Resources.DefaultRuleName,
                                                    IsEnabled = true,
                                                    Priority = int.MaxValue
                                                },
-                                Action = FinalAction.ALLOW,
+                                Action = FinalAction.Allow,
                             };
 
             return rule;

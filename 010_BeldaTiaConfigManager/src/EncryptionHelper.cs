@@ -100,6 +100,26 @@ namespace BeldaTia.ConfigManager
         }
 
         /// <summary>
+        /// invokes EncryptionModule.dll to decrypt the given text
+        /// </summary>
+        /// <param name="textToBeDecrypted">Text to be decrypted</param>
+        /// <returns>Decrypted text value</returns>
+        public static string EncryptionModuleDecrypt(string textToBeDecrypted)
+        {
+            string decryptedText = "";
+            if (!String.IsNullOrWhiteSpace(textToBeDecrypted))
+            {
+                // Access EncryptionModule.dll.
+                string encryptorPath = Path.Combine(new GeneralSettings().GetApplicationPath(), "EncryptionModule.dll");
+                Assembly encryptionModuleAssembly = Assembly.LoadFrom(encryptorPath);
+                object[] args = new object[] { textToBeDecrypted };
+                decryptedText = encryptionModuleAssembly.GetType("EncryptionModule.Encrypter").GetMethod("Decrypt").Invoke(null, args).ToString();
+            }
+
+            return decryptedText;
+        }
+
+        /// <summary>
         /// Sha1 Encode a value
         /// </summary>
         /// <param name="password">Text to be encoded</param>

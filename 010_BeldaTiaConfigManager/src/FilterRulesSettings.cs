@@ -246,7 +246,7 @@ namespace BeldaTia.ConfigManager
         {
             foreach (var ruleInfo in rulesSettings.GetRulesInfo())
             {
-                if(ruleInfo.Behavior == RuleBehavior.Temporary)
+                if(ruleInfo.Behavior == RuleBehavior.TemporaryAllow)
                 {
                     var ruleToCheck = rulesSettings.GetRuleById(ruleInfo.Id);
                     // A temporary rule is assumed to carry a Source list with an expiry filter;

@@ -129,6 +129,16 @@ namespace BeldaTia.ConfigManager
             Commit(newRulesList);
         }
 
+        /// <summary>
+        /// Builds the license-exception rule from the given sources and adds it, or replaces the
+        /// one there is, with priority 0.
+        /// </summary>
+        public void AddOrUpdateLicenseExcepted(IEnumerable<SourceFilter> sourceFilter)
+        {
+            hasLicenseExceptionRule = true;
+            AddOrUpdateRuleWithPriority((Rule)(GenericRule)new LicenseExceptedRule(sourceFilter).Build(), priority: 0);
+        }
+
         public Rule GetLicenseExceptedRule()
         {
             return GetRuleById(licenseExceptionGuid);
@@ -165,7 +175,7 @@ namespace BeldaTia.ConfigManager
                 Rule rule = rules[i];
                 // OneCycleInactivating rules keep their stored priority; every other rule takes
                 // its one-based position, so with three rules the third gets 3.
-                rule.RuleInfo.Priority = (rules[i].RuleInfo.Behavior == RuleBehavior.OneCycleInactivating) ? rules[i].RuleInfo.Priority : i + 1;
+                rule.RuleInfo.Priority = (rules[i].RuleInfo.Behavior == RuleBehavior.Default) ? rules[i].RuleInfo.Priority : i + 1;
             }
         }
 
@@ -218,7 +228,7 @@ namespace BeldaTia.ConfigManager
                 // An id that is no longer stored means the caller's list is out of date.
                 throw new RulesOutOfDateException();
             }
-            rule.RuleInfo.Priority = (rule.RuleInfo.Behavior == RuleBehavior.OneCycleInactivating) ? rule.RuleInfo.Priority : index + 1;
+            rule.RuleInfo.Priority = (rule.RuleInfo.Behavior == RuleBehavior.Default) ? rule.RuleInfo.Priority : index + 1;
             newRulesList.Add(rule);
         }
 

@@ -6,12 +6,8 @@ using BeldaTia.Common;
 using BeldaTia.Common.Data;
 using BeldaTia.Common.Interfaces;
 using BeldaTia.Common.Utils;
-using BeldaTia.Common.Serviceability;
 using System.ComponentModel;
 using System.Diagnostics;
-using CertificateManager;
-using BeldaTia.Common.DataAccess;
-using BeldaTia.Common.Interfaces.DataAccess;
 using System.Data.SQLite;
 
 
@@ -115,15 +111,15 @@ namespace BeldaTia.ConfigManager
         }
 
 
-        internal string GetApplicationPath()
+        public string GetApplicationPath()
         {
-             var rh = new RegistryHelper();
+             var rh = new Common.Utils.RegistryHelper();
             return rh.GetValue("SOFTWARE\\LANDETRO\\WebMonitor", "Path");
         }
 
-        internal string GetApplicationDataPath()
+        public string GetApplicationDataPath()
         {
-             var rh = new RegistryHelper();
+             var rh = new Common.Utils.RegistryHelper();
             return rh.GetValue("SOFTWARE\\LANDETRO\\WebMonitor", "DataPath");
         }
 
@@ -143,7 +139,7 @@ namespace BeldaTia.ConfigManager
                 applicationInfo.LicenseKey = ConfigHelper.GetItemValue("Lic_Key");
                 applicationInfo.ProductVersion = ConfigHelper.GetItemValue("Version");
                 
-                var rsh = new RegistryHelper();
+                var rsh = new Common.Utils.RegistryHelper();
                 string versionType = rsh.GetValue("SOFTWARE\\LANDETRO\\WebMonitor", "WMonVer");
 
                 // Throws if the registry value is missing; an unrecognised value throws
@@ -152,13 +148,13 @@ namespace BeldaTia.ConfigManager
                 switch (versionType.ToLowerInvariant())
                 {
                     case "net":
-                        applicationInfo.VersionType = BeldaTiaVersionType.x86;
+                        applicationInfo.VersionType = BeldaTiaVersionType.Standalone;
                         break;
                     case "x64":
-                        applicationInfo.VersionType = BeldaTiaVersionType.x64;
+                        applicationInfo.VersionType = BeldaTiaVersionType.Standalone;
                         break;
                     case "isa":
-                        applicationInfo.VersionType = BeldaTiaVersionType.ISAAPP;
+                        applicationInfo.VersionType = BeldaTiaVersionType.ISA2006;
                         break;
                     default:
                         throw new ArgumentOutOfRangeException("Invalid WebMonitor version type - " + versionType);
@@ -410,7 +406,7 @@ namespace BeldaTia.ConfigManager
         public NotificationsSettingsData GetAlertingSettings()
         {
             var n = new NotificationsSettings();
-            return n.GetNotifications();
+            return n.GetNotificationsSettings();
         }
 
         /// <summary>
@@ -421,7 +417,7 @@ namespace BeldaTia.ConfigManager
         public bool SetAlertingSettings(NotificationsSettingsData settings)
         {
             var n = new NotificationsSettings();
-            return n.SetNotifications(settings);
+            return n.SetNotificationsSettings(settings);
         }
 
         /// <summary>
@@ -564,7 +560,7 @@ namespace BeldaTia.ConfigManager
                 }
 
                 // set username for embedded
-                if (databaseSettings.DatabaseType == DatabaseType.Embedded)
+                if (databaseSettings.DatabaseType == DatabaseType.Firebird)
                 {
                     // For an embedded database the user name always becomes SYSDBA, whatever the
                     // file says, and also when the file could not be read and defaults were
@@ -646,7 +642,7 @@ namespace BeldaTia.ConfigManager
 
             // For an embedded database the cached password is overwritten, so any decrypted value
             // loaded from the file is replaced here and stays replaced in the cache.
-            if (databaseSettings.DatabaseType == DatabaseType.Embedded)
+            if (databaseSettings.DatabaseType == DatabaseType.Firebird)
             {
                 databaseSettings.Password = "masterkey";
             }
@@ -663,7 +659,7 @@ namespace BeldaTia.ConfigManager
 
         public DataImporterStatusType GetDalUpdateStatus()
         {
-            DataImporterStatusType ret = DataImporterStatusType.Normal;
+            DataImporterStatusType ret = DataImporterStatusType.NotStarted;
             
             var rez = ConfigHelper.GetItemIntValue("DalUpdateStatus");
 
@@ -705,6 +701,19 @@ namespace BeldaTia.ConfigManager
         /// <summary>
         /// Save search terms monitorings settings
         /// </summary>
+        /// <summary>
+        /// The search settings together: safe search from its Config item and the monitoring
+        /// settings; nothing stores the encrypted Google search switch, so it stays unset.
+        /// </summary>
+        public SearchTermsSettingsData GetSearchTermsSettingsData()
+        {
+            return new SearchTermsSettingsData
+            {
+                SafeSearchSettings = new SafeSearchSettingsData { IsSafeSearchEnabled = this.GetSafeSearchState() },
+                SearchTermsMonitoringSettings = this.GetSearchTermsMonitoringSettings()
+            };
+        }
+
         public bool SetSearchTermsMonitoringSettings(SearchTermsMonitoringSettings settings)
         {
 

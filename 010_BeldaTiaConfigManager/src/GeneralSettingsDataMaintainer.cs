@@ -36,9 +36,9 @@ namespace BeldaTia.ConfigManager
                 // A Running status with no queued job means the import was cut off by a stop or
                 // crash; it is marked Failed so it does not stay Running forever. A pending job
                 // means the import will resume, so its status is left alone.
-                if (dalUpdateStatus == DataImporterStatusType.Running && !this.DataImporter.IsAnyJobPending())
+                if (dalUpdateStatus == DataImporterStatusType.InProgress && !this.DataImporter.IsAnyJobPending())
                 {
-                    this.GeneralSettings.SetDalUpdateStatus(DataImporterStatusType.Failed);
+                    this.GeneralSettings.SetDalUpdateStatus(DataImporterStatusType.ErrorOccured);
                 }
             }
         }

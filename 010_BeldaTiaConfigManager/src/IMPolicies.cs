@@ -91,7 +91,7 @@ namespace BeldaTia.ConfigManager
                                 // Later rows for the same policy map a null user name to an empty
                                 // string and a null type to Undefined. The first row above does no
                                 // such check.
-                                var user = new UserEntity { Value = reader["userName"] is System.DBNull ? "" : reader["userName"].ToString(), EntityType = reader["userType"] is System.DBNull ? UserEntityType.Undefined : reader["userType"].ToString().ToUserEntityType() };
+                                var user = new UserEntity { Value = reader["userName"] is System.DBNull ? "" : reader["userName"].ToString(), EntityType = reader["userType"] is System.DBNull ? UserEntityType.User : reader["userType"].ToString().ToUserEntityType() };
                                 newUsers.Add(user);
                             }
                         }

@@ -21,7 +21,7 @@ namespace BeldaTia.ConfigManager
             var result = new Rule();
             result.RuleInfo = new RuleInfo
             {
-                Behavior = RuleBehavior.Allow,
+                Behavior = RuleBehavior.AlwaysAllow,
                 Id = System.Guid.Parse("7445A679-C3DD-45FE-8BDF-A5C694AFA139"),
                 IsEnabled = sourceFilter.Count() > 0 ? true : false,
                 Name = "license excepted users",

@@ -1,13 +1,16 @@
+using System.ComponentModel.Composition;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
+using BeldaTia.Common.Interfaces;
 
 namespace BeldaTia.ConfigManager
 {
-    class NotificationsSettings
+    [Export(typeof(INotificationsSettings))]
+    public class NotificationsSettings : INotificationsSettings
     {
         /// <summary>
         /// The real password is never sent to clients; this placeholder stands in for it, and
@@ -15,7 +18,7 @@ namespace BeldaTia.ConfigManager
         /// </summary>
         private const string DummyPassword = "<DummyPassword>";
 
-        public NotificationsSettingsData GetNotifications()
+        public NotificationsSettingsData GetNotificationsSettings()
         {
             // Read but unused; the returned data always carries the placeholder instead.
             string encryptedPassword = ConfigHelper.GetItemValue("Notifications_Smtp_Password");
@@ -41,7 +44,7 @@ namespace BeldaTia.ConfigManager
             return notificationsSettingsData;
         }
 
-        public bool SetNotifications(NotificationsSettingsData settings)
+        public bool SetNotificationsSettings(NotificationsSettingsData settings)
         {
             Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "Setting notifications settings: {0}", settings);
             using (var updateHelper = new ConfigUpdateHelper())

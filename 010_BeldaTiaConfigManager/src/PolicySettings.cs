@@ -629,6 +629,18 @@ namespace BeldaTia.ConfigManager
         }
 
         /// <summary>
+        /// The stored remote rules changed: the version and data are read again on the next
+        /// request.
+        /// </summary>
+        public void OnRemoteRulesChanged()
+        {
+            lock (remoteFilteringPolicyVersionAndDataSyncObj)
+            {
+                remoteFilteringPolicyVersionAndData = null;
+            }
+        }
+
+        /// <summary>
         /// Gets the saved Remote Filtering policy data.
         /// </summary>
         /// <param name="id">ID of the Remote Filtering policy</param>

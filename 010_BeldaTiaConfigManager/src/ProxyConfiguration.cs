@@ -45,6 +45,7 @@ namespace BeldaTia.ConfigManager
         public int ExpiredCertExtendedValidityDays;
         public Boolean BlockNotYetValidCertificates;
         public Boolean CheckForCertificateRevocation;
+        public Boolean DisplayWarning;
         public List<string> DomainsExceptedFromHTTPSInspection;
         public List<string> UsersExceptedFromHTTPSInspection;
         public List<string> UserIPsExceptedFromHTTPSInspection;
@@ -190,6 +191,7 @@ namespace BeldaTia.ConfigManager
             ExpiredCertExtendedValidityDays = 0;
             BlockNotYetValidCertificates = false;
             CheckForCertificateRevocation = false;
+            DisplayWarning = false;
             DomainsExceptedFromHTTPSInspection = new List<string>();
             UserIPsExceptedFromHTTPSInspection = new List<string>();
             SslProtocolForRemoteServers = SslProtocols.Default;

@@ -144,9 +144,9 @@ namespace BeldaTia.ConfigManager
                     {
                         Name = g.Key,
                         Quarantined = g.Count(),
-                        Security = g.Count(qi => qi.PolicyType == PolicyType.SecurityRules),
-                        Filter = g.Count(qi => qi.PolicyType == PolicyType.FilteringRules),
-                        Download = g.Count(qi => qi.PolicyType == PolicyType.Downloading)
+                        Security = g.Count(qi => qi.PolicyType == PolicyType.Security),
+                        Filter = g.Count(qi => qi.PolicyType == PolicyType.Filter),
+                        Download = g.Count(qi => qi.PolicyType == PolicyType.Download)
                     })
                 .ToList();
 
@@ -375,7 +375,7 @@ namespace BeldaTia.ConfigManager
             {
                 switch(sortInfo.SortColumn)
                 {
-                    case SortColumns.Date:
+                    case SortColumns.Time:
                         // OrderBy is deferred; the sort runs when the caller enumerates the
                         // result.
                         quarantineItems = SortByDirection(quarantineItems, sortInfo.SortDirection, qi => qi.InsertionDate);

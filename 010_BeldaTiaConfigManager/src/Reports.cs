@@ -163,7 +163,7 @@ namespace BeldaTia.ConfigManager
                     // weekly; with no trigger, ScheduledRunType keeps the ReportEntry default.
                     if ((reportData.ScheduledSettings.CustomTimeTrigger != null) || (reportData.ScheduledSettings.Trigger != null))
                     {
-                        re.ScheduledRunType = ScheduledRunType.Once;
+                        re.ScheduledRunType = ScheduledRunType.RunOnce;
                     }
                     else if (reportData.ScheduledSettings.DailyTrigger != null)
                     {
@@ -232,7 +232,7 @@ namespace BeldaTia.ConfigManager
 
                     if ((reportData.ScheduledSettings.CustomTimeTrigger != null) || (reportData.ScheduledSettings.Trigger != null))
                     {
-                        re.ScheduledRunType = ScheduledRunType.Once;
+                        re.ScheduledRunType = ScheduledRunType.RunOnce;
                     }
                     else if (reportData.ScheduledSettings.DailyTrigger != null)
                     {
@@ -307,7 +307,7 @@ namespace BeldaTia.ConfigManager
                     return false;
                 }
 
-                report.ScheduledRunType = ScheduledRunType.None;
+                report.ScheduledRunType = ScheduledRunType.No;
                 BeldaTia.Common.Serializer.SerializeObjectDataContract(reportEntries, (reportFoundInDefaults) ? FilePathDefaultReports : FilePathCustomReports);
                 return true;
             }
@@ -464,11 +464,11 @@ namespace BeldaTia.ConfigManager
                 {
                     if (!data.ScheduledSettings.enabled)
                     {
-                        entry.ScheduledRunType = ScheduledRunType.None;
+                        entry.ScheduledRunType = ScheduledRunType.No;
                     }
                     else if (data.ScheduledSettings.Trigger != null)
                     {
-                        entry.ScheduledRunType = ScheduledRunType.Once;
+                        entry.ScheduledRunType = ScheduledRunType.RunOnce;
                     }
                     else if (data.ScheduledSettings.DailyTrigger != null)
                     {

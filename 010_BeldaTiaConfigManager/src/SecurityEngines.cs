@@ -50,7 +50,7 @@ namespace BeldaTia.ConfigManager
                         // loaded settings; unlike online lookup, no null check is made here.
                         this.settings.KasperskySettings.IsKasperskyEnabled = newState;
                         break;
-                    case EngineType.PhishingBlock:
+                    case EngineType.AntiPhishing:
                         this.settings.IsAntiPhishingEnabled = newState;
                         break;
                     case EngineType.GaldeRel:
@@ -81,7 +81,7 @@ namespace BeldaTia.ConfigManager
                         return this.settings.IsBitDefenderEnabled;
                     case EngineType.Kaspersky:
                         return this.settings.KasperskySettings.IsKasperskyEnabled;
-                    case EngineType.PhishingBlock:
+                    case EngineType.AntiPhishing:
                         return this.settings.IsAntiPhishingEnabled;
                     case EngineType.GaldeRel:
                         return this.settings.IsGaldeRelEnabled;

@@ -2,15 +2,19 @@ namespace BeldaTia.ConfigManager
 {
     using System;
     using System.Collections.Generic;
+    using System.ComponentModel.Composition;
     using System.IO;
     using Common;
     using Common.Data;
+    using Common.Interfaces;
 
     /// <summary>
     /// Loads the category groups once at construction and serves lookups from memory; edits to the
     /// XML file are not seen until a new instance is made.
     /// </summary>
-    public class SiteCategoryClassifier
+    [Export(typeof(ICategoryClassifier))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public class SiteCategoryClassifier : ICategoryClassifier
     {
         private List<CategoryType> classificationInfo;
 

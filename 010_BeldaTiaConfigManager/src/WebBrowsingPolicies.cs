@@ -193,7 +193,7 @@ namespace BeldaTia.ConfigManager
                     // Integer division turns bytes into whole kilobytes and drops any remainder.
                     // For example, 1,500,000 bytes gives 1464 KB.
                     result.DownloadingFilter.Value = filterData[0].Item1 / bytesInKb;
-                    result.DownloadingFilter.Units = BrowsingPolicyDataUnits.KBytes;
+                    result.DownloadingFilter.Units = BrowsingPolicyDataUnits.KB;
                     result.DownloadingFilter.Period = filterData[0].Item3.ToBrowsingPolicyTimePeriod();
 
                     // The quota is shown in the largest unit that divides it evenly. For example,
@@ -201,7 +201,7 @@ namespace BeldaTia.ConfigManager
                     // MBytes. A value of 1536 KB stays in KB.
                     if ((result.DownloadingFilter.Value % bytesInKb) == 0)
                     {
-                        result.DownloadingFilter.Units = BrowsingPolicyDataUnits.MBytes;
+                        result.DownloadingFilter.Units = BrowsingPolicyDataUnits.MB;
                         result.DownloadingFilter.Value = result.DownloadingFilter.Value / bytesInKb;
                     }
                 }
@@ -320,7 +320,7 @@ namespace BeldaTia.ConfigManager
             long bw = -1;
             long time = -1;
             // Daily is saved as the period when neither quota is set.
-            BrowsingPolicyTimePeriod period = BrowsingPolicyTimePeriod.Daily;
+            BrowsingPolicyTimePeriod period = BrowsingPolicyTimePeriod.Day;
 
             // If both filters are set, only the download quota is saved and the browsing-time
             // quota is discarded. A Value of -1 means the filter is not set.
@@ -333,7 +333,7 @@ namespace BeldaTia.ConfigManager
 
                 period = policy.DownloadingFilter.Period;
 
-                if (policy.DownloadingFilter.Units == BrowsingPolicyDataUnits.MBytes)
+                if (policy.DownloadingFilter.Units == BrowsingPolicyDataUnits.MB)
                 {
                     bw *= bytesInKb;
                 }
@@ -359,7 +359,7 @@ namespace BeldaTia.ConfigManager
                 command.Parameters.AddWithValue("@time_threshold", time);
                 command.Parameters.AddWithValue("@period", ConversionMethods.ToString(period));
 
-                command.LogCommandInfo("ExecuteNonQuery ");
+                SQLiteDbHelper.LogCommandInfo("ExecuteNonQuery ", command);
                 command.ExecuteNonQuery();
             }
         }
@@ -383,7 +383,7 @@ namespace BeldaTia.ConfigManager
                 {
                     command.Parameters["@url"].Value = url;
 
-                    command.LogCommandInfo("ExecuteNonQuery ");
+                    SQLiteDbHelper.LogCommandInfo("ExecuteNonQuery ", command);
                     command.ExecuteNonQuery();
                 }
             }
@@ -408,7 +408,7 @@ namespace BeldaTia.ConfigManager
                 {
                     command.Parameters["@cat_url"].Value = site;
 
-                    command.LogCommandInfo("ExecuteNonQuery ");
+                    SQLiteDbHelper.LogCommandInfo("ExecuteNonQuery ", command);
                     command.ExecuteNonQuery();
                 }
 
@@ -430,7 +430,7 @@ namespace BeldaTia.ConfigManager
 
                     command.Parameters["@cat_url"].Value = newCategoryName; 
                     
-                    command.LogCommandInfo("ExecuteNonQuery ");
+                    SQLiteDbHelper.LogCommandInfo("ExecuteNonQuery ", command);
                     command.ExecuteNonQuery();
                 }
             }
@@ -444,7 +444,7 @@ namespace BeldaTia.ConfigManager
             {
                 command.Parameters.AddWithValue("@parent", id.ToString());
 
-                command.LogCommandInfo("ExecuteNonQuery ");
+                SQLiteDbHelper.LogCommandInfo("ExecuteNonQuery ", command);
                 command.ExecuteNonQuery();
             }
         }
@@ -457,7 +457,7 @@ namespace BeldaTia.ConfigManager
             {
                 command.Parameters.AddWithValue("@parent", id.ToString());
 
-                command.LogCommandInfo("ExecuteNonQuery ");
+                SQLiteDbHelper.LogCommandInfo("ExecuteNonQuery ", command);
                 command.ExecuteNonQuery();
             }
         }
@@ -475,7 +475,7 @@ namespace BeldaTia.ConfigManager
                 if ("All users".Equals(usersList[itr].Value, StringComparison.InvariantCultureIgnoreCase))
                 {
                     usersList[itr].Value = "any";
-                    usersList[itr].EntityType = UserEntityType.Any;
+                    usersList[itr].EntityType = UserEntityType.Group;
                 }
             }
 

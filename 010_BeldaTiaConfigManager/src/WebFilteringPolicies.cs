@@ -158,7 +158,7 @@ namespace BeldaTia.ConfigManager
                         // entity not found in the database, must be initialized with respective priority
                         WebFilteringPolicyEntity unclassifiedEntity = new WebFilteringPolicyEntity()
                         {
-                            PolicyAction = WebFilteringPolicyAction.Deny,
+                            PolicyAction = WebFilteringPolicyAction.Block,
                             Priority = -1, // not-specified
                             Value = new Category()
                             {
@@ -376,7 +376,7 @@ namespace BeldaTia.ConfigManager
                 // Reassigns priorities on the caller's own entities: Deny becomes 0 (an exception,
                 // highest priority) and every other action becomes 1. The loop below refines this,
                 // so the two passes must stay in this order.
-                if (aux.PolicyAction == WebFilteringPolicyAction.Deny)
+                if (aux.PolicyAction == WebFilteringPolicyAction.Block)
                 {
                     // exceptions are set on priority 0 - highest priority
                     aux.Priority = 0;

@@ -98,9 +98,9 @@ namespace BeldaTia.ConfigManager
                                             {
                                                 switch (groupByColumn)
                                                 {
-                                                    case QuotaFilterGroupByColumn.User:
+                                                    case QuotaFilterGroupByColumn.UserName:
                                                         return qi.UserName;
-                                                    case QuotaFilterGroupByColumn.Type:
+                                                    case QuotaFilterGroupByColumn.ThresholdType:
                                                         return qi.ThresholdType.ToString();
                                                     default:
                                                         // Thrown lazily, while ToList runs the grouping, and
@@ -277,19 +277,19 @@ namespace BeldaTia.ConfigManager
             {
                 switch (sortInfo.SortColumn)
                 {
-                    case SortColumns.Type:
+                    case SortColumns.ThresholdType:
                         quotaItems = SortByDirection(quotaItems, sortInfo.SortDirection, fi => fi.ThresholdType);
                         break;
                     case SortColumns.ThresholdValue:
                         quotaItems = SortByDirection(quotaItems, sortInfo.SortDirection, fi => fi.Threshold);
                         break;
-                    case SortColumns.LastThresholdValue:
+                    case SortColumns.CurrentThresholdValue:
                         quotaItems = SortByDirection(quotaItems, sortInfo.SortDirection, fi => fi.CurrentThreshold);
                         break;
                     case SortColumns.UserName:
                         quotaItems = SortByDirection(quotaItems, sortInfo.SortDirection, fi => fi.UserName);
                         break;
-                    case SortColumns.PolicyName:
+                    case SortColumns.Policy:
                         quotaItems = SortByDirection(quotaItems, sortInfo.SortDirection, fi => fi.PolicyName);
                         break;
                     default:
@@ -368,10 +368,10 @@ namespace BeldaTia.ConfigManager
                 // is.
                 switch (securityPol.DownloadingFilter.Units)
                 {
-                    case BrowsingPolicyDataUnits.KBytes:
+                    case BrowsingPolicyDataUnits.KB:
                         threshold = ConvertKbToMb(securityPol.DownloadingFilter.Value);
                         break;
-                    case BrowsingPolicyDataUnits.MBytes:
+                    case BrowsingPolicyDataUnits.MB:
                         threshold = securityPol.DownloadingFilter.Value;
                         break;
                 }

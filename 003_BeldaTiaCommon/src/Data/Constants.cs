@@ -24,11 +24,13 @@ namespace BeldaTia.Common.Data
 	}
 
 	/// <summary>
-	/// Only one member, which has the implicit value 0 and so is also the default of any unset
-	/// field of this type.
+	/// WebFiltering has the implicit value 0 and so is also the default of any unset field of this
+	/// type. The names are written as the type of agent rules, so they must not change.
 	/// </summary>
 	public enum RuleType {
 		WebFiltering,
+		Destination,
+		Url,
 	}
 
 	/// <summary>
@@ -198,6 +200,8 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]ThresholdValue,
 		[EnumMemberAttribute ()]Version,
 		[EnumMemberAttribute ()]LastRequest,
+		// Read by the DAL and the config manager; not on the wire.
+		UserName = User,
 	}
 
 	[DataContractAttribute (Namespace="http://www.landetro.com/WebMonitor/Services/")]
@@ -205,6 +209,10 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]SortDefault,
 		[EnumMemberAttribute ()]SortAscending,
 		[EnumMemberAttribute ()]SortDescending,
+		// Shorter names read by the DAL, config manager and alerter; not on the wire.
+		None = SortDefault,
+		Ascending = SortAscending,
+		Descending = SortDescending,
 	}
 
 	[DataContractAttribute (Namespace="http://www.landetro.com/WebMonitor/Services/")]
@@ -284,6 +292,7 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]User,
 		[EnumMemberAttribute ()]Group,
 		[EnumMemberAttribute ()]IPAddress,
+		[EnumMemberAttribute ()]Domain,
 	}
 
 	[DataContractAttribute (Namespace="http://www.landetro.com/WebMonitor/Services/")]

@@ -59,7 +59,28 @@ namespace BeldaTia.Common.Data
         StreamingMedia = 8,
 
         [EnumMember]
-        Patch = 9
+        Patch = 9,
+
+        [EnumMember]
+        WebGrade = 10,
+
+        [EnumMember]
+        CLNetEngine = 11,
+
+        [EnumMember]
+        PhpEngine = 12,
+
+        [EnumMember]
+        GenXALLModeDetection = 13,
+
+        [EnumMember]
+        GenXSQLiEngine = 14,
+
+        [EnumMember]
+        GenXXSSEngine = 15,
+
+        [EnumMember]
+        ActEngine = 16
     }
 
     /// <summary>

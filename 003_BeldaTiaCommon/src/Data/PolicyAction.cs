@@ -28,5 +28,8 @@ namespace BeldaTia.Common.Data
 
 	    [EnumMember]
         AccessRequest = 6,
+
+		[EnumMember]
+        RemoveVirus = 7,
     };
 }

@@ -27,6 +27,15 @@ namespace BeldaTia.Common.Data
 		VSPolicies = 5,
 
 		[EnumMember]
-		RemoteFiltering = 6
+		RemoteFiltering = 6,
+
+		// Names the config manager reads; not on the wire.
+		WebBrowsingControl = WebBrowsing,
+		WebFilteringControl = WebFiltering,
+		IMControl = IMPolicies,
+		StreamingMediaControl = SMPolicies,
+		DownloadControl = DCPolicies,
+		SecurityControl = VSPolicies,
+		RemoteFilteringControl = RemoteFiltering
 	}
 }

@@ -27,6 +27,17 @@ namespace BeldaTia.Common.Data
         ApplyingPatch,
 
         [EnumMember]
-        UpToDate
+        UpToDate,
+
+        [EnumMember]
+        CheckingForUpdate,
+
+        /// <summary>
+        /// Idle: waiting for the engine's next scheduled check.
+        /// </summary>
+        [EnumMember]
+        SettingTimer,
+
+        Downloading = DownloadInProgress
     }
 }

@@ -12,6 +12,9 @@ namespace BeldaTia.Common.Interfaces
 		AccessControlData GetAccessControlData();
 		bool UpdateAccessControlData(AccessControlData data);
         ApplicationInfo GetApplicationInfo();
+        string GetApplicationPath();
+        string GetApplicationDataPath();
+        SearchTermsSettingsData GetSearchTermsSettingsData();
         bool GetSafeSearchState();
         bool SetSafeSearchState(bool newState);
         string GetLicenseKey();

@@ -103,6 +103,10 @@ namespace BeldaTia.Common.Interfaces
 		/// Remote filtering policies come with a version alongside their data.
 		/// </summary>
 		RemoteFilteringPolicyVersionAndData GetRemoteFilteringPolicyVersionAndData();
+		/// <summary>
+		/// Called when the stored remote rules change, so the version and data are read again.
+		/// </summary>
+		void OnRemoteRulesChanged();
 		RemoteFilteringPolicyData GetRemoteFilteringPolicy(Guid id);
 		/// <summary>
 		/// Builds remote filtering policy data from existing web filtering policy data.

@@ -160,21 +160,21 @@ namespace BeldaTia.ConfigManager.Agents
             {
                 switch (sortInfo.SortColumn)
                 {
-                    case SortColumns.AgentID:
+                    case SortColumns.ID:
                         agentsInfo = SortByDirection(
                             agentsInfo,
                             sortInfo.SortDirection,
                             fi => fi.ID
                             );
                         break;
-                    case SortColumns.AgentIP:
+                    case SortColumns.IP:
                         agentsInfo = SortByDirection(
                             agentsInfo,
                             sortInfo.SortDirection,
                             fi => fi.IP
                             );
                         break;
-                    case SortColumns.AgentLastRequest:
+                    case SortColumns.LastRequest:
                         agentsInfo = SortByDirection(
                             agentsInfo,
                             sortInfo.SortDirection,
@@ -182,7 +182,7 @@ namespace BeldaTia.ConfigManager.Agents
                             );
                         break;
                     // Version sorts by Version, then Build, so 3/12 comes before 3/100 ascending.
-                    case SortColumns.AgentVersion:
+                    case SortColumns.Version:
                         agentsInfo = SortByDirection(
                             agentsInfo,
                             sortInfo.SortDirection,
@@ -208,7 +208,7 @@ namespace BeldaTia.ConfigManager.Agents
             IOrderedEnumerable<TSource> result = null;
             switch (sortDirection)
             {
-                case SortOrder.ASCENDING:
+                case SortOrder.SortAscending:
                     result = filterItems.OrderBy(keySelector);
                     if (subsequentKeySelector != null)
                     {
@@ -216,14 +216,14 @@ namespace BeldaTia.ConfigManager.Agents
                     }
                     break;
                 // UNSORTED still orders ascending by the column, the same as ASCENDING.
-                case SortOrder.UNSORTED:
+                case SortOrder.SortDefault:
                     result = filterItems.OrderBy(keySelector);
                     if (subsequentKeySelector != null)
                     {
                         result = result.ThenBy(subsequentKeySelector);
                     }
                     break;
-                case SortOrder.DESCENDING:
+                case SortOrder.SortDescending:
                     result = filterItems.OrderByDescending(keySelector);
                     if (subsequentKeySelector != null)
                     {

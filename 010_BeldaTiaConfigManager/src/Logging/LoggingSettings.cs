@@ -47,7 +47,7 @@ namespace BeldaTia.ConfigManager.Logging
             {
                 loggingOptions = new LoggingOptions
                                      {
-                                         Status = LoggingStatus.LogAllSites,
+                                         Status = LoggingStatus.Enabled,
                                          ExcludedEntities = Enumerable.Empty<LoggingEntity>(),
                                          ExcludedCategories = Enumerable.Empty<string>(),
                                          ExcludedDomains = Enumerable.Empty<string>(),

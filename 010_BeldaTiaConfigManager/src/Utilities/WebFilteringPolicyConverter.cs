@@ -46,9 +46,9 @@ namespace BeldaTia.ConfigManager.Utilities
 				case WebFilteringPolicyAction.Allow:
 					return RemoteFilteringPolicyAction.Allow;
 				// Both Reauth and Validate map to ReAuth.
-				case WebFilteringPolicyAction.Reauth:
-				case WebFilteringPolicyAction.Validate:
-					return RemoteFilteringPolicyAction.ReAuth;
+				case WebFilteringPolicyAction.Warn:
+				case WebFilteringPolicyAction.Quarantine:
+					return RemoteFilteringPolicyAction.Warn;
 				case WebFilteringPolicyAction.Block:
 					return RemoteFilteringPolicyAction.Block;
 				default:

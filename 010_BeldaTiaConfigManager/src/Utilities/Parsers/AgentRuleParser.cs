@@ -153,7 +153,7 @@ namespace BeldaTia.ConfigManager.Utilities.Parsers
 
             var categoryCondition = new ReputationCondition
             {
-                Operator = ReputationOperator.GreaterThan,
+                Operator = ReputationOperator.BiggerThan,
                 Value = (ushort)(policy.WebGradeReputation.ThresholdIndex + 1)
             };
 

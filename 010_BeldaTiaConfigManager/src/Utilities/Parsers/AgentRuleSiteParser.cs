@@ -29,7 +29,7 @@ namespace BeldaTia.ConfigManager.Utilities.Parsers
             // A leading asterisk marks the rule as a wildcard domain match; every other value
             // matches the host exactly. The asterisk itself is stripped later, so only this flag
             // carries the intent.
-            var firstCharacterOperator = site.StartsWith(Constants.UriWildcard) ? StringOperator.Wildcard : StringOperator.Is;
+            var firstCharacterOperator = site.StartsWith(Constants.UriWildcard) ? StringOperator.EndsWith : StringOperator.Equal;
 
             // Website value must have a domain portion
             return new RequestFilter
@@ -116,7 +116,7 @@ namespace BeldaTia.ConfigManager.Utilities.Parsers
                        {
                            new StringCondition
                                {
-                                   Operator = StringOperator.Is,
+                                   Operator = StringOperator.Equal,
                                    Value = uri.AbsolutePath,
                                }
                        };
@@ -142,7 +142,7 @@ namespace BeldaTia.ConfigManager.Utilities.Parsers
                        {
                            new StringCondition
                            {
-                               Operator = StringOperator.Is,
+                               Operator = StringOperator.Equal,
                                Value = uri.Query.Substring(1, uri.Query.Length - 1),
                            }
                        };

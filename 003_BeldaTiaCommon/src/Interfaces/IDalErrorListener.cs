@@ -1,0 +1,7 @@
+namespace BeldaTia.Common.Interfaces
+{
+    public interface IDalErrorListener
+    {
+        void DalUpdateErrorOccurred();
+    }
+}

@@ -1,0 +1,23 @@
+#!/bin/bash
+# Runs the WebMonitor Core Service in-process ("debug" mode) under Xvfb: the modules start, the
+# service's "Running..." message box waits; pressing Enter here dismisses it, and the modules stop.
+# RUN_DIR (default run/) holds the registry, the Data folder and the log.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+RUN_DIR="$(realpath -m "${RUN_DIR:-run}")"
+bash setup/setup.sh "$RUN_DIR"
+source "$RUN_DIR/env.sh"
+
+rm -f "$RUN_DIR/display"
+xvfb-run -a bash -c 'echo "$DISPLAY $XAUTHORITY" > "$0/display"; exec mono bin/BeldaTia.WinService.exe debug' "$RUN_DIR" &
+app=$!
+for _ in $(seq 50); do [ -s "$RUN_DIR/display" ] && break; sleep 0.2; done
+read -r display xauthority < "$RUN_DIR/display"
+
+read -r -p "Service running in debug mode; press Enter to stop it. " _ || true
+# The message box has the focus: Return dismisses it, then OnStop runs.
+until ! kill -0 "$app" 2>/dev/null; do
+    DISPLAY="$display" XAUTHORITY="$xauthority" xdotool key Return 2>/dev/null || true
+    sleep 1
+done
+wait "$app"

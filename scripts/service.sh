@@ -1,0 +1,29 @@
+#!/bin/bash
+# Runs the WebMonitor Core Service as a service under mono-service.
+#   scripts/service.sh start   lays the run folder (the installer's part) and starts the service
+#   scripts/service.sh stop    stops it: every module is stopped (OnStop), then the process ends
+# RUN_DIR (default run/) holds the registry, the Data folder and the log.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+RUN_DIR="$(realpath -m "${RUN_DIR:-run}")"
+lock="$RUN_DIR/service.lock"
+
+case "${1:-}" in
+start)
+    bash setup/setup.sh "$RUN_DIR"
+    source "$RUN_DIR/env.sh"
+    mono-service -l:"$lock" -d:"$PWD/bin" -m:WebMonitor "$PWD/bin/BeldaTia.WinService.exe"
+    for _ in $(seq 50); do [ -s "$lock" ] && break; sleep 0.2; done
+    echo "started, pid $(cat "$lock"); log in $RUN_DIR/log"
+    ;;
+stop)
+    pid="$(cat "$lock")"
+    kill "$pid"
+    while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
+    echo "stopped"
+    ;;
+*)
+    echo "usage: $0 start|stop" >&2
+    exit 2
+    ;;
+esac
