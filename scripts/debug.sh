@@ -9,7 +9,7 @@ bash setup/setup.sh "$RUN_DIR"
 source "$RUN_DIR/env.sh"
 
 rm -f "$RUN_DIR/display"
-xvfb-run -a bash -c 'echo "$DISPLAY $XAUTHORITY" > "$0/display"; exec mono bin/BeldaTia.WinService.exe debug' "$RUN_DIR" &
+xvfb-run -a bash -c 'echo "$DISPLAY $XAUTHORITY" > "$0/display"; exec mono "$0/BeldaTia.WinService.exe" debug' "$RUN_DIR" &
 app=$!
 for _ in $(seq 50); do [ -s "$RUN_DIR/display" ] && break; sleep 0.2; done
 read -r display xauthority < "$RUN_DIR/display"

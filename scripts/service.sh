@@ -12,7 +12,7 @@ case "${1:-}" in
 start)
     bash setup/setup.sh "$RUN_DIR"
     source "$RUN_DIR/env.sh"
-    mono-service -l:"$lock" -d:"$PWD/bin" -m:WebMonitor "$PWD/bin/BeldaTia.WinService.exe"
+    mono-service -l:"$lock" -d:"$RUN_DIR" -m:WebMonitor "$RUN_DIR/BeldaTia.WinService.exe"
     for _ in $(seq 50); do [ -s "$lock" ] && break; sleep 0.2; done
     echo "started, pid $(cat "$lock"); log in $RUN_DIR/log"
     ;;

@@ -1,0 +1,113 @@
+#!/bin/bash
+# The installer's part, done for one run folder (the start scripts and the tests use it):
+#   setup/setup.sh [--reset] <run-folder>
+# The run folder becomes the installation folder the registry's Path names: it links every entry
+# of the build output bin/, and holds its own Data and UserPages folders, laid from the defaults in
+# setup/ (configuration.db and quarantine.db made with sqlite3 from the shipped SQL), the registry
+# values an installer writes (Mono's file registry in <run-folder>/registry), the log folder and
+# env.sh, which exports what every program of the run needs (MONO_IOMAP, MONO_REGISTRY_PATH,
+# LD_LIBRARY_PATH). Running it again keeps the data of the run; --reset lays it anew.
+set -euo pipefail
+
+reset=
+run=
+for arg in "$@"; do
+    case "$arg" in
+    --reset) reset=1 ;;
+    *) [ -z "$run" ] || { echo "usage: $0 [--reset] <run-folder>" >&2; exit 2; }; run="$arg" ;;
+    esac
+done
+[ -n "$run" ] || { echo "usage: $0 [--reset] <run-folder>" >&2; exit 2; }
+
+setup="$(cd "$(dirname "$0")" && pwd)"
+repo="$(dirname "$setup")"
+bin="$repo/bin"
+mkdir -p "$run"
+run="$(cd "$run" && pwd)"
+
+if ! command -v sqlite3 >/dev/null; then
+    if [ "$(id -u)" = 0 ]; then SUDO=; else SUDO=sudo; fi
+    $SUDO apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq sqlite3 >/dev/null
+fi
+
+if [ -n "$reset" ]; then
+    rm -rf "$run/registry" "$run/Data" "$run/UserPages"
+fi
+
+# The application folder: the built assemblies and programs, linked from bin/.
+shopt -s nullglob
+for file in "$bin"/*; do
+    name="$(basename "$file")"
+    case "$name" in Data|UserPages) continue ;; esac
+    if [ -L "$run/$name" ] || [ ! -e "$run/$name" ]; then
+        ln -sfn "$file" "$run/$name"
+    fi
+done
+
+# The Data folder (the registry's DataPath) and the user pages, each file laid only when absent.
+mkdir -p "$run/Data/Alerting" "$run/UserPages/EN" "$run/log"
+for file in "$setup/Data"/*; do
+    [ -e "$run/Data/$(basename "$file")" ] || cp "$file" "$run/Data/"
+done
+for file in "$setup/UserPages/EN"/*; do
+    name="$(basename "$file")"
+    [ -e "$run/UserPages/EN/$name" ] || cp "$file" "$run/UserPages/EN/"
+    [ -e "$run/UserPages/$name" ] || cp "$file" "$run/UserPages/"
+done
+
+make_db() {
+    if [ ! -e "$1" ]; then
+        rm -f "$1.new"
+        sqlite3 "$1.new" < "$2"
+        mv "$1.new" "$1"
+    fi
+}
+make_db "$run/Data/configuration.db" "$setup/configuration.sql"
+make_db "$run/Data/quarantine.db" "$setup/quarantine.sql"
+
+# The registry, in the files of Mono's file registry: a folder per key (names in lower case) with
+# the key's values in values.xml.
+key() {
+    local folder
+    folder="$run/registry/LocalMachine/$(printf '%s' "$1" | tr 'A-Z\\' 'a-z/')"
+    mkdir -p "$folder"
+    printf '%s' "$folder"
+}
+string() {
+    local value
+    value="$(printf '%s' "$2" | sed -e 's/&/\&amp;/g' -e 's/</\&lt;/g' -e 's/>/\&gt;/g' -e 's/"/\&quot;/g')"
+    printf '<value name="%s"\ntype="string">%s</value>\n' "$1" "$value"
+}
+dword() {
+    printf '<value name="%s"\ntype="int">%s</value>\n' "$1" "$2"
+}
+
+hash="$(printf '%s' "$run" | md5sum | cut -c1-32)"
+{
+    echo '<values>'
+    string Path "$run/"
+    string DataPath "$run/Data"
+    string WMonVer net
+    string WMonVerExact net
+    string ProductVersion 11
+    string Build 20170802
+    string ID "${hash:0:8}-${hash:8:4}-${hash:12:4}-${hash:16:4}-${hash:20:12}"
+    string EcomRedirectorURL ''
+    string logdir "$run/log"
+    dword debug 1
+    echo '</values>'
+} > "$(key 'SOFTWARE\LANDETRO\WebMonitor')/values.xml"
+{
+    echo '<values>'
+    string InstallPath "$bin"
+    echo '</values>'
+} > "$(key 'SOFTWARE\Microsoft\IISExpress\10.0')/values.xml"
+key 'SYSTEM\CurrentControlSet\Control\Lsa\MSV1_0' >/dev/null
+
+{
+    echo '# The environment of the run laid by setup/setup.sh; source it before starting a program.'
+    echo 'export MONO_IOMAP=all'
+    printf 'export MONO_REGISTRY_PATH=%q\n' "$run/registry"
+    printf 'export LD_LIBRARY_PATH=%q"${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"\n' "$bin"
+} > "$run/env.sh"

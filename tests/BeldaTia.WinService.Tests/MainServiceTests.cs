@@ -1,0 +1,92 @@
+using System;
+using System.ComponentModel.Composition;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using BeldaTia.Common;
+using BeldaTia.Common.Interfaces;
+using Microsoft.Win32;
+using Xunit;
+
+namespace BeldaTia.WinService.Tests
+{
+    /// <summary>
+    /// Lays the installer's part in the run folder of this test run (the parent of
+    /// MONO_REGISTRY_PATH) before anything reads the registry.
+    /// </summary>
+    public class InstallationFixture
+    {
+        public static readonly string BinFolder = Path.GetDirectoryName(typeof(InstallationFixture).Assembly.Location);
+
+        public InstallationFixture()
+        {
+            string repo = Path.GetFullPath(Path.Combine(BinFolder, "..", "..", ".."));
+            string run = Path.GetDirectoryName(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"));
+            var setup = Process.Start(new ProcessStartInfo("bash", string.Format("\"{0}/setup/setup.sh\" --reset \"{1}\"", repo, run)) { UseShellExecute = false });
+            setup.WaitForExit();
+            Assert.Equal(0, setup.ExitCode);
+        }
+    }
+
+    public class MainServiceTests : IClassFixture<InstallationFixture>
+    {
+        private const string OemKey = @"SYSTEM\CurrentControlSet\services\{CCF34E4B-EA84-4B71-ADA0-CE2E6F9EA3DD}";
+        private const string SaasKey = @"SYSTEM\CurrentControlSet\services\.NETFramework\{369EA716-48D8-477E-B3FF-ED0F45575AE9}";
+
+        [Import]
+        public IScheduler Scheduler { get; set; }
+
+        private static void Invoke(MainService service, string method, params object[] args)
+        {
+            typeof(MainService).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, args);
+        }
+
+        private bool RunsATask()
+        {
+            var ran = new ManualResetEvent(false);
+            Scheduler.AddTask(new Trigger { RunAt = DateTime.Now.AddMilliseconds(500) }, (id, state) => ran.Set());
+            return ran.WaitOne(TimeSpan.FromSeconds(8));
+        }
+
+        [Fact]
+        public void TheServiceStartsAndStopsItsModules()
+        {
+            var service = new MainService();
+            CatalogManager.Instance.ComposeParts(this);
+            Assert.Contains(service.ServiceProviders, module => module is IScheduler);
+
+            Invoke(service, "OnStart", new object[] { new string[0] });
+            Assert.True(RunsATask());
+
+            Invoke(service, "OnStop");
+            Assert.False(RunsATask());
+        }
+
+        [Fact]
+        public void TheOemMarkersStopTheStart()
+        {
+            Registry.LocalMachine.CreateSubKey(OemKey).Close();
+            try
+            {
+                var info = new ProcessStartInfo("mono", string.Format("\"{0}\" debug", Path.Combine(InstallationFixture.BinFolder, "BeldaTia.WinService.exe")))
+                {
+                    UseShellExecute = false
+                };
+                info.EnvironmentVariables.Remove("DISPLAY");
+                var process = Process.Start(info);
+
+                // Without a display a started service would fail at its message box; a disabled
+                // product leaves before starting anything and marks the other key too.
+                Assert.True(process.WaitForExit(60000));
+                Assert.Equal(0, process.ExitCode);
+                Assert.NotNull(Registry.LocalMachine.OpenSubKey(SaasKey));
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(OemKey, false);
+                Registry.LocalMachine.DeleteSubKeyTree(SaasKey, false);
+            }
+        }
+    }
+}
