@@ -6,7 +6,8 @@
 # setup/ (configuration.db and quarantine.db made with sqlite3 from the shipped SQL), the registry
 # values an installer writes (Mono's file registry in <run-folder>/registry), the log folder and
 # env.sh, which exports what every program of the run needs (MONO_IOMAP, MONO_REGISTRY_PATH,
-# LD_LIBRARY_PATH). Running it again keeps the data of the run; --reset lays it anew.
+# LD_LIBRARY_PATH, PATH with the netsh stand-in). Running it again keeps the data of the run;
+# --reset lays it anew.
 set -euo pipefail
 
 reset=
@@ -110,4 +111,5 @@ key 'SYSTEM\CurrentControlSet\Control\Lsa\MSV1_0' >/dev/null
     echo 'export MONO_IOMAP=all'
     printf 'export MONO_REGISTRY_PATH=%q\n' "$run/registry"
     printf 'export LD_LIBRARY_PATH=%q"${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"\n' "$bin"
+    printf 'export PATH=%q:"$PATH"\n' "$repo/stubs/netsh"
 } > "$run/env.sh"

@@ -85,5 +85,10 @@ namespace BeldaTia.Common
 		/// How long a service in a start or stop pending state is waited for.
 		/// </summary>
 		public static readonly System.TimeSpan WaitIntervalToChangePendingState = System.TimeSpan.FromSeconds(30);
+
+		/// <summary>
+		/// How often the licence state is checked again for expiry notifications.
+		/// </summary>
+		public static readonly System.TimeSpan LicenseNotificationVerificationTimeSpan = System.TimeSpan.FromHours(12);
 	}
 }

@@ -14,8 +14,9 @@ namespace BeldaTia.Dal
     /// build an adaptor.
     /// </summary>
     [Export(typeof(IDataLayer))]
+    [Export(typeof(IDataReceiver))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public class DataLayer : IDataLayer
+    public class DataLayer : IDataLayer, IDataReceiver
     {
         /// <summary>
         /// Created lazily by GetDataAdaptor on the first call without settings and reused
@@ -352,6 +353,25 @@ namespace BeldaTia.Dal
         }
 
         /// <summary>
+        /// Marks an alert log entry as approved
+        /// </summary>
+        /// <param name="alertId">Alert log id</param>
+        public void ApproveAlert(long alertId)
+        {
+            // Like the other writes, no readiness check is made.
+            this.GetDataAdaptor().ApproveAlert(alertId);
+        }
+
+        /// <summary>
+        /// Removes an alert log entry from the database
+        /// </summary>
+        /// <param name="alertId">Alert log id</param>
+        public void RemoveAlert(long alertId)
+        {
+            this.GetDataAdaptor().RemoveAlert(alertId);
+        }
+
+        /// <summary>
         /// Retrieves search entity names from a list of entity ids.
         /// </summary>
         /// <param name="type">Search entity type</param>
@@ -531,6 +551,27 @@ namespace BeldaTia.Dal
         }
 
         /// <summary>
+        /// Returns the first day for which statistics were logged
+        /// </summary>
+        /// <returns>The day, or DateTime.MinValue when the database holds no statistics</returns>
+        public DateTime GetFirstDayWithData()
+        {
+            var adaptor = this.GetDataAdaptor();
+            return adaptor.GetFirstDayWithData(this.dalAccessControler.IsDbReady(adaptor));
+        }
+
+        /// <summary>
+        /// Runs the data retention at once, with the given retention periods instead of the
+        /// configured ones
+        /// </summary>
+        /// <param name="daysToKeep">Days of statistics to keep</param>
+        /// <param name="detailedDaysToKeep">Days of detailed data to keep</param>
+        public void TriggerDataRetention(int daysToKeep, int detailedDaysToKeep)
+        {
+            this.GetDataAdaptor().TriggerDataRetention(daysToKeep, detailedDaysToKeep);
+        }
+
+        /// <summary>
         /// Constructs an instance of DbAdaptor, initializes DbProvider and assign its values to the 
         /// dataAdaptor class member
         /// </summary>
@@ -590,26 +631,26 @@ namespace BeldaTia.Dal
         /// <summary>
         /// Starts as NotExist so that the first IsDbReady call always runs a real check.
         /// </summary>
-        SchemaCheckResult checkResult = SchemaCheckResult.NotExist;
+        SchemaCheckResult checkResult = SchemaCheckResult.NotPresent;
         public bool IsDbReady(DbAdaptor adaptor)
         {
-            if (checkResult == SchemaCheckResult.OK) return true;
+            if (checkResult == SchemaCheckResult.Valid) return true;
             else
             {
                 // Outcomes other than NotExist and NoConnection are not logged, but they still
                 // report not ready.
                 checkResult = DetermineDbStatus(adaptor);
-                if (checkResult == SchemaCheckResult.NotExist)
+                if (checkResult == SchemaCheckResult.NotPresent)
                 {
                     Log.Trace.TraceEvent(System.Diagnostics.TraceEventType.Error, 0,
                         "IsDbReady failed: The database does not exist.");
                 }
-                if (checkResult == SchemaCheckResult.NoConnection)
+                if (checkResult == SchemaCheckResult.ConnectFailed)
                 {
                     Log.Trace.TraceEvent(System.Diagnostics.TraceEventType.Error, 0,
                         "IsDbReady failed: Could not connect to the database.");
                 }
-                if (checkResult != SchemaCheckResult.OK) return false;
+                if (checkResult != SchemaCheckResult.Valid) return false;
             }
 
             return true;
@@ -619,7 +660,7 @@ namespace BeldaTia.Dal
         {
             // Setting the status back to a non-OK value forces the next IsDbReady call to query
             // the database again.
-            checkResult = SchemaCheckResult.NotExist;
+            checkResult = SchemaCheckResult.NotPresent;
         }
 
         private SchemaCheckResult DetermineDbStatus(DbAdaptor adaptor)

@@ -624,6 +624,61 @@ namespace BeldaTia.Dal
         }
 
         /// <summary>
+        /// Marks the alert log entry as approved.
+        /// </summary>
+        /// <param name="alertId">The alert log id.</param>
+        public void ApproveAlert(long alertId)
+        {
+            lock (this)
+            {
+                this.providerInstance.GetPoolDataAccessor().ExecuteNonQuery(this.PrepareApproveAlert, alertId);
+            }
+        }
+
+        /// <summary>
+        /// Removes the alert log entry.
+        /// </summary>
+        /// <param name="alertId">The alert log id.</param>
+        public void RemoveAlert(long alertId)
+        {
+            lock (this)
+            {
+                this.providerInstance.GetPoolDataAccessor().ExecuteNonQuery(this.PrepareRemoveAlert, alertId);
+            }
+        }
+
+        /// <summary>
+        /// Gets the first day with statistics.
+        /// </summary>
+        /// <param name="isDbReady">true if the database satifies all requirements, false otherwise</param>
+        /// <returns>The first day, or DateTime.MinValue when there is no data</returns>
+        public DateTime GetFirstDayWithData(bool isDbReady)
+        {
+            if (!isDbReady)
+            {
+                return DateTime.MinValue;
+            }
+
+            object firstDay = this.providerInstance.GetPoolDataAccessor().GetScalarData(this.PrepareGetFirstDayWithData);
+            return DataUtils.SafeConvertDate(firstDay);
+        }
+
+        /// <summary>
+        /// Runs the data retention with the given periods.
+        /// </summary>
+        /// <param name="daysToKeep">Days of statistics to keep.</param>
+        /// <param name="detailedDaysToKeep">Days of detailed data to keep.</param>
+        public void TriggerDataRetention(int daysToKeep, int detailedDaysToKeep)
+        {
+            DateTime now = DateTime.Now;
+            lock (this)
+            {
+                this.providerInstance.GetPoolDataAccessor().ExecuteNonQuery(this.PrepareDataRetention,
+                    new DateTime[] { now.AddDays(-daysToKeep), now.AddDays(-detailedDaysToKeep) });
+            }
+        }
+
+        /// <summary>
         /// Adds the search term.
         /// </summary>
         /// <param name="log">The log.</param>
@@ -2332,6 +2387,49 @@ namespace BeldaTia.Dal
             }
 
             QueryHelper.CompleteAddAlertCommand(command, alertData);
+        }
+
+        /// <summary>
+        /// Prepares the alert approval.
+        /// </summary>
+        /// <param name="command">The command.</param>
+        /// <param name="parameters">The parameters.</param>
+        private void PrepareApproveAlert(DbCommand command, DALParameters parameters)
+        {
+            QueryHelper.CompleteApproveAlertCommand(command, parameters.GetValueData<long>(typeof(long)),
+                this.providerInstance.GetPoolDataAccessor().GetDBType());
+        }
+
+        /// <summary>
+        /// Prepares the alert removal.
+        /// </summary>
+        /// <param name="command">The command.</param>
+        /// <param name="parameters">The parameters.</param>
+        private void PrepareRemoveAlert(DbCommand command, DALParameters parameters)
+        {
+            QueryHelper.CompleteRemoveAlertCommand(command, parameters.GetValueData<long>(typeof(long)));
+        }
+
+        /// <summary>
+        /// Prepares the first day with data query.
+        /// </summary>
+        /// <param name="command">The command.</param>
+        /// <param name="parameters">The parameters.</param>
+        private void PrepareGetFirstDayWithData(DbCommand command, DALParameters parameters)
+        {
+            var handler = new GetFirstDayWithDataHandler(this.providerInstance);
+            handler.PrepareCommand(command);
+        }
+
+        /// <summary>
+        /// Prepares the data retention.
+        /// </summary>
+        /// <param name="command">The command.</param>
+        /// <param name="parameters">The retention date and the detailed retention date.</param>
+        private void PrepareDataRetention(DbCommand command, DALParameters parameters)
+        {
+            DateTime[] dates = parameters.GetData<DateTime[]>(typeof(DateTime[]));
+            QueryHelper.CompleteDataRetentionCommand(command, dates[0], dates[1]);
         }
 
         /// <summary>

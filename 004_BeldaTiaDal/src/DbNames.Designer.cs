@@ -212,6 +212,15 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to IsApproved.
+        /// </summary>
+        internal static string ColumnAlertLogsIsApproved {
+            get {
+                return ResourceManager.GetString("ColumnAlertLogsIsApproved", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to NotificationMessage.
         /// </summary>
         internal static string ColumnAlertLogsNotificationMessage {

@@ -19,7 +19,7 @@ namespace BeldaTia.Dal
         /// Starts as FirebirdEmbeded, so a first call under that type builds the accessor without
         /// clearing any pools.
         /// </summary>
-        private DatabaseType CurrentDBType = DatabaseType.FirebirdEmbeded;
+        private DatabaseType CurrentDBType = DatabaseType.Firebird;
 
         protected abstract DatabaseSettings Configuration { get; }
 
@@ -27,9 +27,9 @@ namespace BeldaTia.Dal
         {
             switch (Configuration.DatabaseType)
             {
-                case DatabaseType.SqlServer2008Express:
+                case DatabaseType.MsSql:
                     return new SqlSelect();
-                case DatabaseType.FirebirdEmbeded:
+                case DatabaseType.Firebird:
                     return new FBSelect();
                 default:
                     return null;
@@ -51,7 +51,7 @@ namespace BeldaTia.Dal
 
                 // Firebird connection pools are cleared only when leaving the embedded type,
                 // because its pooled connections keep the database file open.
-                if (CurrentDBType == DatabaseType.FirebirdEmbeded)
+                if (CurrentDBType == DatabaseType.Firebird)
                     FirebirdSql.Data.FirebirdClient.FbConnection.ClearAllPools();
             }
 
@@ -61,10 +61,10 @@ namespace BeldaTia.Dal
                 // and retries on every later call.
                 switch (databaseType)
                 {
-                    case DatabaseType.SqlServer2008Express:
+                    case DatabaseType.MsSql:
                         sigletonInstance = new SqlDataAccessor();
                         break;
-                    case DatabaseType.FirebirdEmbeded:
+                    case DatabaseType.Firebird:
                         sigletonInstance = new FBDataAccessor();
                         break;
                 }
@@ -89,9 +89,9 @@ namespace BeldaTia.Dal
         {
             switch (Configuration.DatabaseType)
             {
-                case DatabaseType.SqlServer2008Express:
+                case DatabaseType.MsSql:
                     return new SqlDataAccessor();
-                case DatabaseType.FirebirdEmbeded:
+                case DatabaseType.Firebird:
                     return new FBDataAccessor();
                 default:
                     return null;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Data.XmlFilters.DOM;
 
 namespace BeldaTia.Dal
 {

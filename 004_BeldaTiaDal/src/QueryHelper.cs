@@ -9,6 +9,7 @@ namespace BeldaTia.Dal
     using System.Text.RegularExpressions;
     using BeldaTia.Common.Data;
     using BeldaTia.Common.Utils;
+    using Constraint = BeldaTia.Dal.QueryBuilder.Constraint;
 
     internal class QueryHelper
     {
@@ -2413,6 +2414,59 @@ namespace BeldaTia.Dal
             command.Parameters.Add(param);
 
             return alert;
+        }
+
+        /// <summary>
+        /// Marks one alert log row as approved. Firebird stores booleans as the characters 'T'
+        /// and 'F', SQL Server as bit.
+        /// </summary>
+        public static void CompleteApproveAlertCommand(DbCommand command, long alertId, WorkingDBType dbType)
+        {
+            command.CommandText = string.Format("UPDATE {0} SET {1} = @ISAPPROVED WHERE {2} = @ALERTLOGID",
+                DbNames.TableAlertLogs, DbNames.ColumnAlertLogsIsApproved, DbNames.ColumnAlertLogsId);
+
+            DbParameter param = command.CreateParameter();
+            param.ParameterName = "@ISAPPROVED";
+            param.Value = dbType == WorkingDBType.Firebird ? (object)"T" : true;
+            command.Parameters.Add(param);
+
+            param = command.CreateParameter();
+            param.ParameterName = "@ALERTLOGID";
+            param.Value = alertId;
+            command.Parameters.Add(param);
+        }
+
+        /// <summary>
+        /// Deletes one alert log row.
+        /// </summary>
+        public static void CompleteRemoveAlertCommand(DbCommand command, long alertId)
+        {
+            command.CommandText = string.Format("DELETE FROM {0} WHERE {1} = @ALERTLOGID", DbNames.TableAlertLogs, DbNames.ColumnAlertLogsId);
+
+            DbParameter param = command.CreateParameter();
+            param.ParameterName = "@ALERTLOGID";
+            param.Value = alertId;
+            command.Parameters.Add(param);
+        }
+
+        /// <summary>
+        /// The maintenance procedure: statistics older than the retention date and detailed data
+        /// older than the detailed retention date are removed.
+        /// </summary>
+        public static void CompleteDataRetentionCommand(DbCommand command, DateTime retentionDate, DateTime detailedRetentionDate)
+        {
+            command.CommandText = "SP_DO_MAINTENANCE";
+            command.CommandType = CommandType.StoredProcedure;
+
+            DbParameter param = command.CreateParameter();
+            param.ParameterName = "RETENTIONDATE";
+            param.Value = retentionDate;
+            command.Parameters.Add(param);
+
+            param = command.CreateParameter();
+            param.ParameterName = "DETAILEDRETENTIONDATE";
+            param.Value = detailedRetentionDate;
+            command.Parameters.Add(param);
         }
 
         public static SearchTermData CompleteAddSearchTermCommand(DbCommand command, SearchTermData searchTerm)

@@ -114,7 +114,7 @@ namespace BeldaTia.Dal
                 Include = new BasicDataFilter()
                 {
                     Action = ActionType.Blocked,
-                    WebCategoryIds = unproductiveCategories.Select(e => e.Id).ToList(),
+                    CategoryIds = unproductiveCategories.Select(e => e.Id).ToList(),
                     UserIds = userIds
                 }
             };

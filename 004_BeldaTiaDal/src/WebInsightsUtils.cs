@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BeldaTia.Common.Data;
+using BeldaTia.Common.Interfaces;
 
 namespace BeldaTia.Dal
 {
@@ -50,9 +51,56 @@ namespace BeldaTia.Dal
                     return Metric.MeanSessionLength;
                 case WebInsightsMetric.ResponseCount:
                     return Metric.ResponseCount;
+                // The metrics the statistics database holds map to their own stored metric.
+                case WebInsightsMetric.Bandwidth:
+                    return Metric.Bandwidth;
+                case WebInsightsMetric.Download:
+                    return Metric.Download;
+                case WebInsightsMetric.Upload:
+                    return Metric.Upload;
+                case WebInsightsMetric.BlockedHits:
+                    return Metric.BlockedHits;
+                case WebInsightsMetric.SurfTime:
+                    return Metric.SurfTime;
+                case WebInsightsMetric.Hits:
+                    return Metric.Hits;
                 default:
                     return Metric.AvailabilityRate;
             }
+        }
+
+        /// <summary>
+        /// Infected applications are counted on the scan engine policies, malicious websites on
+        /// the malicious site (GaldeRel) policies.
+        /// </summary>
+        public static BasicPolicyType ConvertSecurityType(SecurityType securityType)
+        {
+            return securityType == SecurityType.Infected ? BasicPolicyType.ScanEngines : BasicPolicyType.GaldeRel;
+        }
+
+        /// <summary>
+        /// Security chart of one security type, through the data layer's policy type query.
+        /// </summary>
+        public static IEnumerable<ChartData> GetSecurityChartData(this IDataLayer dataLayer, DataFilter filter, SecurityType securityType, TimeScaleType chartType)
+        {
+            return dataLayer.GetSecurityChartData(filter, ConvertSecurityType(securityType), chartType);
+        }
+
+        /// <summary>
+        /// Security count of one security type, through the data layer's policy type query.
+        /// </summary>
+        public static int CalculateSecurityCount(this IDataLayer dataLayer, SecurityType securityType, DataFilter filter)
+        {
+            return dataLayer.CalculateSecurityCount(ConvertSecurityType(securityType), filter);
+        }
+
+        /// <summary>
+        /// Entities by name. Categories, users and the other entities are shared by applications
+        /// and websites, so the data type does not narrow the list.
+        /// </summary>
+        public static IEnumerable<EntityInfo> GetEntityList(this IDataLayer dataLayer, EntityType type, IEnumerable<string> names, DataType dataType)
+        {
+            return dataLayer.GetEntityList(type, names);
         }
 
         /// <summary>

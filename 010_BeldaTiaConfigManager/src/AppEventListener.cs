@@ -24,5 +24,13 @@ namespace BeldaTia.ConfigManager
                 appControlComm.ReloadApplicationControlPolicies(policiesList);
             }
         }
+
+        /// <summary>
+        /// No part listens to gateway settings changes yet, so the change is only traced.
+        /// </summary>
+        public void FireGatewaySettingsChanged(GatewaySettingsData settings)
+        {
+            Log.Trace.TraceEvent(System.Diagnostics.TraceEventType.Verbose, 0, "Gateway settings changed: {0}", settings);
+        }
     }
 }

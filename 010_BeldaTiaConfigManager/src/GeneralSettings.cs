@@ -123,6 +123,11 @@ namespace BeldaTia.ConfigManager
             return rh.GetValue("SOFTWARE\\LANDETRO\\WebMonitor", "DataPath");
         }
 
+        public string GetFileScanningDirectory()
+        {
+            return Path.Combine(this.GetApplicationDataPath(), "FileScanning");
+        }
+
         /// <summary>
         /// Gets information about the WebMonitor Application
         /// </summary>

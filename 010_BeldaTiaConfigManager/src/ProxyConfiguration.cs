@@ -53,6 +53,11 @@ namespace BeldaTia.ConfigManager
         public SslProtocols SslProtocolForRemoteServers;
         public List<string> CacheWhiteList;
 
+        // transparent proxy properties
+        public Boolean TransparentProxyEnabled;
+        public Int32 TransparentProxyPort;
+        public List<string> TransparentProxyExceptedClientIPs;
+
         [XmlIgnore]
         public List<string> UsersList;
 
@@ -198,6 +203,11 @@ namespace BeldaTia.ConfigManager
 
             //cache
             CacheWhiteList = new List<string>();
+
+            // transparent proxy: off, with a port of its own beside the proxy's
+            TransparentProxyEnabled = false;
+            TransparentProxyPort = 8081;
+            TransparentProxyExceptedClientIPs = new List<string>();
 
             //User Access control
             FilterUserType = FilterByUserType.None;

@@ -161,6 +161,35 @@ namespace BeldaTia.ConfigManager
             return settings.ChainedProxyEncryptedPassword ?? string.Empty;
         }
 
+        /// <summary>
+        /// Only what the redirection uses is stored; the transparent proxy's own authentication
+        /// options keep their defaults, as nothing sets or reads them.
+        /// </summary>
+        public TransparentProxySettingsData GetTransparentProxySettings()
+        {
+            ProxyConfiguration settings = this.LoadProxyConfiguration();
+            Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "Getting transparent proxy settings: enabled {0}, port {1}",
+                settings.TransparentProxyEnabled, settings.TransparentProxyPort);
+
+            return new TransparentProxySettingsData
+            {
+                Enabled = settings.TransparentProxyEnabled,
+                TransparentProxyPort = settings.TransparentProxyPort,
+                TransparentProxyExceptedClientIPs = settings.TransparentProxyExceptedClientIPs ?? new List<string>()
+            };
+        }
+
+        /// <summary>
+        /// The shield driver redirects connections through the connect-redirect layer of the
+        /// Windows Filtering Platform, which came with Windows 7 and Server 2008 R2 (6.1). Under
+        /// Mono the shield is the stand-in library, which runs on any version.
+        /// </summary>
+        public bool IsOperatingSystemSupportedByShield()
+        {
+            OperatingSystem os = Environment.OSVersion;
+            return os.Platform != PlatformID.Win32NT || os.Version >= new Version(6, 1);
+        }
+
         #endregion
 
         #region Cache Settings Data

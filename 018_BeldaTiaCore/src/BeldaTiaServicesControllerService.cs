@@ -140,7 +140,7 @@ namespace BeldaTia.Core
         }
 
         /// <summary>
-        /// The filtering service restarts only for Trial and Business versions; Core restarts in
+        /// The filtering (proxy) service restarts only for the standalone version; Core restarts in
         /// every case.
         /// </summary>
         public void RestartServices()
@@ -150,9 +150,9 @@ namespace BeldaTia.Core
                 try
                 {
                     var versionType = GeneralSettings.GetApplicationInfo().VersionType;
-                    if (versionType == BeldaTiaVersionType.Trial || versionType == BeldaTiaVersionType.Business)
+                    if (versionType == BeldaTiaVersionType.Standalone)
                     {
-                        var filteringServiceStarter = ServiceStarterFactory.CreateServiceStarter(BeldaTiaService.Filtering);
+                        var filteringServiceStarter = ServiceStarterFactory.CreateServiceStarter(BeldaTiaService.Proxy);
                         filteringServiceStarter.Restart();
                     }
                     // Core restarts last, and if the filtering restart throws, Core is not

@@ -203,7 +203,7 @@ namespace BeldaTia.Core
                             // anonymized under its own entity type. As above, the items are
                             // changed in place.
                             DataAnonymizer.AnonymizeEntity(EntityType.User, entity.User);
-                            DataAnonymizer.AnonymizeEntity(EntityType.Endpoint, entity.IP);
+                            DataAnonymizer.AnonymizeEntity(EntityType.IP, entity.IP);
                         }
                     }
                     return result;
@@ -496,15 +496,15 @@ namespace BeldaTia.Core
                     // Log the exception and return the status incompatible (we don't know what is the version)
                     Log.Trace.TraceEvent(System.Diagnostics.TraceEventType.Warning, 0, "Failed to check Firebird database {0}", e);
                     // A Firebird or SQL Server error means the version could not be read, so the
-                    // check answers Incompatible instead of faulting. The caller gets a status it
+                    // check answers Different instead of faulting. The caller gets a status it
                     // can act on.
-                    return SchemaCheckResult.Incompatible;
+                    return SchemaCheckResult.Different;
                 }
                 catch (System.Data.SqlClient.SqlException e)
                 {
                     // Log the exception and return the status incompatible (we don't know what is the version)
                     Log.Trace.TraceEvent(System.Diagnostics.TraceEventType.Warning, 0, "Failed to check SQL server database {0}", e);
-                    return SchemaCheckResult.Incompatible;
+                    return SchemaCheckResult.Different;
                 }
                 catch (Exception e)
                 {

@@ -6,6 +6,7 @@ using System.ServiceModel;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
 using BeldaTia.Common.Interfaces;
+using SourceFilter = BeldaTia.Common.Data.SourceFilter;
 
 namespace BeldaTia.Core
 {

@@ -8,7 +8,7 @@ namespace BeldaTia.Core {
     /// Explicit namespace is part of the wire contract, so changing it breaks existing clients even
     /// if the operations stay the same.
     /// </summary>
-    [ServiceContract(Namespace = "http://webmonitor.example/WebMonitor/Services/")]
+    [ServiceContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public interface IWebInsightsService {
         [OperationContract]
         WebInsigthsResult CalculateValueNugget(WebInsightsType type, WebInsightsMetric metric, IList<long> userIds);

@@ -68,6 +68,21 @@ namespace BeldaTia.Core
             }
         }
         
+        public string AnonymizeSearchEntity(SearchEntityType type, string name)
+        {
+            try
+            {
+                var entity = this.DataAnonymizer.AnonymizeSearchEntity(type, name);
+
+                return entity;
+            }
+            catch (Exception ex)
+            {
+                Log.Trace.TraceEvent(System.Diagnostics.TraceEventType.Warning, 0, "Failed to anonymize search entity {0}", ex);
+                throw;
+            }
+        }
+
         public void TriggerDataRetention(int daysToKeep, int detailedDaysToKeep)
         {
             try

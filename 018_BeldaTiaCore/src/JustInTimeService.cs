@@ -110,11 +110,11 @@ namespace BeldaTia.Core
         /// </summary>
         public TopInfo GetTop(TopCriteria criteria, TopMetric metric)
         {
-            if (criteria == TopCriteria.Users && metric == TopMetric.Bandwidth) return GetTopUsersByBandwidth();
-            if (criteria == TopCriteria.Category && metric == TopMetric.Users) return GetTopCategoriesByUsers();
-            if (criteria == TopCriteria.WebApp && metric == TopMetric.Bandwidth) return GetTopAppsByBandwidth();
-            if (criteria == TopCriteria.Category && metric == TopMetric.Bandwidth) return GetTopCategoriesByBandwidth();
-            if (criteria == TopCriteria.WebApp && metric == TopMetric.Users) return GetTopAppsByUsers();
+            if (criteria == TopCriteria.Users && metric == TopMetric.ByBandwidth) return GetTopUsersByBandwidth();
+            if (criteria == TopCriteria.WebCategories && metric == TopMetric.ByUsers) return GetTopCategoriesByUsers();
+            if (criteria == TopCriteria.WebApplications && metric == TopMetric.ByBandwidth) return GetTopAppsByBandwidth();
+            if (criteria == TopCriteria.WebCategories && metric == TopMetric.ByBandwidth) return GetTopCategoriesByBandwidth();
+            if (criteria == TopCriteria.WebApplications && metric == TopMetric.ByUsers) return GetTopAppsByUsers();
 
             throw new NotSupportedException();
         }

@@ -63,7 +63,7 @@ namespace BeldaTia.Core
                     // restored before the store can match it. An empty or null name means no user
                     // filter and is left as is.
                     if (!string.IsNullOrEmpty(columnFilter.UserName))
-                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.NotDefined, columnFilter.UserName, true);
+                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.UserName, true);
 
                     IEnumerable<QuarantineItem> results = Quarantine.GetQuarantineItems(columnFilter, pageInfo, sortInfo);
 
@@ -74,7 +74,7 @@ namespace BeldaTia.Core
                         foreach (var item in results)
                         {
                             item.IP = DataAnonymizer.AnonymizeEntity(EntityType.IP, item.IP);
-                            item.UserName = DataAnonymizer.AnonymizeEntity(EntityType.NotDefined, item.UserName);
+                            item.UserName = DataAnonymizer.AnonymizeEntity(EntityType.User, item.UserName);
                         }
                     }
 
@@ -101,7 +101,7 @@ namespace BeldaTia.Core
                     // This writes into the caller's filter object, so the same object now holds
                     // the real name, not the one the console sent.
                     if (!string.IsNullOrEmpty(columnFilter.UserName))
-                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.NotDefined, columnFilter.UserName, true);
+                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.UserName, true);
                     
                     return Quarantine.GetQuarantineItemsCount(columnFilter);
                 }
@@ -124,17 +124,17 @@ namespace BeldaTia.Core
                 try
                 {
                     if (!string.IsNullOrEmpty(columnFilter.UserName))
-                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.NotDefined, columnFilter.UserName, true);
+                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.UserName, true);
 
                     IEnumerable<FilterItem> results = Quarantine.GetFilterItems(columnFilter, pageInfo, sortInfo, groupByColumn);
 
-                    // Name holds a user name only when grouping by name; under other groupings it
+                    // Name holds a user name only when grouping by user name; under other groupings it
                     // is a different value and stays unmasked.
-                    if ((results != null) && (groupByColumn == FilterGroupByColumn.Name))
+                    if ((results != null) && (groupByColumn == FilterGroupByColumn.UserName))
                     {
                         foreach (var item in results)
                         {
-                            item.Name = DataAnonymizer.AnonymizeEntity(EntityType.NotDefined, item.Name);
+                            item.Name = DataAnonymizer.AnonymizeEntity(EntityType.User, item.Name);
                         }
                     }
 
@@ -159,7 +159,7 @@ namespace BeldaTia.Core
                 try
                 {
                     if (!string.IsNullOrEmpty(columnFilter.UserName))
-                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.NotDefined, columnFilter.UserName, true);
+                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.UserName, true);
 
                     return Quarantine.GetFilterItemsCount(columnFilter, groupByColumn);
                 }

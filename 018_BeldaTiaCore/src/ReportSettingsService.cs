@@ -194,15 +194,15 @@ namespace BeldaTia.Core
         #endregion
 
         /// <summary>
-        /// Users go through EntityType.NotDefined and groups through EntityType.Group, matching how
+        /// Users go through EntityType.User and groups through EntityType.Group, matching how
         /// the other services mask user names.
         /// </summary>
         private void AnonymizeReportFilters(ReportData reportData)
         {
-            UpdateReportFilter(reportData, (u) => DataAnonymizer.AnonymizeEntity(EntityType.NotDefined, u),
+            UpdateReportFilter(reportData, (u) => DataAnonymizer.AnonymizeEntity(EntityType.User, u),
                 (g) => DataAnonymizer.AnonymizeEntity(EntityType.Group, g));
 
-            UpdateReportSearchFilter(reportData, (u) => DataAnonymizer.AnonymizeEntity(EntityType.NotDefined, u),
+            UpdateReportSearchFilter(reportData, (u) => DataAnonymizer.AnonymizeEntity(EntityType.User, u),
                 (g) => DataAnonymizer.AnonymizeEntity(EntityType.Group, g));
         }
 
@@ -212,10 +212,10 @@ namespace BeldaTia.Core
         /// </summary>
         private void DeanonymizeReportFilters(ReportData reportData)
         {
-            UpdateReportFilter(reportData, (u) => DataAnonymizer.DeAnonymizeEntity(EntityType.NotDefined, u, true),
+            UpdateReportFilter(reportData, (u) => DataAnonymizer.DeAnonymizeEntity(EntityType.User, u, true),
                 (g) => DataAnonymizer.DeAnonymizeEntity(EntityType.Group, g, true));
 
-            UpdateReportSearchFilter(reportData, (u) => DataAnonymizer.DeAnonymizeEntity(EntityType.NotDefined, u, true),
+            UpdateReportSearchFilter(reportData, (u) => DataAnonymizer.DeAnonymizeEntity(EntityType.User, u, true),
                 (g) => DataAnonymizer.DeAnonymizeEntity(EntityType.Group, g, true));
         }
 

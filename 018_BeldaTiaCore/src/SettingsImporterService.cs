@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
 using BeldaTia.Common.Interfaces;
-using BeldaTia.Core.SQLLiteUtils;
 
 namespace BeldaTia.Core
 {

@@ -5,7 +5,6 @@ using System.ComponentModel.Composition;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
 using BeldaTia.Common.Interfaces;
-using BeldaTia.Core.SQLLiteUtils;
 
 namespace BeldaTia.Core
 {
@@ -82,7 +81,7 @@ namespace BeldaTia.Core
                     // The console works with anonymized user names, so the name is mapped back to
                     // the real one before the filter is reset. The assignment just above is
                     // overwritten.
-                    deAnonymizeUserName = DataAnonymizer.DeAnonymizeEntity(EntityType.UserName, username, true);
+                    deAnonymizeUserName = DataAnonymizer.DeAnonymizeEntity(EntityType.User, username, true);
                     FilterComm.ResetWebBrowsingPoliciesTresholdData(policyName, deAnonymizeUserName);
                 }
                 catch (Exception exc)
@@ -102,9 +101,9 @@ namespace BeldaTia.Core
             {
                 try
                 {
-                    // Only custom policies are reset; other policy types keep their threshold
+                    // Only web browsing policies are reset; other policy types keep their threshold
                     // data.
-                    IEnumerable<PolicySettingsInformation> policies = PolicySetting.GetPolicies(PolicySettingType.CustomPolicy);
+                    IEnumerable<PolicySettingsInformation> policies = PolicySetting.GetPolicies(PolicySettingType.WebBrowsingControl);
 
                     foreach (PolicySettingsInformation policy in policies)
                     {

@@ -5,7 +5,6 @@ using System.ServiceModel;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
 using BeldaTia.Common.Interfaces;
-using BeldaTia.Core.SQLLiteUtils;
 
 namespace BeldaTia.Core
 {
@@ -62,13 +61,13 @@ namespace BeldaTia.Core
                     // place.
                     if (!String.IsNullOrEmpty(columnFilter.UserName))
                     {
-                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.UserName, columnFilter.UserName, true);
+                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.UserName, true);
                     }
                     // NameFilter is de-anonymized as a user name too, so a name search matches
                     // stored real user names.
                     if (!String.IsNullOrEmpty(columnFilter.NameFilter))
                     {
-                        columnFilter.NameFilter = DataAnonymizer.DeAnonymizeEntity(EntityType.UserName, columnFilter.NameFilter, true);
+                        columnFilter.NameFilter = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.NameFilter, true);
                     }
 
                     IEnumerable<QuotaItem> resultItems = WebQuota.GetQuotaItems(columnFilter, pageInfo, sortInfo);
@@ -81,7 +80,7 @@ namespace BeldaTia.Core
                             // back to the console, so the caller never sees them. This changes the
                             // items in the returned sequence, which relies on it holding the same
                             // objects when enumerated again.
-                            item.UserName = DataAnonymizer.AnonymizeEntity(EntityType.UserName, item.UserName);
+                            item.UserName = DataAnonymizer.AnonymizeEntity(EntityType.User, item.UserName);
                         }
                     }
                     return resultItems;                                        
@@ -135,11 +134,11 @@ namespace BeldaTia.Core
                 {
                     if (!String.IsNullOrEmpty(columnFilter.UserName))
                     {
-                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.UserName, columnFilter.UserName, true);
+                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.UserName, true);
                     }
                     if (!String.IsNullOrEmpty(columnFilter.NameFilter))
                     {
-                        columnFilter.NameFilter = DataAnonymizer.DeAnonymizeEntity(EntityType.UserName, columnFilter.NameFilter, true);
+                        columnFilter.NameFilter = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.NameFilter, true);
                     }
 
                     IEnumerable<QuotaFilterItem> resultItems = WebQuota.GetFilterItems(columnFilter, pageInfo, sortInfo, groupByColumn);
@@ -149,7 +148,7 @@ namespace BeldaTia.Core
                     {                        
                         foreach (var item in resultItems)
                         {
-                            item.Name = DataAnonymizer.AnonymizeEntity(EntityType.UserName, item.Name);
+                            item.Name = DataAnonymizer.AnonymizeEntity(EntityType.User, item.Name);
                         }
                     }
 

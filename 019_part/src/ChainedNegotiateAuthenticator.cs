@@ -110,6 +110,7 @@ public partial class ChainedNegotiateAuthenticator : NegotiateAuthenticator
       return;
     Module1.LocalFree(v);
     Interlocked.Decrement(ref Module1.g_allocationCounter);
+    phCreds = null;
   }
 
   [HandleProcessCorruptedStateExceptions]

@@ -28,5 +28,22 @@ namespace BeldaTia.Common.Data
 
         [EnumMember]
         SecurityAlertSettings = 6,
+
+        [EnumMember]
+        Unknown = 7,
+        // Names read by the DAL; not on the wire.
+        BlockedCategories = BlockedCategoriesAlertSettings,
+        BlockedCategory = BlockedCategoriesAlertSettings,
+        AccessedCategories = AccessedCategoriesAlertSettings,
+        AccessedCategory = AccessedCategoriesAlertSettings,
+        WarnedAndProceededAnyway = WarnedAndProceededAnywayAlertSettings,
+        WarnedAnyway = WarnedAndProceededAnywayAlertSettings,
+        BandwidthOverall = BandwithAlertSettings,
+        BandwidthExceed = BandwithAlertSettings,
+        BandwidthCategory = BandwithCategoriesAlertSettings,
+        BandwidthExceedCategory = BandwithCategoriesAlertSettings,
+        BandwidthContentType = BandwithContentTypesAlertSettings,
+        BandwidthExceedContent = BandwithContentTypesAlertSettings,
+        Security = SecurityAlertSettings,
     }
 }

@@ -32,6 +32,23 @@ namespace BeldaTia.Common.Data
         All = 32,
 
         [EnumMember]
-        AllBlocked = 64
+        AllBlocked = 64,
+
+        [EnumMember]
+        BYTES_TRANSFFERED = 128,
+
+        [EnumMember]
+        POLICY = 256,
+        // Names read by the DAL; not on the wire.
+        Hit = Allowed,
+        Allow = Allowed,
+        Pass = Allowed,
+        Ok = Allowed,
+        Block = Blocked,
+        WarnedContinue = WarnedAndContinue,
+        AllAction = All,
+        AllBlockedAction = AllBlocked,
+        BlockedOnly = AllBlocked,
+        NotLogged = None,
     }
 }

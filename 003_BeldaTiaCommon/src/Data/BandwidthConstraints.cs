@@ -15,6 +15,15 @@ namespace BeldaTia.Common.Data
 		DownloadOnly = 1,
 
 		[EnumMember]
-		UploadOnly = 2
+		UploadOnly = 2,
+		// Names read by the DAL; not on the wire.
+		None = NoConstraints,
+		Both = NoConstraints,
+		Download = DownloadOnly,
+		DownstreamOnly = DownloadOnly,
+		WithDownloadsOnly = DownloadOnly,
+		Upload = UploadOnly,
+		UpstreamOnly = UploadOnly,
+		WithUploadsOnly = UploadOnly,
 	}
 }

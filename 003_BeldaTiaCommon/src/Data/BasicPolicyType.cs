@@ -34,5 +34,12 @@ namespace BeldaTia.Common.Data
 
         [EnumMember]
         GaldeRel = 8,
+
+        [EnumMember]
+        Unknown = 9,
+        // Names read by the DAL; not on the wire.
+        AntiPhishing = Antiphishing,
+        AVBlacklist = Blacklist,
+        AVScanEngines = ScanEngines,
     }
 }

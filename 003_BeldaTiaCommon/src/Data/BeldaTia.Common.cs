@@ -473,6 +473,23 @@ namespace BeldaTia.Common.Data
         [DataMember]
         public LicensingLimitations Limitations;
 
+        [DataMember]
+        public EvaluationStatus EvaluationStatus;
+
+        [DataMember]
+        public MaintenanceInformation Maintenance;
+
+        [DataMember]
+        public DateTime PurchaseDate;
+
+        /// <summary>
+        /// The name the licensing reads for IsGracePeriod.
+        /// </summary>
+        public bool IsInGracePeriod
+        {
+            get { return IsGracePeriod; }
+            set { IsGracePeriod = value; }
+        }
     }
 
     [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]

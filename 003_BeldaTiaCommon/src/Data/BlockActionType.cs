@@ -18,6 +18,8 @@ namespace BeldaTia.Common.Data
         Warned = 2,
 
         [EnumMember]
-        WarnedAndContinue = 3
+        WarnedAndContinue = 3,
+        // Names read by the DAL; not on the wire.
+        WarnedContinue = WarnedAndContinue,
     }
 }

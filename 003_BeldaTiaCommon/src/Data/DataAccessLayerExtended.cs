@@ -324,6 +324,12 @@ namespace BeldaTia.Common.Data
 
 		[DataMember]
 		public bool ShouldMatchNameFilterExactly;
+
+		/// <summary>
+		/// Whether applications, websites or both are asked for.
+		/// </summary>
+		[DataMember]
+		public DataType DataType;
 	}
 
 	[DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]

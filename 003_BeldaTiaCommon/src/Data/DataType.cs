@@ -16,5 +16,8 @@ namespace BeldaTia.Common.Data
 
         [EnumMember]
         WebSites,
+        // Names read by the DAL; not on the wire.
+        Infected = Applications,
+        Mature = WebSites,
     }
 }

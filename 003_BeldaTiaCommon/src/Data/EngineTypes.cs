@@ -80,7 +80,19 @@ namespace BeldaTia.Common.Data
         GenXXSSEngine = 15,
 
         [EnumMember]
-        ActEngine = 16
+        ActEngine = 16,
+
+        [EnumMember]
+        Sophos = 17,
+
+        [EnumMember]
+        ZeroDayApi = 18,
+
+        [EnumMember]
+        Filter = 19,
+
+        // Names the licensing reads; not on the wire.
+        GSafe = AntiPhishing
     }
 
     /// <summary>
@@ -164,7 +176,17 @@ namespace BeldaTia.Common.Data
         DifferentVersion = 5,
         
         [EnumMember]
-        DifferentEdition = 6
+        DifferentEdition = 6,
+
+        // Names the core licensing reads; not on the wire.
+        LicValid = Active,
+        Ok = Active,
+        Invalid = CheckFailed,
+        NoKeyFound = CheckFailed,
+        Expired = MaintenanceExpired,
+        LicenseAndPEExpired = ExpiredEvaluation,
+        LicInvalidVersion = DifferentVersion,
+        LicInvalidEdition = DifferentEdition
     }
 
     /// <summary>

@@ -33,6 +33,46 @@ namespace BeldaTia.Common.Data
         Virus = 7,
 
         [EnumMember]
-        Group = 8
+        Group = 8,
+
+        [EnumMember]
+        DnsBlackList = 9,
+
+        [EnumMember]
+        SearchEntity = 10,
+
+        [EnumMember]
+        SpecificUser = 11,
+
+        [EnumMember]
+        Method = 12,
+
+        [EnumMember]
+        AnonymousUsers = 13,
+
+        [EnumMember]
+        Traffic = 14,
+
+        [EnumMember]
+        ActionType = 15,
+        // Names read by the DAL; not on the wire.
+        USER = User,
+        Users = User,
+        SITE = Site,
+        CATEGORY = Category,
+        CATEGORIES = Category,
+        Categories = Category,
+        DOMAIN = Domain,
+        DOMAINS = Domain,
+        POLICY = Policy,
+        Policies = Policy,
+        ProtectionPolicy = Policy,
+        PolicyType = Policy,
+        IpAddress = IP,
+        Computer = IP,
+        MimeType = FileType,
+        Realtype = FileType,
+        Threat = Virus,
+        ThreatName = Virus,
     }
 }

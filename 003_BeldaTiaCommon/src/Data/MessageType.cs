@@ -19,5 +19,10 @@ namespace BeldaTia.Common.Data
 
         [EnumMember]
         SoftBlockAction = 3,
+        // Names read by the DAL; not on the wire.
+        RequestLog = Access,
+        Allowed = Access,
+        BlockLog = BlockAction,
+        Blocked = BlockAction,
     }
 }

@@ -26,5 +26,38 @@ using System.Runtime.Serialization;
          
          [EnumMember]
          SurfTime,
+
+         [EnumMember]
+         AvailabilityRate,
+
+         [EnumMember]
+         MeanConnectionTime,
+
+         [EnumMember]
+         MeanResponseTime,
+
+         [EnumMember]
+         MeanDownloadTime,
+
+         [EnumMember]
+         MeanSessionLength,
+
+         [EnumMember]
+         ResponseCount,
+         // Names read by the DAL; not on the wire.
+         HITS = Hits,
+         RequestsCount = Hits,
+         Activities = Hits,
+         BYTES = BlockedHits,
+         All = Bandwidth,
+         Downloaded = Download,
+         DownloadBytes = Download,
+         BandwidthReceived = Download,
+         Infected = Download,
+         Uploaded = Upload,
+         UploadBytes = Upload,
+         BandwidthSent = Upload,
+         Mature = Upload,
+         TimeOnline = SurfTime,
      }
  }

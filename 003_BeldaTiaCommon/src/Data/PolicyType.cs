@@ -16,5 +16,7 @@ namespace BeldaTia.Common.Data
 		
 		[EnumMember]
         Download = 2,
+        // Names read by the DAL; not on the wire.
+        AV = Download,
     }
 }

@@ -13,5 +13,8 @@ namespace BeldaTia.Common.Data
 
         [EnumMember]
         Infected,
+        // Names read by the DAL; not on the wire.
+        Application = Infected,
+        Website = Malicious,
     }
 }

@@ -27,6 +27,30 @@ namespace BeldaTia.Common.Data
         SurfTime,
 
         [EnumMember]
-        Hits
+        Hits,
+
+        [EnumMember]
+        AvailabilityRate,
+
+        [EnumMember]
+        MeanConnectionTime,
+
+        [EnumMember]
+        MeanResponseTime,
+
+        [EnumMember]
+        MeanSessionResponseTime,
+
+        [EnumMember]
+        MeanDownloadTime,
+
+        [EnumMember]
+        MeanSessionLength,
+
+        [EnumMember]
+        ResponseCount,
+        // Names read by the DAL; not on the wire.
+        Bandwith = Bandwidth,
+        SecurityIssues = WebSecurityHits,
     }
 }

@@ -22,5 +22,12 @@ namespace BeldaTia.Common.Data
 		[EnumMember] Infected,
 		[EnumMember] Malicious,
 		[EnumMember] SurfTime,
+		// Names read by the DAL; not on the wire.
+		Total = Bandwidth,
+		Websites = WebSites,
+		RiskLevel = BlockedHits,
+		Productivity = Hits,
+		InfectedApplications = Infected,
+		MaliciousWebsites = Malicious,
 	}
 }

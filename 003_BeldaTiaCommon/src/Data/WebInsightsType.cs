@@ -22,5 +22,10 @@ namespace BeldaTia.Common.Data
 		/// Each period is relative to the time the computation runs, not a fixed calendar range.
 		/// </summary>
 		[EnumMember] Hourly,   // last working hour
+		// Names read by the DAL; not on the wire.
+		YearView = Monthly,
+		MonthView = Weekly,
+		WeekView = Daily,
+		DayView = Hourly,
 	}
 }

@@ -11,6 +11,8 @@ namespace BeldaTia.Common.Data
 		[EnumMember]
 		ThisWeek,
 		[EnumMember]
-		PreviousWeek
+		PreviousWeek,
+		// Names read by the DAL; not on the wire.
+		LastWeek = PreviousWeek,
 	}
 }

@@ -8,5 +8,7 @@ namespace BeldaTia.Common.Interfaces
     public interface IAppEventListener
     {
         void FireAppControlRulesChanged(ApplicationPoliciesList policiesList);
+
+        void FireGatewaySettingsChanged(GatewaySettingsData settings);
     }
 }

@@ -184,6 +184,16 @@ namespace BeldaTia.Common.Interfaces
 	/// <param name="pageInfo">The page info.</param>
 	/// <returns>AlertLogData list</returns>
 	IEnumerable<AlertLogData> GetAlerts (DateRange range, PageInfo pageInfo);
+	/// <summary>
+	/// Marks the alert log entry as approved.
+	/// </summary>
+	/// <param name="alertId">The alert log id.</param>
+	void ApproveAlert (long alertId);
+	/// <summary>
+	/// Removes the alert log entry from the database.
+	/// </summary>
+	/// <param name="alertId">The alert log id.</param>
+	void RemoveAlert (long alertId);
 	#endregion
 	#endregion
 
@@ -274,6 +284,18 @@ namespace BeldaTia.Common.Interfaces
 	/// Looks up a category name from its numeric id.
 	/// </summary>
 	string GetCategoryById (long id);
+	#endregion
+
+	#region Maintenance
+	/// <summary>
+	/// Returns the first day that has statistics, or DateTime.MinValue when there is none.
+	/// </summary>
+	DateTime GetFirstDayWithData ();
+	/// <summary>
+	/// Runs the data retention now, keeping the given number of days of statistics and of
+	/// detailed data.
+	/// </summary>
+	void TriggerDataRetention (int daysToKeep, int detailedDaysToKeep);
 	#endregion
     }
 }

@@ -14,6 +14,10 @@ namespace BeldaTia.Common.Interfaces
         ApplicationInfo GetApplicationInfo();
         string GetApplicationPath();
         string GetApplicationDataPath();
+        /// <summary>
+        /// Folder of the downloaded files kept for scanning.
+        /// </summary>
+        string GetFileScanningDirectory();
         SearchTermsSettingsData GetSearchTermsSettingsData();
         bool GetSafeSearchState();
         bool SetSafeSearchState(bool newState);

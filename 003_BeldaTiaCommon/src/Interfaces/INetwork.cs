@@ -42,5 +42,11 @@ namespace BeldaTia.Common.Interfaces
         IEnumerable<string> GetDatabaseList(string serverInstance, string username, string password);
 
         IEnumerable<string> GetDatabaseList(string serverInstance);
+
+        /// <summary>
+        /// Parses one IPv4 address or a range of them; a single address gives a range whose start
+        /// and end are the same.
+        /// </summary>
+        IPRange ParseIpv4MultiFormat(string ipAddresses);
     }
 }

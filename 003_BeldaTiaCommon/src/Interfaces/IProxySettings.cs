@@ -17,6 +17,14 @@ namespace BeldaTia.Common.Interfaces
         /// settings data.
         /// </summary>
         string GetChainedProxyPassword();
+
+        TransparentProxySettingsData GetTransparentProxySettings();
+
+        /// <summary>
+        /// Whether this operating system can run the shield driver that redirects traffic to the
+        /// transparent proxy.
+        /// </summary>
+        bool IsOperatingSystemSupportedByShield();
      
         #region Cache Settings Data
 

@@ -309,7 +309,7 @@ namespace BeldaTia.Dal.Firebird
                             {
                                 comm.CommandTimeout = DataUtils.GetCommandTimeoutSec();
                                 comm.Transaction = t;
-                                comm.CommandText = sql;
+                                comm.CommandText = sql.Text;
                                 comm.ExecuteNonQuery();
                             }
                         }
@@ -354,7 +354,7 @@ namespace BeldaTia.Dal.Firebird
             var userName = settings.UserName;
             var password = realPassword;
 
-            if (settings.DatabaseType == DatabaseType.FirebirdEmbeded)
+            if (settings.DatabaseType == DatabaseType.Firebird)
             {
                 userName = "SYSDBA";
                 password = "masterkey";
@@ -403,12 +403,12 @@ namespace BeldaTia.Dal.Firebird
             }
             catch (Exception)
             {
-                return SchemaCheckResult.PathInvalid;
+                return SchemaCheckResult.InvalidDatabase;
             }
 
             if (!File.Exists(configuration.EmbededDatabasePath))
             {
-                return SchemaCheckResult.FileNotExists;
+                return SchemaCheckResult.NotPresent;
             }
 
             var tableExistsSql = "select rdb$relation_name from rdb$relations where rdb$view_blr is null and (rdb$system_flag is null or rdb$system_flag = 0) and rdb$relation_name = 'DBVERSION'";
@@ -423,7 +423,7 @@ namespace BeldaTia.Dal.Firebird
                 {
                     // Only InvalidOperationException is mapped to PermissionsDenied, so other
                     // exceptions from Open propagate.
-                    return SchemaCheckResult.PermissionsDenied;
+                    return SchemaCheckResult.ConnectFailed;
                 }
 
                 using (var command1 = connection.CreateCommand())
@@ -437,7 +437,7 @@ namespace BeldaTia.Dal.Firebird
                             connection.Close();
                             // A file without a DBVERSION table is reported as an invalid path, not
                             // as an outdated schema.
-                            return SchemaCheckResult.PathInvalid;
+                            return SchemaCheckResult.InvalidDatabase;
                         }
                     }
                 }
@@ -457,13 +457,13 @@ namespace BeldaTia.Dal.Firebird
 
                             // Only the first row is compared, and any difference, including an
                             // older version, gives ObjectNotExists.
-                            return tableSchemaVersion.Equals(Constants.DBVersion) ? SchemaCheckResult.OK : SchemaCheckResult.ObjectNotExists;
+                            return tableSchemaVersion.Equals(Constants.DBVersion) ? SchemaCheckResult.Valid : SchemaCheckResult.Different;
                         }
                         else
                         {
                             Log.Trace.TraceEvent(TraceEventType.Warning, 0, "Firebird data: DBVersion table does not contain any data. Inconsistency!");
                             connection.Close();
-                            return SchemaCheckResult.ObjectNotExists;
+                            return SchemaCheckResult.Different;
                         }
                     }
                 }

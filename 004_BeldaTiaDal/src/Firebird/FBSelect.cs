@@ -85,7 +85,7 @@ namespace BeldaTia.Dal.Firebird
 
 							if (joinConstraint)
 							{
-								this.SqlAddConstraintType(builder, constraint.Type, false);
+								SqlAddConstraintType(builder, constraint.Type, false);
 							}
 
 							builder.Append(constraint.FromColumn);

@@ -18,6 +18,10 @@ namespace BeldaTia.Dal.QueryBuilder {
 			builderDictionary.Add(key, builder);
 		}
 
+		public void AddColumnBuilder<BuilderType>(KeyType key, BuilderType builder) where BuilderType : ISeletedColumnHandlerBuilder {
+			builderDictionary.Add(key, builder);
+		}
+
 		/// <summary>
 		/// Returns null for keys with no builder; subclasses can override this to fall back to
 		/// another key.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using BeldaTia.Common.Data;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Common;
+using BeldaTia.Common.Data;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

@@ -1,7 +1,6 @@
 using System;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Reporting;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

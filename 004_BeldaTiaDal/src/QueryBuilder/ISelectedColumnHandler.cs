@@ -1,5 +1,4 @@
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Collections;
 using FirebirdSql.Data.FirebirdClient;
 
 namespace BeldaTia.Dal.QueryBuilder

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Reporting;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

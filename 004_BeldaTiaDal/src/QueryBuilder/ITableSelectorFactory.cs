@@ -1,6 +1,5 @@
 using System;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Collections;
 using FirebirdSql.Data.FirebirdClient;
 
 namespace BeldaTia.Dal.QueryBuilder

@@ -2,8 +2,6 @@ namespace BeldaTia.Dal.QueryBuilder
 {
     using BeldaTia.Common.Interfaces;
     using BeldaTia.Common.Data;
-    using BeldaTia.Common.Container;
-    using BeldaTia.Common.DbUtilities;
 
     /// <summary>
     /// This class represents an <see cref="IdColumnForEntityTypeRetriever"/> for activity statistics,

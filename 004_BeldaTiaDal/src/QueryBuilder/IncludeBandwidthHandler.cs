@@ -1,4 +1,5 @@
 using System.Data.Common;
+using BeldaTia.Common.Data;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

@@ -1,13 +1,10 @@
 using System;
 using System.Data.Common;
 
-using BeldaTia.Database;
-using BeldaTia.Dal.Definitions;
 
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
 
-using BeldaTia.Utils;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

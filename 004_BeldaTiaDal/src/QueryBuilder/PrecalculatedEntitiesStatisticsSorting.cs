@@ -1,6 +1,5 @@
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Reporting;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

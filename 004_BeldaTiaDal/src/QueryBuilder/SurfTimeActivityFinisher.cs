@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BeldaTia.Common.Data;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

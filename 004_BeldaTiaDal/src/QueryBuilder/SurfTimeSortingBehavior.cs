@@ -1,3 +1,5 @@
+using BeldaTia.Common.Data;
+
 namespace BeldaTia.Dal.QueryBuilder
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data.Common;
+using BeldaTia.Common.Data;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

@@ -1,4 +1,5 @@
 using System;
+using BeldaTia.Common.Data;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

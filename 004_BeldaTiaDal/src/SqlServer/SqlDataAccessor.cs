@@ -545,7 +545,7 @@ namespace BeldaTia.Dal.SqlServer
                     SqlCommand ucmd = dbconn.CreateCommand();
                     ucmd.CommandText =
                         string.Format("INSERT INTO DBVersion(BeldaTia, SchemaVersion) VALUES ('BeldaTia 2013', '{0}')",
-                                      Constants.DBVersion);
+                                      Dal.Constants.DBVersion);
                     // This command, and the stored procedure call below, are not disposed
                     // explicitly; they are released with the connection.
                     ucmd.ExecuteNonQuery();
@@ -573,7 +573,7 @@ namespace BeldaTia.Dal.SqlServer
         public SchemaCheckResult CheckDatabaseVersion(DatabaseSettings configuration)
         {
             // Stays DatabaseNotFound if DBVersion has no rows, because the loop below never runs.
-            SchemaCheckResult stat = SchemaCheckResult.DatabaseNotFound;
+            SchemaCheckResult stat = SchemaCheckResult.NotPresent;
 
             try
             {
@@ -585,13 +585,13 @@ namespace BeldaTia.Dal.SqlServer
             catch (Exception)
             {
                 // wrong database file
-                return SchemaCheckResult.InaccessibleFile;
+                return SchemaCheckResult.InvalidDatabase;
             }
 
             // check if data base exists
             if (!CheckDatabase(configuration))
             {
-                return SchemaCheckResult.DatabaseNotFound;
+                return SchemaCheckResult.NotPresent;
             }
 
             // get query connection string
@@ -599,7 +599,7 @@ namespace BeldaTia.Dal.SqlServer
 
             if (string.IsNullOrEmpty(connectionString))
             {
-                return SchemaCheckResult.DatabaseNotFound;
+                return SchemaCheckResult.NotPresent;
             }
 
             try
@@ -626,15 +626,15 @@ namespace BeldaTia.Dal.SqlServer
                                     // including whitespace, gives DifferentVersion. A NULL
                                     // SchemaVersion becomes the string "Null" and so also counts
                                     // as different.
-                                    stat = version.Equals(Constants.DBVersion)
-                                                    ? SchemaCheckResult.Ok : SchemaCheckResult.DifferentVersion;
+                                    stat = version.Equals(Dal.Constants.DBVersion)
+                                                    ? SchemaCheckResult.Valid : SchemaCheckResult.Different;
                                 }
                             }
                         }
                         catch (DbException)
                         {
                             // broken database
-                            return SchemaCheckResult.InaccessibleFile;
+                            return SchemaCheckResult.InvalidDatabase;
                         }
                     }
                 }

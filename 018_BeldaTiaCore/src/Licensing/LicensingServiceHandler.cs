@@ -162,7 +162,7 @@ namespace BeldaTia.Core.Licensing
             // The result replaces the whole licensing object, so any earlier engine override is
             // lost until UpdateEnginesState reapplies it.
             licensingInformation =
-                communicator.SetLicense(settings.GetVersionType(), key);
+                communicator.SetLicense(settings.GetApplicationInfo().VersionType, key);
 
             LogLicensingInformation(licensingInformation);
 

@@ -1,0 +1,56 @@
+// Stands in for the Thrift runtime's TNamedPipeServerTransport: the server end of a named pipe
+// (on Mono the unix socket <temp folder>/CoreFxPipe_<name>), one pipe instance per connection.
+using System;
+using System.IO;
+using System.IO.Pipes;
+
+namespace Thrift.Transport
+{
+    public class TNamedPipeServerTransport : TServerTransport
+    {
+        private readonly string pipeAddress;
+        private NamedPipeServerStream waiting;
+        private bool closed;
+
+        public TNamedPipeServerTransport(string pipeAddress)
+        {
+            this.pipeAddress = pipeAddress;
+        }
+
+        public override void Listen()
+        {
+            closed = false;
+        }
+
+        public override void Close()
+        {
+            closed = true;
+            if (waiting != null)
+            {
+                waiting.Dispose();
+                waiting = null;
+            }
+        }
+
+        public override TTransport Accept()
+        {
+            if (closed)
+            {
+                throw new TTransportException(TTransportException.ExceptionType.NotOpen, "No listening pipe");
+            }
+            try
+            {
+                waiting = new NamedPipeServerStream(pipeAddress, PipeDirection.InOut,
+                    NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
+                waiting.WaitForConnection();
+                var connected = waiting;
+                waiting = null;
+                return new TStreamTransport(connected);
+            }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+            {
+                throw new TTransportException(TTransportException.ExceptionType.NotOpen, e.Message, e);
+            }
+        }
+    }
+}
