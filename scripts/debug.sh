@@ -7,6 +7,9 @@ cd "$(dirname "$0")/.."
 RUN_DIR="$(realpath -m "${RUN_DIR:-run}")"
 bash setup/setup.sh "$RUN_DIR"
 source "$RUN_DIR/env.sh"
+# The directory of users and groups; another run's, if it holds the port, serves as well.
+bash setup/ldap.sh "$RUN_DIR" start || true
+bash stubs/FilterEngine/filter-engine.sh "$RUN_DIR" start
 
 rm -f "$RUN_DIR/display"
 xvfb-run -a bash -c 'echo "$DISPLAY $XAUTHORITY" > "$0/display"; exec mono "$0/BeldaTia.WinService.exe" debug' "$RUN_DIR" &
@@ -21,3 +24,5 @@ until ! kill -0 "$app" 2>/dev/null; do
     sleep 1
 done
 wait "$app"
+bash stubs/FilterEngine/filter-engine.sh "$RUN_DIR" stop
+bash setup/ldap.sh "$RUN_DIR" stop

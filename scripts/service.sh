@@ -12,6 +12,9 @@ case "${1:-}" in
 start)
     bash setup/setup.sh "$RUN_DIR"
     source "$RUN_DIR/env.sh"
+    # The directory of users and groups; another run's, if it holds the port, serves as well.
+    bash setup/ldap.sh "$RUN_DIR" start || true
+    bash stubs/FilterEngine/filter-engine.sh "$RUN_DIR" start
     mono-service -l:"$lock" -d:"$RUN_DIR" -m:WebMonitor "$RUN_DIR/BeldaTia.WinService.exe"
     for _ in $(seq 50); do [ -s "$lock" ] && break; sleep 0.2; done
     echo "started, pid $(cat "$lock"); log in $RUN_DIR/log"
@@ -20,6 +23,8 @@ stop)
     pid="$(cat "$lock")"
     kill "$pid"
     while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
+    bash stubs/FilterEngine/filter-engine.sh "$RUN_DIR" stop
+    bash setup/ldap.sh "$RUN_DIR" stop
     echo "stopped"
     ;;
 *)

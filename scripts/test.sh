@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 
 if [ "$(id -u)" = 0 ]; then SUDO=; else SUDO=sudo; fi
-packages="mono-complete publicsuffix sqlite3 xvfb xdotool"
+packages="mono-complete publicsuffix sqlite3 xvfb xdotool slapd ldap-utils firebird3.0-server-core libfbclient2 firebird3.0-utils"
 if ! dpkg -s $packages >/dev/null 2>&1; then
     $SUDO apt-get update -qq
     DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq $packages >/dev/null
@@ -23,7 +23,29 @@ status=0
 for project in tests/*/*.Tests.csproj; do
     name="$(basename "$project" .csproj)"
     run="$(mktemp -d)"
-    MONO_REGISTRY_PATH="$run/registry" mono "$runner" "$(dirname "$project")/bin/$name.dll" -noshadow -parallel none || status=1
+    # TMPDIR: the run's named pipes (Mono: <temp>/CoreFxPipe_<name>) stay apart from a running service's.
+    # Embedded Firebird can hang the process while it detaches at exit, after the results are
+    # written: a run still alive 30 s after its results file appeared is stopped and judged by it.
+    MONO_REGISTRY_PATH="$run/registry" FIREBIRD_LOCK="$run/firebird" TMPDIR="$run" \
+        mono "$runner" "$(dirname "$project")/bin/$name.dll" -noshadow -parallel none -xml "$run/results.xml" &
+    pid=$!
+    waited=0
+    while kill -0 $pid 2>/dev/null && [ $waited -lt 30 ]; do
+        sleep 1
+        [ -s "$run/results.xml" ] && waited=$((waited + 1))
+    done
+    if kill -0 $pid 2>/dev/null; then
+        kill -9 $pid
+        wait $pid 2>/dev/null || true
+        code=1
+        grep -qE '(failed|errors)="[1-9]' "$run/results.xml" || code=0
+        echo "   $name: stopped after its results were written (hung on exit)"
+    else
+        code=0
+        wait $pid || code=$?
+    fi
+    [ $code = 0 ] || status=1
+    pkill -f "$run/" 2>/dev/null || true
     rm -rf "$run"
 done
 exit $status

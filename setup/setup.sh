@@ -2,8 +2,9 @@
 # The installer's part, done for one run folder (the start scripts and the tests use it):
 #   setup/setup.sh [--reset] <run-folder>
 # The run folder becomes the installation folder the registry's Path names: it links every entry
-# of the build output bin/, and holds its own Data and UserPages folders, laid from the defaults in
-# setup/ (configuration.db and quarantine.db made with sqlite3 from the shipped SQL), the registry
+# of the build output bin/ and holds its own Data, UserPages, WebUI and Agent folders, laid from
+# the defaults in setup/ (configuration.db and quarantine.db made with sqlite3 from the shipped
+# SQL, the empty Firebird database emptywebmon.fdb made with isql-fb), the registry
 # values an installer writes (Mono's file registry in <run-folder>/registry), the log folder and
 # env.sh, which exports what every program of the run needs (MONO_IOMAP, MONO_REGISTRY_PATH,
 # LD_LIBRARY_PATH, PATH with the netsh stand-in). Running it again keeps the data of the run;
@@ -26,14 +27,14 @@ bin="$repo/bin"
 mkdir -p "$run"
 run="$(cd "$run" && pwd)"
 
-if ! command -v sqlite3 >/dev/null; then
+if ! command -v sqlite3 >/dev/null || ! command -v isql-fb >/dev/null; then
     if [ "$(id -u)" = 0 ]; then SUDO=; else SUDO=sudo; fi
     $SUDO apt-get update -qq
-    DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq sqlite3 >/dev/null
+    DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq sqlite3 firebird3.0-server-core libfbclient2 firebird3.0-utils >/dev/null
 fi
 
 if [ -n "$reset" ]; then
-    rm -rf "$run/registry" "$run/Data" "$run/UserPages"
+    rm -rf "$run/registry" "$run/Data" "$run/UserPages" "$run/WebUI" "$run/Agent"
 fi
 
 # The application folder: the built assemblies and programs, linked from bin/.
@@ -56,6 +57,13 @@ for file in "$setup/UserPages/EN"/*; do
     [ -e "$run/UserPages/EN/$name" ] || cp "$file" "$run/UserPages/EN/"
     [ -e "$run/UserPages/$name" ] || cp "$file" "$run/UserPages/"
 done
+# The web UI folder with its Web.config (UIStarterModule writes WebServer.config beside it) and
+# the template the agent settings .adm file is made from, each laid only when absent.
+mkdir -p "$run/WebUI" "$run/Agent"
+for file in "$setup/WebUI"/* "$setup/Agent"/*; do
+    name="$(basename "$(dirname "$file")")/$(basename "$file")"
+    [ -e "$run/$name" ] || cp "$file" "$run/$name"
+done
 
 make_db() {
     if [ ! -e "$1" ]; then
@@ -66,6 +74,20 @@ make_db() {
 }
 make_db "$run/Data/configuration.db" "$setup/configuration.sql"
 make_db "$run/Data/quarantine.db" "$setup/quarantine.sql"
+
+# The empty Firebird database the statistics database is made from (Data\emptywebmon.fdb), made by
+# Embedded Firebird keeps its lock files per run, so runs and test runs never wait on each other.
+export FIREBIRD_LOCK="$run/firebird"
+mkdir -p "$FIREBIRD_LOCK"
+# Firebird's isql in embedded mode.
+if [ ! -e "$run/Data/emptywebmon.fdb" ]; then
+    rm -f "$run/Data/emptywebmon.fdb.new"
+    echo "CREATE DATABASE '$run/Data/emptywebmon.fdb.new' USER 'SYSDBA' PASSWORD 'masterkey' DEFAULT CHARACTER SET UTF8;" | isql-fb -q
+    mv "$run/Data/emptywebmon.fdb.new" "$run/Data/emptywebmon.fdb"
+fi
+
+# The directory of users and groups (setup/ldap.sh; the start commands start its server).
+bash "$setup/ldap.sh" ${reset:+--reset} "$run"
 
 # The registry, in the files of Mono's file registry: a folder per key (names in lower case) with
 # the key's values in values.xml.
@@ -109,6 +131,7 @@ key 'SYSTEM\CurrentControlSet\Control\Lsa\MSV1_0' >/dev/null
 {
     echo '# The environment of the run laid by setup/setup.sh; source it before starting a program.'
     echo 'export MONO_IOMAP=all'
+    printf 'export FIREBIRD_LOCK=%q\n' "$run/firebird"
     printf 'export MONO_REGISTRY_PATH=%q\n' "$run/registry"
     printf 'export LD_LIBRARY_PATH=%q"${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"\n' "$bin"
     printf 'export PATH=%q:"$PATH"\n' "$repo/stubs/netsh"

@@ -90,5 +90,10 @@ namespace BeldaTia.Common
 		/// How often the licence state is checked again for expiry notifications.
 		/// </summary>
 		public static readonly System.TimeSpan LicenseNotificationVerificationTimeSpan = System.TimeSpan.FromHours(12);
+
+		/// <summary>
+		/// How long a call to an engine process's pipe may wait to connect or for an answer.
+		/// </summary>
+		public static readonly System.TimeSpan ThriftExtensionsCommunicationTimeout = System.TimeSpan.FromSeconds(5);
 	}
 }

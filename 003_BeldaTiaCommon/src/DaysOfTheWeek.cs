@@ -7,7 +7,7 @@ namespace BeldaTia.Common
     /// Bit flags so a schedule can hold any set of days; AllDays is 127, the OR of the seven bits.
     /// </summary>
     [Flags]
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum DaysOfTheWeek : short
     {
         [EnumMember]

@@ -7,7 +7,7 @@ namespace BeldaTia.Common
     /// Bit flags for a set of months; AllMonths is 4095, the twelve low bits, which fits in short.
     /// </summary>
     [Flags]
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum MonthsOfTheYear : short
     {
         [EnumMember]

@@ -27,7 +27,7 @@ namespace BeldaTia.Common
     /// <summary>
     /// These values cross the service boundary, so existing numbers must not change.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum ReportRenderFormat : int
     {
         [EnumMember]
@@ -46,7 +46,7 @@ namespace BeldaTia.Common
         Image = 4
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum ScheduledRunType : int
     {
         [EnumMember]
@@ -68,7 +68,7 @@ namespace BeldaTia.Common
         Yearly = 5
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum DateRangeType : int
     {
         [EnumMember]
@@ -96,7 +96,7 @@ namespace BeldaTia.Common
     /// <summary>
     /// Numbers are sent over the wire; new methods go at the end with the next number, now 27.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum DALMethod : int
     {
         [EnumMember]

@@ -169,10 +169,8 @@ namespace BeldaTia.Dal
                 return 0;
             }
 
-            // This is an unboxing cast, not a conversion. It throws InvalidCastException unless
-            // the scalar is a boxed Int32, such as a 64-bit COUNT result. The sibling helpers use
-            // Convert instead.
-            return (int)result;
+            // Converted like the sibling helpers: Firebird 3 returns COUNT as a 64-bit integer.
+            return Convert.ToInt32(result);
         }
 
         /// <summary>

@@ -1937,8 +1937,9 @@ namespace BeldaTia.Dal
                     }
                     else
                     {
-                        DateTime firstHit = reader.GetDateTime(readerIndex++);
-                        surfingData.FirstHit = new DateTime(filter.DateRange.Start.Year, filter.DateRange.Start.Month, filter.DateRange.Start.Day, firstHit.Hour, firstHit.Minute, firstHit.Second, firstHit.Millisecond);
+                        // Firebird's client returns the time of day as a TimeSpan; ReadTime takes
+                        // either type.
+                        surfingData.FirstHit = DataUtils.ReadTime(filter.DateRange.Start, reader, readerIndex++);
                     }
 
                     int categoryId1 = reader.GetInt16(readerIndex++);
@@ -2803,7 +2804,9 @@ namespace BeldaTia.Dal
 
             lock (this)
             {
-                this.providerInstance.GetPoolDataAccessor().ExecuteBulkNonQuery(this.PrepareAddBulkMessageRequests, messages.ToArray());
+                // The array is passed as one argument (not as the params array itself), so the
+                // accessors find it as a RequestMessage[].
+                this.providerInstance.GetPoolDataAccessor().ExecuteBulkNonQuery(this.PrepareAddBulkMessageRequests, (object)messages.ToArray());
             }
 
             return true;

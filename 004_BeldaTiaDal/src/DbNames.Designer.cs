@@ -50,7 +50,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ActivityStatisticsID.
+        ///   Looks up a localized string similar to ActivityCategories.ActivityStatisticsID.
         /// </summary>
         internal static string ColumnActivityCategoriesActivityStatisticsID {
             get {
@@ -59,7 +59,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to CategoriesID.
+        ///   Looks up a localized string similar to ActivityCategories.CategoriesID.
         /// </summary>
         internal static string ColumnActivityCategoriesCategoriesId {
             get {
@@ -68,7 +68,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Download.
+        ///   Looks up a localized string similar to ActivityCategories.Download.
         /// </summary>
         internal static string ColumnActivityCategoriesDownload {
             get {
@@ -77,7 +77,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Hits.
+        ///   Looks up a localized string similar to ActivityCategories.Hits.
         /// </summary>
         internal static string ColumnActivityCategoriesHits {
             get {
@@ -86,7 +86,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Upload.
+        ///   Looks up a localized string similar to ActivityCategories.Upload.
         /// </summary>
         internal static string ColumnActivityCategoriesUpload {
             get {
@@ -95,7 +95,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ActivityType.
+        ///   Looks up a localized string similar to Activitylogs.ActivityType.
         /// </summary>
         internal static string ColumnActivitylogsActivitytype {
             get {
@@ -104,7 +104,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to DataStamp.
+        ///   Looks up a localized string similar to Activitylogs.DataStamp.
         /// </summary>
         internal static string ColumnActivitylogsDatastamp {
             get {
@@ -113,7 +113,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Download.
+        ///   Looks up a localized string similar to Activitylogs.Download.
         /// </summary>
         internal static string ColumnActivitylogsDownload {
             get {
@@ -122,7 +122,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to HitsCount.
+        ///   Looks up a localized string similar to Activitylogs.HitsCount.
         /// </summary>
         internal static string ColumnActivitylogsHitsCount {
             get {
@@ -131,7 +131,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Activitylogs.ID.
         /// </summary>
         internal static string ColumnActivitylogsId {
             get {
@@ -140,7 +140,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to PolicyID.
+        ///   Looks up a localized string similar to Activitylogs.PolicyID.
         /// </summary>
         internal static string ColumnActivitylogsPolicyid {
             get {
@@ -149,7 +149,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SiteID.
+        ///   Looks up a localized string similar to Activitylogs.SiteID.
         /// </summary>
         internal static string ColumnActivitylogsSiteid {
             get {
@@ -158,7 +158,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ThreatID.
+        ///   Looks up a localized string similar to Activitylogs.ThreatID.
         /// </summary>
         internal static string ColumnActivitylogsThreatid {
             get {
@@ -167,7 +167,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Upload.
+        ///   Looks up a localized string similar to Activitylogs.Upload.
         /// </summary>
         internal static string ColumnActivitylogsUpload {
             get {
@@ -176,7 +176,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to UserID.
+        ///   Looks up a localized string similar to Activitylogs.UserID.
         /// </summary>
         internal static string ColumnActivitylogsUserid {
             get {
@@ -185,7 +185,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to AlertLogID.
+        ///   Looks up a localized string similar to AlertLogs.AlertLogID.
         /// </summary>
         internal static string ColumnAlertLogsAlertId {
             get {
@@ -194,7 +194,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to DataStamp.
+        ///   Looks up a localized string similar to AlertLogs.DataStamp.
         /// </summary>
         internal static string ColumnAlertLogsDatastamp {
             get {
@@ -203,7 +203,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to AlertLogs.ID.
         /// </summary>
         internal static string ColumnAlertLogsId {
             get {
@@ -212,7 +212,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to IsApproved.
+        ///   Looks up a localized string similar to AlertLogs.IsApproved.
         /// </summary>
         internal static string ColumnAlertLogsIsApproved {
             get {
@@ -221,7 +221,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to NotificationMessage.
+        ///   Looks up a localized string similar to AlertLogs.NotificationMessage.
         /// </summary>
         internal static string ColumnAlertLogsNotificationMessage {
             get {
@@ -230,7 +230,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to UserID.
+        ///   Looks up a localized string similar to AlertLogs.UserID.
         /// </summary>
         internal static string ColumnAlertLogsUserId {
             get {
@@ -239,7 +239,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to AlertType.
+        ///   Looks up a localized string similar to Alerts.AlertType.
         /// </summary>
         internal static string ColumnAlertsAlertType {
             get {
@@ -248,7 +248,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Alerts.ID.
         /// </summary>
         internal static string ColumnAlertsId {
             get {
@@ -257,7 +257,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Alerts.Name.
         /// </summary>
         internal static string ColumnAlertsName {
             get {
@@ -266,7 +266,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Categories.ID.
         /// </summary>
         internal static string ColumnCategoriesId {
             get {
@@ -275,7 +275,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Categories.Name.
         /// </summary>
         internal static string ColumnCategoriesName {
             get {
@@ -284,7 +284,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Blocks.
+        ///   Looks up a localized string similar to CategoriesStatistics.Blocks.
         /// </summary>
         internal static string ColumnCategoriesStatisticsBlocks {
             get {
@@ -293,7 +293,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Date.
+        ///   Looks up a localized string similar to CategoriesStatistics.Date.
         /// </summary>
         internal static string ColumnCategoriesStatisticsDate {
             get {
@@ -302,7 +302,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Download.
+        ///   Looks up a localized string similar to CategoriesStatistics.Download.
         /// </summary>
         internal static string ColumnCategoriesStatisticsDownload {
             get {
@@ -311,7 +311,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Hits.
+        ///   Looks up a localized string similar to CategoriesStatistics.Hits.
         /// </summary>
         internal static string ColumnCategoriesStatisticsHits {
             get {
@@ -320,7 +320,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Upload.
+        ///   Looks up a localized string similar to CategoriesStatistics.Upload.
         /// </summary>
         internal static string ColumnCategoriesStatisticsUpload {
             get {
@@ -329,7 +329,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to CategoryID.
+        ///   Looks up a localized string similar to CategoriesStatistics.CategoryID.
         /// </summary>
         internal static string ColumnCategoryStatisticsCategoryID {
             get {
@@ -356,7 +356,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Computers.ID.
         /// </summary>
         internal static string ColumnComputersId {
             get {
@@ -365,7 +365,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to IpAddress.
+        ///   Looks up a localized string similar to Computers.IpAddress.
         /// </summary>
         internal static string ColumnComputersIpaddress {
             get {
@@ -536,7 +536,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Domains.ID.
         /// </summary>
         internal static string ColumnDomainsId {
             get {
@@ -545,7 +545,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Domains.Name.
         /// </summary>
         internal static string ColumnDomainsName {
             get {
@@ -554,7 +554,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Blocks.
+        ///   Looks up a localized string similar to DomainsStatistics.Blocks.
         /// </summary>
         internal static string ColumnDomainsStatisticsBlocks {
             get {
@@ -563,7 +563,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Date.
+        ///   Looks up a localized string similar to DomainsStatistics.Date.
         /// </summary>
         internal static string ColumnDomainsStatisticsDate {
             get {
@@ -572,7 +572,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to DomainId.
+        ///   Looks up a localized string similar to DomainsStatistics.DomainId.
         /// </summary>
         internal static string ColumnDomainsStatisticsDomainId {
             get {
@@ -581,7 +581,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Download.
+        ///   Looks up a localized string similar to DomainsStatistics.Download.
         /// </summary>
         internal static string ColumnDomainsStatisticsDownload {
             get {
@@ -590,7 +590,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Hits.
+        ///   Looks up a localized string similar to DomainsStatistics.Hits.
         /// </summary>
         internal static string ColumnDomainsStatisticsHits {
             get {
@@ -599,7 +599,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Upload.
+        ///   Looks up a localized string similar to DomainsStatistics.Upload.
         /// </summary>
         internal static string ColumnDomainsStatisticsUpload {
             get {
@@ -608,7 +608,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to SearchEngines.ID.
         /// </summary>
         internal static string ColumnEnginesId {
             get {
@@ -617,7 +617,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to SearchEngines.Name.
         /// </summary>
         internal static string ColumnEnginesName {
             get {
@@ -626,7 +626,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Mimetypes.ID.
         /// </summary>
         internal static string ColumnMimetypesId {
             get {
@@ -635,7 +635,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Mimetypes.Name.
         /// </summary>
         internal static string ColumnMimetypesName {
             get {
@@ -644,7 +644,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Minute.
+        ///   Looks up a localized string similar to Minutes.Minute.
         /// </summary>
         internal static string ColumnMinutesMinute {
             get {
@@ -653,7 +653,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to BasicType.
+        ///   Looks up a localized string similar to Policies.BasicType.
         /// </summary>
         internal static string ColumnPoliciesBasicType {
             get {
@@ -662,7 +662,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Description.
+        ///   Looks up a localized string similar to Policies.Description.
         /// </summary>
         internal static string ColumnPoliciesDescription {
             get {
@@ -671,7 +671,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Policies.ID.
         /// </summary>
         internal static string ColumnPoliciesId {
             get {
@@ -680,7 +680,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Policies.Name.
         /// </summary>
         internal static string ColumnPoliciesName {
             get {
@@ -689,7 +689,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to PolicyType.
+        ///   Looks up a localized string similar to Policies.PolicyType.
         /// </summary>
         internal static string ColumnPoliciesPolicytype {
             get {
@@ -698,7 +698,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Realtypes.ID.
         /// </summary>
         internal static string ColumnRealtypesId {
             get {
@@ -707,7 +707,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Realtypes.Name.
         /// </summary>
         internal static string ColumnRealtypesName {
             get {
@@ -842,7 +842,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to SearchEngines.ID.
         /// </summary>
         internal static string ColumnSearchEnginesId {
             get {
@@ -851,7 +851,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to SearchEngines.Name.
         /// </summary>
         internal static string ColumnSearchEnginesName {
             get {
@@ -860,7 +860,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to DataStamp.
+        ///   Looks up a localized string similar to SearchTermLogs.DataStamp.
         /// </summary>
         internal static string ColumnSearchTermLogsDatastamp {
             get {
@@ -869,7 +869,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to SearchTermLogs.ID.
         /// </summary>
         internal static string ColumnSearchTermLogsId {
             get {
@@ -878,7 +878,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SeachEngineID.
+        ///   Looks up a localized string similar to SearchTermLogs.SeachEngineID.
         /// </summary>
         internal static string ColumnSearchTermLogsSeachEngineId {
             get {
@@ -887,7 +887,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SearchTermID.
+        ///   Looks up a localized string similar to SearchTermLogs.SearchTermID.
         /// </summary>
         internal static string ColumnSearchTermLogsSearchTermId {
             get {
@@ -896,7 +896,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to UserID.
+        ///   Looks up a localized string similar to SearchTermLogs.UserID.
         /// </summary>
         internal static string ColumnSearchTermLogsUserId {
             get {
@@ -905,7 +905,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to SearchTerms.ID.
         /// </summary>
         internal static string ColumnSearchTermsId {
             get {
@@ -914,7 +914,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to SearchTerms.Name.
         /// </summary>
         internal static string ColumnSearchTermsName {
             get {
@@ -923,7 +923,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to DomainID.
+        ///   Looks up a localized string similar to Sites.DomainID.
         /// </summary>
         internal static string ColumnSitesDomainid {
             get {
@@ -932,7 +932,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Sites.ID.
         /// </summary>
         internal static string ColumnSitesId {
             get {
@@ -941,7 +941,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Sites.Name.
         /// </summary>
         internal static string ColumnSitesName {
             get {
@@ -950,7 +950,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Blocks.
+        ///   Looks up a localized string similar to SitesStatistics.Blocks.
         /// </summary>
         internal static string ColumnSitesStatisticsBlocks {
             get {
@@ -959,7 +959,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Date.
+        ///   Looks up a localized string similar to SitesStatistics.Date.
         /// </summary>
         internal static string ColumnSitesStatisticsDate {
             get {
@@ -968,7 +968,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Download.
+        ///   Looks up a localized string similar to SitesStatistics.Download.
         /// </summary>
         internal static string ColumnSitesStatisticsDownload {
             get {
@@ -977,7 +977,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Hits.
+        ///   Looks up a localized string similar to SitesStatistics.Hits.
         /// </summary>
         internal static string ColumnSitesStatisticsHits {
             get {
@@ -986,7 +986,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SiteId.
+        ///   Looks up a localized string similar to SitesStatistics.SiteId.
         /// </summary>
         internal static string ColumnSitesStatisticsSiteId {
             get {
@@ -995,7 +995,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Upload.
+        ///   Looks up a localized string similar to SitesStatistics.Upload.
         /// </summary>
         internal static string ColumnSitesStatisticsUpload {
             get {
@@ -1004,7 +1004,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Description.
+        ///   Looks up a localized string similar to Threats.Description.
         /// </summary>
         internal static string ColumnThreatsDescription {
             get {
@@ -1013,7 +1013,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Threats.ID.
         /// </summary>
         internal static string ColumnThreatsId {
             get {
@@ -1022,7 +1022,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Threats.Name.
         /// </summary>
         internal static string ColumnThreatsName {
             get {
@@ -1031,7 +1031,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Urlparameters.ID.
         /// </summary>
         internal static string ColumnUrlparametersId {
             get {
@@ -1040,7 +1040,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Urlparameters.Name.
         /// </summary>
         internal static string ColumnUrlparametersName {
             get {
@@ -1049,7 +1049,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Urlpaths.ID.
         /// </summary>
         internal static string ColumnUrlpathsId {
             get {
@@ -1058,7 +1058,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Urlpaths.Name.
         /// </summary>
         internal static string ColumnUrlpathsName {
             get {
@@ -1067,7 +1067,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to CategoryId.
+        ///   Looks up a localized string similar to UserCategoryDomainSurfTime.CategoryId.
         /// </summary>
         internal static string ColumnUserCategoryDomainSurfTimeCategoryId {
             get {
@@ -1076,7 +1076,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Date.
+        ///   Looks up a localized string similar to UserCategoryDomainSurfTime.Date.
         /// </summary>
         internal static string ColumnUserCategoryDomainSurfTimeDate {
             get {
@@ -1085,7 +1085,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to DomainId.
+        ///   Looks up a localized string similar to UserCategoryDomainSurfTime.DomainId.
         /// </summary>
         internal static string ColumnUserCategoryDomainSurfTimeDomainId {
             get {
@@ -1094,7 +1094,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SurfTime.
+        ///   Looks up a localized string similar to UserCategoryDomainSurfTime.SurfTime.
         /// </summary>
         internal static string ColumnUserCategoryDomainSurfTimeSurfTime {
             get {
@@ -1103,7 +1103,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to UserId.
+        ///   Looks up a localized string similar to UserCategoryDomainSurfTime.UserId.
         /// </summary>
         internal static string ColumnUserCategoryDomainSurfTimeUserId {
             get {
@@ -1112,7 +1112,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to CategoryId.
+        ///   Looks up a localized string similar to UserCategorySurfTime.CategoryId.
         /// </summary>
         internal static string ColumnUserCategorySurfTimeCategoryId {
             get {
@@ -1121,7 +1121,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Date.
+        ///   Looks up a localized string similar to UserCategorySurfTime.Date.
         /// </summary>
         internal static string ColumnUserCategorySurfTimeDate {
             get {
@@ -1130,7 +1130,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SurfTime.
+        ///   Looks up a localized string similar to UserCategorySurfTime.SurfTime.
         /// </summary>
         internal static string ColumnUserCategorySurfTimeSurfTime {
             get {
@@ -1139,7 +1139,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to UserId.
+        ///   Looks up a localized string similar to UserCategorySurfTime.UserId.
         /// </summary>
         internal static string ColumnUserCategorySurfTimeUserId {
             get {
@@ -1148,7 +1148,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Date.
+        ///   Looks up a localized string similar to UserDomainSurfTime.Date.
         /// </summary>
         internal static string ColumnUserDomainSurfTimeDate {
             get {
@@ -1157,7 +1157,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to DomainId.
+        ///   Looks up a localized string similar to UserDomainSurfTime.DomainId.
         /// </summary>
         internal static string ColumnUserDomainSurfTimeDomainId {
             get {
@@ -1166,7 +1166,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SurfTime.
+        ///   Looks up a localized string similar to UserDomainSurfTime.SurfTime.
         /// </summary>
         internal static string ColumnUserDomainSurfTimeSurfTime {
             get {
@@ -1175,7 +1175,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to UserId.
+        ///   Looks up a localized string similar to UserDomainSurfTime.UserId.
         /// </summary>
         internal static string ColumnUserDomainSurfTimeUserId {
             get {
@@ -1184,7 +1184,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Users.ID.
         /// </summary>
         internal static string ColumnUsersId {
             get {
@@ -1193,7 +1193,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Date.
+        ///   Looks up a localized string similar to UserSiteSurfTime.Date.
         /// </summary>
         internal static string ColumnUserSiteSurfTimeDate {
             get {
@@ -1202,7 +1202,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SiteId.
+        ///   Looks up a localized string similar to UserSiteSurfTime.SiteId.
         /// </summary>
         internal static string ColumnUserSiteSurfTimeSiteId {
             get {
@@ -1211,7 +1211,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SurfTime.
+        ///   Looks up a localized string similar to UserSiteSurfTime.SurfTime.
         /// </summary>
         internal static string ColumnUserSiteSurfTimeSurfTime {
             get {
@@ -1220,7 +1220,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to UserId.
+        ///   Looks up a localized string similar to UserSiteSurfTime.UserId.
         /// </summary>
         internal static string ColumnUserSiteSurfTimeUserId {
             get {
@@ -1229,7 +1229,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Name.
+        ///   Looks up a localized string similar to Users.Name.
         /// </summary>
         internal static string ColumnUsersName {
             get {
@@ -1238,7 +1238,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Blocks.
+        ///   Looks up a localized string similar to UsersStatistics.Blocks.
         /// </summary>
         internal static string ColumnUserStatisticsBlocks {
             get {
@@ -1247,7 +1247,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Date.
+        ///   Looks up a localized string similar to UsersStatistics.Date.
         /// </summary>
         internal static string ColumnUserStatisticsDate {
             get {
@@ -1256,7 +1256,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Download.
+        ///   Looks up a localized string similar to UsersStatistics.Download.
         /// </summary>
         internal static string ColumnUserStatisticsDownload {
             get {
@@ -1265,7 +1265,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Hits.
+        ///   Looks up a localized string similar to UsersStatistics.Hits.
         /// </summary>
         internal static string ColumnUserStatisticsHits {
             get {
@@ -1274,7 +1274,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Upload.
+        ///   Looks up a localized string similar to UsersStatistics.Upload.
         /// </summary>
         internal static string ColumnUserStatisticsUpload {
             get {
@@ -1283,7 +1283,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to UserId.
+        ///   Looks up a localized string similar to UsersStatistics.UserId.
         /// </summary>
         internal static string ColumnUserStatisticsUserId {
             get {
@@ -1292,7 +1292,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Date.
+        ///   Looks up a localized string similar to UserSurfTime.Date.
         /// </summary>
         internal static string ColumnUserSurfTimeDate {
             get {
@@ -1301,7 +1301,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SurfTime.
+        ///   Looks up a localized string similar to UserSurfTime.SurfTime.
         /// </summary>
         internal static string ColumnUserSurfTimeSurfTime {
             get {
@@ -1310,7 +1310,7 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to UserId.
+        ///   Looks up a localized string similar to UserSurfTime.UserId.
         /// </summary>
         internal static string ColumnUserSurfTimeUserId {
             get {

@@ -10,6 +10,8 @@ using System.Security.Principal;
 using System.ComponentModel.Composition;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
+using AuthorizationRule = BeldaTia.Common.Data.AuthorizationRule;
+using IPRange = BeldaTia.Common.Utils.IPRange;
 
 namespace BeldaTia.AccessControl
 {
@@ -214,15 +216,6 @@ namespace BeldaTia.AccessControl
 				// The return code is not checked; if the call fails and leaves access at 0, the
 				// rule counts as not matched.
 				GetEffectiveRightsFromAcl(buffDacl, ref trustee, ref access);
-
-				if (trustee.pMultipleTrustee != IntPtr.Zero)
-				{
-					Marshal.Release(trustee.pMultipleTrustee);
-				}
-				if (trustee.ptstrName != IntPtr.Zero)
-				{
-					Marshal.Release(trustee.ptstrName);
-				}
 
 				// The DACL holds only allow entries granting mask 1, so an effective right of
 				// exactly 1 means the user's SID, or a group the user belongs to, is named by a

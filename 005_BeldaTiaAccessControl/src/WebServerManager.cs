@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using BeldaTia.Common.Interfaces;
 using System.IO;
 using System.Xml;
-using TraceMessages = BeldaTia.Common.Constants.TraceMessages;
 using BeldaTia.Common.Utils;
 using System.Diagnostics;
 

@@ -52,23 +52,23 @@ namespace BeldaTia.DataImporter {
 		public int StartJob(BeldaTia.Common.Data.DataImporterSettings settings) {
 			IDataImporterJob newJob = null;
 			switch (settings.Type) {
-				case BeldaTia.Common.Data.DataImporterType.BeldaTia2009: {
+				case BeldaTia.Common.Data.DataImporterType.From2009: {
 					newJob = new BeldaTia2009Importer();
 					break;
 				}
-				case BeldaTia.Common.Data.DataImporterType.BeldaTia2011:
-				case BeldaTia.Common.Data.DataImporterType.SaveListeningHistoryForRecovery: {
+				case BeldaTia.Common.Data.DataImporterType.From2011:
+				case BeldaTia.Common.Data.DataImporterType.From2011R3: {
 					newJob = new BeldaTia2011Importer();
 					break;
 				}
-				case BeldaTia.Common.Data.DataImporterType.BeldaTia2012R2SR: {
+				case BeldaTia.Common.Data.DataImporterType.From2012: {
 					newJob = new BeldaTia2012Updater();
 					break;
 				}
-				case BeldaTia.Common.Data.DataImporterType.BeldaTia2013: {
+				case BeldaTia.Common.Data.DataImporterType.From2013: {
 					// For BeldaTia2013 the importer is chosen by the source database type: Embedded
 					// uses the Firebird importer, and any other type uses the SQL importer.
-					if (settings.DatabaseSettings.DatabaseType == BeldaTia.Common.Data.DatabaseType.Embedded) {
+					if (settings.DatabaseSettings.DatabaseType == BeldaTia.Common.Data.DatabaseType.Firebird) {
 						newJob = new BeldaTia2013FbImporter();
 					} else {
 						newJob = new BeldaTia2013SqlImporter();
@@ -155,10 +155,10 @@ namespace BeldaTia.DataImporter {
 				// A match on type alone is not enough. Embedded databases must also share a path,
 				// and SQL Server databases must share both name and server address. Both
 				// comparisons are culture-aware and ignore case.
-				if (settings.DatabaseType == BeldaTia.Common.Data.DatabaseType.Embedded && string.Equals(settings.EmbededDatabasePath, dbSettings.EmbededDatabasePath, System.StringComparison.CurrentCultureIgnoreCase)) {
+				if (settings.DatabaseType == BeldaTia.Common.Data.DatabaseType.Firebird && string.Equals(settings.EmbededDatabasePath, dbSettings.EmbededDatabasePath, System.StringComparison.CurrentCultureIgnoreCase)) {
 					res = true;
 				}
-				if (settings.DatabaseType == BeldaTia.Common.Data.DatabaseType.SQLServer && string.Equals(settings.DatabaseName, dbSettings.DatabaseName, System.StringComparison.CurrentCultureIgnoreCase) && string.Equals(settings.SQLServerAddress, dbSettings.SQLServerAddress, System.StringComparison.CurrentCultureIgnoreCase)) {
+				if (settings.DatabaseType == BeldaTia.Common.Data.DatabaseType.MsSql && string.Equals(settings.DatabaseName, dbSettings.DatabaseName, System.StringComparison.CurrentCultureIgnoreCase) && string.Equals(settings.SQLServerAddress, dbSettings.SQLServerAddress, System.StringComparison.CurrentCultureIgnoreCase)) {
 					res = true;
 				}
 			}
@@ -246,7 +246,7 @@ namespace BeldaTia.DataImporter {
 				// Status becomes Cancelled as soon as cancellation is requested. The worker may
 				// still be running at this point, since CancelAsync only sets a flag that Import
 				// has to poll.
-				status = BeldaTia.Common.Data.DataImporterStatusType.Cancelled;
+				status = BeldaTia.Common.Data.DataImporterStatusType.Canceled;
 				if (waitToFinish) {
 					// With waitToFinish this blocks the caller until ImportCompeted runs.
 					// DataImporter.Stop uses true, so shutting down waits for every running job in
@@ -272,7 +272,7 @@ namespace BeldaTia.DataImporter {
 
 		protected virtual void SetLastError(string error, params object[] args) {
 			lastError = string.Format(error, args);
-			status = BeldaTia.Common.Data.DataImporterStatusType.Error;
+			status = BeldaTia.Common.Data.DataImporterStatusType.ErrorOccured;
 			Log.Trace.TraceEvent(System.Diagnostics.TraceEventType.Error, 0, error, args);
 		}
 	}
@@ -360,6 +360,23 @@ namespace BeldaTia.DataImporter {
         public static System.Boolean GetBoolean(this System.Data.IDataReader dataReader, string name) {
             object o = dataReader[name];
             return o != System.DBNull.Value && System.Convert.ToBoolean(o);
+        }
+
+        // Reads by column position, as the Dal's DataUtils does.
+        public static string ReadString(this System.Data.IDataReader dataReader, int column) {
+            return BeldaTia.Dal.DataUtils.ReadString(dataReader, column);
+        }
+
+        public static System.DateTime ReadDateTime(this System.Data.IDataReader dataReader, int column) {
+            return BeldaTia.Dal.DataUtils.ReadDateTime(dataReader, column);
+        }
+
+        public static short ReadInt16(this System.Data.IDataReader dataReader, int column) {
+            return BeldaTia.Dal.DataUtils.ReadInt16(dataReader, column);
+        }
+
+        public static long ReadInt64(this System.Data.IDataReader dataReader, int column) {
+            return BeldaTia.Dal.DataUtils.ReadInt64(dataReader, column);
         }
     }
 }

@@ -11,7 +11,6 @@ using System.Linq;
 using System.Net;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Extensions;
 using BeldaTia.Common.Interfaces;
 using BeldaTia.Common.Utils;
 
@@ -118,7 +117,7 @@ namespace BeldaTia.DataImporter
 
         public BeldaTia2009Importer()
         {
-            supportedTypes.Add(DataImporterType.BeldaTiaHistory);
+            supportedTypes.Add(DataImporterType.From2009);
         }
 
         protected override void Import(object sender, DoWorkEventArgs e)
@@ -127,7 +126,7 @@ namespace BeldaTia.DataImporter
             {
                 try
                 {
-                    status = DataImporterStatusType.Running;
+                    status = DataImporterStatusType.InProgress;
                     workerIsDone.Reset();
 
                     if (!string.IsNullOrWhiteSpace(settings.DatabaseSettings.EmbededDatabasePath) &&
@@ -154,7 +153,7 @@ namespace BeldaTia.DataImporter
                     // stays reset and the status is not set to Complete.
                     workerIsDone.Set();
 
-                    status = DataImporterStatusType.Complete;
+                    status = DataImporterStatusType.Finished;
                 }
                 catch (Exception exception)
                 {
@@ -245,7 +244,7 @@ namespace BeldaTia.DataImporter
 
         private void ReadHistoryMessage(SQLiteDataReader reader, DateTime timestamp, RequestMessage message)
         {
-            message.Type = MessageType.WebAccess;
+            message.Type = MessageType.Access;
             message.Username = reader.GetString("username");
             // The stored flag is negated: nonreferral 0 means the access was a referral.
             message.IsReferral = (reader.GetInt32("nonreferral") == 0);
@@ -302,7 +301,7 @@ namespace BeldaTia.DataImporter
 
         private void ReadActionMessage(SQLiteDataReader reader, DateTime timestamp, RequestMessage message)
         {
-            message.Type = MessageType.WebAction;
+            message.Type = MessageType.BlockAction;
             message.ActionType = BlockActionType.Blocked;
             message.Username = reader.GetString("user");
             message.ComputerIP = reader.GetString("ip");
@@ -361,26 +360,26 @@ namespace BeldaTia.DataImporter
             if (reader.GetInt32("antiphishing") > 0)
             {
                 message.Policy.Name = reader.GetString("description");
-                message.Policy.Type = PolicyType.Content;
+                message.Policy.Type = PolicyType.Security;
                 message.Policy.BasicPolicyType = BasicPolicyType.AntiPhishing;
             }
             else if (reader.GetInt32("webgrade") > 0)
             {
                 message.Policy.Name = reader.GetString("description");
-                message.Policy.Type = PolicyType.Category;
-                message.Policy.BasicPolicyType = BasicPolicyType.WebGrade;
+                message.Policy.Type = PolicyType.Filter;
+                message.Policy.BasicPolicyType = BasicPolicyType.WebFiltering;
             }
             else if (reader.GetInt32("downloadControl") > 0)
             {
                 message.Policy.Name = reader.GetString("description");
-                message.Policy.Type = PolicyType.MIME;
+                message.Policy.Type = PolicyType.Download;
                 message.Policy.BasicPolicyType = BasicPolicyType.DownloadControl;
             }
             else if (reader.GetInt32("kaspersky") > 0 || reader.GetInt32("norman") > 0 || reader.GetInt32("bitdefender") > 0)
             {
                 message.Policy.Name = "AntiVirus Policy";
-                message.Policy.Type = PolicyType.Content;
-                message.Policy.BasicPolicyType = BasicPolicyType.AntiVirus;
+                message.Policy.Type = PolicyType.Security;
+                message.Policy.BasicPolicyType = BasicPolicyType.ScanEngines;
 
                 message.Threat = new ThreatInfo();
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using FirebirdSql.Data.FirebirdClient;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Data.Settings;
-using BeldaTia.Common.Module;
 using BeldaTia.Common.Utils;
 using System.Diagnostics;
 using System.ComponentModel;
@@ -125,8 +123,8 @@ namespace BeldaTia.DataImporter
         {
             // This importer handles both releases. settings.Type chooses between the R2 and R3
             // queries.
-            supportedTypes.Add(DataImporterType.BeldaTia2011R2);
-            supportedTypes.Add(DataImporterType.BeldaTia2011R3);
+            supportedTypes.Add(DataImporterType.From2011);
+            supportedTypes.Add(DataImporterType.From2011R3);
         }
 
         protected override void Import(object sender, DoWorkEventArgs e)
@@ -161,7 +159,7 @@ namespace BeldaTia.DataImporter
                     }
 
                     workerIsDone.Set();
-                    status = DataImporterStatusType.Done;
+                    status = DataImporterStatusType.Finished;
                 }
                 catch (Exception ex)
                 {                    
@@ -177,7 +175,7 @@ namespace BeldaTia.DataImporter
         {
             // Tables are imported in the order access, blocked, then soft-blocked. Any other type
             // than R3 is handled with the R2 queries.
-            if (settings.Type == DataImporterType.BeldaTia2011R3)
+            if (settings.Type == DataImporterType.From2011R3)
             {
                 ImportMessages(connection, selectAccessR3Query, selectAccessIntervalWhereClause, ReadAccessMessage);
                 ImportMessages(connection, selectBlockedR3Query, selectBlockedIntervalWhereClause, ReadBlockMessage);
@@ -260,7 +258,7 @@ namespace BeldaTia.DataImporter
 
                 // Only R3 databases have the SOFTBLOCKED table, matching the soft-block import
                 // done only for R3.
-                if (settings.Type == DataImporterType.BeldaTia2011R3)
+                if (settings.Type == DataImporterType.From2011R3)
                 { 
                     count += GetItemsCount(command, selectSoftBlockedCountQuery, selectSoftBlockedIntervalWhereClause);
                 }
@@ -334,7 +332,7 @@ namespace BeldaTia.DataImporter
             message.BytesOut = reader.GetInt64("BytesOut");
             // The R2 access query has no ReputationIndex column, so it is read only for R3 and
             // defaults to 0 otherwise.
-            message.ReputationIndex = settings.Type == DataImporterType.BeldaTia2011R3 ? reader.GetByte("ReputationIndex") : (byte)0;
+            message.ReputationIndex = settings.Type == DataImporterType.From2011R3 ? reader.GetByte("ReputationIndex") : (byte)0;
             message.IsReferral = reader.GetInt32("IsReferral") == 1;
             message.Domain = reader.GetString("DomainName");
             message.Username = reader.GetString("Username");
@@ -366,9 +364,9 @@ namespace BeldaTia.DataImporter
         /// </summary>
         private void ReadBlockMessage(FbDataReader reader, RequestMessage message)
         {
-            message.Type = MessageType.Block;
+            message.Type = MessageType.BlockAction;
             message.ComputerIP = reader.GetString("ComputerIP");
-            message.ReputationIndex = settings.Type == DataImporterType.BeldaTia2011R3 ? reader.GetByte("ReputationIndex") : (byte)0;
+            message.ReputationIndex = settings.Type == DataImporterType.From2011R3 ? reader.GetByte("ReputationIndex") : (byte)0;
             message.MIMEType = reader.GetString("MIMEType");
             message.URL = reader.GetString("URL");
             message.RealType = GetRealFileTypeFromId(reader.GetString("RealType"));
@@ -421,7 +419,7 @@ namespace BeldaTia.DataImporter
         {
             // Soft blocks are stored with the same message type as hard blocks. They are told
             // apart only by ActionType and policy.
-            message.Type = MessageType.Block;
+            message.Type = MessageType.BlockAction;
             message.ComputerIP = reader.GetString("ComputerIP");
             // This reader is used only with the R3 soft-blocked query, which always selects
             // ReputationIndex, so no version check is needed.
@@ -454,7 +452,7 @@ namespace BeldaTia.DataImporter
                 message.Policy = new PolicyInfo();
                 message.Policy.Name = policyName;
                 message.Policy.BasicPolicyType = BasicPolicyType.WebFiltering;
-                message.Policy.Type = PolicyType.WEBFILTERING;
+                message.Policy.Type = PolicyType.Filter;
             }
 
             // A value of 0 leaves ActionType untouched. Values 1 and 2 map to specific actions,
@@ -462,9 +460,9 @@ namespace BeldaTia.DataImporter
             Int16 action = reader.GetInt16("SoftBlockAction");
             if (action != 0)
             {
-                message.ActionType = action == 1 ? BlockActionType.WebFilteringRequestFocus :
-                                     action == 2 ? BlockActionType.AntimalwareHttpInbound :
-                                     BlockActionType.Block;
+                message.ActionType = action == 1 ? BlockActionType.Warned :
+                                     action == 2 ? BlockActionType.WarnedAndContinue :
+                                     BlockActionType.Blocked;
             }
         }
 
@@ -510,7 +508,7 @@ namespace BeldaTia.DataImporter
             {
                 message.Policy = new PolicyInfo();
                 // The action defaults to Block. Only a "Web Browsing" engine changes it.
-                message.ActionType = BlockActionType.Block;
+                message.ActionType = BlockActionType.Blocked;
 
                 // Every recognised engine overwrites the policy types, so with several engines the
                 // last match in the list decides the policy. Names are compared ignoring case, and
@@ -520,63 +518,63 @@ namespace BeldaTia.DataImporter
                     if (string.Compare(engine, "Antiphishing", true) == 0)
                     {
                         message.Policy.BasicPolicyType = BasicPolicyType.Antiphishing;
-                        message.Policy.Type = PolicyType.ANTIMALWARE;
+                        message.Policy.Type = PolicyType.Security;
                     }
                     else if (string.Compare(engine, "Download Control", true) == 0)
                     {
                         message.Policy.BasicPolicyType = BasicPolicyType.DownloadControl;
-                        message.Policy.Type = PolicyType.DOWNLOAD;
+                        message.Policy.Type = PolicyType.Download;
                     }
                     else if (string.Compare(engine, "WebFiltering", true) == 0)
                     {
                         message.Policy.BasicPolicyType = BasicPolicyType.WebFiltering;
-                        message.Policy.Type = PolicyType.WEBFILTERING;
+                        message.Policy.Type = PolicyType.Filter;
                     }
                     else if (string.Compare(engine, "BitDefender", true) == 0)
                     {
-                        message.Policy.BasicPolicyType = BasicPolicyType.Antimalware;
-                        message.Policy.Type = PolicyType.ANTIMALWARE;
+                        message.Policy.BasicPolicyType = BasicPolicyType.ScanEngines;
+                        message.Policy.Type = PolicyType.Security;
                         // Only the antimalware engines are recorded in Engines. The other engine
                         // names affect only the policy type.
                         message.Engines.Add("BitDefender");
                     }
                     else if (string.Compare(engine, "Kaspersky", true) == 0)
                     {
-                        message.Policy.BasicPolicyType = BasicPolicyType.Antimalware;
-                        message.Policy.Type = PolicyType.ANTIMALWARE;
+                        message.Policy.BasicPolicyType = BasicPolicyType.ScanEngines;
+                        message.Policy.Type = PolicyType.Security;
                         message.Engines.Add("Kaspersky");
                     }
                     else if (string.Compare(engine, "Norman", true) == 0)
                     {
-                        message.Policy.BasicPolicyType = BasicPolicyType.Antimalware;
-                        message.Policy.Type = PolicyType.ANTIMALWARE;
+                        message.Policy.BasicPolicyType = BasicPolicyType.ScanEngines;
+                        message.Policy.Type = PolicyType.Security;
                         message.Engines.Add("Norman");
                     }
                     else if (string.Compare(engine, "Blacklist", true) == 0)
                     {
                         message.Policy.BasicPolicyType = BasicPolicyType.Blacklist;
-                        message.Policy.Type = PolicyType.WEBFILTERING;
+                        message.Policy.Type = PolicyType.Filter;
                     }
                     else if (string.Compare(engine, "Web Browsing", true) == 0)
                     {
                         message.Policy.BasicPolicyType = BasicPolicyType.WebBrowsing;
-                        message.Policy.Type = PolicyType.WEBFILTERING;
-                        message.ActionType = BlockActionType.WebBrowsing;
+                        message.Policy.Type = PolicyType.Filter;
+                        message.ActionType = BlockActionType.Limited;
                     }
                     else if (string.Compare(engine, "IM Control", true) == 0)
                     {
-                        message.Policy.BasicPolicyType = BasicPolicyType.ImControl;
-                        message.Policy.Type = PolicyType.WEBFILTERING;
+                        message.Policy.BasicPolicyType = BasicPolicyType.InstantMessaging;
+                        message.Policy.Type = PolicyType.Filter;
                     }
                     else if (string.Compare(engine, "Streaming Media Control", true) == 0)
                     {
                         message.Policy.BasicPolicyType = BasicPolicyType.StreamingMedia;
-                        message.Policy.Type = PolicyType.WEBFILTERING;
+                        message.Policy.Type = PolicyType.Filter;
                     }
                     else if (string.Compare(engine, "GaldeRel Control", true) == 0)
                     {
                         message.Policy.BasicPolicyType = BasicPolicyType.GaldeRel;
-                        message.Policy.Type = PolicyType.ANTIMALWARE;
+                        message.Policy.Type = PolicyType.Security;
                     }
                 }
             }

@@ -63,7 +63,7 @@ namespace BeldaTia.DataImporter
             try
             {
                 CatalogManager.Instance.ComposeParts(this);
-                this.supportedTypes.Add(DataImporterType.BeldaTia2012Db);
+                this.supportedTypes.Add(DataImporterType.From2012);
             }
             catch (Exception e)
             {
@@ -84,7 +84,7 @@ namespace BeldaTia.DataImporter
                 try
                 {
                     // Stop all collectors so that they are not invoked while importing!
-                    status = DataImporterStatusType.Importing;
+                    status = DataImporterStatusType.InProgress;
                     // Publishes the Importing status before the collectors stop. The finally block
                     // publishes whatever status the run ends with.
                     GeneralSettings.SetDalUpdateStatus(status);
@@ -105,7 +105,7 @@ namespace BeldaTia.DataImporter
                     {
                         // Sets the progress total for a run that starts at the first step. Later
                         // steps only set their own totals when nothing earlier has set one.
-                        this.itemsCount = 14;
+                        this.itemsCount = 12;
                         UpgradeToBeldaTia2012SR1(updaterWorker);
                         databaseVersion = updaterWorker.GetDbVersion(null);
                     }
@@ -113,8 +113,8 @@ namespace BeldaTia.DataImporter
                     if (databaseVersion == BeldaTiaSchemaVersion.BeldaTia2012SR1)
                     {
                         // Keeps the total set by an earlier step. For example, a run from
-                        // BeldaTia2012 stays at 14 here, not 8.
-                        this.itemsCount = this.itemsCount != 0 ? this.itemsCount : 8;
+                        // BeldaTia2012 stays at 12 here, not 6.
+                        this.itemsCount = this.itemsCount != 0 ? this.itemsCount : 6;
                         UpgradeToBeldaTia2012R2(updaterWorker);
                         databaseVersion = updaterWorker.GetDbVersion(null);
                     }
@@ -134,7 +134,7 @@ namespace BeldaTia.DataImporter
 
                     // Not reached after an exception. The catch block has already set
                     // DataInUnavailable through SetLastError.
-                    status = DataImporterStatusType.Completed;
+                    status = DataImporterStatusType.Finished;
                 }
                 catch (Exception exception)
                 {
@@ -269,14 +269,14 @@ namespace BeldaTia.DataImporter
             }
             else
             {
-                this.status = DataImporterStatusType.DataInUnavailable;
+                this.status = DataImporterStatusType.ErrorOccured;
             }
         }
 
         private void UpgradeToBeldaTia2012R2(DbUpdaterBase updaterWorker)
         {
             // Skips the step when an earlier step found no database or failed.
-            if (this.status != DataImporterStatusType.DataInUnavailable)
+            if (this.status != DataImporterStatusType.ErrorOccured)
             {
                 updaterWorker.Initialize(activityId);
 
@@ -311,12 +311,10 @@ namespace BeldaTia.DataImporter
 
         private void UpgradeToBeldaTia2012R2SR(DbUpdaterBase updaterWorker)
         {
-            if (this.status != DataImporterStatusType.DataInUnavailable)
+            if (this.status != DataImporterStatusType.ErrorOccured)
             {
                 updaterWorker.Initialize(activityId);
-                // This step adds to itemsCount where the other steps add to importedItems, so its
-                // progress ticks are counted differently.
-                ++this.itemsCount;
+                ++this.importedItems;
 
                 using (IDbConnection connection = updaterWorker.CreateConnection())
                 {
@@ -335,7 +333,7 @@ namespace BeldaTia.DataImporter
                         throw;
                     }
 
-                    ++this.itemsCount;
+                    ++this.importedItems;
                     updaterWorker.Terminate(connection, true);
                 }
             }
@@ -343,7 +341,7 @@ namespace BeldaTia.DataImporter
 
         private void UpgradeToBeldaTia2013(DbUpdaterBase updaterWorker)
         {
-            if (this.status != DataImporterStatusType.DataInUnavailable)
+            if (this.status != DataImporterStatusType.ErrorOccured)
             {
                 updaterWorker.Initialize(activityId);
 
@@ -381,7 +379,7 @@ namespace BeldaTia.DataImporter
         /// </summary>
         DbUpdaterBase CreateUpdateWorker(DatabaseType databaseType)
         {
-            if (databaseType == DatabaseType.FirebirdDatabase)
+            if (databaseType == DatabaseType.Firebird)
             {
                 return new FirebirdUpdaterWorker(settings);
             }
@@ -411,7 +409,7 @@ namespace BeldaTia.DataImporter
             base.SetLastError(error, args);
             // Any recorded error also marks the data unavailable, which the later steps check
             // before running.
-            status = DataImporterStatusType.DataInUnavailable;
+            status = DataImporterStatusType.ErrorOccured;
         }
 
         /// <summary>

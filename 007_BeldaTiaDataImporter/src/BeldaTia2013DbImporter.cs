@@ -81,7 +81,7 @@ namespace BeldaTia.DataImporter
         /// </summary>
         public BeldaTia2013DbImporter()
         {
-            supportedTypes.Add(DataImporterType.DatabaseMicrosoftFirebird);
+            supportedTypes.Add(DataImporterType.From2013);
             activityLogsTableNames = new List<string>();
         }
 
@@ -101,7 +101,7 @@ namespace BeldaTia.DataImporter
                         return;
                     }
 
-                    status = DataImporterStatusType.Importing;
+                    status = DataImporterStatusType.InProgress;
                     // workerIsDone stays reset on any failure or early return after this point. It
                     // is set only when the import completes.
                     workerIsDone.Reset();
@@ -133,7 +133,7 @@ namespace BeldaTia.DataImporter
                         UpdateSurfTime();
                     }
                     workerIsDone.Set();
-                    status = DataImporterStatusType.ImportCompleted;
+                    status = DataImporterStatusType.Finished;
                 }
                 catch (Exception exc)
                 {
@@ -147,11 +147,11 @@ namespace BeldaTia.DataImporter
         {
             var host = dbSettings.SQLServerAddress;
             var databaseName = dbSettings.DatabaseName;
-            if (dbSettings.AuthentificationType == AuthentificationType.SQLServer)
+            if (dbSettings.AuthentificationType == AuthentificationType.SQLServerAuthentification)
             {
                 return string.Format(SqlAuthConnectionString, host, databaseName, dbSettings.UserName, password);
             }
-            else if (dbSettings.AuthentificationType == AuthentificationType.Integrated)
+            else if (dbSettings.AuthentificationType == AuthentificationType.WindowsAuthentification)
             {
                 return string.Format(SqlIntegratedConnectionString, host, databaseName);
             }
@@ -365,7 +365,7 @@ namespace BeldaTia.DataImporter
         {
             try
             {
-                status = DataImporterStatusType.SecondaryImporting;
+                status = DataImporterStatusType.UpdateSurfTime;
 
                 // put data in statistics tables
                 BulkDataInserter.ProcessPendingBulkData();
@@ -420,7 +420,7 @@ namespace BeldaTia.DataImporter
                 {
                     // On SQL Server the name is bracketed, and any ']' is doubled so the name
                     // cannot end the identifier early.
-                    tableNameWithBrackets = settings.DatabaseSettings.DatabaseType == DatabaseType.SQLServer ? "[" + tableName.Replace("]", "]]") + "]" : tableName;
+                    tableNameWithBrackets = settings.DatabaseSettings.DatabaseType == DatabaseType.MsSql ? "[" + tableName.Replace("]", "]]") + "]" : tableName;
                     selectActivityLogsQuery = string.Format(SelectActivityLogsCountQuery, tableNameWithBrackets);
                     totalItemsCount += GetItemsCount(cmd, selectActivityLogsQuery, "");
                 }
@@ -654,7 +654,7 @@ namespace BeldaTia.DataImporter
         private bool IsDestinationDatabaseTypeSQL()
         {
             var dbSettings = GeneralSettings.GetDatabaseSettings();
-            return dbSettings.DatabaseType == DatabaseType.SQLServer;
+            return dbSettings.DatabaseType == DatabaseType.MsSql;
         }
 
         private string GetDatabaseVersion(DbConnection connection)

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Diagnostics;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Helpers;
-using BeldaTia.Common.Data.DataObjects;
 using FirebirdSql.Data.FirebirdClient;
 
 namespace BeldaTia.DataImporter

@@ -2,8 +2,6 @@ using System;
 using System.Data.Common;
 using BeldaTia.Common.Data;
 using System.Data.SqlClient;
-using BeldaTia.Common.Helpers;
-using BeldaTia.Common.Data.DataObjects;
 
 namespace BeldaTia.DataImporter
 {
@@ -206,7 +204,7 @@ namespace BeldaTia.DataImporter
             {
                 // Only Sql authentication puts the user name and password in the string; any other
                 // type uses the Windows identity of the process.
-                if (settings.DatabaseSettings.AuthentificationType == BeldaTia.Common.Data.AuthentificationType.Sql)
+                if (settings.DatabaseSettings.AuthentificationType == BeldaTia.Common.Data.AuthentificationType.SQLServerAuthentification)
                 {
                     return string.Format(SqlAuthConnectionString, settings.DatabaseSettings.SQLServerAddress, settings.DatabaseSettings.DatabaseName, settings.DatabaseSettings.UserName, settings.DatabaseSettings.Password);
                 }

@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using BeldaTia.Common.Interfaces;
-using BeldaTia.Dal.CSV;
-using BeldaTia.Dal.BeldaTia2013;
 
 namespace BeldaTia.DataImporter
 {

@@ -44,14 +44,14 @@ namespace BeldaTia.DataImporter
         {
             using (FbTransaction fbTransaction = connection.BeginTransaction())
             {
-                foreach (string sql in script.Results)
+                foreach (FbStatement sql in script.Results)
                 {
-                    Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "ExecuteSqlScript: {0}", sql);
+                    Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "ExecuteSqlScript: {0}", sql.Text);
                     using (FbCommand command = connection.CreateCommand())
                     {
                         command.Transaction = fbTransaction;
                         command.CommandTimeout = 600;
-                        command.CommandText = sql;
+                        command.CommandText = sql.Text;
                         command.ExecuteNonQuery();
                     }
                 }
@@ -65,11 +65,11 @@ namespace BeldaTia.DataImporter
         /// </summary>
         public static void ExecuteFirebirdScript(FbConnection connection, FbScript script)
         {
-            foreach (string sql in script.Results)
+            foreach (FbStatement sql in script.Results)
             {
                 using (FbCommand command = connection.CreateCommand())
                 {
-                    command.CommandText = sql;
+                    command.CommandText = sql.Text;
                     command.ExecuteNonQuery();
                 }
             }

@@ -15,9 +15,11 @@ namespace BeldaTia.DataImporter
     {
         /// <summary>
         /// ServerType=1 selects the embedded Firebird server, so the database file is opened
-        /// in-process. {0} takes the database file path.
+        /// in-process. {0} takes the database file path. Pooling=false: closing a connection
+        /// detaches it at once, so no attachment outlives the file that Terminate copies and
+        /// deletes.
         /// </summary>
-        private const string firebirdConnectionString = "User=SYSDBA; Password=masterkey; Database={0}; ServerType=1; Charset=UTF8;";
+        private const string firebirdConnectionString = "User=SYSDBA; Password=masterkey; Database={0}; ServerType=1; Charset=UTF8; Pooling=false;";
 
         /// <summary>
         /// On initialize we retain the working path. 
@@ -138,11 +140,11 @@ namespace BeldaTia.DataImporter
             // why procedure bodies with inner semicolons survive.
             FbScript script = new FbScript(taskContent);
             script.Parse();
-            foreach (String cmd in script.Results)
+            foreach (FbStatement cmd in script.Results)
             {
                 using (FbCommand command = firebirdConnection.CreateCommand())
                 {
-                    command.CommandText = cmd;
+                    command.CommandText = cmd.Text;
                     command.ExecuteNonQuery();
                 }
             }
@@ -411,7 +413,9 @@ namespace BeldaTia.DataImporter
         public override void Terminate(IDbConnection connection, bool isNormal)
         {
             // Pooled connections keep the embedded database file open. The copy and delete below
-            // would fail until the pools are cleared.
+            // would fail until the pools are cleared, and the step's own connection only goes to
+            // its pool once it is closed.
+            connection.Close();
             FbConnection.ClearAllPools(); // we need this here to relese the db so we can delete or write over the file
             // After a failed import the temp file is left in place and the original is not
             // touched.
@@ -573,12 +577,12 @@ namespace BeldaTia.DataImporter
             // of it committed.
             using (FbTransaction transaction = connection.BeginTransaction())
             {
-                foreach (String cmd in script.Results)
+                foreach (FbStatement cmd in script.Results)
                 {
                     using (FbCommand command = connection.CreateCommand())
                     {
                         command.Transaction = transaction;
-                        command.CommandText = cmd;
+                        command.CommandText = cmd.Text;
                         command.ExecuteNonQuery();
                     }
                 }

@@ -54,7 +54,7 @@ namespace BeldaTia.DataImporter
         protected string GetConnectionString(bool check = false)
         {
             StringBuilder connStr = new StringBuilder();
-            if (this.settings.DatabaseSettings.DatabaseType != DatabaseType.SQLServer)
+            if (this.settings.DatabaseSettings.DatabaseType != DatabaseType.MsSql)
             {
                 return null;
             }
@@ -994,7 +994,7 @@ namespace BeldaTia.DataImporter
             // The resource is chosen by the version being upgraded from, so the move to SR2 uses
             // the script stored under BeldaTia2012SR1.
             var scriptReosurceName = this.GetUpgradeScriptResourceName(BeldaTiaSchemaVersion.BeldaTia2012SR1);
-            var resourceStream = DbUpdaterBase.GetScriptResourceStream(scriptReosurceName);
+            var resourceStream = this.GetScriptResourceStream(scriptReosurceName);
             this.ExecuteSqlScript(sqlConnection, resourceStream);
         }
 
@@ -1007,7 +1007,7 @@ namespace BeldaTia.DataImporter
             }
 
             var scriptReosurceName = this.GetUpgradeScriptResourceName(BeldaTiaSchemaVersion.BeldaTia2012R2SR);
-            var resourceStream = DbUpdaterBase.GetScriptResourceStream(scriptReosurceName);
+            var resourceStream = this.GetScriptResourceStream(scriptReosurceName);
             this.ExecuteSqlScript(sqlConnection, resourceStream);
         }
 
@@ -1020,7 +1020,7 @@ namespace BeldaTia.DataImporter
             }
 
             var scriptReosurceName = this.GetUpgradeScriptResourceName(BeldaTiaSchemaVersion.BeldaTia2012R2);
-            var resourceStream = DbUpdaterBase.GetScriptResourceStream(scriptReosurceName);
+            var resourceStream = this.GetScriptResourceStream(scriptReosurceName);
             this.ExecuteSqlScript(sqlConnection, resourceStream);
         }
 

@@ -13,6 +13,11 @@ namespace BeldaTia.ExtensionsController
         
         public static readonly TimeSpan CommunicationsTimeout = new TimeSpan(0, 0, 5);
 
+        /// <summary>
+        /// How long a call to an engine process's pipe may wait to connect or for an answer.
+        /// </summary>
+        public static readonly TimeSpan ThriftExtensionsCommunicationTimeout = new TimeSpan(0, 0, 5);
+
         public static readonly string AntiPhishingFolderName = "AntiPhishing";
 
         /// <summary>

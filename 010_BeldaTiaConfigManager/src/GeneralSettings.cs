@@ -767,6 +767,11 @@ namespace BeldaTia.ConfigManager
         {
             return new IISExpressProcessInfoManager().GetIISExpressProcessInfo();
         }
+
+        public bool GetShowDownloadStatusForBrowsersOnly()
+        {
+            return new MiscellaneousSettings(this.GetApplicationPath()).GetShowDownloadStatusForBrowsersOnly();
+        }
         #endregion
 
     }

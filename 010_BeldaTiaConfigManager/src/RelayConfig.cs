@@ -1,5 +1,7 @@
+using System;
 using System.ComponentModel.Composition;
 using System.IO;
+using System.Net.Sockets;
 using BeldaTia.Common.Data;
 using BeldaTia.Common.Interfaces;
 using BeldaTia.Common.Utils;
@@ -8,8 +10,11 @@ namespace BeldaTia.ConfigManager
 {
     [PartCreationPolicy(CreationPolicy.Shared)]
     [Export(typeof(IRelayConfig))]
-    public class RelayConfig : IRelayConfig
+    [Export(typeof(IRelaySettingsManager))]
+    public class RelayConfig : IRelayConfig, IRelaySettingsManager
     {
+        private const int RelayConnectTimeout = 10000;
+
         private IGeneralSettings generalSettings;
         private ISerializer<RelaySettings> settingsSerializer;
         /// <summary>
@@ -45,6 +50,37 @@ namespace BeldaTia.ConfigManager
             {
                 this.settingsSerializer.Serialize(relaySettings, this.relaySettingsFilePath);
             }
+        }
+
+        /// <summary>
+        /// Connects to the relay's name and port, saved or not. A relay that refuses the
+        /// connection or does not accept it in time makes the check throw, so the caller gets the
+        /// failure as a fault; a connected relay gives a status.
+        /// </summary>
+        public RelayStatus CheckConnectivity(RelaySettings relaySettings)
+        {
+            using (TcpClient client = new TcpClient())
+            {
+                IAsyncResult connect = client.BeginConnect(relaySettings.RelayName, relaySettings.RelayPort, null, null);
+                if (!connect.AsyncWaitHandle.WaitOne(RelayConnectTimeout))
+                {
+                    throw new TimeoutException(string.Format("Relay {0}:{1} did not accept a connection in time", relaySettings.RelayName, relaySettings.RelayPort));
+                }
+
+                client.EndConnect(connect);
+            }
+
+            return new RelayStatus();
+        }
+
+        /// <summary>
+        /// The status of the saved settings: an enabled relay is checked as CheckConnectivity
+        /// does; a disabled one has nothing to reach.
+        /// </summary>
+        public RelayStatus GetRelayStatus()
+        {
+            var settings = this.GetRelaySettings();
+            return settings.RelayIsEnabled ? this.CheckConnectivity(settings) : new RelayStatus();
         }
     }
 }

@@ -154,7 +154,7 @@ namespace BeldaTia.FilterComm
             LicensingInformation ret = new LicensingInformation();
             // An exception is always rethrown, so a partly filled result is never returned. On
             // success every field is overwritten.
-            ret.Status = LicensingStatus.NonExistent; // default state
+            ret.Status = LicensingStatus.NoKeyFound; // default state
 
             using (new ActivityTracerScope(Log.Trace, "Getting licensing information"))
             {

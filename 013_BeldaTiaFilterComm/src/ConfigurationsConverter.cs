@@ -1,4 +1,3 @@
-using Contracts = global::BeldaTia.FilterComm.Contracts;
 using BeldaTia.Common.Data;
 using System.Collections.Generic;
 
@@ -16,8 +15,8 @@ namespace BeldaTia.FilterComm
 
         private Dictionary<AntivirusEngine, Contracts.AVEngineType> avConverter = new Dictionary<AntivirusEngine, Contracts.AVEngineType>()
         {
-            {AntivirusEngine.bitdefender, Contracts.AVEngineType.BitDefender},
-            {AntivirusEngine.kaspersky, Contracts.AVEngineType.Kaspersky}
+            {AntivirusEngine.BitDefender, Contracts.AVEngineType.BitDefender},
+            {AntivirusEngine.Kaspersky, Contracts.AVEngineType.Kaspersky}
         };
     }
 }

@@ -55,7 +55,7 @@ namespace BeldaTia.FilterComm
                     Name = "alert url approval request",
                     Priority = 0
                 },
-                Action = FinalAction.PASS,
+                Action = FinalAction.Allow,
                 Destination = new List<DestinationFilter>
                 {
                     new UrlDestinationFilter
@@ -85,7 +85,7 @@ namespace BeldaTia.FilterComm
                     Name = "allays allow loop-back",
                     Priority = 0
                 },
-                Action = FinalAction.PASS,
+                Action = FinalAction.Allow,
                 Source = new List<SourceFilter>
                 {
                     new IPAddressFilter
@@ -108,7 +108,7 @@ namespace BeldaTia.FilterComm
                     Name = "internal whited listed destinations",
                     Priority = 1
                 },
-                Action = FinalAction.PASS,
+                Action = FinalAction.Allow,
                 Destination = new List<DestinationFilter>
                 {
                     new UrlDestinationFilter

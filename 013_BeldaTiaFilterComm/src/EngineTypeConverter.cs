@@ -15,7 +15,7 @@ namespace BeldaTia.FilterComm
             {
                 case EngineType.GaldeRel:
                     return ScanningEngineType.GaldeRel;
-                case EngineType.Antiphishing:
+                case EngineType.AntiPhishing:
                     return ScanningEngineType.Antiphishing;
                 default:
                     throw new ArgumentOutOfRangeException("Cannot convert this engine type: " + engineType);

@@ -56,7 +56,7 @@ namespace BeldaTia.FilterComm
         /// </summary>
         public void OnFilterConnected(IFilterConfigurationCommunicator communicator)
         {
-            var status = generalSettings.GetAnonymizationSettings();
+            var status = generalSettings.GetAnonimizationSettings();
             communicator.ToggleAnonymization(status.Enabled);
         }
     }

@@ -1,5 +1,5 @@
-using Contracts;
-using Contracts.ConfigurationsService;
+using LicenseType = Contracts.LicenseType;
+using static Contracts.ConfigurationsService;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -83,8 +83,8 @@ namespace BeldaTia.FilterComm
         {
             if (communicator == null)
             {
-                // If OpenCommunicationChannel throws, communicator stays assigned and is not
-                // reopened on later ticks.
+                // If OpenCommunicationChannel throws, communicator stays assigned; its channel
+                // opens on the next call that needs it.
                 communicator = communicatorFactory.GetCommunicator();
                 communicator.OpenCommunicationChannel();
             }

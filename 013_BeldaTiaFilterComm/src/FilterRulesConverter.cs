@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
 
-using BeldaTia.Common.Utilities;
+using SourceFilter = BeldaTia.Common.Data.SourceFilter;
 using BeldaTia.Common.Data;
 using BeldaTia.FilterComm.ContractsConverter;
 using BeldaTia.Common.Interfaces;

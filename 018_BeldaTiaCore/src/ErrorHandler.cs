@@ -31,7 +31,7 @@ namespace BeldaTia.Core
         /// <summary>
         /// Namespace of the fault codes
         /// </summary>
-        const string FaultNamespace = "http://www.vendor.example/WebMonitor/Services/";
+        const string FaultNamespace = "http://www.landetro.com/WebMonitor/Services/";
         #endregion
 
         #region IErrorHandler Members

@@ -128,8 +128,8 @@ namespace BeldaTia.Core
 
                     IEnumerable<FilterItem> results = Quarantine.GetFilterItems(columnFilter, pageInfo, sortInfo, groupByColumn);
 
-                    // Name holds a user name only when grouping by user name; under other groupings it
-                    // is a different value and stays unmasked.
+                    // Name holds a user name only when grouping by user name; under other groupings
+                    // it is a different value and stays unmasked.
                     if ((results != null) && (groupByColumn == FilterGroupByColumn.UserName))
                     {
                         foreach (var item in results)

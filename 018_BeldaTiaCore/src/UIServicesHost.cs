@@ -57,6 +57,34 @@ namespace BeldaTia.Core
             this.serviceHosts.Add(new ServiceHost(typeof(LoggingSettingsService)));
             this.serviceHosts.Add(new ServiceHost(typeof(WebQuotaService)));
             this.serviceHosts.Add(new ServiceHost(typeof(AgentsInfoService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(ApplicationsSettingsService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(AutoUpdateService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(BeldaTiaServicesControllerService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(BeldaTiaShieldControllerService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(DownloadCacheMaintainerService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(EmailNotificationService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(FileTypeSettingsService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(FilterRulesSettingsService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(GatewaySettingsService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(JustInTimeService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(NotificationCenterService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(RelaySettingsService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(RemoteRulesSettingsService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(SecurityEnginesControllerService)));
+            this.serviceHosts.Add(new ServiceHost(typeof(WebInsightsService)));
+
+            // Mono does not take service behaviors from the service's attributes, so each
+            // service's ErrorBehavior is added to its host here unless it is already there.
+            foreach (ServiceHost sh in this.serviceHosts)
+            {
+                if (sh.Description.Behaviors.Find<ErrorBehaviorAttribute>() == null)
+                {
+                    foreach (ErrorBehaviorAttribute errorBehavior in sh.Description.ServiceType.GetCustomAttributes(typeof(ErrorBehaviorAttribute), true))
+                    {
+                        sh.Description.Behaviors.Add(errorBehavior);
+                    }
+                }
+            }
         }
 
         /// <summary>

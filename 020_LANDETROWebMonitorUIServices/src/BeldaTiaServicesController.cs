@@ -3,6 +3,8 @@ using System.ServiceModel;
 using LANDETRO.WebMonitor.UI.Services.Converters;
 using LANDETRO.WebMonitor.UI.Services.Models;
 using LANDETRO.WebMonitor.UI.Services.ServicesController;
+using BeldaTiaService = LANDETRO.WebMonitor.UI.Services.Models.BeldaTiaService;
+using Credentials = LANDETRO.WebMonitor.UI.Services.Models.Credentials;
 
 namespace LANDETRO.WebMonitor.UI.Services
 {

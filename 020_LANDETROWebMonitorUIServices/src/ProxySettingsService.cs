@@ -86,7 +86,7 @@ namespace LANDETRO.WebMonitor.UI.Services
                     AuthenticationType =
                         proxySettings.BasicAuthenticationEnabled
                             ? ProxySettings.ProxyAuthenticationType.Basic
-                            : ProxySettings.ProxyAuthenticationType.NTLM,
+                            : ProxySettings.ProxyAuthenticationType.Integrated,
                     ChainedProxyData = new ProxySettings.ChainedProxyData
                     {
                         Enabled = proxySettings.ChainedProxyEnabled,
@@ -107,7 +107,7 @@ namespace LANDETRO.WebMonitor.UI.Services
                     WPADType =
                         proxySettings.PublishIpInWpad
                             ? ProxySettings.WPADListeningType.PublishIP
-                            : ProxySettings.WPADListeningType.CurrentInterface
+                            : ProxySettings.WPADListeningType.PublishHostName
                 };
                 proxyClient.Open();
                 proxyClient.SetProxySettings(settings);

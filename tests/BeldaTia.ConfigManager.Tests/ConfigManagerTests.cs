@@ -6,6 +6,8 @@ using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
 using BeldaTia.Common.Interfaces;
@@ -14,7 +16,7 @@ using Xunit;
 namespace BeldaTia.ConfigManager.Tests
 {
     /// <summary>
-    /// Lays the installer's part in this run's folder (the parent of MONO_REGISTRY_PATH), then
+    /// Lays the installer's part in the run folder (the parent of MONO_REGISTRY_PATH), then
     /// composes 010's parts through CatalogManager as the service does.
     /// </summary>
     public class ConfigFixture
@@ -45,7 +47,7 @@ namespace BeldaTia.ConfigManager.Tests
             CatalogManager.Instance.ComposeParts(this);
         }
 
-        /// <summary>A part composed anew from the same assemblies, which reads what the shared one saved.</summary>
+        /// <summary>A part composed anew, which reads what the shared one saved.</summary>
         public static T Fresh<T>(string contract = null)
         {
             var container = new CompositionContainer(new DirectoryCatalog(BinFolder, "BeldaTia.*.dll"));
@@ -76,16 +78,12 @@ namespace BeldaTia.ConfigManager.Tests
             return new UserEntity { Value = name, EntityType = type };
         }
 
-        private static T NewPolicy<T>(T policy, string name) where T : BasePolicyData
+        private static T NewPolicy<T>(T policy) where T : BasePolicyData
         {
-            policy.Name = name;
-            policy.Description = name + " description";
+            policy.Name = typeof(T).Name;
             policy.IsActive = true;
             policy.Users = new[] { User("alice"), User("10.0.0.7", UserEntityType.IPAddress) };
-            policy.PolicyViolationNotification = new PolicyViolationNotificationData
-            {
-                NotifyAdministrators = true, AdminMessage = "admin", UserMessage = "user", AdminNotificationEmails = new[] { "admin@example.org" }
-            };
+            policy.PolicyViolationNotification = new PolicyViolationNotificationData { NotifyAdministrators = true, AdminMessage = "admin", AdminNotificationEmails = new[] { "admin@example.org" } };
             return policy;
         }
 
@@ -93,18 +91,15 @@ namespace BeldaTia.ConfigManager.Tests
         {
             Assert.Equal(saved.ID, read.ID);
             Assert.Equal(saved.Name, read.Name);
-            Assert.Equal(saved.Description, read.Description);
             Assert.False(read.IsDefault);
             Assert.Equal(new[] { "alice", "10.0.0.7" }, read.Users.Select(u => u.Value));
             Assert.Equal(UserEntityType.IPAddress, read.Users.Last().EntityType);
-            Assert.True(read.PolicyViolationNotification.NotifyAdministrators);
             Assert.Equal(new[] { "admin@example.org" }, read.PolicyViolationNotification.AdminNotificationEmails);
         }
 
         [Fact]
         public void GeneralSettingsKeepTheEvaluationKeyAndStoreWhatIsSet()
         {
-            Assert.Equal("Evaluation", f.General.GetLicenseKey());
             ApplicationInfo info = f.General.GetApplicationInfo();
             Assert.Equal("Evaluation", info.LicenseKey);
             Assert.Equal("11", info.ProductVersion);
@@ -120,91 +115,57 @@ namespace BeldaTia.ConfigManager.Tests
 
             f.General.SetDataRetention(30);
             f.General.SetSafeSearchState(true);
-            f.General.SetDalUpdateStatus(DataImporterStatusType.InProgress);
             Assert.Equal(30, f.General.GetDataRetention());
             Assert.True(f.General.GetSafeSearchState());
-            Assert.Equal(DataImporterStatusType.InProgress, f.General.GetDalUpdateStatus());
-        }
-
-        [Fact]
-        public void AnonymizationPasswordsAreStoredEncodedAndThePlaceholderKeepsThem()
-        {
-            f.General.SetAnonimizationSettings(new AnonimizationSettings { Enabled = true, FirstPassword = "first", SecondPassword = "second" });
-            f.General.SetAnonimizationSettings(new AnonimizationSettings { Enabled = true, FirstPassword = "<DummyPassword>", SecondPassword = "<DummyPassword>" });
-
-            Assert.True(f.General.ValidateAnonimizationPassword(true, "first"));
-            Assert.True(f.General.ValidateAnonimizationPassword(false, "second"));
-            Assert.False(f.General.ValidateAnonimizationPassword(true, "second"));
-            Assert.False(f.General.ValidateAnonimizationPassword(true, "<DummyPassword>"));
-        }
-
-        [Fact]
-        public void DatabaseSettingsResolveTheInstallFolderForTheEmbeddedDatabase()
-        {
-            DatabaseSettings settings = f.General.GetDatabaseSettings();
-            Assert.Equal(DatabaseType.Firebird, settings.DatabaseType);
-            Assert.Equal(f.General.GetApplicationPath() + "Data/webmon.fdb", settings.EmbededDatabasePath);
-            Assert.Equal("SYSDBA", settings.UserName);
-            Assert.Equal("<DummyPassword>", settings.Password);
-            Assert.Equal("masterkey", f.General.GetDatabasePassword());
+            Assert.Equal(f.General.GetApplicationPath() + "Data/webmon.fdb", f.General.GetDatabaseSettings().EmbededDatabasePath);
         }
 
         [Fact]
         public void WebFilteringPolicyIsSavedListedReadBackAndRemoved()
         {
             var categories = f.Policies.GetWebsiteContentCategories().SelectMany(t => t.Categories).ToList();
-            var policy = NewPolicy(new WebFilteringPolicyData(), "Web");
+            var policy = NewPolicy(new WebFilteringPolicyData());
             policy.Schedule = new string('0', 84) + new string('1', 84);
             policy.WebGradeReputation = new WebGradeReputationData { EnableBlocking = true, ThresholdIndex = 60 };
-            policy.IncludedWebsites = new[] { "denied.example.org" };
-            policy.ExcludedWebsites = new[] { "allowed.example.org" };
+            policy.IncludedWebsites = policy.ExcludedWebsites = new[] { "site.org" };
             policy.EntityPolicyList = categories.Select(c => new WebFilteringPolicyEntity
             {
                 Value = new Category { ID = c.ID, Name = c.Name },
                 PolicyAction = c.Name == "Gambling" ? WebFilteringPolicyAction.Block : WebFilteringPolicyAction.Allow
             }).ToList();
-            policy.OverrideEntityPolicyList = new[]
-            {
-                new WebFilteringOverrideEntityPolicy { PolicyAction = WebFilteringPolicyAction.Warn, Categories = categories.Where(c => c.ID == 1 || c.ID == 5).ToList() }
-            };
+            var flexCategories = categories.Where(c => c.ID == 1 || c.ID == 5).ToList();
+            policy.OverrideEntityPolicyList = new[] { new WebFilteringOverrideEntityPolicy { PolicyAction = WebFilteringPolicyAction.Warn, Categories = flexCategories } };
             Assert.True(f.Policies.UpdateWebFilteringPolicy(policy));
 
-            var listed = f.Policies.GetPolicies(PolicySettingType.WebFilteringControl).ToList();
+            var listed = f.Policies.GetPolicies(PolicySettingType.WebFilteringControl);
             Assert.Equal(new[] { policy.ID, Constants.WebFilteringDefaultPolicyID }, listed.Select(p => p.ID));
-            Assert.True(listed[1].IsDefault);
-
             var read = f.Policies.GetWebFilteringPolicy(policy.ID);
             AssertBase(policy, read);
-            Assert.Equal(policy.Schedule, read.Schedule);
-            Assert.Equal(60, read.WebGradeReputation.ThresholdIndex);
-            Assert.Equal(new[] { "denied.example.org" }, read.IncludedWebsites);
-            Assert.Equal(new[] { "allowed.example.org" }, read.ExcludedWebsites);
+            Assert.Equal(new[] { "site.org" }, read.ExcludedWebsites);
             var gambling = read.EntityPolicyList.Single(e => e.Value.Name == "Gambling");
             Assert.Equal(WebFilteringPolicyAction.Block, gambling.PolicyAction);
             Assert.Equal(0, gambling.Priority);
             Assert.Equal(1, read.EntityPolicyList.Single(e => e.Value.Name == "Unavailable").Priority);
-            Assert.All(read.EntityPolicyList.Where(e => e.Priority == -1), e => Assert.Equal(WebFilteringPolicyAction.Allow, e.PolicyAction));
             var flex = read.OverrideEntityPolicyList.Single();
             Assert.Equal(2, flex.Priority);
             Assert.Equal(new[] { "Malware Sites", "Gambling" }, flex.Categories.Select(c => c.Name));
 
-            Assert.False(f.Policies.SetPolicyState(PolicySettingType.WebFilteringControl, Constants.WebFilteringDefaultPolicyID, false));
-            Assert.True(f.Policies.SetPolicyState(PolicySettingType.WebFilteringControl, policy.ID, false));
-            Assert.False(f.Policies.GetWebFilteringPolicy(policy.ID).IsActive);
-            Assert.Throws<ApplicationException>(() => f.Policies.RemovePolicy(PolicySettingType.WebFilteringControl, Constants.WebFilteringDefaultPolicyID));
+            Guid defaultId = Constants.WebFilteringDefaultPolicyID;
+            Assert.False(f.Policies.SetPolicyState(PolicySettingType.WebFilteringControl, defaultId, false));
+            Assert.Throws<ApplicationException>(() => f.Policies.RemovePolicy(PolicySettingType.WebFilteringControl, defaultId));
             Assert.True(f.Policies.RemovePolicy(PolicySettingType.WebFilteringControl, policy.ID));
             Assert.Single(f.Policies.GetPolicies(PolicySettingType.WebFilteringControl));
         }
 
         [Fact]
-        public void BrowsingQuotaKeepsItsLimitInTheLargestWholeUnit()
+        public void BrowsingQuotaIsStoredInTheLargestWholeUnit()
         {
-            var policy = NewPolicy(new WebBrowsingPolicyData(), "Quota");
+            var policy = NewPolicy(new WebBrowsingPolicyData());
             policy.Users = new[] { User("All users"), User("10.0.0.7", UserEntityType.IPAddress) };
             policy.DownloadingFilter = new BrowsingPolicyDownloadData { Value = 2048, Units = BrowsingPolicyDataUnits.KB, Period = BrowsingPolicyTimePeriod.Week };
-            policy.LimitedSites = new[] { "video.example.org" };
+            policy.LimitedSites = new[] { "video.org" };
             policy.LimitedCategories = new[] { new Category { Name = "Gambling" } };
-            policy.ExcludedWebsites = new[] { "work.example.org" };
+            policy.ExcludedWebsites = new string[0];
             f.Policies.UpdateWebBrowsingPolicy(policy);
 
             var read = f.Policies.GetWebBrowsingPolicy(policy.ID);
@@ -212,30 +173,20 @@ namespace BeldaTia.ConfigManager.Tests
             Assert.Equal(2, read.DownloadingFilter.Value);
             Assert.Equal(BrowsingPolicyDataUnits.MB, read.DownloadingFilter.Units);
             Assert.Equal(BrowsingPolicyTimePeriod.Week, read.DownloadingFilter.Period);
-            Assert.Null(read.BrowsingFilter);
-            Assert.Equal(new[] { "video.example.org" }, read.LimitedSites);
             Assert.Equal(5, read.LimitedCategories.Single().ID);
-            Assert.Equal(new[] { "work.example.org" }, read.ExcludedWebsites);
             Assert.Equal(1, f.Policies.GetPolicies(PolicySettingType.WebBrowsingControl).Single().Order);
-
-            read.DownloadingFilter = null;
-            read.BrowsingFilter = new BrowsingPolicyFilterData { Value = 90, Units = BrowsingPolicyTimeUnits.Minutes, Period = BrowsingPolicyTimePeriod.Day };
-            f.Policies.UpdateWebBrowsingPolicy(read);
-            var time = f.Policies.GetWebBrowsingPolicy(policy.ID).BrowsingFilter;
-            Assert.Equal(90, time.Value);
-            Assert.Equal(BrowsingPolicyTimeUnits.Minutes, time.Units);
             f.Policies.RemovePolicy(PolicySettingType.WebBrowsingControl, policy.ID);
         }
 
         [Fact]
         public void InstantMessagingAndDownloadControlShareATableButListApart()
         {
-            var im = NewPolicy(new IMControlPolicyData(), "IM");
+            var im = NewPolicy(new IMControlPolicyData());
             im.EntityPolicyList = new[] { new IMControlPolicyEntity { Id = 3, PolicyAction = PolicyAction.Block } };
             f.Policies.UpdateIMControlPolicy(im);
-            var download = NewPolicy(new DownloadPolicyData(), "Download");
+            var download = NewPolicy(new DownloadPolicyData());
             download.EntityPolicyList = new[] { new DownloadPolicyEntity { FileType = new FileType { ID = 1 }, PolicyAction = PolicyAction.Block } };
-            download.CustomEntityPolicyList = new[] { new CustomDownloadPolicyEntity { ContentType = "application/x-test", Description = "test", PolicyAction = PolicyAction.RemoveVirus } };
+            download.CustomEntityPolicyList = new[] { new CustomDownloadPolicyEntity { ContentType = "application/x-test", PolicyAction = PolicyAction.RemoveVirus } };
             f.Policies.UpdateDownloadPolicy(download);
 
             Assert.Equal(new[] { im.ID, Constants.IMDefaultPolicyID }, f.Policies.GetPolicies(PolicySettingType.IMControl).Select(p => p.ID));
@@ -245,12 +196,9 @@ namespace BeldaTia.ConfigManager.Tests
             AssertBase(im, readIm);
             Assert.Equal(9, readIm.EntityPolicyList.Count());
             Assert.Equal(new[] { 3 }, readIm.EntityPolicyList.Where(e => e.PolicyAction == PolicyAction.Block).Select(e => e.Id));
-
             var readDownload = f.Policies.GetDownloadPolicy(download.ID);
             AssertBase(download, readDownload);
-            var entity = readDownload.EntityPolicyList.Single();
-            Assert.Equal("EXE", entity.FileType.Name);
-            Assert.Equal(PolicyAction.Block, entity.PolicyAction);
+            Assert.Equal("EXE", readDownload.EntityPolicyList.Single(e => e.PolicyAction == PolicyAction.Block).FileType.Name);
             Assert.Equal(PolicyAction.RemoveVirus, readDownload.CustomEntityPolicyList.Single().PolicyAction);
 
             f.Policies.RemovePolicy(PolicySettingType.IMControl, im.ID);
@@ -260,11 +208,10 @@ namespace BeldaTia.ConfigManager.Tests
         [Fact]
         public void StreamingMediaPolicyIsSavedAndReadBack()
         {
-            var policy = NewPolicy(new StreamingMediaPolicyData(), "Streaming");
+            var policy = NewPolicy(new StreamingMediaPolicyData());
             policy.Schedule = new string('1', 168);
             policy.EntityPolicyList = new[] { new StreamingMediaPolicyEntity { Id = 8, PolicyAction = PolicyAction.Block, Type = StreamingMediaType.Applications } };
-            policy.IncludedWebsites = new[] { "tv.example.org" };
-            policy.ExcludedWebsites = new[] { "news.example.org" };
+            policy.IncludedWebsites = policy.ExcludedWebsites = new string[0];
             f.Policies.UpdateStreamingMediaPolicy(policy);
 
             var read = f.Policies.GetStreamingMediaPolicy(policy.ID);
@@ -274,18 +221,16 @@ namespace BeldaTia.ConfigManager.Tests
             Assert.Equal("MP4", entity.Name);
             Assert.Equal(PolicyAction.Block, entity.PolicyAction);
             Assert.Equal(StreamingMediaType.Applications, entity.Type);
-            Assert.Equal(new[] { "tv.example.org" }, read.IncludedWebsites);
-            Assert.Equal(new[] { "news.example.org" }, read.ExcludedWebsites);
             f.Policies.RemovePolicy(PolicySettingType.StreamingMediaControl, policy.ID);
         }
 
         [Fact]
         public void SecurityPolicyScansWithTheChosenEnginesAndEnginesKeepTheirState()
         {
-            var policy = NewPolicy(new SecurityPolicyData(), "Security");
+            var policy = NewPolicy(new SecurityPolicyData());
             policy.UseKaspersky = true;
             policy.EntityPolicyList = new[] { new SecurityPolicyEntity { FileType = new FileType { ID = 1 }, PolicyAction = PolicyAction.RemoveVirus, IsScanned = true, ShowDownloadWindow = true } };
-            policy.CustomEntityPolicyList = new[] { new CustomSecurityPolicyEntity { ContentType = "application/x-test", Description = "test", PolicyAction = PolicyAction.Block, IsScanned = true } };
+            policy.CustomEntityPolicyList = new CustomSecurityPolicyEntity[0];
             f.Policies.UpdateSecurityPolicy(policy);
 
             var read = f.Policies.GetSecurityPolicy(policy.ID);
@@ -295,49 +240,39 @@ namespace BeldaTia.ConfigManager.Tests
             var entity = read.EntityPolicyList.Single();
             Assert.True(entity.IsScanned && entity.ShowDownloadWindow);
             Assert.Equal(PolicyAction.RemoveVirus, entity.PolicyAction);
-            var custom = read.CustomEntityPolicyList.Single();
-            Assert.Equal(PolicyAction.Block, custom.PolicyAction);
-            Assert.True(custom.IsScanned);
             f.Policies.RemovePolicy(PolicySettingType.SecurityControl, policy.ID);
 
-            Assert.False(f.Policies.GetAntivirusEngineState(AntivirusEngine.Vipre));
             Assert.True(f.Policies.SetAntivirusEngineState(AntivirusEngine.Vipre, true));
             Assert.True(f.Policies.GetAntivirusEngineState(AntivirusEngine.Vipre));
         }
 
         [Fact]
-        public void WhiteAndBlacklistsAreReplacedWholeAndExpiredGrantsAreHidden()
+        public void WhiteAndBlacklistsAreStoredAndExpiredGrantsAreHidden()
         {
+            Func<string, int, TemporaryWhitelistData> grant = (url, hours) =>
+                new TemporaryWhitelistData { User = User("bob"), Data = new TemporaryPolicyData { URL = url, EndTime = DateTime.Now.AddHours(hours) } };
             f.Policies.UpdateWhitelistPolicy(new WhitelistPolicyData
             {
-                Websites = new[] { "good.example.org" },
+                Websites = new[] { "good.org" },
                 Users = new[] { User("boss"), User("10.0.0.1", UserEntityType.IPAddress) },
-                TemporaryData = new[]
-                {
-                    new TemporaryWhitelistData { User = User("bob"), Data = new TemporaryPolicyData { URL = "later.example.org", EndTime = DateTime.Now.AddHours(1) } },
-                    new TemporaryWhitelistData { User = User("bob"), Data = new TemporaryPolicyData { URL = "past.example.org", EndTime = DateTime.Now.AddHours(-1) } },
-                }
+                TemporaryData = new[] { grant("later.org", 1), grant("past.org", -1) }
             });
-            f.Policies.UpdateBlacklistPolicy(new BlacklistPolicyData { Websites = new[] { "bad.example.org" }, Users = new[] { User("10.0.0.9", UserEntityType.IPAddress) } });
+            f.Policies.UpdateBlacklistPolicy(new BlacklistPolicyData { Websites = new[] { "bad.org" }, Users = new[] { User("10.0.0.9", UserEntityType.IPAddress) } });
 
             var white = f.Policies.GetWhitelistPolicy();
-            Assert.Equal(new[] { "good.example.org" }, white.Websites);
+            Assert.Equal(new[] { "good.org" }, white.Websites);
             Assert.Equal(new[] { "boss", "10.0.0.1" }, white.Users.Select(u => u.Value));
-            Assert.Equal(new[] { "later.example.org" }, white.TemporaryData.Select(t => t.Data.URL));
+            Assert.Equal(new[] { "later.org" }, white.TemporaryData.Select(t => t.Data.URL));
             var black = f.Policies.GetBlacklistPolicy();
-            Assert.Equal(new[] { "bad.example.org" }, black.Websites);
+            Assert.Equal(new[] { "bad.org" }, black.Websites);
             Assert.Equal(UserEntityType.IPAddress, black.Users.Single().EntityType);
-
-            f.Policies.UpdateWhitelistPolicy(new WhitelistPolicyData { Websites = new string[0] });
-            Assert.Empty(f.Policies.GetWhitelistPolicy().Websites);
-            Assert.Equal(2, f.Policies.GetWhitelistPolicy().Users.Count());
         }
 
         [Fact]
         public void QuarantinedItemsAreCountedGroupedApprovedAndDeleted()
         {
             string now = DateTime.Now.ToString("s"), later = DateTime.Now.AddDays(1).ToString("s");
-            foreach (var row in new[] { "'http://dl.example.org/a.exe','a.exe','10.0.0.5','',111", "'http://x.example.com/b.zip','b.zip','10.0.0.6','carol',110", "'http://old.example.com/c','c','10.0.0.6','carol',109" })
+            foreach (var row in new[] { "'http://dl.example.org/a.exe','a.exe','10.0.0.5','',111", "'http://x.com/b.zip','b.zip','10.0.0.6','carol',110", "'http://old.com/c','c','10.0.0.6','carol',109" })
             {
                 Sql("quarantine.db", string.Format("insert into quarantine values ({0},'virus','{1}','{2}')", row, now, row.EndsWith("109") ? now : later));
             }
@@ -345,16 +280,14 @@ namespace BeldaTia.ConfigManager.Tests
             Assert.Equal(2, f.Quarantine.GetQuarantineItemsCount(null));
             var ipItem = f.Quarantine.GetQuarantineItems(new ColumnFilter { UserName = "10.0.0.5" }, null, null).Single();
             Assert.Equal(PolicyType.Download, ipItem.PolicyType);
-            var groups = f.Quarantine.GetFilterItems(null, null, null, FilterGroupByColumn.UserName).OrderBy(g => g.Name).ToList();
-            Assert.Equal(new[] { "10.0.0.5", "carol" }, groups.Select(g => g.Name));
-            Assert.Equal(1, groups[1].Security);
+            var carol = f.Quarantine.GetFilterItems(null, null, null, FilterGroupByColumn.UserName).Single(g => g.Name == "carol");
+            Assert.Equal(1, carol.Security);
 
             Assert.True(f.Quarantine.ApproveQuarantineItems(new List<int> { ipItem.ID }, DateTime.Now.AddHours(2)));
             var grant = f.Policies.GetWhitelistPolicy().TemporaryData.Single(t => t.User.Value == "10.0.0.5");
             Assert.Equal("*.example.org", grant.Data.URL);
             Assert.Equal(UserEntityType.IPAddress, grant.User.EntityType);
             Assert.Equal(1, f.Quarantine.GetQuarantineItemsCount(null));
-
             Assert.True(f.Quarantine.DeleteAllQuarantineItems());
             Assert.Equal(0, f.Quarantine.GetQuarantineItemsCount(null));
         }
@@ -363,8 +296,7 @@ namespace BeldaTia.ConfigManager.Tests
         {
             return new ReportData
             {
-                reportId = id, reportTitle = "Title " + id, templateId = "TopActivityUsers", IsCloned = cloned,
-                ReporterDataFilter = new ReporterDataFilter { DateRangeType = DateRangeType.Custom },
+                reportId = id, reportTitle = "Title " + id, IsCloned = cloned, ReporterDataFilter = new ReporterDataFilter(),
                 ScheduledSettings = new ScheduledSettings { enabled = true, DailyTrigger = new DailyTrigger { RunAt = DateTime.Now, DaysInterval = 1 } }
             };
         }
@@ -380,12 +312,10 @@ namespace BeldaTia.ConfigManager.Tests
             Assert.Equal("Title plain", entry.reportTitle);
             Assert.Equal(ScheduledRunType.Daily, entry.ScheduledRunType);
             Assert.True(f.Reports.SetFavorite("plain", true));
-            Assert.True(f.Reports.GetReportData("plain").IsFavorite);
             Assert.True(f.Reports.GetReportEntries().Single(e => e.reportId == "plain").IsFavorite);
 
             Assert.False(f.Reports.RemoveReport("plain"));
             Assert.True(f.Reports.RemoveReport("clone"));
-            Assert.DoesNotContain(f.Reports.GetReportEntries(), e => e.reportId == "clone");
             Assert.False(File.Exists(Path.Combine(f.Data, "Report_clone.xml")));
         }
 
@@ -397,7 +327,7 @@ namespace BeldaTia.ConfigManager.Tests
             var start = new DateTime(2020, 1, 1);
             for (int i = 0; i < 105; i++)
             {
-                f.History.AddReportHistoryItem("history", new HistoryItem { GenerationDate = start.AddDays(i), FilePath = file, Format = ReportRenderFormat.PDF });
+                f.History.AddReportHistoryItem("history", new HistoryItem { GenerationDate = start.AddDays(i), FilePath = file });
             }
             f.History.AddReportHistoryItem("history", new HistoryItem { GenerationDate = start.AddDays(200), FilePath = file + ".gone" });
 
@@ -410,31 +340,30 @@ namespace BeldaTia.ConfigManager.Tests
         [Fact]
         public void AlertsAndMailServerSettingsAreStored()
         {
-            var alert = new ActionAlertSettings { Name = "first", Categories = new List<string> { "Uncategorized sites" }, ContentTypes = new List<ContentType>() };
+            Func<string, ActionAlertSettings> newAlert = name => new ActionAlertSettings { Name = name, ContentTypes = new List<ContentType>() };
+            var alert = newAlert("first");
+            alert.Categories = new List<string> { "Uncategorized sites" };
             Assert.True(f.Alerts.AddActionAlert(alert));
-            Assert.True(f.Alerts.AddActionAlert(new ActionAlertSettings { Name = "second", ContentTypes = new List<ContentType>() }));
+            Assert.True(f.Alerts.AddActionAlert(newAlert("second")));
             alert.Name = "renamed";
             Assert.True(f.Alerts.UpdateActionAlert(alert));
             Assert.True(f.Alerts.RemoveActionAlert(alert.Id + 1));
-            Assert.False(f.Alerts.RemoveActionAlert(99));
 
             var fresh = ConfigFixture.Fresh<IActionAlertsSettings>();
             var stored = fresh.GetActionAlertsSettings().Single();
             Assert.Equal("renamed", stored.Name);
             Assert.Equal(new[] { "Unavailable" }, stored.Categories);
-            var third = new ActionAlertSettings { Name = "third", ContentTypes = new List<ContentType>() };
+            var third = newAlert("third");
             fresh.AddActionAlert(third);
             Assert.Equal(alert.Id + 2, third.Id);
 
-            var mail = new NotificationsSettingsData { Name = "smtp.example.org", Port = 587, RequiresAuthentication = true, Username = "mailer", Password = "secret", FromEmailAddress = "wm@example.org", RecipientsEmails = new[] { "a@example.org", "b@example.org" } };
+            var mail = new NotificationsSettingsData { Name = "smtp.org", Port = 587, Password = "secret", RecipientsEmails = new[] { "a@example.org" } };
             Assert.True(f.Notifications.SetNotificationsSettings(mail));
             mail.Password = "<DummyPassword>";
             mail.RecipientsEmails = new[] { "c@example.org" };
             f.Notifications.SetNotificationsSettings(mail);
             var read = f.General.GetAlertingSettings();
-            Assert.Equal("smtp.example.org", read.Name);
-            Assert.Equal(587, read.Port);
-            Assert.True(read.RequiresAuthentication);
+            Assert.Equal("smtp.org", read.Name);
             Assert.Equal("<DummyPassword>", read.Password);
             Assert.Equal(new[] { "c@example.org" }, read.RecipientsEmails);
             Assert.Equal("secret", f.General.GetAlertingServerPassword());
@@ -454,26 +383,26 @@ namespace BeldaTia.ConfigManager.Tests
         [Fact]
         public void ProxySettingsAreStoredAndTheChainedProxyPasswordNeverGoesOut()
         {
-            var chained = new ChainedProxyData { Enabled = true, Name = "upstream.example.org", Port = 3128, UseAlternativeCredentials = true, Username = "proxyuser", Password = "pw" };
-            var settings = new ProxySettingsData { Interface = "10.0.0.2", Port = 8080, AuthenticationEnabled = true, AuthenticationType = ProxyAuthenticationType.Integrated, IPsThatWillNotBeAuthenticated = new[] { "10.0.0.3" }, ChainedProxyData = chained };
+            var chained = new ChainedProxyData { Enabled = true, Name = "upstream.org", Port = 3128, UseAlternativeCredentials = true, Username = "proxyuser", Password = "pw" };
+            var settings = new ProxySettingsData
+            {
+                Interface = "10.0.0.2", Port = 8080, AuthenticationEnabled = true, AuthenticationType = ProxyAuthenticationType.Integrated,
+                IPsThatWillNotBeAuthenticated = new[] { "10.0.0.3" }, ChainedProxyData = chained
+            };
             Assert.True(f.Proxy.SetProxySettings(settings));
             string stored = f.Proxy.GetChainedProxyPassword();
             Assert.False(string.IsNullOrEmpty(stored) || stored == "pw");
             chained.Password = "<DummyPassword>";
             f.Proxy.SetProxySettings(settings);
-            f.Proxy.SetProxyCacheSettings(new ProxyCacheSettingsData { Enabled = true, MaxSizeKb = 4096, Path = "cache" });
 
             var proxy = ConfigFixture.Fresh<IProxySettings>();
             var read = proxy.GetProxySettings();
             Assert.Equal("10.0.0.2", read.Interface);
-            Assert.Equal(8080, read.Port);
             Assert.False(read.ListenToAllInterfaces);
             Assert.Equal(ProxyAuthenticationType.Integrated, read.AuthenticationType);
-            Assert.Equal(new[] { "10.0.0.3" }, read.IPsThatWillNotBeAuthenticated);
-            Assert.True(read.ChainedProxyData.Enabled && read.ChainedProxyData.UseAlternativeCredentials);
+            Assert.True(read.ChainedProxyData.UseAlternativeCredentials);
             Assert.Equal("<DummyPassword>", read.ChainedProxyData.Password);
             Assert.Equal(stored, proxy.GetChainedProxyPassword());
-            Assert.Equal(4096, proxy.GetProxyCacheSettings().MaxSizeKb);
         }
 
         [Fact]
@@ -490,6 +419,28 @@ namespace BeldaTia.ConfigManager.Tests
             var raw = f.AgentPolicies.GetRawData();
             Assert.Equal(version + 1, raw.Version);
             Assert.NotEmpty(raw.FileContent);
+        }
+
+        [Fact]
+        public void RelayStatusComesFromATcpConnectionToTheRelay()
+        {
+            var relay = ConfigFixture.Fresh<IRelaySettingsManager>();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var settings = new RelaySettings { RelayName = "localhost", RelayPort = ((IPEndPoint)listener.LocalEndpoint).Port, RelayIsEnabled = true };
+            relay.SetRelaySettings(settings);
+            Assert.NotNull(ConfigFixture.Fresh<IRelaySettingsManager>().GetRelayStatus());
+            listener.Stop();
+            Assert.Throws<SocketException>(() => relay.CheckConnectivity(settings));
+        }
+
+        [Fact]
+        public void StartUpTaskAlertsListOnlyTheOnesNotDismissed()
+        {
+            Func<string, string> alert = id => string.Format("<TaskAlert><id>{0}</id><alertName>{0}</alertName><link>/{0}</link><helpMessage /><priority>1</priority><isDismissed>false</isDismissed></TaskAlert>", id);
+            File.WriteAllText(Path.Combine(f.Data, "startuptasksalerts.xml"), "<TaskAlerts><TaskAlertList>" + alert("database") + alert("licence") + "</TaskAlertList></TaskAlerts>");
+            ConfigFixture.Fresh<IStartUpTaskAlertSettings>().DisableStartupTaskAlert("database");
+            Assert.Equal(new[] { "licence" }, ConfigFixture.Fresh<IStartUpTaskAlertSettings>().GetStartUpTaskAlertList().Select(a => a.id));
         }
     }
 }

@@ -13,27 +13,6 @@ using Xunit;
 
 namespace BeldaTia.ShieldController.Tests
 {
-    /// <summary>
-    /// INetwork has no exporter yet (the directory issue); this one lets the shield controller
-    /// compose. The test sets no excepted client, so nothing of it is called.
-    /// </summary>
-    [Export(typeof(INetwork))]
-    public class NoNetwork : INetwork
-    {
-        public IEnumerable<NetworkEntityData> LoadUsers() { throw new NotSupportedException(); }
-        public IEnumerable<NetworkEntityData> LoadGroups() { throw new NotSupportedException(); }
-        public IEnumerable<NetworkEntityData> LoadUsersInGroup(string groupName) { throw new NotSupportedException(); }
-        public IEnumerable<NetworkEntityData> LoadUsersInGroup(string groupName, ref bool problemOccurred) { throw new NotSupportedException(); }
-        public NetworkEntityData ValidateUserOrGroup(string name) { throw new NotSupportedException(); }
-        public NetworkEntityData ValidateGroup(string name) { throw new NotSupportedException(); }
-        public NetworkEntityData ValidateUser(string name) { throw new NotSupportedException(); }
-        public string GetUserEmail(string name) { throw new NotSupportedException(); }
-        public IEnumerable<SqlServerData> GetSqlServerList() { throw new NotSupportedException(); }
-        public IEnumerable<string> GetDatabaseList(string serverInstance, string username, string password) { throw new NotSupportedException(); }
-        public IEnumerable<string> GetDatabaseList(string serverInstance) { throw new NotSupportedException(); }
-        public IPRange ParseIpv4MultiFormat(string ipAddresses) { throw new NotSupportedException(); }
-    }
-
     public class ShieldControllerTests
     {
         private readonly string run = Path.GetDirectoryName(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"));
@@ -77,8 +56,9 @@ namespace BeldaTia.ShieldController.Tests
             ProxyConfiguration settings = ProxyConfiguration.GetProxyConfiguration();
             settings.ProxyInterface = "127.0.0.1";
             settings.TransparentProxyEnabled = true;
+            settings.TransparentProxyExceptedClientIPs = new List<string> { "10.0.0.5", "10.0.1.0/24" };
             ProxyConfiguration.SetProxyConfiguration(settings);
-            string[] held = RulesAfterStart(module, rules => rules.Length == 6);
+            string[] held = RulesAfterStart(module, rules => rules.Length == 10);
 
             string proxy = Path.Combine(run, "LandeTroProxy.exe");
             foreach (string port in new[] { "80", "443" })
@@ -87,6 +67,9 @@ namespace BeldaTia.ShieldController.Tests
                 Assert.Single(held, rule => rule.StartsWith("connect redirect") && rule.Contains($"port={port}-{port} to=127.0.0.1:8081"));
                 Assert.Single(held, rule => rule.StartsWith("connect accept") && rule.Contains($"port={port}-{port} application={proxy}"));
             }
+            // Each excepted client, an address or a subnet, is accepted on both ports.
+            Assert.Equal(2, held.Count(rule => rule.StartsWith("forward accept") && rule.Contains("source=10.0.0.5-10.0.0.5")));
+            Assert.Equal(2, held.Count(rule => rule.StartsWith("forward accept") && rule.Contains("source=10.0.1.0-10.0.1.255")));
             Assert.Contains("forwarding=enabled", File.ReadAllText(Path.Combine(run, "netsh.log")));
 
             module.Stop();

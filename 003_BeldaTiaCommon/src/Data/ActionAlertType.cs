@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Values are stored and sent as numbers, so order must be kept.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")] 
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")] 
     public enum ActionAlertType : int
     {
         [EnumMember]

@@ -7,7 +7,7 @@ namespace BeldaTia.Common.Data
     /// Flags type: values combine bitwise, so each new member needs a fresh power of two; All and
     /// AllBlocked are their own bits, not unions of the others.
     /// </summary>
-    [Flags, DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [Flags, DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum ActionType : int
     {
         [EnumMember]

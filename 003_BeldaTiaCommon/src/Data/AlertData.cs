@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 
 namespace BeldaTia.Common.Data
 {
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class EmailNotificationData
     {
         [DataMember]
@@ -42,7 +42,7 @@ namespace BeldaTia.Common.Data
         public HitsThreshold Hits;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class AlertsFilter
     {
         [DataMember]

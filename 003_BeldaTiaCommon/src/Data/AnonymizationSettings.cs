@@ -2,7 +2,7 @@ using System.Runtime.Serialization;
 
 namespace BeldaTia.Common.Data
 {
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class AnonymizationSettings
     {
         [DataMember]

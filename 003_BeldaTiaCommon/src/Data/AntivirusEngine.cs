@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// Numbering starts at 0 here but at 1 in EngineType, so the two enums cannot be cast into each
     /// other.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum AntivirusEngine : int
     {
         [EnumMember] BitDefender= 0,

@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Matches an application category by name.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ApplicationCategoryFilter : DestinationFilter
     {
         [DataMember]

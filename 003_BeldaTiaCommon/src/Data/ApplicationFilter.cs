@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// IsExcluded turns this application into an exception to the rule.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ApplicationFilter : DestinationFilter
     {
         [DataMember(Order = 0)]

@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
 	/// <summary>
 	/// Selects how the database connection logs in.
 	/// </summary>
-	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	[DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
 	public enum AuthentificationType : int
 	{
 		[EnumMember]

@@ -8,7 +8,7 @@ namespace BeldaTia.Common.Data
     /// Totals and throughputs are in bytes, latency is in milliseconds, and the values are as of
     /// TimeStamp.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BandwidthDataInfo
     {
         [DataMember]

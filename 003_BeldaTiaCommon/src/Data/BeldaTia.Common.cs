@@ -482,6 +482,9 @@ namespace BeldaTia.Common.Data
         [DataMember]
         public DateTime PurchaseDate;
 
+        [DataMember]
+        public Edition Edition;
+
         /// <summary>
         /// The name the licensing reads for IsGracePeriod.
         /// </summary>

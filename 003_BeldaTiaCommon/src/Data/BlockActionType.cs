@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Same names as ActionType but sequential numbers, not flags; convert by name, not by value.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum BlockActionType : int
     {
         [EnumMember]

@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
    /// <summary>
    /// Unit for data quotas in browsing policies.
    /// </summary>
-   [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+   [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum BrowsingPolicyDataUnits : int
     {
         [EnumMember]
@@ -18,7 +18,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Whether a browsing limit is applied per site or per category.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum BrowsingPolicyLimitedType
     {
         [EnumMember]
@@ -31,7 +31,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Period after which a browsing quota restarts.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum BrowsingPolicyTimePeriod : int
     {
         [EnumMember]
@@ -44,7 +44,7 @@ namespace BeldaTia.Common.Data
         Month = 2,
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum BrowsingPolicyTimeUnits : int
     {
         [EnumMember]

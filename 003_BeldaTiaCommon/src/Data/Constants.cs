@@ -406,6 +406,7 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]Hourly,
 		[EnumMemberAttribute ()]Daily,
 		[EnumMemberAttribute ()]Weekly,
+		[EnumMemberAttribute ()]Monthly,
 	}
 
 	[DataContractAttribute (Namespace="http://www.landetro.com/WebMonitor/Services/")]
@@ -416,12 +417,12 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]Month,
 		[EnumMemberAttribute ()]Detailed,
 		[EnumMemberAttribute ()]Minute,
-		[EnumMemberAttribute ()]DayOfYear,
 		// Names read by the DAL; not on the wire.
 		Hourly = Hour,
 		Daily = Day,
 		Weekly = Week,
 		Monthly = Month,
+		DayOfYear = Day,
 		DETAILED = Detailed,
 	}
 
@@ -458,5 +459,8 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]Standalone,
 		[EnumMemberAttribute ()]ISA2006,
 		[EnumMemberAttribute ()]TMG,
+		[EnumMemberAttribute ()]NONE,
+		[EnumMemberAttribute ()]TRIAL,
+		[EnumMemberAttribute ()]Server,
 	}
 }

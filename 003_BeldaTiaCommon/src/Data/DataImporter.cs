@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Progress state of an import task; values are fixed for the contract.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum DataImporterStatusType : int
     {
         [EnumMember] NotStarted = 0,
@@ -19,7 +19,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Source version to import from; one value per supported older data layout.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum DataImporterType : int
     {
         [EnumMember] From2009 = 0,

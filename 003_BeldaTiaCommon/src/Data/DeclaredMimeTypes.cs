@@ -7,7 +7,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Serialized as a list of Mime elements.
     /// </summary>
-    [CollectionDataContract(ItemName = "Mime", Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [CollectionDataContract(ItemName = "Mime", Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class DeclaredMimeTypes : Collection<string>
     { }
 }

@@ -7,7 +7,7 @@ namespace BeldaTia.Common.Data
     /// Matches a URL by its parts: domains, paths, queries and schemes. Each part is a separate
     /// element list.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class DecomposedUrlFilter : DestinationFilter
     {
         [DataMember(Order = 0)]

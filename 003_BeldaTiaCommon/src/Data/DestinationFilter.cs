@@ -7,7 +7,7 @@ namespace BeldaTia.Common.Data
     /// Contains no members of its own. Every destination filter type must appear in this KnownType
     /// list to be deserialized within a rule's Destination list.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [KnownType(typeof(WebCategoryFilter))]
     [KnownType(typeof(MultipleWebCategoriesFilter))]
     [KnownType(typeof(ReputationIndexFilter))]

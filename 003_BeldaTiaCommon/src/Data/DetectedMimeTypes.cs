@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// IsFinal marks whether this detection is conclusive.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class DetectedMimeType
     {
         [DataMember(Order = 0)]
@@ -19,7 +19,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Serialized as a list of DetectedMimeType elements.
     /// </summary>
-    [CollectionDataContract(ItemName = "DetectedMimeType", Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [CollectionDataContract(ItemName = "DetectedMimeType", Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class DetectedMimeTypes : Collection<DetectedMimeType>
     { }
 }

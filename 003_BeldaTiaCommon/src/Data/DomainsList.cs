@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Serialized as a list of Domain elements.
     /// </summary>
-    [CollectionDataContract(ItemName = "Domain", Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [CollectionDataContract(ItemName = "Domain", Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class DomainsList : Collection<string>
     { }
 }

@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 
 namespace BeldaTia.Common.Data
 {
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class EmailServerData
     {
         [DataMember( Order = 1 )]
@@ -24,7 +24,7 @@ namespace BeldaTia.Common.Data
         public Boolean EnableSsl { get; set; }
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class EmailServerSettingsData
     {
         /// <summary>

@@ -15,7 +15,7 @@ namespace BeldaTia.Common.Data
         BuyNow
     }
         
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum EngineStatus : int
     {
         [EnumMember]
@@ -25,13 +25,16 @@ namespace BeldaTia.Common.Data
         On = 1,
         
         [EnumMember]
-        Updating = 2
+        Updating = 2,
+
+        [EnumMember]
+        Unavailable = 3
     }
 
     /// <summary>
     /// Starts at 1, so 0 is not a valid engine.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum EngineType : int
     {
         [EnumMember]
@@ -91,6 +94,12 @@ namespace BeldaTia.Common.Data
         [EnumMember]
         Filter = 19,
 
+        [EnumMember]
+        MaliciousControl = 20,
+
+        [EnumMember]
+        Malware = 21,
+
         // Names the licensing reads; not on the wire.
         GSafe = AntiPhishing
     }
@@ -98,7 +107,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Each engine has a general status and a licence status entry; values start at 1.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum EngineStatusType : int
     {
         [EnumMember]
@@ -154,7 +163,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Stored and sent as numbers; keep existing values fixed.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum LicensingStatus : int
     {
         [EnumMember]
@@ -192,7 +201,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Identifies which licensing line a status value belongs to.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum LicensingStatusType : int
     {
         [EnumMember]

@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Numbers are persisted and sent; append only.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum EntityType : int
     {
         [EnumMember]
@@ -42,9 +42,6 @@ namespace BeldaTia.Common.Data
         SearchEntity = 10,
 
         [EnumMember]
-        SpecificUser = 11,
-
-        [EnumMember]
         Method = 12,
 
         [EnumMember]
@@ -55,9 +52,12 @@ namespace BeldaTia.Common.Data
 
         [EnumMember]
         ActionType = 15,
+
+        [EnumMember]
+        Users = 18,
         // Names read by the DAL; not on the wire.
         USER = User,
-        Users = User,
+        SpecificUser = User,
         SITE = Site,
         CATEGORY = Category,
         CATEGORIES = Category,

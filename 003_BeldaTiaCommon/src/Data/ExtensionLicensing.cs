@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// The serialized name InstalationId follows the property name, so renaming it changes the
     /// contract.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ExtensionLicensing
     {
         [DataMember]

@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Serialized as a list of Extension elements.
     /// </summary>
-    [CollectionDataContract(ItemName = "Extension", Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [CollectionDataContract(ItemName = "Extension", Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class Extensions : Collection<string>
     { }
 }

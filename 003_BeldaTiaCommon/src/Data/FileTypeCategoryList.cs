@@ -7,7 +7,7 @@ namespace BeldaTia.Common.Data
     /// Version identifies the category list revision. CategoriesList may be any enumerable when it
     /// is sent.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class FileTypeCategoryList
     {
         [DataMember(Order = 0)]

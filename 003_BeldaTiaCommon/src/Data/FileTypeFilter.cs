@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Subclasses must appear in the KnownType list to be sent as FileTypeFilter.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [KnownType(typeof(SingleFileTypeFilter))]
     [KnownType(typeof(FileTypeCategoryFilter))]
     public class FileTypeFilter

@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Per-rule hit count, activation time and enabled state.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class FilterRuleEntityData
     {
         [DataMember]

@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
         /// <summary>
         /// Values start at 6, so these codes are not zero-based; keep the numbers as they are.
         /// </summary>
-        [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]  
+        [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]  
         public enum FilterStatisticsType : int
         {
             [EnumMember]

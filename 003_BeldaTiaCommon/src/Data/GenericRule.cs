@@ -8,7 +8,7 @@ namespace BeldaTia.Common.Data
     /// The KnownType list lets the subclasses listed travel as GenericRule. A new rule subclass
     /// must be added here or deserialization fails.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     [KnownType(typeof(Rule))]
     [KnownType(typeof(RemoteRule))]
     [KnownType(typeof(RoutingRule))]

@@ -8,7 +8,7 @@ namespace BeldaTia.Common.Data
     /// This record describes one monitored request. Most related entities are sent as EntityInfo
     /// rather than as raw ids.
     /// </summary>
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class RequestData
     {
         [DataMember]
@@ -85,7 +85,7 @@ namespace BeldaTia.Common.Data
         public String WebsiteOrApplicationName;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class AlertsEntityInfo
     {
         [DataMember]
@@ -95,7 +95,7 @@ namespace BeldaTia.Common.Data
         public long Count;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class WebInsigthsResult
     {
         /// <summary>
@@ -112,7 +112,7 @@ namespace BeldaTia.Common.Data
         public long ApplicationsOrInfected;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class WebInsightsTrendData
     {
         [DataMember]
@@ -125,7 +125,7 @@ namespace BeldaTia.Common.Data
         public Dictionary<WebInsightsResultType, long> Value;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class TopUserResultData
     {
         [DataMember]
@@ -138,7 +138,7 @@ namespace BeldaTia.Common.Data
         public Dictionary<WebInsightsResultType, long> Values;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class UnproductiveCategoryData
     {
         [DataMember]
@@ -151,7 +151,7 @@ namespace BeldaTia.Common.Data
         public long Value;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class UnproductiveUserResultData
     {
         [DataMember]
@@ -170,7 +170,7 @@ namespace BeldaTia.Common.Data
         public List<UnproductiveCategoryData> Categories;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class EntityDistributionData
     {
         [DataMember]

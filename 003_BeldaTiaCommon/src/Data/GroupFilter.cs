@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// A Windows group identity.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class GroupFilter : WindowsIdentityFilter
     {
     }

@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// Holds a single address or a range in one string. IsExcluded turns it into an exception to
     /// the rule.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class IPAddressFilter : SourceFilter
     {
         [DataMember(Order = 0)]

@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// One named entry with its ranking value.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class JITTopEntityData
     {
         [DataMember]

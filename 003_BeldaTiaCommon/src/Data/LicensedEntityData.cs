@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// A licensed user seen at an address, with the time it was recorded.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class LicensedEntityData
     {
         [DataMember]

@@ -7,7 +7,7 @@ namespace BeldaTia.Common.Data
     /// When IsUnlimited is true, UsersCount does not cap users. EnginesState holds one entry per
     /// engine.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class LicensingLimitations
     {
         [DataMember]

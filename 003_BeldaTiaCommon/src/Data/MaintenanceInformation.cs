@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// ExpirationDate is sent alongside the expired flag rather than derived from it.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class MaintenanceInformation
     {
         [DataMember]

@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// When IsEnabled is false, malicious site matching is off.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class MaliciousWebsitesFilter : DestinationFilter
     {
         [DataMember]

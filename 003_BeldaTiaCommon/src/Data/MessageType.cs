@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
 	/// <summary>
 	/// Kind of message sent from an agent.
 	/// </summary>
-	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	[DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
 	public enum MessageType : int
 	{
 		[EnumMember]

@@ -6,7 +6,7 @@ using System.Runtime.Serialization;
      /// Members after Hits take implicit sequential values 1 to 5, so inserting one shifts every
      /// later value.
      /// </summary>
-     [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+     [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
      public enum Metric : int
      {
          [EnumMember]

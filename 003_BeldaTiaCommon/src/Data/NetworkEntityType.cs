@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// User or group as a target of a network rule.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum NetworkEntityType : int
     {
         [EnumMember]

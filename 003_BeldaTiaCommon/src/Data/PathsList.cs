@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Serialized as a list of Path elements.
     /// </summary>
-    [CollectionDataContract(ItemName = "Path", Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [CollectionDataContract(ItemName = "Path", Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class PathsList : Collection<string>
     { }
 }

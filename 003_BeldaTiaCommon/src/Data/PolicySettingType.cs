@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
 	/// <summary>
 	/// Area of settings a policy covers.
 	/// </summary>
-	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	[DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
 	public enum PolicySettingType : int
 	{
 		[EnumMember]

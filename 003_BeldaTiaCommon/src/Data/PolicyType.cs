@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
 	/// <summary>
 	/// Main kind of a policy.
 	/// </summary>
-	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	[DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum PolicyType : int
     {
 		[EnumMember]

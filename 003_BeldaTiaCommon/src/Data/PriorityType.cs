@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
 	/// <summary>
 	/// Medium and Low take implicit values 1 and 2, so order defines the value.
 	/// </summary>
-	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	[DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
 	public enum PriorityType : int
 	{
 		[EnumMember]

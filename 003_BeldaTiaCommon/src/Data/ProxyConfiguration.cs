@@ -4,14 +4,14 @@ using System.Runtime.Serialization;
 
 namespace BeldaTia.Common.Data
 {
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class ProxyHiddenSettingsData
     {
         [DataMember]
         public bool SetProxyHTTPHeaders;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class TransparentProxySettingsData
     {
         [DataMember]

@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Serialized as a list of Query elements.
     /// </summary>
-    [CollectionDataContract(ItemName = "Query", Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [CollectionDataContract(ItemName = "Query", Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class QueriesList : Collection<string>
     { }
 }

@@ -7,7 +7,7 @@ namespace BeldaTia.Common.Data
     /// Its Source and Version are serialized after all GenericRule members, because base members
     /// come first.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class RemoteRule : GenericRule
     {
         [DataMember]

@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Host and port that a routing rule forwards traffic to.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class RouteDestination
     {
         [DataMember(Order = 1)]

@@ -9,7 +9,7 @@ namespace BeldaTia.Common.Data
     /// Every contract in these files uses this namespace. Changing it breaks compatibility with
     /// peers that still use the old one.
     /// </summary>
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class RuleInfo
     {
         [DataMember( Order = 0 )]
@@ -38,7 +38,7 @@ namespace BeldaTia.Common.Data
         public DateTime LastModified { get; set; }
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class ExtendedRuleInfo : RuleInfo
     {
         /// <summary>
@@ -49,7 +49,7 @@ namespace BeldaTia.Common.Data
         public Boolean IsExpired { get; set; }
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class Rule : GenericRule
     {
         [DataMember( Order = 0 )]
@@ -88,13 +88,13 @@ namespace BeldaTia.Common.Data
         }
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class RulesOutOfDateFault
     {
         
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class TimeInterval
     {
         [DataMember( Order = 0 )]
@@ -113,12 +113,12 @@ namespace BeldaTia.Common.Data
     [KnownType( typeof( LogAction ) )]
     [KnownType( typeof( AlertAction ) )]
     [KnownType( typeof( LicenseExceptionAction ) )]
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class ExecutableAction
     {
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class AlertAction : ExecutableAction
     {
         [DataMember( Order = 0 )]
@@ -144,7 +144,7 @@ namespace BeldaTia.Common.Data
         public Boolean SendNotificationCenterAlert;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class LogAction : ExecutableAction
     {
         /// <summary>
@@ -154,7 +154,7 @@ namespace BeldaTia.Common.Data
         public bool LogFullUrl;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class QueryUpdateAction : ExecutableAction
     {
         [DataMember( Order = 0 )]
@@ -164,25 +164,25 @@ namespace BeldaTia.Common.Data
         public string ParameterValue;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class LicenseExceptionAction : ExecutableAction
     {
 
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class BlockAnonymousLogonAction : ExecutableAction
     {
 
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class UrlApprovalRequestAction : ExecutableAction
     {
          
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class NotificationsCenterData
     {
         [DataMember( Order = 0 )]
@@ -192,7 +192,7 @@ namespace BeldaTia.Common.Data
         public List<AccessApprovalAlertData> AccessApprovalAlerts { get; set; }
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class AccessApprovalAlertData
     {
         [DataMember( Order = 0 )]
@@ -205,7 +205,7 @@ namespace BeldaTia.Common.Data
         public Int64 AlertID;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class SecurityEnginesSettings
     {
         [DataMember( Order = 0 )]
@@ -230,7 +230,7 @@ namespace BeldaTia.Common.Data
         public int Version { get; set; }
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class KasperskySettings
     {
         [DataMember( Order = 0 )]
@@ -246,7 +246,7 @@ namespace BeldaTia.Common.Data
         public Boolean BlockPasswordProtected { get; set; }
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class WebGradeSettings
     {
         [DataMember( Order = 0 )]

@@ -21,6 +21,18 @@ namespace BeldaTia.Common.Data
         AlwaysBlock = 3,
 
         [EnumMember]
-        TemporaryAllow = 4
+        TemporaryAllow = 4,
+
+        [EnumMember]
+        INTERNAL = 5,
+
+        [EnumMember]
+        AllowDefinedActions = 6,
+
+        [EnumMember]
+        FullStats = 7,
+
+        [EnumMember]
+        BlockPage = 8
     }
 }

@@ -7,7 +7,7 @@ namespace BeldaTia.Common.Data
 	/// <summary>
 	/// A source filter that limits the rule to before ExpireDateTime.
 	/// </summary>
-	[DataContract(Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+	[DataContract(Namespace="http://www.landetro.com/WebMonitor/Services/")]
 	public class SchedulerExpiryFilter : SourceFilter
 	{
 		[DataMember(Order = 0)]

@@ -10,7 +10,7 @@ namespace BeldaTia.Common.Data
     /// Applies during TimeRange on the listed Days. Both members are public fields serialized in
     /// order.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class SchedulerFilter
     {
         [DataMember(Order = 0)]

@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Serialized as a list of Scheme elements.
     /// </summary>
-    [CollectionDataContract(ItemName = "Scheme", Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [CollectionDataContract(ItemName = "Scheme", Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SchemesList : Collection<string>
     { }
 }

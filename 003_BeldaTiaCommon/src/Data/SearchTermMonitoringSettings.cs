@@ -3,21 +3,21 @@ using System.Runtime.Serialization;
 
 namespace BeldaTia.Common.Data
 {
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class GoogleEncryptedSearchSettings
     {
         [DataMember]
         public Boolean DisableEncryptedGoogleSearch { get; set; }
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class SafeSearchSettingsData
     {
         [DataMember]
         public Boolean IsSafeSearchEnabled { get; set; }
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class SearchTermsSettingsData
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Running totals of blocked phishing, threat and infection attempts.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SecurityStatus
     {
         [DataMember]

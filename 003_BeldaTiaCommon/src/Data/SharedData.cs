@@ -127,7 +127,7 @@ namespace BeldaTia.Common.Data
         public Boolean IsRelayAgent;
     }
 
-    [DataContract( Namespace = "http://www.landetro.example/WebMonitor/Services/" )]
+    [DataContract( Namespace = "http://www.landetro.com/WebMonitor/Services/" )]
     public class ServerListenerSettings
     {
         [DataMember]

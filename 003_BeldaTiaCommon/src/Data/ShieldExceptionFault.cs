@@ -7,7 +7,7 @@ namespace BeldaTia.Common.Data
     /// Fault detail sent to WCF clients in place of ShieldException, which does not cross the
     /// service boundary.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class ShieldExceptionFault
     {
         [DataMember]

@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// IsCustom tells whether FileTypeId refers to a custom file type.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SingleFileTypeFilter : FileTypeFilter
     {
         [DataMember]

@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Contains no members of its own. Subclasses must be listed here to travel as SourceFilter.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [KnownType(typeof(UserFilter))]
     [KnownType(typeof(GroupFilter))]
     [KnownType(typeof(IPAddressFilter))]

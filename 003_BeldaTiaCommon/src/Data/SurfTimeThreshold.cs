@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// ThresholdValue is read in Units over the base Interval.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SurfTimeThreshold : Threshold
     {
         [DataMember(Order = 0)]

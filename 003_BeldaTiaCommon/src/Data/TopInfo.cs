@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Ranked entities sent as one list.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class TopInfo
     {
         [DataMember]

@@ -5,7 +5,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// IsExcluded turns this URL into an exception to the rule.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class UrlDestinationFilter : DestinationFilter
     {
         [DataMember(Order = 0)]

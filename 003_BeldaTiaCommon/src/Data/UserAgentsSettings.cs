@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
 	/// <summary>
 	/// Version lets a receiver tell whether its user agent list is current.
 	/// </summary>
-	[DataContract(Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+	[DataContract(Namespace="http://www.landetro.com/WebMonitor/Services/")]
 	public class UserAgentsSettings
 	{
 		[DataMember]

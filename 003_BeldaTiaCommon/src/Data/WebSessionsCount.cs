@@ -7,7 +7,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Current, total and peak session counts as of TimeStamp.
     /// </summary>
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class WebSessionsCount
     {
         [DataMember]

@@ -6,7 +6,7 @@ namespace BeldaTia.Common.Data
     /// <summary>
     /// Sid identifies the account. IsExcluded turns this identity into an exception to the rule.
     /// </summary>
-    [DataContract( Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/" )]
+    [DataContract( Namespace="http://www.landetro.com/WebMonitor/Services/" )]
     public class WindowsIdentityFilter : SourceFilter
     {
         [DataMember(Order = 0)]

@@ -37,6 +37,7 @@ namespace BeldaTia.Common.Interfaces
         bool SetProxyArrayIpAddress(string value);
         bool GetWebCategorizationState();
         bool SetWebCategorizationState(bool newState);
+        bool GetShowDownloadStatusForBrowsersOnly();
         
         NotificationsSettingsData GetAlertingSettings();
         bool SetAlertingSettings(NotificationsSettingsData settings);

@@ -5,6 +5,7 @@ namespace BeldaTia.Dal.Firebird
 	using System.Data.Common;
 	using System.Linq;
 	using System.Text;
+	using System.Text.RegularExpressions;
 
 	using BeldaTia.Dal.QueryBuilder;
 
@@ -39,6 +40,25 @@ namespace BeldaTia.Dal.Firebird
 		/// <returns>
 		/// The given aggregator function.
 		/// </returns>
+		/// <summary>
+		/// Column and alias names the statistics database shares with SQL Server that are reserved
+		/// words in Firebird (Date, Time, Hour, Minute, Year). The schema creates those columns
+		/// quoted, in upper case.
+		/// </summary>
+		private static readonly Regex ReservedWordIdentifiers = new Regex(@"'(?:[^']|'')*'|""[^""]*""|\b(Date|Time|Hour|Minute|Year)\b");
+
+		/// <summary>
+		/// Quotes the reserved-word names: UsersStatistics.Date becomes UsersStatistics."DATE". The
+		/// functions and keywords this class writes are in upper case, and string literals and
+		/// quoted names are left as they are, so only the names coming from DbNames change and a
+		/// text already quoted (an inner select) stays the same.
+		/// </summary>
+		protected override string FormatCommandText(string commandText)
+		{
+			return ReservedWordIdentifiers.Replace(commandText,
+				match => match.Groups[1].Success ? string.Format("\"{0}\"", match.Groups[1].Value.ToUpperInvariant()) : match.Value);
+		}
+
 		public override string CalculateFormulae(Aggregator aggregator)
 		{
 			string function = GetInternalFunction(aggregator);

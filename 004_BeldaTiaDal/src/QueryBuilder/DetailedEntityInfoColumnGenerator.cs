@@ -45,11 +45,13 @@ namespace BeldaTia.Dal.QueryBuilder
 
         public List<ISelectedColumnHandler> GenerateEntitySelectedColumns()
         {
+            // In the order DbAdaptor.ReadGetWebRequests reads them: categories, real type, computer,
+            // policy, site, user and MIME type.
             return new List<ISelectedColumnHandler>() { 
-                columnSelector.GetColumnDataForKey(EntityType.Activity),
-                columnSelector.GetColumnDataForKey(EntityType.Protocol),
-                columnSelector.GetColumnDataForKey(EntityType.Method),
                 columnSelector.GetColumnDataForKey(EntityType.Category),
+                columnSelector.GetColumnDataForKey(EntityType.Realtype),
+                columnSelector.GetColumnDataForKey(EntityType.Computer),
+                columnSelector.GetColumnDataForKey(EntityType.Policy),
                 columnSelector.GetColumnDataForKey(EntityType.Site),
                 columnSelector.GetColumnDataForKey(EntityType.SpecificUser),
                 columnSelector.GetMimeTypesSelectedColumn(tableSelector, false, false) };

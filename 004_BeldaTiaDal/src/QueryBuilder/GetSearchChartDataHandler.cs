@@ -47,8 +47,8 @@ namespace BeldaTia.Dal.QueryBuilder
             groupingColumnsList = new List<ISelectedColumnHandler>();
             // A null time scale gives the year part; grouping by year as well keeps the same week
             // or month of different years apart.
-            groupingColumnsList.Add(new DateTimeScaleAggregatorHandler(tableSelector.GetDateColumnName(), DbNames.ResultColumnYear, null));
-            groupingColumnsList.Add(new DateTimeScaleAggregatorHandler(tableSelector.GetDateColumnName(), DbNames.ResultColumnTime, chartType));
+            groupingColumnsList.Add(new DateTimeScaleAggregatorHandler(tableSelector.GetDateColumnName(), DbNames.ResultColumnYear, null, true));
+            groupingColumnsList.Add(new DateTimeScaleAggregatorHandler(tableSelector.GetDateColumnName(), DbNames.ResultColumnTime, chartType, true));
 
             selectedColumnsList = new List<ISelectedColumnHandler>();
             selectedColumnsList.Add(new SimpleCountAggregatorHandler(tableSelector.GetTableIdColumnName(), DbNames.ResultColumnHits));

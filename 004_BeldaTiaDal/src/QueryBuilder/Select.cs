@@ -51,7 +51,7 @@ namespace BeldaTia.Dal.QueryBuilder
             this.SqlAddPaging(builder);
 
             // set command's text
-            command.CommandText = builder.ToString();
+            command.CommandText = this.FormatCommandText(builder.ToString());
         }
 
         public void PrepareCommand(DbCommand command, int startParamIndex)
@@ -67,6 +67,15 @@ namespace BeldaTia.Dal.QueryBuilder
         #endregion
 
         #region virtual functions
+
+        /// <summary>
+        /// Last touch to the whole statement before it is set on the command; the text is kept as
+        /// it is unless the dialect needs more.
+        /// </summary>
+        protected virtual string FormatCommandText(string commandText)
+        {
+            return commandText;
+        }
 
         protected virtual string FormatParameterName(ColumnBase column, ref int parameterIndex)
         {

@@ -20,7 +20,9 @@ namespace Contracts
     public enum LicenseType
     {
         proxy,
-        isa
+        isa,
+        Trial,
+        Full
     }
 
     public enum LicensedEdition

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Contracts = global::BeldaTia.FilterComm.Contracts;
 
 using BeldaTia.Common.Data;
 

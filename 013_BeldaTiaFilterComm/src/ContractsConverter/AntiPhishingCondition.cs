@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Contracts = global::BeldaTia.FilterComm.Contracts;
 using BeldaTia.Common.Data;
 
 namespace BeldaTia.FilterComm.ContractsConverter

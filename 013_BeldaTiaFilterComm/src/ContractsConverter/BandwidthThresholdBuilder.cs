@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BeldaTia.Common.Data;
-using Contracts = global::BeldaTia.FilterComm.Contracts;
 
 namespace BeldaTia.FilterComm.ContractsConverter
 {
@@ -61,9 +60,9 @@ namespace BeldaTia.FilterComm.ContractsConverter
         {
             return new System.Collections.Generic.Dictionary<BeldaTia.Common.Data.InetDirection, Contracts.BandwidthType>()
             {
-                {InetDirection.Inbound, Contracts.BandwidthType.downloads},
-                {InetDirection.Both, Contracts.BandwidthType.total},
-                {InetDirection.Outbound, Contracts.BandwidthType.uploads}
+                {InetDirection.Download, Contracts.BandwidthType.downloads},
+                {InetDirection.All, Contracts.BandwidthType.total},
+                {InetDirection.Upload, Contracts.BandwidthType.uploads}
             };
         }
 
@@ -87,9 +86,9 @@ namespace BeldaTia.FilterComm.ContractsConverter
         {
             unitsConverter = new System.Collections.Generic.Dictionary<BeldaTia.Common.Data.BandwithDataUnits, long>();
 
-            unitsConverter.Add(BandwithDataUnits.GigaByte, multiplier * multiplier);
-            unitsConverter.Add(BandwithDataUnits.KiloByte, 1);
-            unitsConverter.Add(BandwithDataUnits.MegaByte, multiplier);
+            unitsConverter.Add(BandwithDataUnits.GB, multiplier * multiplier);
+            unitsConverter.Add(BandwithDataUnits.KB, 1);
+            unitsConverter.Add(BandwithDataUnits.MB, multiplier);
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using Contracts = global::BeldaTia.FilterComm.Contracts;
 
 
 namespace BeldaTia.FilterComm.ContractsConverter

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 
-using Contracts = global::BeldaTia.FilterComm.Contracts;
 using BeldaTia.Common.Data;
 
 namespace BeldaTia.FilterComm.ContractsConverter

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Contracts = global::BeldaTia.FilterComm.Contracts;
 using BeldaTia.Common.Data;
 
 

@@ -75,5 +75,15 @@ namespace BeldaTia.FilterComm.ContractsConverter
 
             return true;
         }
+
+        protected override void InitializeRemoteParentFilterIfNeeded(RequestFilter parentFilter)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        protected override void AddToInitializedRemoteCondition(RequestFilter parentFilter)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

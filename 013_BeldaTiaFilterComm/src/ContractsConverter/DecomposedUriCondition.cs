@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Contracts = global::BeldaTia.FilterComm.Contracts;
 using BeldaTia.Common.Data;
 
 namespace BeldaTia.FilterComm.ContractsConverter

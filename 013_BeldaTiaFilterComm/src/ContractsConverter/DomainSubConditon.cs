@@ -37,7 +37,7 @@ namespace BeldaTia.FilterComm.ContractsConverter
             {
                 if (parentFilter.Domains == null)
                 {
-                    parentFilter.Domains = new List<StringCondition>();
+                    parentFilter.Domains = new List<BeldaTia.Common.Data.StringCondition>();
                 }
             }
         }
@@ -55,7 +55,7 @@ namespace BeldaTia.FilterComm.ContractsConverter
 
             if (parentFilter.Domains == null)
             {
-                parentFilter.Domains = new List<StringCondition>();
+                parentFilter.Domains = new List<BeldaTia.Common.Data.StringCondition>();
             }
         }
 

@@ -31,5 +31,15 @@ namespace BeldaTia.FilterComm.ContractsConverter
             condition.MimeCondition = new MimeCondition { MimeId = fileTypeId };
             return condition;
         }
+
+        protected override void InitializeRemoteParentFilterIfNeeded(RequestFilter parentFilter)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        protected override void AddToInitializedRemoteCondition(RequestFilter parentFilter)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

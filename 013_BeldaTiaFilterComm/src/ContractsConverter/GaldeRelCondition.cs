@@ -27,5 +27,15 @@ namespace BeldaTia.FilterComm.ContractsConverter
 
             return condition.Id;
         }
+
+        protected override void InitializeRemoteParentFilterIfNeeded(RequestFilter parentFilter)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        protected override void AddToInitializedRemoteCondition(RequestFilter parentFilter)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

@@ -49,10 +49,10 @@ namespace BeldaTia.FilterComm.ContractsConverter
         static Dictionary<Contracts.LicensedEdition, BeldaTia.Common.Data.Edition> CreateEditionConversions ()
         {
             return new Dictionary<Contracts.LicensedEdition, Edition> {
-                {Contracts.LicensedEdition.notAvailable, Edition.notAvailable },
-                {Contracts.LicensedEdition.webFiltering, Edition.webFiltering },
-                {Contracts.LicensedEdition.webSecurity, Edition.webSecurity },
-                {Contracts.LicensedEdition.unified, Edition.unified },
+                {Contracts.LicensedEdition.notAvailable, Edition.NotAvailable },
+                {Contracts.LicensedEdition.webFiltering, Edition.WebFiltering },
+                {Contracts.LicensedEdition.webSecurity, Edition.WebSecurity },
+                {Contracts.LicensedEdition.unified, Edition.Unified },
         };
         }
 
@@ -60,11 +60,11 @@ namespace BeldaTia.FilterComm.ContractsConverter
         {
             return new Dictionary<Contracts.LicensingStatus, LicensingStatus> ()
            {
-                {Contracts.LicensingStatus.active, BeldaTia.Common.Data.LicensingStatus.active },
-                {Contracts.LicensingStatus.evaluation,BeldaTia.Common.Data.LicensingStatus.evaluation },
-                {Contracts.LicensingStatus.evaluationExpired,BeldaTia.Common.Data.LicensingStatus.evaluationExpired },
-                {Contracts.LicensingStatus.maintenanceExpired,BeldaTia.Common.Data.LicensingStatus.maintenanceExpired },
-                {Contracts.LicensingStatus.invalid,BeldaTia.Common.Data.LicensingStatus.invalid },
+                {Contracts.LicensingStatus.active, BeldaTia.Common.Data.LicensingStatus.Active },
+                {Contracts.LicensingStatus.evaluation,BeldaTia.Common.Data.LicensingStatus.Evaluation },
+                {Contracts.LicensingStatus.evaluationExpired,BeldaTia.Common.Data.LicensingStatus.ExpiredEvaluation },
+                {Contracts.LicensingStatus.maintenanceExpired,BeldaTia.Common.Data.LicensingStatus.MaintenanceExpired },
+                {Contracts.LicensingStatus.invalid,BeldaTia.Common.Data.LicensingStatus.Invalid },
             };
         }
 
@@ -82,12 +82,12 @@ namespace BeldaTia.FilterComm.ContractsConverter
         {
             var statusMapSpecified = status != null;
             var enginesState = new Dictionary<EngineType, bool> () {
-                { EngineType.WebCategorization, statusMapSpecified && status.__isset.webCategorizationIsEnabled && status.WebCategorizationIsEnabled},
+                { EngineType.WebGrade, statusMapSpecified && status.__isset.webCategorizationIsEnabled && status.WebCategorizationIsEnabled},
                 { EngineType.MaliciousControl, statusMapSpecified && status.__isset.maliciousControlIsEnabled && status.MaliciousControlIsEnabled},
                 { EngineType.Malware, statusMapSpecified && status.__isset.maliciousControlIsEnabled && status.MaliciousControlIsEnabled},
                 { EngineType.BitDefender, statusMapSpecified && status.__isset.bitdefenderIsEnabled && status.BitdefenderIsEnabled},
                 { EngineType.Kaspersky, statusMapSpecified && status.__isset.kasperskyIsEnabled && status.KasperskyIsEnabled},
-                { EngineType.SafeBrowsing, true},
+                { EngineType.GSafe, true},
             };
             return enginesState;
         }

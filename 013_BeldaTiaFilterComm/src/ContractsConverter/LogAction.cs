@@ -34,7 +34,7 @@ namespace BeldaTia.FilterComm.ContractsConverter
         {
             Contracts.Action action = new Contracts.Action()
             {
-                Log = new Log
+                Log = new Contracts.Log
                 {
                     LogFullUrl = logFullUrl
                 }

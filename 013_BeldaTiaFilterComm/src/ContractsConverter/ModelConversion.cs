@@ -44,8 +44,8 @@ namespace BeldaTia.FilterComm.ContractsConverter
         /// </summary>
         static Dictionary<NumericOperator, BeldaTia.Common.Data.ReputationOperator> remoteNumericOperatorsConvertor = new Dictionary<NumericOperator, BeldaTia.Common.Data.ReputationOperator>
         {
-            {NumericOperator.GreaterThan, BeldaTia.Common.Data.ReputationOperator.GreaterThan},
-            {NumericOperator.LessThan, BeldaTia.Common.Data.ReputationOperator.LessThan},
+            {NumericOperator.GreaterThan, BeldaTia.Common.Data.ReputationOperator.BiggerThan},
+            {NumericOperator.LessThan, BeldaTia.Common.Data.ReputationOperator.SmallerThan},
         };
 
         public static Contracts.StringOperator AsProtectorStringOperator(this StringOperator input)

@@ -37,7 +37,7 @@ namespace BeldaTia.FilterComm.ContractsConverter
             {
                 if (parentFilter.Paths == null)
                 {
-                    parentFilter.Paths = new List<StringCondition>();
+                    parentFilter.Paths = new List<BeldaTia.Common.Data.StringCondition>();
                 }
             }
         }
@@ -52,7 +52,7 @@ namespace BeldaTia.FilterComm.ContractsConverter
             {
                 if (parentFilter.Paths == null)
                 {
-                    parentFilter.Paths = new List<StringCondition>();
+                    parentFilter.Paths = new List<BeldaTia.Common.Data.StringCondition>();
                 }
             }
         }

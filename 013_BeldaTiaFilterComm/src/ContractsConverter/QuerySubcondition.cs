@@ -37,7 +37,7 @@ namespace BeldaTia.FilterComm.ContractsConverter
             {
                 if (parentFilter.Queries == null)
                 {
-                    parentFilter.Queries = new List<StringCondition>();
+                    parentFilter.Queries = new List<BeldaTia.Common.Data.StringCondition>();
                 }
             }
         }
@@ -52,7 +52,7 @@ namespace BeldaTia.FilterComm.ContractsConverter
             {
                 if (parentFilter.Queries == null)
                 {
-                    parentFilter.Queries = new List<StringCondition>();
+                    parentFilter.Queries = new List<BeldaTia.Common.Data.StringCondition>();
                 }
             }
         }

@@ -4,10 +4,10 @@ namespace BeldaTia.FilterComm.ContractsConverter
     using System.Linq;
 
     using BeldaTia.Common;
-    using BeldaTia.Common.Constants;
     using BeldaTia.Common.Data;
     using BeldaTia.Common.Interfaces;
     using BeldaTia.Net;
+    using Filter = BeldaTia.FilterComm.Filter;
 
     /// <summary>
     /// This class creates <see cref="Filter"/> instances based on the data contained in

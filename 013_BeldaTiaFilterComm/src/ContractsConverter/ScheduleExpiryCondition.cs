@@ -38,5 +38,15 @@ namespace BeldaTia.FilterComm.ContractsConverter
             // For example, 1970-01-02 00:00 UTC gives 86400.
             return Convert.ToInt64((dateTime.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalSeconds);
         }
+
+        protected override void InitializeRemoteParentFilterIfNeeded(RequestFilter parentFilter)
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override void AddToInitializedRemoteCondition(RequestFilter parentFilter)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

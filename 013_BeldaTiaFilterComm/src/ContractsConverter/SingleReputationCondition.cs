@@ -41,9 +41,9 @@ namespace BeldaTia.FilterComm.ContractsConverter
             switch (op)
             {
                 case Contracts.NumericOperator.greaterThan:
-                    return ReputationOperator.GreaterThan;
+                    return ReputationOperator.BiggerThan;
                 case Contracts.NumericOperator.lessThan:
-                    return ReputationOperator.LessThan;
+                    return ReputationOperator.SmallerThan;
                 default:
                     throw new System.Exception("unknown reputation operator");
             }

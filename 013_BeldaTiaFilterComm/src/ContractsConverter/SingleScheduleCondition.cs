@@ -108,7 +108,7 @@ namespace BeldaTia.FilterComm.ContractsConverter
                         days.Sunday = new DayType();
                         break;
                     case System.DayOfWeek.Thursday:
-                        days.Thursday = new DayType();
+                        days.Thrusday = new DayType();
                         break;
                     case System.DayOfWeek.Tuesday:
                         days.Tuesday = new DayType();

@@ -1,6 +1,5 @@
 using Contracts;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Extensions;
 using BeldaTia.FilterComm.ContractsConverter;
 using SurfTimeThreshold = Contracts.SurfTimeThreshold;
 using Threshold = Contracts.Threshold;

@@ -14,8 +14,8 @@ namespace BeldaTia.FilterComm.ContractsConverter
         public TimeConverter()
         {
             converter = new Dictionary<SurfTimeUnits, int>();
-            converter.Add(SurfTimeUnits.Minute, 1);
-            converter.Add(SurfTimeUnits.Hour, 60);
+            converter.Add(SurfTimeUnits.Minutes, 1);
+            converter.Add(SurfTimeUnits.Hours, 60);
         }
 
         public int ConvertToMinutes(double value, SurfTimeUnits units)

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Contracts;
+using ThresholdTimeInterval = Contracts.ThresholdTimeInterval;
 using BeldaTia.Common.Data;
 using BeldaTia.FilterComm.ContractsConverter;
 
@@ -17,10 +17,10 @@ namespace BeldaTia.FilterComm.ContractsConverter
         {
             intervals = new Dictionary<TimeIntervalType, ThresholdTimeInterval>();
 
-            intervals.Add(TimeIntervalType.Day, ThresholdTimeInterval.day);
-            intervals.Add(TimeIntervalType.Hour, ThresholdTimeInterval.hour);
-            intervals.Add(TimeIntervalType.Month, ThresholdTimeInterval.month);
-            intervals.Add(TimeIntervalType.Week, ThresholdTimeInterval.week);
+            intervals.Add(TimeIntervalType.Daily, ThresholdTimeInterval.day);
+            intervals.Add(TimeIntervalType.Hourly, ThresholdTimeInterval.hour);
+            intervals.Add(TimeIntervalType.Monthly, ThresholdTimeInterval.month);
+            intervals.Add(TimeIntervalType.Weekly, ThresholdTimeInterval.week);
         }
 
         public ThresholdTimeInterval ConvertTimeInterval(TimeIntervalType input)

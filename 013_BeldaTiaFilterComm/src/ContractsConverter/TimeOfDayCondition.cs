@@ -58,5 +58,15 @@ namespace BeldaTia.FilterComm.ContractsConverter
         {
             return start > end;
         }
+
+        protected override void InitializeRemoteParentFilterIfNeeded(RequestFilter parentFilter)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        protected override void AddToInitializedRemoteCondition(RequestFilter parentFilter)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

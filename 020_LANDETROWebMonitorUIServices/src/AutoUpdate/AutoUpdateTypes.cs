@@ -25,6 +25,10 @@ namespace LANDETRO.WebMonitor.UI.Services.AutoUpdate
         Saturday = 64,
         [EnumMember]
         AllDays = 127,
+        /// <summary>
+        /// No day. Not a contract member: as a flags value, 0 travels as an empty list.
+        /// </summary>
+        None = 0,
     }
 
     [GeneratedCode("System.Runtime.Serialization", "4.0.0.0")]

@@ -5,7 +5,7 @@ namespace LANDETRO.WebMonitor.UI.Services.AutoUpdate {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="StatusMessage", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="StatusMessage", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum StatusMessage : int {
         
         /// <remarks/>
@@ -39,51 +39,51 @@ namespace LANDETRO.WebMonitor.UI.Services.AutoUpdate {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(Namespace="http://services.example/WebMonitor/Services/", ConfigurationName="AutoUpdate.IAutoUpdateService")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/", ConfigurationName="AutoUpdate.IAutoUpdateService")]
     public interface IAutoUpdateService {
-        [System.ServiceModel.OperationContractAttribute(IsOneWay=true, Action="http://services.example/WebMonitor/Services/IAutoUpdateService/StartUpdateForEngine")]
+        [System.ServiceModel.OperationContractAttribute(IsOneWay=true, Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/StartUpdateForEngine")]
         void StartUpdateForEngine(LANDETRO.WebMonitor.UI.Services.AutoUpdate.EngineType engineType);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/GetUpdateStatus", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/GetUpdateStatusResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetUpdateStatus", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetUpdateStatusResponse")]
         LANDETRO.WebMonitor.UI.Services.AutoUpdate.UpdateStatus GetUpdateStatus(LANDETRO.WebMonitor.UI.Services.AutoUpdate.EngineType engineType);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/CancelUpdateForEngine", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/CancelUpdateForEngineResp" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/CancelUpdateForEngine", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/CancelUpdateForEngineResp" +
             "onse")]
         void CancelUpdateForEngine(LANDETRO.WebMonitor.UI.Services.AutoUpdate.EngineType engineType);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/GetAutoUpdateSettings", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/GetAutoUpdateSettingsRespo" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetAutoUpdateSettings", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetAutoUpdateSettingsRespo" +
             "nse")]
         LANDETRO.WebMonitor.UI.Services.AutoUpdate.EngineSettings GetAutoUpdateSettings(LANDETRO.WebMonitor.UI.Services.AutoUpdate.EngineType engineType);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/SetAutoUpdateSettings", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/SetAutoUpdateSettingsResp" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/SetAutoUpdateSettings", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/SetAutoUpdateSettingsResp" +
             "onse")]
         bool SetAutoUpdateSettings(LANDETRO.WebMonitor.UI.Services.AutoUpdate.EngineType engineType, LANDETRO.WebMonitor.UI.Services.AutoUpdate.EngineSettings settings);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/GetAutoUpdateEngineData", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/GetAutoUpdateEngineDataRespon" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetAutoUpdateEngineData", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetAutoUpdateEngineDataRespon" +
             "se")]
         LANDETRO.WebMonitor.UI.Services.AutoUpdate.AutoUpdateEngineData GetAutoUpdateEngineData(LANDETRO.WebMonitor.UI.Services.AutoUpdate.EngineType engineType);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulUpdatesForSecEngines", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulUp" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulUpdatesForSecEngines", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulUp" +
             "datesForSecEnginesResponse")]
         bool GetNotifySuccessfulUpdatesForSecEngines();
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulUpdatesForSecEngines", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulUp" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulUpdatesForSecEngines", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulUp" +
             "datesForSecEnginesResponse")]
         bool SetNotifySuccessfulUpdatesForSecEngines(bool enabled);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulUpdatesForWebgrade", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulUp" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulUpdatesForWebgrade", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulUp" +
             "datesForWebgradeResponse")]
         bool GetNotifySuccessfulUpdatesForWebgrade();
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulUpdatesForWebgrade", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulUp" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulUpdatesForWebgrade", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulUp" +
             "datesForWebgradeResponse")]
         bool SetNotifySuccessfulUpdatesForWebgrade(bool state);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulAppliedPatches", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulAp" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulAppliedPatches", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/SetNotifySuccessfulAp" +
             "pliedPatchesResponse")]
         bool SetNotifySuccessfulAppliedPatches(bool enabled);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulAppliedPatches", ReplyAction="http://services.example/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulAp" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulAppliedPatches", ReplyAction="http://www.landetro.com/WebMonitor/Services/IAutoUpdateService/GetNotifySuccessfulAp" +
             "pliedPatchesResponse")]
         bool GetNotifySuccessfulAppliedPatches();
     }
@@ -96,7 +96,7 @@ namespace LANDETRO.WebMonitor.UI.Services.ConnectionService {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="WebSessionStatus", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="WebSessionStatus", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum WebSessionStatus : int {
         
         /// <remarks/>
@@ -128,7 +128,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Dal {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="AlertType", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="AlertType", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     [System.FlagsAttribute()]
     public enum AlertType : int {
         
@@ -163,7 +163,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Dal {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="DataType", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="DataType", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum DataType : int {
         
         /// <remarks/>
@@ -181,7 +181,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Dal {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="SecurityType", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="SecurityType", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum SecurityType : int {
         
         /// <remarks/>
@@ -201,7 +201,7 @@ namespace LANDETRO.WebMonitor.UI.Services.DataImporter {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="AuthentificationType", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="AuthentificationType", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum AuthentificationType : int {
         
         /// <remarks/>
@@ -219,7 +219,7 @@ namespace LANDETRO.WebMonitor.UI.Services.DataImporter {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="DataImporterStatusType", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="DataImporterStatusType", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum DataImporterStatusType : int {
         
         /// <remarks/>
@@ -249,7 +249,7 @@ namespace LANDETRO.WebMonitor.UI.Services.DataImporter {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="DataImporterType", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="DataImporterType", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum DataImporterType : int {
         
         /// <remarks/>
@@ -279,7 +279,7 @@ namespace LANDETRO.WebMonitor.UI.Services.DataImporter {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="DatabaseType", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="DatabaseType", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum DatabaseType : int {
         
         /// <remarks/>
@@ -293,24 +293,24 @@ namespace LANDETRO.WebMonitor.UI.Services.DataImporter {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(Namespace="http://services.example/WebMonitor/Services/", ConfigurationName="DataImporter.IDataImporterService")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/", ConfigurationName="DataImporter.IDataImporterService")]
     public interface IDataImporterService {
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IDataImporterService/StartJob", ReplyAction="http://services.example/WebMonitor/Services/IDataImporterService/StartJobResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IDataImporterService/StartJob", ReplyAction="http://www.landetro.com/WebMonitor/Services/IDataImporterService/StartJobResponse")]
         int StartJob(LANDETRO.WebMonitor.UI.Services.DataImporter.DataImporterSettings settings);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IDataImporterService/StopJob", ReplyAction="http://services.example/WebMonitor/Services/IDataImporterService/StopJobResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IDataImporterService/StopJob", ReplyAction="http://www.landetro.com/WebMonitor/Services/IDataImporterService/StopJobResponse")]
         void StopJob(int jobId);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IDataImporterService/GetJobProgress", ReplyAction="http://services.example/WebMonitor/Services/IDataImporterService/GetJobProgressResponse" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IDataImporterService/GetJobProgress", ReplyAction="http://www.landetro.com/WebMonitor/Services/IDataImporterService/GetJobProgressResponse" +
             "")]
         LANDETRO.WebMonitor.UI.Services.DataImporter.DataImporterProgress GetJobProgress(int jobId);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IDataImporterService/IsAnyJobPending", ReplyAction="http://services.example/WebMonitor/Services/IDataImporterService/IsAnyJobPendingRespon" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IDataImporterService/IsAnyJobPending", ReplyAction="http://www.landetro.com/WebMonitor/Services/IDataImporterService/IsAnyJobPendingRespon" +
             "se")]
         bool IsAnyJobPending();
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IDataImporterService/IsDbSourceSameAsDestination", ReplyAction="http://services.example/WebMonitor/Services/IDataImporterService/IsDbSourceSameAsDest" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IDataImporterService/IsDbSourceSameAsDestination", ReplyAction="http://www.landetro.com/WebMonitor/Services/IDataImporterService/IsDbSourceSameAsDest" +
             "inationResponse")]
         bool IsDbSourceSameAsDestination(LANDETRO.WebMonitor.UI.Services.DataImporter.DatabaseSettings settings);
     }
@@ -321,11 +321,11 @@ namespace LANDETRO.WebMonitor.UI.Services.DownloadCacheMaintainer {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(Namespace="http://services.example/WebMonitor/Services/", ConfigurationName="DownloadCacheMaintainer.IDownloadCacheMaintainerService")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/", ConfigurationName="DownloadCacheMaintainer.IDownloadCacheMaintainerService")]
     public interface IDownloadCacheMaintainerService {
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IDownloadCacheMaintainerService/EraseCachedFil" +
-            "e", ReplyAction="http://services.example/WebMonitor/Services/IDownloadCacheMaintainerService/EraseCachedFileResponse" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IDownloadCacheMaintainerService/EraseCachedFil" +
+            "e", ReplyAction="http://www.landetro.com/WebMonitor/Services/IDownloadCacheMaintainerService/EraseCachedFileResponse" +
             "")]
         void EraseCachedFile(string file);
     }
@@ -369,7 +369,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="BandwithDataUnits", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="BandwithDataUnits", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum BandwithDataUnits : int {
         
         /// <remarks/>
@@ -387,7 +387,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="FinalAction", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="FinalAction", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum FinalAction : int {
         
         /// <remarks/>
@@ -409,7 +409,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="HitsTimeInterval", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="HitsTimeInterval", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum HitsTimeInterval : int {
         
         /// <remarks/>
@@ -459,7 +459,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFilterRulesSettingsService/ReorderRules", ReplyAction="http://tempuri.org/IFilterRulesSettingsService/ReorderRulesResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.RulesOutOfDateFault), Action="http://tempuri.org/IFilterRulesSettingsService/ReorderRulesRulesOutOfDateFaultFault" +
-            "", Name="RulesOutOfDateFault", Namespace="http://services.example/WebMonitor/Services/")]
+            "", Name="RulesOutOfDateFault", Namespace="http://www.landetro.com/WebMonitor/Services/")]
         void ReorderRules(System.Collections.Generic.List<System.Guid> rulesIds);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IFilterRulesSettingsService/AddOrUpdateLicenseExcepted", ReplyAction="http://tempuri.org/IFilterRulesSettingsService/AddOrUpdateLicenseExceptedRespo" +
@@ -483,7 +483,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="InetDirection", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="InetDirection", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum InetDirection : int {
         
         /// <remarks/>
@@ -501,7 +501,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="RuleBehavior", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="RuleBehavior", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum RuleBehavior : int {
         
         /// <remarks/>
@@ -527,7 +527,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="SurfTimeUnits", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="SurfTimeUnits", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum SurfTimeUnits : int {
         
         /// <remarks/>
@@ -541,7 +541,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="TimeIntervalType", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="TimeIntervalType", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum TimeIntervalType : int {
         
         /// <remarks/>
@@ -569,7 +569,7 @@ namespace LANDETRO.WebMonitor.UI.Services.GeneralSettings {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="SmtpServiceName", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="SmtpServiceName", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum SmtpServiceName : int {
         
         /// <remarks/>
@@ -597,7 +597,7 @@ namespace LANDETRO.WebMonitor.UI.Services.JustInTime {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="TopCriteria", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="TopCriteria", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum TopCriteria : int {
         
         /// <remarks/>
@@ -615,7 +615,7 @@ namespace LANDETRO.WebMonitor.UI.Services.JustInTime {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="TopMetric", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="TopMetric", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum TopMetric : int {
         
         /// <remarks/>
@@ -629,36 +629,36 @@ namespace LANDETRO.WebMonitor.UI.Services.JustInTime {
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(Namespace="http://services.example/WebMonitor/Services/", ConfigurationName="JustInTime.IJustInTimeService")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/", ConfigurationName="JustInTime.IJustInTimeService")]
     public interface IJustInTimeService {
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IJustInTimeService/GetBandwidthDataInfo", ReplyAction="http://services.example/WebMonitor/Services/IJustInTimeService/GetBandwidthDataInfoRes" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetBandwidthDataInfo", ReplyAction="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetBandwidthDataInfoRes" +
             "ponse")]
         LANDETRO.WebMonitor.UI.Services.JustInTime.BandwidthDataInfo GetBandwidthDataInfo();
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IJustInTimeService/GetWebSessionsCount", ReplyAction="http://services.example/WebMonitor/Services/IJustInTimeService/GetWebSessionsCountRespons" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetWebSessionsCount", ReplyAction="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetWebSessionsCountRespons" +
             "e")]
         LANDETRO.WebMonitor.UI.Services.JustInTime.WebSessionsCount GetWebSessionsCount();
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IJustInTimeService/GetMonitoredUsers", ReplyAction="http://services.example/WebMonitor/Services/IJustInTimeService/GetMonitoredUsersResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetMonitoredUsers", ReplyAction="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetMonitoredUsersResponse")]
         long GetMonitoredUsers();
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IJustInTimeService/GetTop", ReplyAction="http://services.example/WebMonitor/Services/IJustInTimeService/GetTopResponse")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetTop", ReplyAction="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetTopResponse")]
         LANDETRO.WebMonitor.UI.Services.JustInTime.TopInfo GetTop(LANDETRO.WebMonitor.UI.Services.JustInTime.TopCriteria criteria, LANDETRO.WebMonitor.UI.Services.JustInTime.TopMetric metric);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IJustInTimeService/GetTopBlockingRules", ReplyAction="http://services.example/WebMonitor/Services/IJustInTimeService/GetTopBlockingRulesRes" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetTopBlockingRules", ReplyAction="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetTopBlockingRulesRes" +
             "ponse")]
         LANDETRO.WebMonitor.UI.Services.JustInTime.TopFilterRules GetTopBlockingRules();
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IJustInTimeService/GetWebSecurityStatus", ReplyAction="http://services.example/WebMonitor/Services/IJustInTimeService/GetWebSecurityStatusRes" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetWebSecurityStatus", ReplyAction="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetWebSecurityStatusRes" +
             "ponse")]
         LANDETRO.WebMonitor.UI.Services.JustInTime.SecurityStatus GetWebSecurityStatus();
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IJustInTimeService/SetTopCount", ReplyAction="http://services.example/WebMonitor/Services/IJustInTimeService/SetTopCountResponse" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/SetTopCount", ReplyAction="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/SetTopCountResponse" +
             "")]
         void SetTopCount(int count);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://services.example/WebMonitor/Services/IJustInTimeService/GetLicensedUsers", ReplyAction="http://services.example/WebMonitor/Services/IJustInTimeService/GetLicensedUsersResp" +
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetLicensedUsers", ReplyAction="http://www.landetro.com/WebMonitor/Services/IJustInTimeService/GetLicensedUsersResp" +
             "onse")]
         LANDETRO.WebMonitor.UI.Services.JustInTime.LicensedEntityData[] GetLicensedUsers();
     }
@@ -671,7 +671,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Licensing {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="Edition", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="Edition", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum Edition : int {
         
         /// <remarks/>
@@ -693,7 +693,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Licensing {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="EngineType", Namespace="http://services.example/WebMonitor/Services/")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="EngineType", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum EngineType : int {
         
         /// <remarks/>

@@ -2,6 +2,7 @@ using System;
 using LANDETRO.WebMonitor.UI.Services.AutoUpdateSettings;
 using LANDETRO.WebMonitor.UI.Services.EngineStatus;
 using LANDETRO.WebMonitor.UI.Services.Models;
+using EngineStatusType = LANDETRO.WebMonitor.UI.Services.EngineStatus.EngineStatusType;
 
 namespace LANDETRO.WebMonitor.UI.Services.Converters
 {
@@ -59,28 +60,28 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
             switch (type)
             {
                 case Models.EngineType.BitDefender:
-                    return (licenseStatus ? EngineStatusType.BitDefenderLicense : EngineStatusType.BitDefender);
+                    return (licenseStatus ? EngineStatusType.BitDefenderLicenceStatus : EngineStatusType.BitDefenderGeneralStatus);
 
                 case Models.EngineType.Kaspersky:
-                    return (licenseStatus ? EngineStatusType.KasperskyLicense : EngineStatusType.Kaspersky);
+                    return (licenseStatus ? EngineStatusType.KasperskyLicenceStatus : EngineStatusType.KasperskyGeneralStatus);
 
                 case Models.EngineType.Vipre:
-                    return (licenseStatus ? EngineStatusType.VipreLicense : EngineStatusType.Vipre);
+                    return (licenseStatus ? EngineStatusType.VipreLicenceStatus : EngineStatusType.VipreGeneralStatus);
 
                 case Models.EngineType.BrightCloud:
-                    return (licenseStatus ? EngineStatusType.BrightCloudLicense : EngineStatusType.BrightCloud);
+                    return (licenseStatus ? EngineStatusType.BrightCloudLicenceStatus : EngineStatusType.BrightCloudStatus);
 
                 case Models.EngineType.AntiPhishing:
-                    return (licenseStatus ? EngineStatusType.AntiPhishingLicense : EngineStatusType.AntiPhishing);
+                    return (licenseStatus ? EngineStatusType.AntiPhishingLicenseStatus : EngineStatusType.AntiPhishingGeneralStatus);
 
                 case Models.EngineType.GaldeRel:
-                    return (licenseStatus ? EngineStatusType.GaldeRelLicense : EngineStatusType.GaldeRel);
+                    return (licenseStatus ? EngineStatusType.GaldeRelLicenseStatus : EngineStatusType.GaldeRelGeneralStatus);
 
                 case Models.EngineType.InstantMessaging:
-                    return (licenseStatus ? EngineStatusType.InstantMessagingLicense : EngineStatusType.InstantMessaging);
+                    return (licenseStatus ? EngineStatusType.InstantMessagingLicenseStatus : EngineStatusType.InstantMessagingGeneralStatus);
 
                 case Models.EngineType.StreamingMedia:
-                    return (licenseStatus ? EngineStatusType.StreamingMediaLicense : EngineStatusType.StreamingMedia);
+                    return (licenseStatus ? EngineStatusType.StreamingMediaLicenseStatus : EngineStatusType.StreamingMediaGeneralStatus);
 
                 default:
                     // Throws for engines with no status types, keeping this switch in step with

@@ -11,7 +11,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
     /// </summary>
     public static class JustInTimeConverter
     {
-        public static JustInTime.TopCriteria ToServiceTopCriteria(Models.TopCriteria topCriteria)
+        public static JustInTime.TopCriteria ToServiceTopCriteria(this Models.TopCriteria topCriteria)
         {
             switch (topCriteria)
             {
@@ -28,7 +28,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
             }
         }
 
-        public static JustInTime.TopMetric ToServiceTopMetric(Models.TopMetric topMetric)
+        public static JustInTime.TopMetric ToServiceTopMetric(this Models.TopMetric topMetric)
         {
             switch (topMetric)
             {

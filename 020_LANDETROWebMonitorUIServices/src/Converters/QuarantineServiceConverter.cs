@@ -38,7 +38,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
         /// Download. Zero, negative or any other id throws, so callers must pass one of these
         /// three.
         /// </summary>
-        public static Quarantine.PolicyType ToPolicyType(int policyTypeId)
+        public static Quarantine.PolicyType ToPolicyType(this int policyTypeId)
         {
             switch (policyTypeId)
             {

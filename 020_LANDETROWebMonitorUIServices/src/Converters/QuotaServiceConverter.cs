@@ -15,7 +15,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
         /// Only Time and Bandwidth are mapped. There is no case that produces
         /// Models.ThresholdType.None, so any other service value throws.
         /// </summary>
-        public static Models.ThresholdType ToThresholdType(WebBrowsingQuota.ThresholdType thresholdType)
+        public static Models.ThresholdType ToThresholdType(this WebBrowsingQuota.ThresholdType thresholdType)
         {
             switch (thresholdType)
             {
@@ -33,7 +33,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
         /// <summary>
         /// Maps a numeric id: 1 is Time and 2 is Bandwidth. Every other id throws.
         /// </summary>
-        public static WebBrowsingQuota.ThresholdType ToThresholdType(int thresholdTypeID)
+        public static WebBrowsingQuota.ThresholdType ToThresholdType(this int thresholdTypeID)
         {
             switch (thresholdTypeID)
             {
@@ -72,7 +72,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
         /// The message must not be null, because its members are read directly. LimitPer is turned
         /// into its string form for display, and the remaining fields are assigned unchanged.
         /// </summary>
-        public static Models.QuotaStatiscticsMessage ToQuotaStatsMessage(WebBrowsingQuota.QuotaStatiscticsMessage message)
+        public static Models.QuotaStatiscticsMessage ToQuotaStatsMessage(this WebBrowsingQuota.QuotaStatiscticsMessage message)
         {
             return new Models.QuotaStatiscticsMessage
             {
@@ -89,7 +89,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
         /// QuotasCurrentThreshold and QuotasThreshold map to CurrentThresholdValue and
         /// ThresholdValue respectively.
         /// </summary>
-        public static SortColumns ToSortColumn(Models.SortColumn sortColumn)
+        public static SortColumns ToSortColumn(this Models.SortColumn sortColumn)
         {
             switch (sortColumn)
             {
@@ -126,7 +126,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
         /// Mirrors the quarantine sort-order mapping, but targets the quota service's own SortOrder
         /// type.
         /// </summary>
-        public static WebBrowsingQuota.SortOrder ToSortOrder(Models.SortOrder sortOrder)
+        public static WebBrowsingQuota.SortOrder ToSortOrder(this Models.SortOrder sortOrder)
         {
             switch (sortOrder)
             {
@@ -148,7 +148,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
         /// Quota results can be grouped only by Users or Threshold. Policies, which quarantine
         /// grouping accepts, throws here.
         /// </summary>
-        public static QuotaFilterGroupByColumn ToFilterGroupByColumn(FilterType filterType)
+        public static QuotaFilterGroupByColumn ToFilterGroupByColumn(this FilterType filterType)
         {
             switch (filterType)
             {
@@ -161,6 +161,11 @@ namespace LANDETRO.WebMonitor.UI.Services.Converters
                 default:
                     throw new ArgumentOutOfRangeException();
             }
+        }
+
+        public static WebBrowsingQuota.PageInfo ToWebQuotaPageInfo(this Models.PageInfo pageInfo)
+        {
+            return pageInfo == null ? null : new WebBrowsingQuota.PageInfo { StartRecord = pageInfo.StartRecord, RecordCount = pageInfo.RecordCount };
         }
     }
 }

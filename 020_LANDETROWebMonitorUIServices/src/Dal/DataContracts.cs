@@ -1158,6 +1158,9 @@ namespace LANDETRO.WebMonitor.UI.Services.Dal {
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private LANDETRO.WebMonitor.UI.Services.Dal.DataType DataTypeField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
         private LANDETRO.WebMonitor.UI.Services.Dal.DateRange DateRangeField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
@@ -1179,6 +1182,19 @@ namespace LANDETRO.WebMonitor.UI.Services.Dal {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public LANDETRO.WebMonitor.UI.Services.Dal.DataType DataType {
+            get {
+                return this.DataTypeField;
+            }
+            set {
+                if ((this.DataTypeField.Equals(value) != true)) {
+                    this.DataTypeField = value;
+                    this.RaisePropertyChanged("DataType");
+                }
             }
         }
         

@@ -8,6 +8,11 @@ using LANDETRO.WebMonitor.UI.Services.Extensions;
 using LANDETRO.WebMonitor.UI.Services.Converters;
 using LANDETRO.WebMonitor.UI.Common.Attributes;
 using LANDETRO.WebMonitor.UI.Common.Extensions;
+using ActionType = LANDETRO.WebMonitor.UI.Services.Dal.ActionType;
+using BasicPolicyType = LANDETRO.WebMonitor.UI.Services.Dal.BasicPolicyType;
+using ChartData = LANDETRO.WebMonitor.UI.Services.Models.ChartData;
+using PolicyType = LANDETRO.WebMonitor.UI.Services.Dal.PolicyType;
+using StatisticInfo = LANDETRO.WebMonitor.UI.Services.Dal.StatisticInfo;
 
 namespace LANDETRO.WebMonitor.UI.Services.DataProvider
 {

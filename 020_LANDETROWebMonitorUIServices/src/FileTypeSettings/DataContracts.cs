@@ -4,7 +4,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FileTypeSettings {
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="Mime", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Mime")]
+    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="DeclaredMimeTypes", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Mime")]
     public class DeclaredMimeTypes : System.Collections.Generic.List<string> {
     }
     
@@ -70,12 +70,12 @@ namespace LANDETRO.WebMonitor.UI.Services.FileTypeSettings {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="DetectedMimeType", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="DetectedMimeType")]
+    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="DetectedMimeTypes", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="DetectedMimeType")]
     public class DetectedMimeTypes : System.Collections.Generic.List<LANDETRO.WebMonitor.UI.Services.FileTypeSettings.DetectedMimeType> {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="Extension", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Extension")]
+    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="Extensions", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Extension")]
     public class Extensions : System.Collections.Generic.List<string> {
     }
     

@@ -784,7 +784,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="Domain", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Domain")]
+    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="DomainsList", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Domain")]
     public class DomainsList : System.Collections.Generic.List<string> {
     }
     
@@ -1108,8 +1108,6 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
     [System.Runtime.Serialization.DataContractAttribute(Name="GenericRule", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     [System.SerializableAttribute()]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.Rule))]
-    [System.Runtime.Serialization.KnownTypeAttribute(typeof(LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.RemoteRule))]
-    [System.Runtime.Serialization.KnownTypeAttribute(typeof(LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.RoutingRule))]
     public class GenericRule : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         
         [System.NonSerializedAttribute()]
@@ -1338,12 +1336,12 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="Path", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Path")]
+    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="PathsList", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Path")]
     public class PathsList : System.Collections.Generic.List<string> {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="Query", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Query")]
+    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="QueriesList", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Query")]
     public class QueriesList : System.Collections.Generic.List<string> {
     }
     
@@ -1388,45 +1386,6 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="RemoteRule", Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    [System.SerializableAttribute()]
-    public class RemoteRule : LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.GenericRule {
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private System.Collections.Generic.List<LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.WindowsIdentityFilter> SourceField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private long VersionField;
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.Collections.Generic.List<LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.WindowsIdentityFilter> Source {
-            get {
-                return this.SourceField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.SourceField, value) != true)) {
-                    this.SourceField = value;
-                    this.RaisePropertyChanged("Source");
-                }
-            }
-        }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public long Version {
-            get {
-                return this.VersionField;
-            }
-            set {
-                if ((this.VersionField.Equals(value) != true)) {
-                    this.VersionField = value;
-                    this.RaisePropertyChanged("Version");
-                }
-            }
-        }
-    }
-    
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="ReputationIndexFilter", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     [System.SerializableAttribute()]
     public class ReputationIndexFilter : LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.DestinationFilter {
@@ -1459,90 +1418,6 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
                 if ((this.EndField.Equals(value) != true)) {
                     this.EndField = value;
                     this.RaisePropertyChanged("End");
-                }
-            }
-        }
-    }
-    
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="RouteDestination", Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    [System.SerializableAttribute()]
-    public class RouteDestination : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        
-        [System.NonSerializedAttribute()]
-        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private string HostField;
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private short PortField;
-        
-        [global::System.ComponentModel.BrowsableAttribute(false)]
-        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
-            get {
-                return this.extensionDataField;
-            }
-            set {
-                this.extensionDataField = value;
-            }
-        }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public string Host {
-            get {
-                return this.HostField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.HostField, value) != true)) {
-                    this.HostField = value;
-                    this.RaisePropertyChanged("Host");
-                }
-            }
-        }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public short Port {
-            get {
-                return this.PortField;
-            }
-            set {
-                if ((this.PortField.Equals(value) != true)) {
-                    this.PortField = value;
-                    this.RaisePropertyChanged("Port");
-                }
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="RoutingRule", Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    [System.SerializableAttribute()]
-    public class RoutingRule : LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.GenericRule {
-        
-        [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.RouteDestination RouteDestinationField;
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public LANDETRO.WebMonitor.UI.Services.FilterRuleSettings.RouteDestination RouteDestination {
-            get {
-                return this.RouteDestinationField;
-            }
-            set {
-                if ((object.ReferenceEquals(this.RouteDestinationField, value) != true)) {
-                    this.RouteDestinationField = value;
-                    this.RaisePropertyChanged("RouteDestination");
                 }
             }
         }
@@ -1906,7 +1781,7 @@ namespace LANDETRO.WebMonitor.UI.Services.FilterRuleSettings {
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="Scheme", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Scheme")]
+    [System.Runtime.Serialization.CollectionDataContractAttribute(Name="SchemesList", Namespace="http://www.landetro.com/WebMonitor/Services/", ItemName="Scheme")]
     public class SchemesList : System.Collections.Generic.List<string> {
     }
     

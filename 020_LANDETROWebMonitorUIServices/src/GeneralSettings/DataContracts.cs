@@ -300,6 +300,179 @@ namespace LANDETRO.WebMonitor.UI.Services.GeneralSettings {
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="InfoModalFlags", Namespace="http://www.landetro.com/WebMonitor/Services/")]
+    [System.SerializableAttribute()]
+    public class InfoModalFlags : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool ShowCreatePolicyTutorialField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool ShowEditPolicyTutorialField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool ShowManagePoliciesTutorialField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool ShowWarningForDefaultPolicyField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool ShowWarningForWhitelistField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool ShowWarningForBlacklistField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool ShowWarningForProxyAuthOffField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool HideDisabledPoliciesField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int VersionField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool ShowCreatePolicyTutorial {
+            get {
+                return this.ShowCreatePolicyTutorialField;
+            }
+            set {
+                if ((this.ShowCreatePolicyTutorialField.Equals(value) != true)) {
+                    this.ShowCreatePolicyTutorialField = value;
+                    this.RaisePropertyChanged("ShowCreatePolicyTutorial");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
+        public bool ShowEditPolicyTutorial {
+            get {
+                return this.ShowEditPolicyTutorialField;
+            }
+            set {
+                if ((this.ShowEditPolicyTutorialField.Equals(value) != true)) {
+                    this.ShowEditPolicyTutorialField = value;
+                    this.RaisePropertyChanged("ShowEditPolicyTutorial");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
+        public bool ShowManagePoliciesTutorial {
+            get {
+                return this.ShowManagePoliciesTutorialField;
+            }
+            set {
+                if ((this.ShowManagePoliciesTutorialField.Equals(value) != true)) {
+                    this.ShowManagePoliciesTutorialField = value;
+                    this.RaisePropertyChanged("ShowManagePoliciesTutorial");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(Order=3)]
+        public bool ShowWarningForDefaultPolicy {
+            get {
+                return this.ShowWarningForDefaultPolicyField;
+            }
+            set {
+                if ((this.ShowWarningForDefaultPolicyField.Equals(value) != true)) {
+                    this.ShowWarningForDefaultPolicyField = value;
+                    this.RaisePropertyChanged("ShowWarningForDefaultPolicy");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(Order=4)]
+        public bool ShowWarningForWhitelist {
+            get {
+                return this.ShowWarningForWhitelistField;
+            }
+            set {
+                if ((this.ShowWarningForWhitelistField.Equals(value) != true)) {
+                    this.ShowWarningForWhitelistField = value;
+                    this.RaisePropertyChanged("ShowWarningForWhitelist");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(Order=5)]
+        public bool ShowWarningForBlacklist {
+            get {
+                return this.ShowWarningForBlacklistField;
+            }
+            set {
+                if ((this.ShowWarningForBlacklistField.Equals(value) != true)) {
+                    this.ShowWarningForBlacklistField = value;
+                    this.RaisePropertyChanged("ShowWarningForBlacklist");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(Order=6)]
+        public bool ShowWarningForProxyAuthOff {
+            get {
+                return this.ShowWarningForProxyAuthOffField;
+            }
+            set {
+                if ((this.ShowWarningForProxyAuthOffField.Equals(value) != true)) {
+                    this.ShowWarningForProxyAuthOffField = value;
+                    this.RaisePropertyChanged("ShowWarningForProxyAuthOff");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(Order=7)]
+        public bool HideDisabledPolicies {
+            get {
+                return this.HideDisabledPoliciesField;
+            }
+            set {
+                if ((this.HideDisabledPoliciesField.Equals(value) != true)) {
+                    this.HideDisabledPoliciesField = value;
+                    this.RaisePropertyChanged("HideDisabledPolicies");
+                }
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(Order=8)]
+        public int Version {
+            get {
+                return this.VersionField;
+            }
+            set {
+                if ((this.VersionField.Equals(value) != true)) {
+                    this.VersionField = value;
+                    this.RaisePropertyChanged("Version");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="NotificationsSettingsData", Namespace="http://www.landetro.com/WebMonitor/Services/")]
     [System.SerializableAttribute()]
     public class NotificationsSettingsData : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {

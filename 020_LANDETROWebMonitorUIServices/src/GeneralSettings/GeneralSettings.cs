@@ -106,10 +106,10 @@ namespace LANDETRO.WebMonitor.UI.Services.GeneralSettings
         string GetAlertingServerPassword();
 
         [OperationContract]
-        AnonimizationSettings GetAnonimizationSettings();
+        AnonymizationSettings GetAnonimizationSettings();
 
         [OperationContract]
-        bool SetAnonimizationSettings(AnonimizationSettings settings);
+        bool SetAnonimizationSettings(AnonymizationSettings settings);
 
         /// <summary>
         /// The flag selects which of two anonymization passwords is checked against the given
@@ -117,6 +117,9 @@ namespace LANDETRO.WebMonitor.UI.Services.GeneralSettings
         /// </summary>
         [OperationContract]
         bool ValidateAnonimizationPassword(bool firstPassword, string password);
+
+        [OperationContract]
+        InfoModalFlags GetInfoModalFlags();
         
         [OperationContract]
         DatabaseSettings GetDatabaseSettings();

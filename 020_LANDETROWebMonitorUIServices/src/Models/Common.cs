@@ -132,7 +132,8 @@ namespace LANDETRO.WebMonitor.UI.Services.Models
         AntiPhishing = 5,
         GaldeRel = 6,
         InstantMessaging = 7,
-        StreamingMedia = 8
+        StreamingMedia = 8,
+        ProductUpdate
     }
 
     /// <summary>

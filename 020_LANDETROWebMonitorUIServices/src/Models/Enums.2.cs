@@ -49,7 +49,8 @@ namespace LANDETRO.WebMonitor.UI.Services.Models
     {
         User,
         Group,
-        IPAddress
+        IPAddress,
+        UserOrGroup
     }
 
     /// <summary>

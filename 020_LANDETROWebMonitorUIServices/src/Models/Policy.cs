@@ -64,5 +64,11 @@ namespace LANDETRO.WebMonitor.UI.Services.Models
         /// The order.
         /// </value>
         public int Order { get; set; } 
+
+        public bool Expired { get; set; }
+
+        public RuleType RuleType { get; set; }
+
+        public DateTime LastModified { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace Thrift.Transport
     public class TNamedPipeServerTransport : TServerTransport
     {
         private readonly string pipeAddress;
+        private NamedPipeServerStream listening;
         private NamedPipeServerStream waiting;
         private bool closed;
 
@@ -17,14 +18,24 @@ namespace Thrift.Transport
             this.pipeAddress = pipeAddress;
         }
 
+        /// <summary>
+        /// An instance that never connects keeps the pipe listening between connections: on Mono
+        /// the pipe's socket closes when no instance of it is left.
+        /// </summary>
         public override void Listen()
         {
             closed = false;
+            listening = NewInstance();
         }
 
         public override void Close()
         {
             closed = true;
+            if (listening != null)
+            {
+                listening.Dispose();
+                listening = null;
+            }
             if (waiting != null)
             {
                 waiting.Dispose();
@@ -40,8 +51,7 @@ namespace Thrift.Transport
             }
             try
             {
-                waiting = new NamedPipeServerStream(pipeAddress, PipeDirection.InOut,
-                    NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
+                waiting = NewInstance();
                 waiting.WaitForConnection();
                 var connected = waiting;
                 waiting = null;
@@ -51,6 +61,12 @@ namespace Thrift.Transport
             {
                 throw new TTransportException(TTransportException.ExceptionType.NotOpen, e.Message, e);
             }
+        }
+
+        private NamedPipeServerStream NewInstance()
+        {
+            return new NamedPipeServerStream(pipeAddress, PipeDirection.InOut,
+                NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte);
         }
     }
 }

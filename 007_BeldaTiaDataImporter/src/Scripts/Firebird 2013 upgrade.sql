@@ -1,0 +1,468 @@
+/* Statistics database of WebMonitor (Firebird): BeldaTia 2012 R2 SR to BeldaTia 2013 (schema 7),
+   the schema BeldaTia.Dal creates (fbCreateDB.sql).
+
+   The procedures of 2012 give way to those of 2013, which keep a request's categories in the
+   columns CategoriesID1 to CategoriesID3 of its day's detail table and in ActivityCategories
+   (CategoriesID), and the hourly activity in Activitylogs: ActivityCategories now refers to
+   Activitylogs, whose ids go on after those copied from ActivityStatistics, and
+   ActivityStatistics goes. The surf time is also kept per domain and per category and domain.
+
+   Run in one transaction by FirebirdUpdaterWorker.UpgradeDbStructureToBeldatia2013. */
+
+SET TERM ^ ;
+
+/* The procedures of 2012 go first, callers before the procedures they call, in a transaction of
+   their own: until it is committed they still hold on to the columns renamed below. */
+EXECUTE BLOCK
+AS
+BEGIN
+    IN AUTONOMOUS TRANSACTION DO
+    BEGIN
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_DELETE_ALL';
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_DO_MAINTENANCE';
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_COMPUTE_USER_CATEG_SURFTIME';
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_ADD_BLOCK_LOG';
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_ADD_ACTIVITY_LOG';
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_ADD_DAILY_ACTIVITY_LOG';
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_CREATE_DAILY_ACTIVITY_LOG';
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_ADD_CATEGORIES';
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_ADD_DAILY_ACTIVITY_CATEGORY';
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_ADD_ACTIVITY_CATEGORIES';
+        EXECUTE STATEMENT 'DROP PROCEDURE SP_ADD_CATEGORY_STATISTICS';
+    END
+END^
+
+ALTER TABLE ActivityCategories DROP CONSTRAINT FK_ActivityCategories_Activity, DROP CONSTRAINT FK_ActivityCategories_Category,
+    DROP CONSTRAINT PK_ActivityCategories^
+ALTER TABLE ActivityCategories ALTER COLUMN CategoryID TO CategoriesID^
+ALTER TABLE ActivityCategories ADD PRIMARY KEY (ActivityStatisticsID, CategoriesID),
+    ADD FOREIGN KEY (ActivityStatisticsID) REFERENCES Activitylogs (ID) ON DELETE CASCADE,
+    ADD FOREIGN KEY (CategoriesID) REFERENCES Categories (ID)^
+DROP TABLE ActivityStatistics^
+
+EXECUTE BLOCK
+AS
+DECLARE VARIABLE RELATIONNAME VARCHAR(31);
+DECLARE VARIABLE LASTID BIGINT;
+BEGIN
+    FOR SELECT TRIM(RDB$RELATION_NAME) FROM RDB$RELATIONS
+        WHERE RDB$RELATION_NAME STARTING WITH 'ACTIVITYLOGS_' AND COALESCE(RDB$SYSTEM_FLAG, 0) = 0
+        INTO :RELATIONNAME
+    DO
+        EXECUTE STATEMENT 'ALTER TABLE "' || RELATIONNAME || '" ALTER COLUMN Category1 TO CategoriesID1, ALTER COLUMN Category2 TO CategoriesID2, ALTER COLUMN Category3 TO CategoriesID3';
+    SELECT MAX(ID) FROM Activitylogs INTO :LASTID;
+    IF (LASTID IS NOT NULL) THEN
+        EXECUTE STATEMENT 'ALTER TABLE Activitylogs ALTER COLUMN ID RESTART WITH ' || LASTID;
+END^
+
+CREATE TABLE UserDomainSurfTime (
+    UserId INTEGER NOT NULL REFERENCES Users (ID),
+    DomainId INTEGER NOT NULL REFERENCES Domains (ID),
+    "DATE" TIMESTAMP NOT NULL,
+    SurfTime INTEGER DEFAULT 0 NOT NULL,
+    PRIMARY KEY (UserId, DomainId, "DATE")
+)^
+
+CREATE TABLE UserCategoryDomainSurfTime (
+    UserId INTEGER NOT NULL REFERENCES Users (ID),
+    CategoryId INTEGER NOT NULL REFERENCES Categories (ID),
+    DomainId INTEGER NOT NULL REFERENCES Domains (ID),
+    "DATE" TIMESTAMP NOT NULL,
+    SurfTime INTEGER DEFAULT 0 NOT NULL,
+    PRIMARY KEY (UserId, CategoryId, DomainId, "DATE")
+)^
+
+/* The id of a name in one of the name tables (Users, Computers, ...), added when it is new. An
+   empty or missing name has no id. */
+CREATE OR ALTER PROCEDURE SP_GET_NAME_ID (TABLENAME VARCHAR(31), COLUMNNAME VARCHAR(31), NAME VARCHAR(4000))
+RETURNS (ID INTEGER)
+AS
+BEGIN
+    ID = NULL;
+    IF (NAME IS NOT NULL AND TRIM(NAME) <> '') THEN
+    BEGIN
+        NAME = SUBSTRING(TRIM(NAME) FROM 1 FOR 255);
+        EXECUTE STATEMENT ('SELECT ID FROM ' || TABLENAME || ' WHERE ' || COLUMNNAME || ' = ?') (NAME) INTO :ID;
+        IF (ID IS NULL) THEN
+            EXECUTE STATEMENT ('INSERT INTO ' || TABLENAME || ' (' || COLUMNNAME || ') VALUES (?) RETURNING ID') (NAME) INTO :ID;
+    END
+    SUSPEND;
+END^
+
+/* The detail table of a day, "ACTIVITYLOGS_yyyy-MM-dd", made when it does not exist yet. The
+   table is made in its own transaction, so the request that makes it can be added at once. */
+CREATE OR ALTER PROCEDURE SP_GET_DETAIL_TABLE (DATEVALUE DATE)
+RETURNS (TABLENAME VARCHAR(40))
+AS
+DECLARE VARIABLE RELATIONNAME VARCHAR(31);
+BEGIN
+    RELATIONNAME = 'ACTIVITYLOGS_' || CAST(DATEVALUE AS VARCHAR(10));
+    TABLENAME = '"' || RELATIONNAME || '"';
+    IF (NOT EXISTS (SELECT 1 FROM RDB$RELATIONS WHERE RDB$RELATION_NAME = :RELATIONNAME)) THEN
+    BEGIN
+        IN AUTONOMOUS TRANSACTION DO
+        BEGIN
+            EXECUTE STATEMENT 'CREATE TABLE ' || TABLENAME || ' (
+                ID BIGINT GENERATED BY DEFAULT AS IDENTITY NOT NULL PRIMARY KEY,
+                StartTime TIME NOT NULL,
+                EndTime TIME,
+                UserId INTEGER,
+                ComputerID INTEGER,
+                SiteID INTEGER,
+                PolicyID INTEGER,
+                ThreatID INTEGER,
+                Type SMALLINT NOT NULL,
+                Download BIGINT DEFAULT 0 NOT NULL,
+                Upload BIGINT DEFAULT 0 NOT NULL,
+                MimeTypeId INTEGER,
+                RealTypeID INTEGER,
+                ReputatonIndex SMALLINT,
+                FullURL VARCHAR(4000),
+                CategoriesID1 SMALLINT,
+                CategoriesID2 SMALLINT,
+                CategoriesID3 SMALLINT)';
+        WHEN ANY DO
+        BEGIN
+            /* another connection made it first */
+        END
+        END
+    END
+    SUSPEND;
+END^
+
+/* Adds one request (allowed, 1) or block (2 to 5) to the hourly activity, the daily statistics and
+   the detail table of its day. CATEGORY is a comma separated list of category names, of which
+   the first three are kept with the request. */
+CREATE OR ALTER PROCEDURE SP_ADD_LOG (
+    DATETIME TIMESTAMP, ENDTIME TIMESTAMP, ACTIVITYTYPE SMALLINT,
+    SITE VARCHAR(4000), USERNAME VARCHAR(4000), COMPUTER VARCHAR(4000), CATEGORY VARCHAR(4000),
+    DOMAINNAME VARCHAR(4000), REPUTATION SMALLINT, MIMETYPE VARCHAR(4000), REALTYPE VARCHAR(4000),
+    POLICYID INTEGER, THREATID INTEGER, BYTESIN BIGINT, BYTESOUT BIGINT, FULLURL VARCHAR(8000))
+AS
+DECLARE VARIABLE USERID INTEGER;
+DECLARE VARIABLE COMPUTERID INTEGER;
+DECLARE VARIABLE DOMAINID INTEGER;
+DECLARE VARIABLE SITEID INTEGER;
+DECLARE VARIABLE MIMETYPEID INTEGER;
+DECLARE VARIABLE REALTYPEID INTEGER;
+DECLARE VARIABLE CATEGORYID INTEGER;
+DECLARE VARIABLE CATEGORYID1 INTEGER;
+DECLARE VARIABLE CATEGORYID2 INTEGER;
+DECLARE VARIABLE CATEGORYID3 INTEGER;
+DECLARE VARIABLE CATEGORYCOUNT INTEGER = 0;
+DECLARE VARIABLE REST VARCHAR(4000);
+DECLARE VARIABLE NAME VARCHAR(4000);
+DECLARE VARIABLE SEPPOS INTEGER;
+DECLARE VARIABLE HOURSTAMP TIMESTAMP;
+DECLARE VARIABLE LOGDAY DATE;
+DECLARE VARIABLE ACTIVITYID BIGINT;
+DECLARE VARIABLE ALLOWED INTEGER;
+DECLARE VARIABLE BLOCKED INTEGER;
+DECLARE VARIABLE DETAILTABLE VARCHAR(40);
+BEGIN
+    IF (DATETIME IS NULL) THEN
+        DATETIME = CURRENT_TIMESTAMP;
+    LOGDAY = CAST(DATETIME AS DATE);
+    HOURSTAMP = DATEADD(HOUR, EXTRACT(HOUR FROM DATETIME), CAST(LOGDAY AS TIMESTAMP));
+    ALLOWED = IIF(ACTIVITYTYPE = 1, 1, 0);
+    BLOCKED = 1 - ALLOWED;
+    BYTESIN = COALESCE(BYTESIN, 0);
+    BYTESOUT = COALESCE(BYTESOUT, 0);
+
+    SELECT ID FROM SP_GET_NAME_ID('Users', 'Name', :USERNAME) INTO :USERID;
+    SELECT ID FROM SP_GET_NAME_ID('Computers', 'IpAddress', :COMPUTER) INTO :COMPUTERID;
+    SELECT ID FROM SP_GET_NAME_ID('Domains', 'Name', :DOMAINNAME) INTO :DOMAINID;
+    SELECT ID FROM SP_GET_NAME_ID('Sites', 'Name', :SITE) INTO :SITEID;
+    IF (SITEID IS NOT NULL AND DOMAINID IS NOT NULL) THEN
+        UPDATE Sites SET DomainID = :DOMAINID WHERE ID = :SITEID AND DomainID IS NULL;
+    IF (DOMAINID IS NULL AND SITEID IS NOT NULL) THEN
+        SELECT DomainID FROM Sites WHERE ID = :SITEID INTO :DOMAINID;
+    SELECT ID FROM SP_GET_NAME_ID('Mimetypes', 'Name', TRIM(SUBSTRING(:MIMETYPE FROM 1 FOR COALESCE(NULLIF(POSITION(';' IN :MIMETYPE), 0) - 1, 4000)))) INTO :MIMETYPEID;
+    SELECT ID FROM SP_GET_NAME_ID('Realtypes', 'Name', :REALTYPE) INTO :REALTYPEID;
+
+    /* hourly activity */
+    ACTIVITYID = NULL;
+    SELECT FIRST 1 ID FROM Activitylogs
+        WHERE DataStamp = :HOURSTAMP AND ActivityType = :ACTIVITYTYPE
+          AND UserID IS NOT DISTINCT FROM :USERID AND SiteID IS NOT DISTINCT FROM :SITEID
+          AND PolicyID IS NOT DISTINCT FROM :POLICYID AND ThreatID IS NOT DISTINCT FROM :THREATID
+        INTO :ACTIVITYID;
+    IF (ACTIVITYID IS NULL) THEN
+        INSERT INTO Activitylogs (DataStamp, UserID, SiteID, PolicyID, ThreatID, ActivityType, HitsCount, Download, Upload)
+            VALUES (:HOURSTAMP, :USERID, :SITEID, :POLICYID, :THREATID, :ACTIVITYTYPE, 1, :BYTESIN, :BYTESOUT)
+            RETURNING ID INTO :ACTIVITYID;
+    ELSE
+        UPDATE Activitylogs SET HitsCount = HitsCount + 1, Download = Download + :BYTESIN, Upload = Upload + :BYTESOUT
+            WHERE ID = :ACTIVITYID;
+
+    /* categories */
+    REST = COALESCE(CATEGORY, '');
+    WHILE (TRIM(REST) <> '') DO
+    BEGIN
+        SEPPOS = POSITION(',' IN REST);
+        IF (SEPPOS = 0) THEN
+        BEGIN
+            NAME = REST;
+            REST = '';
+        END
+        ELSE
+        BEGIN
+            NAME = SUBSTRING(REST FROM 1 FOR SEPPOS - 1);
+            REST = SUBSTRING(REST FROM SEPPOS + 1);
+        END
+        SELECT ID FROM SP_GET_NAME_ID('Categories', 'Name', :NAME) INTO :CATEGORYID;
+        IF (CATEGORYID IS NOT NULL
+            AND CATEGORYID IS DISTINCT FROM CATEGORYID1 AND CATEGORYID IS DISTINCT FROM CATEGORYID2
+            AND CATEGORYID IS DISTINCT FROM CATEGORYID3) THEN
+        BEGIN
+            CATEGORYCOUNT = CATEGORYCOUNT + 1;
+            IF (CATEGORYCOUNT = 1) THEN CATEGORYID1 = CATEGORYID;
+            ELSE IF (CATEGORYCOUNT = 2) THEN CATEGORYID2 = CATEGORYID;
+            ELSE IF (CATEGORYCOUNT = 3) THEN CATEGORYID3 = CATEGORYID;
+
+            UPDATE OR INSERT INTO ActivityCategories (ActivityStatisticsID, CategoriesID, Hits, Download, Upload)
+                VALUES (:ACTIVITYID, :CATEGORYID,
+                    COALESCE((SELECT Hits FROM ActivityCategories WHERE ActivityStatisticsID = :ACTIVITYID AND CategoriesID = :CATEGORYID), 0) + 1,
+                    COALESCE((SELECT Download FROM ActivityCategories WHERE ActivityStatisticsID = :ACTIVITYID AND CategoriesID = :CATEGORYID), 0) + :BYTESIN,
+                    COALESCE((SELECT Upload FROM ActivityCategories WHERE ActivityStatisticsID = :ACTIVITYID AND CategoriesID = :CATEGORYID), 0) + :BYTESOUT)
+                MATCHING (ActivityStatisticsID, CategoriesID);
+
+            UPDATE OR INSERT INTO CategoriesStatistics (CategoryID, "DATE", Hits, Blocks, Download, Upload)
+                VALUES (:CATEGORYID, :LOGDAY,
+                    COALESCE((SELECT Hits FROM CategoriesStatistics WHERE CategoryID = :CATEGORYID AND "DATE" = :LOGDAY), 0) + :ALLOWED,
+                    COALESCE((SELECT Blocks FROM CategoriesStatistics WHERE CategoryID = :CATEGORYID AND "DATE" = :LOGDAY), 0) + :BLOCKED,
+                    COALESCE((SELECT Download FROM CategoriesStatistics WHERE CategoryID = :CATEGORYID AND "DATE" = :LOGDAY), 0) + :BYTESIN,
+                    COALESCE((SELECT Upload FROM CategoriesStatistics WHERE CategoryID = :CATEGORYID AND "DATE" = :LOGDAY), 0) + :BYTESOUT)
+                MATCHING (CategoryID, "DATE");
+        END
+    END
+
+    /* daily statistics */
+    IF (USERID IS NOT NULL) THEN
+        UPDATE OR INSERT INTO UsersStatistics (UserId, "DATE", Hits, Blocks, Download, Upload)
+            VALUES (:USERID, :LOGDAY,
+                COALESCE((SELECT Hits FROM UsersStatistics WHERE UserId = :USERID AND "DATE" = :LOGDAY), 0) + :ALLOWED,
+                COALESCE((SELECT Blocks FROM UsersStatistics WHERE UserId = :USERID AND "DATE" = :LOGDAY), 0) + :BLOCKED,
+                COALESCE((SELECT Download FROM UsersStatistics WHERE UserId = :USERID AND "DATE" = :LOGDAY), 0) + :BYTESIN,
+                COALESCE((SELECT Upload FROM UsersStatistics WHERE UserId = :USERID AND "DATE" = :LOGDAY), 0) + :BYTESOUT)
+            MATCHING (UserId, "DATE");
+    IF (SITEID IS NOT NULL) THEN
+        UPDATE OR INSERT INTO SitesStatistics (SiteId, "DATE", Hits, Blocks, Download, Upload)
+            VALUES (:SITEID, :LOGDAY,
+                COALESCE((SELECT Hits FROM SitesStatistics WHERE SiteId = :SITEID AND "DATE" = :LOGDAY), 0) + :ALLOWED,
+                COALESCE((SELECT Blocks FROM SitesStatistics WHERE SiteId = :SITEID AND "DATE" = :LOGDAY), 0) + :BLOCKED,
+                COALESCE((SELECT Download FROM SitesStatistics WHERE SiteId = :SITEID AND "DATE" = :LOGDAY), 0) + :BYTESIN,
+                COALESCE((SELECT Upload FROM SitesStatistics WHERE SiteId = :SITEID AND "DATE" = :LOGDAY), 0) + :BYTESOUT)
+            MATCHING (SiteId, "DATE");
+    IF (DOMAINID IS NOT NULL) THEN
+        UPDATE OR INSERT INTO DomainsStatistics (DomainId, "DATE", Hits, Blocks, Download, Upload)
+            VALUES (:DOMAINID, :LOGDAY,
+                COALESCE((SELECT Hits FROM DomainsStatistics WHERE DomainId = :DOMAINID AND "DATE" = :LOGDAY), 0) + :ALLOWED,
+                COALESCE((SELECT Blocks FROM DomainsStatistics WHERE DomainId = :DOMAINID AND "DATE" = :LOGDAY), 0) + :BLOCKED,
+                COALESCE((SELECT Download FROM DomainsStatistics WHERE DomainId = :DOMAINID AND "DATE" = :LOGDAY), 0) + :BYTESIN,
+                COALESCE((SELECT Upload FROM DomainsStatistics WHERE DomainId = :DOMAINID AND "DATE" = :LOGDAY), 0) + :BYTESOUT)
+            MATCHING (DomainId, "DATE");
+
+    /* the request itself */
+    SELECT TABLENAME FROM SP_GET_DETAIL_TABLE(:LOGDAY) INTO :DETAILTABLE;
+    EXECUTE STATEMENT ('INSERT INTO ' || DETAILTABLE || ' (StartTime, EndTime, UserId, ComputerID, SiteID, PolicyID, ThreatID, Type, Download, Upload, MimeTypeId, RealTypeID, ReputatonIndex, FullURL, CategoriesID1, CategoriesID2, CategoriesID3) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)')
+        (CAST(DATETIME AS TIME), CAST(COALESCE(ENDTIME, DATETIME) AS TIME), USERID, COMPUTERID, SITEID, POLICYID, THREATID, ACTIVITYTYPE,
+         BYTESIN, BYTESOUT, MIMETYPEID, REALTYPEID, REPUTATION, SUBSTRING(FULLURL FROM 1 FOR 4000), CATEGORYID1, CATEGORYID2, CATEGORYID3);
+END^
+
+/* An allowed request; the parameters in the order QueryHelper.CompleteAddRequestLogCommand adds
+   them. */
+CREATE OR ALTER PROCEDURE SP_ADD_ACTIVITY_LOG (
+    DATETIME TIMESTAMP, ENDTIME TIMESTAMP, SITE VARCHAR(4000), USERNAME VARCHAR(4000), COMPUTER VARCHAR(4000),
+    CATEGORY VARCHAR(4000), DOMAINNAME VARCHAR(4000), REPUTATION SMALLINT, MIMETYPE VARCHAR(4000),
+    REALTYPE VARCHAR(4000), ISREFERRAL SMALLINT, BYTESIN BIGINT, BYTESOUT BIGINT, FULLURL VARCHAR(8000))
+AS
+BEGIN
+    EXECUTE PROCEDURE SP_ADD_LOG (:DATETIME, :ENDTIME, 1, :SITE, :USERNAME, :COMPUTER, :CATEGORY, :DOMAINNAME,
+        :REPUTATION, :MIMETYPE, :REALTYPE, NULL, NULL, :BYTESIN, :BYTESOUT, :FULLURL);
+END^
+
+/* A blocked, limited or warned request; the parameters in the order
+   QueryHelper.CompleteAddBlockLogCommand adds them. The policy is added or found by name and
+   type, the threat by its first virus name. */
+CREATE OR ALTER PROCEDURE SP_ADD_BLOCK_LOG (
+    DATETIME TIMESTAMP, SITE VARCHAR(4000), USERNAME VARCHAR(4000), COMPUTER VARCHAR(4000),
+    CATEGORY VARCHAR(4000), DOMAINNAME VARCHAR(4000), REPUTATION SMALLINT, MIMETYPE VARCHAR(4000),
+    REALTYPE VARCHAR(4000), ISREFERRAL SMALLINT, ACTIONTYPE SMALLINT, POLICYNAME VARCHAR(4000),
+    POLICYTYPE SMALLINT, POLICYDESCRIPTION VARCHAR(4000), BASICPOLICYTYPE SMALLINT,
+    VIRUSNAME VARCHAR(4000), VIRUSALTERNATENAME1 VARCHAR(4000), VIRUSALTERNATENAME2 VARCHAR(4000),
+    BYTESIN BIGINT, BYTESOUT BIGINT, FULLURL VARCHAR(8000))
+AS
+DECLARE VARIABLE POLICYID INTEGER;
+DECLARE VARIABLE THREATID INTEGER;
+DECLARE VARIABLE DESCRIPTION VARCHAR(1024);
+BEGIN
+    POLICYID = NULL;
+    IF (POLICYNAME IS NOT NULL AND TRIM(POLICYNAME) <> '') THEN
+    BEGIN
+        POLICYNAME = SUBSTRING(TRIM(POLICYNAME) FROM 1 FOR 255);
+        SELECT FIRST 1 ID FROM Policies
+            WHERE Name = :POLICYNAME AND PolicyType IS NOT DISTINCT FROM :POLICYTYPE AND BasicType IS NOT DISTINCT FROM :BASICPOLICYTYPE
+            INTO :POLICYID;
+        IF (POLICYID IS NULL) THEN
+            INSERT INTO Policies (Name, PolicyType, BasicType, Description)
+                VALUES (:POLICYNAME, :POLICYTYPE, :BASICPOLICYTYPE, SUBSTRING(:POLICYDESCRIPTION FROM 1 FOR 1024))
+                RETURNING ID INTO :POLICYID;
+    END
+
+    SELECT ID FROM SP_GET_NAME_ID('Threats', 'Name', :VIRUSNAME) INTO :THREATID;
+    IF (THREATID IS NOT NULL AND (VIRUSALTERNATENAME1 IS NOT NULL OR VIRUSALTERNATENAME2 IS NOT NULL)) THEN
+    BEGIN
+        DESCRIPTION = SUBSTRING(TRIM(COALESCE(VIRUSALTERNATENAME1, '') || ' ' || COALESCE(VIRUSALTERNATENAME2, '')) FROM 1 FOR 1024);
+        UPDATE Threats SET Description = :DESCRIPTION WHERE ID = :THREATID AND Description IS NULL;
+    END
+
+    EXECUTE PROCEDURE SP_ADD_LOG (:DATETIME, :DATETIME, COALESCE(:ACTIONTYPE, 2), :SITE, :USERNAME, :COMPUTER, :CATEGORY,
+        :DOMAINNAME, :REPUTATION, :MIMETYPE, :REALTYPE, :POLICYID, :THREATID, :BYTESIN, :BYTESOUT, :FULLURL);
+END^
+
+/* An alert that fired; the parameters in the order QueryHelper.CompleteAddAlertCommand adds them.
+   A missing user name means the alert applies to all users. */
+CREATE OR ALTER PROCEDURE SP_ADD_ALERTLOG (
+    NAME VARCHAR(4000), ALERTTYPE SMALLINT, DATASTAMP TIMESTAMP, USERNAME VARCHAR(4000), EMAILMESSAGE VARCHAR(8000))
+RETURNS (ALERTLOGID INTEGER)
+AS
+DECLARE VARIABLE ALERTID INTEGER;
+DECLARE VARIABLE USERID INTEGER;
+BEGIN
+    NAME = SUBSTRING(COALESCE(NAME, '') FROM 1 FOR 255);
+    SELECT FIRST 1 ID FROM Alerts WHERE Name = :NAME AND AlertType = :ALERTTYPE INTO :ALERTID;
+    IF (ALERTID IS NULL) THEN
+        INSERT INTO Alerts (Name, AlertType) VALUES (:NAME, :ALERTTYPE) RETURNING ID INTO :ALERTID;
+    SELECT ID FROM SP_GET_NAME_ID('Users', 'Name', :USERNAME) INTO :USERID;
+    INSERT INTO AlertLogs (AlertLogID, UserID, DataStamp, NotificationMessage)
+        VALUES (:ALERTID, :USERID, COALESCE(:DATASTAMP, CURRENT_TIMESTAMP), :EMAILMESSAGE)
+        RETURNING ID INTO :ALERTLOGID;
+END^
+
+/* A search made on a search engine; the parameters in the order
+   QueryHelper.CompleteAddSearchTermCommand adds them. */
+CREATE OR ALTER PROCEDURE SP_ADD_SEARCHTERMLOG (
+    DATASTAMP TIMESTAMP, USERNAME VARCHAR(4000), SEARCHTERM VARCHAR(4000), SEARCHENGINE VARCHAR(4000))
+RETURNS (TERMLOGID INTEGER)
+AS
+DECLARE VARIABLE USERID INTEGER;
+DECLARE VARIABLE TERMID INTEGER;
+DECLARE VARIABLE ENGINEID INTEGER;
+BEGIN
+    TERMLOGID = NULL;
+    SELECT ID FROM SP_GET_NAME_ID('SearchTerms', 'Name', SUBSTRING(:SEARCHTERM FROM 1 FOR 254)) INTO :TERMID;
+    IF (TERMID IS NOT NULL) THEN
+    BEGIN
+        SELECT ID FROM SP_GET_NAME_ID('Users', 'Name', :USERNAME) INTO :USERID;
+        SELECT ID FROM SP_GET_NAME_ID('SearchEngines', 'Name', :SEARCHENGINE) INTO :ENGINEID;
+        INSERT INTO SearchTermLogs (DataStamp, UserID, SearchTermID, SeachEngineID)
+            VALUES (COALESCE(:DATASTAMP, CURRENT_TIMESTAMP), :USERID, :TERMID, :ENGINEID)
+            RETURNING ID INTO :TERMLOGID;
+    END
+END^
+
+/* The surf time of a day: for each user, the minutes in which an allowed request of the user was
+   running, in total and per site, domain, category and category and domain. Run again for a
+   day, it replaces the day's figures. */
+CREATE OR ALTER PROCEDURE SP_COMPUTE_SURFTIME (DATEVALUE TIMESTAMP)
+AS
+DECLARE VARIABLE LOGDAY DATE;
+DECLARE VARIABLE RELATIONNAME VARCHAR(31);
+DECLARE VARIABLE DETAILTABLE VARCHAR(40);
+DECLARE VARIABLE ACTIVEMINUTES VARCHAR(1000);
+DECLARE VARIABLE ACTIVECATEGORIES VARCHAR(2000);
+BEGIN
+    LOGDAY = CAST(COALESCE(DATEVALUE, CURRENT_TIMESTAMP) AS DATE);
+    RELATIONNAME = 'ACTIVITYLOGS_' || CAST(LOGDAY AS VARCHAR(10));
+    DETAILTABLE = '"' || RELATIONNAME || '"';
+
+    DELETE FROM UserSurfTime WHERE "DATE" = :LOGDAY;
+    DELETE FROM UserSiteSurfTime WHERE "DATE" = :LOGDAY;
+    DELETE FROM UserDomainSurfTime WHERE "DATE" = :LOGDAY;
+    DELETE FROM UserCategorySurfTime WHERE "DATE" = :LOGDAY;
+    DELETE FROM UserCategoryDomainSurfTime WHERE "DATE" = :LOGDAY;
+
+    IF (NOT EXISTS (SELECT 1 FROM RDB$RELATIONS WHERE RDB$RELATION_NAME = :RELATIONNAME)) THEN
+        EXIT;
+
+    ACTIVEMINUTES = ' FROM Minutes m INNER JOIN ' || DETAILTABLE || ' a ON DATEADD(SECOND, 59, m."MINUTE") >= a.StartTime'
+        || ' AND m."MINUTE" <= COALESCE(a.EndTime, a.StartTime) WHERE a.Type = 1 AND a.UserId IS NOT NULL';
+    ACTIVECATEGORIES = ' FROM Minutes m INNER JOIN ' || DETAILTABLE || ' a ON DATEADD(SECOND, 59, m."MINUTE") >= a.StartTime'
+        || ' AND m."MINUTE" <= COALESCE(a.EndTime, a.StartTime)'
+        || ' INNER JOIN Categories c ON c.ID IN (a.CategoriesID1, a.CategoriesID2, a.CategoriesID3)'
+        || ' LEFT OUTER JOIN Sites s ON s.ID = a.SiteID WHERE a.Type = 1 AND a.UserId IS NOT NULL';
+
+    EXECUTE STATEMENT ('INSERT INTO UserSurfTime (UserId, "DATE", SurfTime) SELECT a.UserId, CAST(? AS DATE), COUNT(DISTINCT m."MINUTE")'
+        || ACTIVEMINUTES || ' GROUP BY a.UserId') (LOGDAY);
+    EXECUTE STATEMENT ('INSERT INTO UserSiteSurfTime (UserId, SiteId, "DATE", SurfTime) SELECT a.UserId, a.SiteID, CAST(? AS DATE), COUNT(DISTINCT m."MINUTE")'
+        || ACTIVEMINUTES || ' AND a.SiteID IS NOT NULL GROUP BY a.UserId, a.SiteID') (LOGDAY);
+    EXECUTE STATEMENT ('INSERT INTO UserDomainSurfTime (UserId, DomainId, "DATE", SurfTime) SELECT a.UserId, s.DomainID, CAST(? AS DATE), COUNT(DISTINCT m."MINUTE")'
+        || REPLACE(ACTIVEMINUTES, ' WHERE ', ' INNER JOIN Sites s ON s.ID = a.SiteID WHERE ')
+        || ' AND s.DomainID IS NOT NULL GROUP BY a.UserId, s.DomainID') (LOGDAY);
+    EXECUTE STATEMENT ('INSERT INTO UserCategorySurfTime (UserId, CategoryId, "DATE", SurfTime) SELECT a.UserId, c.ID, CAST(? AS DATE), COUNT(DISTINCT m."MINUTE")'
+        || ACTIVECATEGORIES || ' GROUP BY a.UserId, c.ID') (LOGDAY);
+    EXECUTE STATEMENT ('INSERT INTO UserCategoryDomainSurfTime (UserId, CategoryId, DomainId, "DATE", SurfTime) SELECT a.UserId, c.ID, s.DomainID, CAST(? AS DATE), COUNT(DISTINCT m."MINUTE")'
+        || ACTIVECATEGORIES || ' AND s.DomainID IS NOT NULL GROUP BY a.UserId, c.ID, s.DomainID') (LOGDAY);
+END^
+
+/* The data retention: activity, statistics, surf time, alerts and searches older than
+   RETENTIONDATE are removed, and the detail tables of the days before DETAILEDRETENTIONDATE are
+   emptied and dropped. */
+CREATE OR ALTER PROCEDURE SP_DO_MAINTENANCE (RETENTIONDATE TIMESTAMP, DETAILEDRETENTIONDATE TIMESTAMP)
+AS
+DECLARE VARIABLE LOGDAY DATE;
+DECLARE VARIABLE DETAILDAY DATE;
+DECLARE VARIABLE RELATIONNAME VARCHAR(31);
+BEGIN
+    LOGDAY = CAST(RETENTIONDATE AS DATE);
+    DETAILDAY = CAST(DETAILEDRETENTIONDATE AS DATE);
+
+    DELETE FROM Activitylogs WHERE DataStamp < :LOGDAY;
+    DELETE FROM UsersStatistics WHERE "DATE" < :LOGDAY;
+    DELETE FROM SitesStatistics WHERE "DATE" < :LOGDAY;
+    DELETE FROM DomainsStatistics WHERE "DATE" < :LOGDAY;
+    DELETE FROM CategoriesStatistics WHERE "DATE" < :LOGDAY;
+    DELETE FROM UserSurfTime WHERE "DATE" < :LOGDAY;
+    DELETE FROM UserSiteSurfTime WHERE "DATE" < :LOGDAY;
+    DELETE FROM UserDomainSurfTime WHERE "DATE" < :LOGDAY;
+    DELETE FROM UserCategorySurfTime WHERE "DATE" < :LOGDAY;
+    DELETE FROM UserCategoryDomainSurfTime WHERE "DATE" < :LOGDAY;
+    DELETE FROM AlertLogs WHERE DataStamp < :LOGDAY;
+    DELETE FROM SearchTermLogs WHERE DataStamp < :LOGDAY;
+
+    FOR SELECT TRIM(RDB$RELATION_NAME) FROM RDB$RELATIONS
+        WHERE RDB$RELATION_NAME STARTING WITH 'ACTIVITYLOGS_' AND COALESCE(RDB$SYSTEM_FLAG, 0) = 0
+        INTO :RELATIONNAME
+    DO
+    BEGIN
+        IF (SUBSTRING(RELATIONNAME FROM 14 FOR 10) < CAST(DETAILDAY AS VARCHAR(10))) THEN
+        BEGIN
+            /* A table another connection still has in use cannot be dropped: its rows are
+               removed, and the next maintenance drops it. */
+            EXECUTE STATEMENT 'DELETE FROM "' || RELATIONNAME || '"';
+            BEGIN
+                IN AUTONOMOUS TRANSACTION DO
+                    EXECUTE STATEMENT 'DROP TABLE "' || RELATIONNAME || '"';
+                WHEN ANY DO
+                BEGIN
+                END
+            END
+        END
+    END
+END^
+
+/* The minutes of a day, 00:00 to 23:59, for the surf time queries. */
+CREATE OR ALTER PROCEDURE SP_POPULATE_MINUTES_TABLE
+AS
+DECLARE VARIABLE M INTEGER = 0;
+BEGIN
+    DELETE FROM Minutes;
+    WHILE (M < 1440) DO
+    BEGIN
+        INSERT INTO Minutes ("MINUTE") VALUES (DATEADD(MINUTE, :M, TIME '00:00:00'));
+        M = M + 1;
+    END
+END^
+
+SET TERM ; ^

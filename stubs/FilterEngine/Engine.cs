@@ -1,0 +1,346 @@
+// Stands in for the native web-filter engine's configuration service: it keeps what the core
+// service sends (rules and their stamp, routing rules, MIME types, applications, HTTPS warning
+// page, browser user agents, engine channels and switches), writes each call to its record file
+// (filter-engine-record.txt) and standard output, answers categories from a small table and
+// licence calls as a product that was never bought: an evaluation counted from the engine's first
+// start (filter-engine-first-start.txt), expired after the evaluation days, invalid for any key.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Contracts;
+
+namespace FilterEngine
+{
+    class Engine : ConfigurationsService.Iface
+    {
+        public const int EvaluationDays = 30;
+
+        private readonly object stateLock = new object();
+        private readonly string recordPath;
+        private readonly DateTime firstStart;
+
+        private long rulesStamp;
+        private List<Rule> rules = new List<Rule>();
+        private List<RoutingRule> routingRules = new List<RoutingRule>();
+        private List<Contracts.MimeType> mimeTypes = new List<Contracts.MimeType>();
+        private List<ApplicationDescription> applications = new List<ApplicationDescription>();
+        private List<string> userAgents = new List<string>();
+        private readonly Dictionary<AVEngineType, string> avChannels = new Dictionary<AVEngineType, string>();
+        private readonly Dictionary<ScanningEngineType, string> loadedEngines = new Dictionary<ScanningEngineType, string>();
+        private readonly Dictionary<int, DateTime> updateRequests = new Dictionary<int, DateTime>();
+        private bool galdeRelEnabled;
+        private bool antiPhishingEnabled;
+        private string licenseKey = "";
+
+        /// <summary>
+        /// The category table: a host and its subdomains, their category names and reputation.
+        /// </summary>
+        private static readonly Dictionary<string, KeyValuePair<string[], int>> categories = new Dictionary<string, KeyValuePair<string[], int>>
+        {
+            { "google.com", new KeyValuePair<string[], int>(new[] { "Search Engines" }, 85) },
+            { "bing.com", new KeyValuePair<string[], int>(new[] { "Search Engines" }, 84) },
+            { "wikipedia.org", new KeyValuePair<string[], int>(new[] { "Reference and Research" }, 90) },
+            { "facebook.com", new KeyValuePair<string[], int>(new[] { "Social Networking" }, 80) },
+            { "youtube.com", new KeyValuePair<string[], int>(new[] { "Streaming Media", "Entertainment and Arts" }, 82) },
+            { "bbc.co.uk", new KeyValuePair<string[], int>(new[] { "News and Media" }, 88) },
+            { "example.com", new KeyValuePair<string[], int>(new[] { "Computer and Internet Info" }, 70) },
+        };
+
+        public Engine(string folder)
+        {
+            recordPath = Path.Combine(folder, "filter-engine-record.txt");
+            string firstStartPath = Path.Combine(folder, "filter-engine-first-start.txt");
+            if (File.Exists(firstStartPath))
+            {
+                firstStart = DateTime.Parse(File.ReadAllText(firstStartPath).Trim(), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+            }
+            else
+            {
+                firstStart = DateTime.UtcNow;
+                File.WriteAllText(firstStartPath, firstStart.ToString("o", CultureInfo.InvariantCulture));
+            }
+        }
+
+        public DateTime FirstStart
+        {
+            get { return firstStart; }
+        }
+
+        public int EvaluationDaysPassed
+        {
+            get { return (int)(DateTime.UtcNow - firstStart).TotalDays; }
+        }
+
+        public bool IsEvaluationExpired
+        {
+            get { return EvaluationDaysPassed >= EvaluationDays; }
+        }
+
+        public bool HasLicenseKey
+        {
+            get { lock (stateLock) { return licenseKey.Length > 0; } }
+        }
+
+        /// <summary>
+        /// Features run during the evaluation only: a key is never valid.
+        /// </summary>
+        public bool IsLicensed
+        {
+            get { return !HasLicenseKey && !IsEvaluationExpired; }
+        }
+
+        public string AVChannel(AVEngineType engine)
+        {
+            lock (stateLock)
+            {
+                string channel;
+                return avChannels.TryGetValue(engine, out channel) ? channel : null;
+            }
+        }
+
+        public bool IsScanningEngineOn(ScanningEngineType engine)
+        {
+            lock (stateLock)
+            {
+                bool enabled = engine == ScanningEngineType.GaldeRel ? galdeRelEnabled : antiPhishingEnabled;
+                return enabled && loadedEngines.ContainsKey(engine);
+            }
+        }
+
+        public void RequestUpdate(int engineType)
+        {
+            lock (stateLock)
+            {
+                updateRequests[engineType] = DateTime.Now;
+            }
+            Record("StartAction", "engine={0}", engineType);
+        }
+
+        public DateTime? UpdateRequested(int engineType)
+        {
+            lock (stateLock)
+            {
+                DateTime when;
+                return updateRequests.TryGetValue(engineType, out when) ? when : (DateTime?)null;
+            }
+        }
+
+        public CategoryData Categorize(string url)
+        {
+            string host = HostOf(url);
+            var entry = categories.FirstOrDefault(c => host == c.Key || host.EndsWith("." + c.Key));
+            if (entry.Key == null)
+            {
+                return new CategoryData { Names = new List<string> { "Uncategorized" }, ReputationIndex = 40 };
+            }
+            return new CategoryData { Names = entry.Value.Key.ToList(), ReputationIndex = entry.Value.Value };
+        }
+
+        public void Record(string call, string format, params object[] args)
+        {
+            string line = String.Format("{0:yyyy-MM-dd HH:mm:ss.fff}\t{1}\t{2}", DateTime.Now, call,
+                                        String.Format(CultureInfo.InvariantCulture, format, args));
+            lock (stateLock)
+            {
+                File.AppendAllText(recordPath, line + Environment.NewLine);
+            }
+            Console.WriteLine(line);
+        }
+
+        #region ConfigurationsService.Iface
+
+        public void SetRules(List<Rule> rules, long rulesStamp)
+        {
+            lock (stateLock)
+            {
+                this.rules = rules;
+                this.rulesStamp = rulesStamp;
+            }
+            Record("SetRules", "stamp={0} count={1} rules={2}", rulesStamp, rules.Count, String.Join(" | ", rules.Select(r => r.Name)));
+        }
+
+        public void SetRoutingRules(List<RoutingRule> rules)
+        {
+            lock (stateLock)
+            {
+                routingRules = rules;
+            }
+            Record("SetRoutingRules", "count={0} rules={1}", rules.Count, String.Join(" | ", rules.Select(r => r.Name + " -> " + r.Host + ":" + r.Port)));
+        }
+
+        public long GetRulesStamp()
+        {
+            lock (stateLock)
+            {
+                return rulesStamp;
+            }
+        }
+
+        public void ReloadUserPages()
+        {
+            Record("ReloadUserPages", "");
+        }
+
+        public void EnableGaldeRel(bool enable)
+        {
+            lock (stateLock)
+            {
+                galdeRelEnabled = enable;
+            }
+            Record("EnableGaldeRel", "enabled={0}", enable);
+        }
+
+        public void EnableAntiPhishing(bool enable)
+        {
+            lock (stateLock)
+            {
+                antiPhishingEnabled = enable;
+            }
+            Record("EnableAntiPhishing", "enabled={0}", enable);
+        }
+
+        /// <summary>
+        /// An engine loads from a folder that exists; loading then completes at once.
+        /// </summary>
+        public void LoadEngine(ScanningEngineType engineType, string path)
+        {
+            if (!Directory.Exists(path))
+            {
+                Record("LoadEngine", "engine={0} path={1} failed: no such folder", engineType, path);
+                throw new DirectoryNotFoundException("engine folder not found: " + path);
+            }
+            lock (stateLock)
+            {
+                loadedEngines[engineType] = path;
+            }
+            Record("LoadEngine", "engine={0} path={1}", engineType, path);
+        }
+
+        public bool IsEngineLoadComplete(ScanningEngineType engineType)
+        {
+            lock (stateLock)
+            {
+                return loadedEngines.ContainsKey(engineType);
+            }
+        }
+
+        public void SetAVEngineChannelName(AVEngineType engine, string channelName)
+        {
+            lock (stateLock)
+            {
+                avChannels[engine] = channelName;
+            }
+            Record("SetAVEngineChannelName", "engine={0} channel={1}", engine, channelName);
+        }
+
+        public void ToggleMimeSniffing(bool enable)
+        {
+            Record("ToggleMimeSniffing", "enabled={0}", enable);
+        }
+
+        public void ToggleAnonymization(bool enable)
+        {
+            Record("ToggleAnonymization", "enabled={0}", enable);
+        }
+
+        public void SetMimeTypes(List<Contracts.MimeType> mimeTypes)
+        {
+            lock (stateLock)
+            {
+                this.mimeTypes = mimeTypes;
+            }
+            Record("SetMimeTypes", "count={0} custom={1}", mimeTypes.Count, mimeTypes.Count(m => m.IsCustom));
+        }
+
+        /// <summary>
+        /// A key is kept and makes the licence invalid; no key returns to the evaluation.
+        /// </summary>
+        public LicenseInformation SetLicense(LicenseType licenseType, string key)
+        {
+            lock (stateLock)
+            {
+                licenseKey = key ?? "";
+            }
+            Record("SetLicense", "type={0} key={1}", licenseType, HasLicenseKey ? "given" : "none");
+            return GetLicenseInformation();
+        }
+
+        public LicenseInformation GetLicenseInformation()
+        {
+            bool invalid = HasLicenseKey;
+            bool expired = IsEvaluationExpired;
+            bool licensed = !invalid && !expired;
+            return new LicenseInformation
+            {
+                Status = invalid ? LicensingStatus.invalid : expired ? LicensingStatus.evaluationExpired : LicensingStatus.evaluation,
+                Edition = licensed ? LicensedEdition.unified : LicensedEdition.notAvailable,
+                EvaluationStatus = new EvaluationInformation
+                {
+                    IsExpired = expired,
+                    DaysPassed = EvaluationDaysPassed,
+                    EvaluationDays = EvaluationDays
+                },
+                Limitations = new LicenseLimitations
+                {
+                    IsUnlimited = licensed,
+                    UsersCount = 0,
+                    EnginesStatus = new EnginesLicensedStatus
+                    {
+                        WebCategorizationIsEnabled = licensed,
+                        MaliciousControlIsEnabled = licensed,
+                        BitdefenderIsEnabled = licensed,
+                        KasperskyIsEnabled = licensed
+                    }
+                },
+                MaintenanceStatus = new MaintenanceInformation { HasMaintenance = false, IsExpired = false, ExpirationDate = 0 }
+            };
+        }
+
+        public void SetApplicationsList(List<ApplicationDescription> applications)
+        {
+            lock (stateLock)
+            {
+                this.applications = applications;
+            }
+            Record("SetApplicationsList", "count={0}", applications.Count);
+        }
+
+        public CategoryData GetCategory(string url)
+        {
+            return Categorize(url);
+        }
+
+        public void SetHttpsWarningPageSettings(bool isEnabled, int resendIntervalMinutes)
+        {
+            Record("SetHttpsWarningPageSettings", "enabled={0} resendIntervalMinutes={1}", isEnabled, resendIntervalMinutes);
+        }
+
+        public void SetBrowsersUserAgents(List<string> userAgents)
+        {
+            lock (stateLock)
+            {
+                this.userAgents = userAgents;
+            }
+            Record("SetBrowsersUserAgents", "count={0} agents={1}", userAgents.Count, String.Join(" | ", userAgents));
+        }
+
+        public void ToggleBrowsersDownloadWindow(bool enable)
+        {
+            Record("ToggleBrowsersDownloadWindow", "enabled={0}", enable);
+        }
+
+        #endregion
+
+        private static string HostOf(string url)
+        {
+            Uri uri;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out uri) && !Uri.TryCreate("http://" + url, UriKind.Absolute, out uri))
+            {
+                return url.ToLowerInvariant();
+            }
+            return uri.Host.ToLowerInvariant();
+        }
+    }
+}

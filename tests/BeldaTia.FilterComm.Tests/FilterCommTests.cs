@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using BeldaTia.Common;
+using BeldaTia.Common.Data;
+using BeldaTia.Common.Interfaces;
+using Xunit;
+
+namespace BeldaTia.FilterComm.Tests
+{
+    /// <summary>
+    /// Lays the installer's part in the run folder (the parent of MONO_REGISTRY_PATH), starts the
+    /// filter engine stand-in in a folder of its own and composes the parts through CatalogManager
+    /// as the service does.
+    /// </summary>
+    public class FilterFixture : IDisposable
+    {
+        public static readonly string BinFolder = Path.GetDirectoryName(typeof(FilterFixture).Assembly.Location);
+        private readonly string repo = Path.GetFullPath(Path.Combine(BinFolder, "..", "..", ".."));
+        private readonly string run = Path.GetDirectoryName(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"));
+        private Process engine;
+
+        [Import] public FilterConnectivityPlanner Planner { get; set; }
+        [Import] public IScheduler Scheduler { get; set; }
+        [Import] public IFilterConfigurationCommunicatorFactory Channels { get; set; }
+        [Import] public IFilterRulesSettings Rules { get; set; }
+        [Import] public IFilterComm FilterComm { get; set; }
+
+        public string EngineFolder { get; private set; }
+
+        public FilterFixture()
+        {
+            var setup = Process.Start(new ProcessStartInfo("bash", string.Format("\"{0}/setup/setup.sh\" --reset \"{1}\"", repo, run)) { UseShellExecute = false });
+            setup.WaitForExit();
+            Assert.Equal(0, setup.ExitCode);
+            CatalogManager.Instance.ComposeParts(this);
+            StartEngine();
+        }
+
+        /// <summary>A new engine, which holds nothing yet; firstStart backdates its evaluation.</summary>
+        public void StartEngine(DateTime? firstStart = null)
+        {
+            EngineFolder = Path.Combine(run, "filter-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(EngineFolder);
+            if (firstStart.HasValue)
+            {
+                File.WriteAllText(Path.Combine(EngineFolder, "filter-engine-first-start.txt"), firstStart.Value.ToString("o", CultureInfo.InvariantCulture));
+            }
+            engine = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\"", Path.Combine(repo, "bin", "FilterEngine.exe")))
+            {
+                WorkingDirectory = EngineFolder,
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            engine.BeginOutputReadLine();
+        }
+
+        public void StopEngine()
+        {
+            engine.Kill();
+            engine.WaitForExit();
+        }
+
+        /// <summary>The calls the engine recorded, each with its details.</summary>
+        public List<KeyValuePair<string, string>> Calls()
+        {
+            string record = Path.Combine(EngineFolder, "filter-engine-record.txt");
+            return !File.Exists(record) ? new List<KeyValuePair<string, string>>() :
+                File.ReadAllLines(record).Select(l => l.Split('\t')).Select(p => new KeyValuePair<string, string>(p[1], p[2])).ToList();
+        }
+
+        public void Dispose()
+        {
+            StopEngine();
+        }
+    }
+
+    public class FilterCommTests : IClassFixture<FilterFixture>
+    {
+        /// <summary>What each planner sends, by its Order (5, the extensions planner, sends nothing itself).</summary>
+        private static readonly Dictionary<string, int> plannerCalls = new Dictionary<string, int>
+        {
+            { "SetApplicationsList", 1 }, { "ToggleAnonymization", 1 },
+            { "SetHttpsWarningPageSettings", 2 }, { "ToggleMimeSniffing", 2 }, { "SetMimeTypes", 2 },
+            { "SetRoutingRules", 3 }, { "SetRules", 4 },
+            { "ToggleBrowsersDownloadWindow", 6 }, { "SetBrowsersUserAgents", 6 }, { "ReloadUserPages", 7 }
+        };
+
+        private readonly FilterFixture f;
+
+        public FilterCommTests(FilterFixture fixture)
+        {
+            f = fixture;
+        }
+
+        private int Count(string call)
+        {
+            return f.Calls().Count(c => c.Key == call);
+        }
+
+        private void AssertOneRoundInOrder(IEnumerable<string> calls)
+        {
+            var round = calls.ToList();
+            Assert.Equal(plannerCalls.Keys.OrderBy(c => c), round.OrderBy(c => c));
+            Assert.Equal(round.Select(c => plannerCalls[c]).OrderBy(o => o), round.Select(c => plannerCalls[c]));
+        }
+
+        [Fact]
+        public void ThePlannerPushesEveryPartOnceInOrderAndAgainWhenTheStampIsZero()
+        {
+            f.StopEngine();
+            f.StartEngine();
+            var scheduler = (IServiceModule)f.Scheduler;
+            scheduler.Start();
+            f.Planner.Start();
+            for (int i = 0; i < 300 && Count("ReloadUserPages") == 0; i++)
+            {
+                Thread.Sleep(100);
+            }
+            f.Planner.Stop();
+            scheduler.Stop();
+            AssertOneRoundInOrder(f.Calls().Select(c => c.Key));
+
+            using (var channel = f.Channels.GetCommunicator())
+            {
+                channel.SetRules(new List<Rule>(), 0);
+            }
+            int before = f.Calls().Count;
+            f.Planner.AttemptReconnect(0, null);
+            AssertOneRoundInOrder(f.Calls().Skip(before).Select(c => c.Key));
+
+            f.Planner.AttemptReconnect(0, null);
+            Assert.Equal(2, Count("ReloadUserPages"));
+        }
+
+        [Fact]
+        public void RulesReachTheFilterWithTheLicenceExceptedRuleFirstThenTheBuiltInOnes()
+        {
+            f.Rules.AddOrUpdateLicenseExcepted(new BeldaTia.Common.Data.SourceFilter[] { new UserFilter { Name = @"CORP\boss", Sid = "S-1-5-21-1-2-3-1001" } });
+
+            string rules = f.Calls().Last(c => c.Key == "SetRules").Value;
+            var names = rules.Substring(rules.IndexOf("rules=") + "rules=".Length).Split(new[] { " | " }, StringSplitOptions.None);
+            Assert.Equal(new[] { "license excepted users", "alert url approval request", "allays allow loop-back",
+                                 "internal whited listed destinations", "Block anonymous logon" }, names.Take(5));
+            Assert.Equal(f.Rules.GetAllRules().Count(r => r.RuleInfo.IsEnabled), names.Length - 4);
+        }
+
+        [Fact]
+        public void AStoppedFilterIsReconnectedAndGetsTheConfigurationAgain()
+        {
+            f.Planner.AttemptReconnect(0, null);
+            f.StopEngine();
+            using (var channel = f.Channels.GetCommunicator())
+            {
+                Assert.Throws<FilterCommunicationException>(() => channel.GetRulesTimeStamp());
+            }
+            f.Planner.AttemptReconnect(0, null);
+
+            f.StartEngine();
+            f.Planner.AttemptReconnect(0, null);
+            AssertOneRoundInOrder(f.Calls().Select(c => c.Key));
+        }
+
+        [Fact]
+        public void TheLicenceIsAnEvaluationWithoutAKeyInvalidWithOneAndExpiresAfterTheEvaluation()
+        {
+            using (var channel = f.Channels.GetCommunicator())
+            {
+                Assert.Equal(LicensingStatus.Invalid, channel.SetLicense(BeldaTiaVersionType.Standalone, "ABCDE-12345-FGHIJ").Status);
+                var evaluation = channel.SetLicense(BeldaTiaVersionType.Standalone, "");
+                Assert.Equal(LicensingStatus.Evaluation, evaluation.Status);
+                Assert.Equal(30, evaluation.EvaluationStatus.TotalEvaluationDays);
+                Assert.Equal(LicensingStatus.Evaluation, f.FilterComm.GetLicensingInformation().Status);
+            }
+
+            f.StopEngine();
+            f.StartEngine(DateTime.UtcNow.AddDays(-31));
+            using (var channel = f.Channels.GetCommunicator())
+            {
+                Assert.Equal(LicensingStatus.ExpiredEvaluation, channel.GetLicenseInformation().Status);
+                Assert.Equal(LicensingStatus.ExpiredEvaluation, f.FilterComm.GetLicensingInformation().Status);
+            }
+        }
+
+        [Fact]
+        public void FilterCommAsksTheRunningFilter()
+        {
+            f.FilterComm.ReloadPoliciesConfiguration();
+            Assert.Equal("command=LiveRules", f.Calls().Last(c => c.Key == "ConfigChanged").Value);
+
+            var category = f.FilterComm.GetCategory("http://www.google.com/search?q=x");
+            Assert.Equal(new[] { "Search Engines" }, category.Names);
+            Assert.Equal(85, category.ReputationIndex);
+            Assert.Empty(f.FilterComm.GetWebBrowsingPoliciesTresholdData("", ""));
+        }
+    }
+}
