@@ -19,7 +19,7 @@ namespace BeldaTia.Dal.Tests
     /// Data\webmon.fdb there. The DAL, as MEF exports it, then creates that database and receives
     /// the requests of one day.
     /// </summary>
-    public class DatabaseFixture : IDisposable
+    public class DatabaseFixture
     {
         [Import]
         public IDataLayer DataLayer { get; set; }
@@ -56,15 +56,6 @@ namespace BeldaTia.Dal.Tests
             Assert.Equal(Path.Combine(run, "Data", "webmon.fdb"), Path.GetFullPath(settings.EmbededDatabasePath.Replace('\\', '/')));
             Assert.True(this.DataLayer.CreateDatabaseSchema(settings));
             Assert.True(this.DataReceiver.AddRequestMessages(Messages(this.Today)));
-        }
-
-        /// <summary>
-        /// The pooled connections to the embedded database are closed while the test domain still
-        /// runs; FirebirdClient would close them on the domain's unload, where Mono can hang.
-        /// </summary>
-        public void Dispose()
-        {
-            FbConnection.ClearAllPools();
         }
 
         public DataFilter Day(DateTime day)
@@ -394,7 +385,7 @@ namespace BeldaTia.Dal.Tests
         {
             DatabaseSettings settings = this.fixture.Settings.GetDatabaseSettings();
             var result = new List<string>();
-            using (var connection = new FbConnection(string.Format("User=SYSDBA; Password=masterkey; Database={0}; ServerType=1; Charset=UTF8;", settings.EmbededDatabasePath)))
+            using (var connection = new FbConnection(string.Format("User=SYSDBA; Password=masterkey; Database={0}; ServerType=1; Charset=UTF8; Pooling=false;", settings.EmbededDatabasePath)))
             {
                 connection.Open();
                 using (var command = new FbCommand(sql, connection))

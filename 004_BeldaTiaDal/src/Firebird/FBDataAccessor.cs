@@ -362,8 +362,10 @@ namespace BeldaTia.Dal.Firebird
 
             var builder = new StringBuilder();
             // ServerType=1 selects the embedded Firebird engine, and Database is read as a local
-            // file path.
-            builder.AppendFormat("User={0}; Password={1}; Database={2}; ServerType=1; Charset=UTF8;", userName, password, settings.EmbededDatabasePath);
+            // file path. Connections are not pooled: each call attaches and detaches on its own
+            // thread. Under Mono, FirebirdClient's pool cleanup (a timer detaching idle embedded
+            // connections from pool threads, and the same at the domain's unload) hangs.
+            builder.AppendFormat("User={0}; Password={1}; Database={2}; ServerType=1; Charset=UTF8; Pooling=false;", userName, password, settings.EmbededDatabasePath);
 
             return builder.ToString();
         }
