@@ -20,7 +20,7 @@ namespace BeldaTia.DataImporter
         /// Fills one message from the current reader row. Each table has its own implementation.
         /// </summary>
         private delegate void ReadMessageDelegate(FbDataReader reader, RequestMessage message);       
-        private const string firebirdConnectionString = "User=SYSDBA; Password=masterkey; Database={0}; ServerType=1; Charset=UTF8;";
+        private const string firebirdConnectionString = "User=SYSDBA; Password=masterkey; Database={0}; ServerType=1; Charset=UTF8; Pooling=false;";
 
         private const string selectAccessCountQuery = "SELECT COUNT(0) FROM ACCESS a";
         private const string selectAccessR3Query = @"SELECT a.FROMIP AS ComputerIP,
@@ -144,7 +144,9 @@ namespace BeldaTia.DataImporter
                         Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "Trying to import data from {0}", settings.DatabaseSettings.EmbededDatabasePath);
 
                         // The database path is inserted into the connection string as given, and
-                        // ServerType=1 selects the embedded Firebird engine.
+                        // ServerType=1 selects the embedded Firebird engine. Pooling is off, so the
+                        // source is detached when the import ends: a pooled attachment detached later
+                        // from another thread can hang the embedded engine.
                         string connectionString = string.Format(firebirdConnectionString, settings.DatabaseSettings.EmbededDatabasePath);
                         using (FbConnection connection = new FbConnection(connectionString))
                         {
@@ -286,7 +288,7 @@ namespace BeldaTia.DataImporter
                 // A null or DBNull result from the count query is taken as zero rows.
                 if (scalarResult != null && scalarResult != DBNull.Value)
                 {
-                    count = (int)scalarResult;                    
+                    count = Convert.ToInt32(scalarResult);                    
                 }
             }
             catch (FbException ex)

@@ -1,7 +1,7 @@
 /* Statistics database of WebMonitor (Firebird): BeldaTia 2012 R2 to BeldaTia 2012 R2 SR.
 
    Alerts: the alerts that fired (AlertLogs, added by SP_ADD_ALERTLOG), each with its alert
-   (Alerts) and the user it fired for; a missing user means all users. The rows of the hourly
+   (Alerts) and the user it fired for; a missing user means all users. The rows of the daily
    activity are copied from ActivityStatistics into Activitylogs with their ids, which
    ActivityCategories refers to; the 2013 step drops ActivityStatistics.
 
@@ -25,7 +25,8 @@ CREATE TABLE AlertLogs (
 )^
 CREATE INDEX IX_AlertLogs_DataStamp ON AlertLogs (DataStamp)^
 
-/* An alert that fired. A missing user name means the alert applies to all users. */
+/* An alert that fired; the parameters in the order QueryHelper.CompleteAddAlertCommand adds them.
+   A missing user name means the alert applies to all users. */
 CREATE PROCEDURE SP_ADD_ALERTLOG (
     NAME VARCHAR(4000), ALERTTYPE SMALLINT, DATASTAMP TIMESTAMP, USERNAME VARCHAR(4000), EMAILMESSAGE VARCHAR(8000))
 RETURNS (ALERTLOGID INTEGER)
@@ -44,7 +45,7 @@ BEGIN
 END^
 
 INSERT INTO Activitylogs (ID, DataStamp, UserID, SiteID, PolicyID, ThreatID, ActivityType, HitsCount, Download, Upload)
-    SELECT ID, DATEADD(HOUR, "HOUR", CAST("DATE" AS TIMESTAMP)), UserID, SiteID, PolicyID, ThreatID, ActivityType, Hits, Download, Upload
+    SELECT ID, "DATE", UserID, SiteID, PolicyID, ThreatID, ActivityType, Hits, Download, Upload
     FROM ActivityStatistics^
 
 SET TERM ; ^

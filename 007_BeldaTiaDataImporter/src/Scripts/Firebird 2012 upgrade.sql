@@ -1,6 +1,6 @@
 /* Statistics database of WebMonitor (Firebird): BeldaTia 2012 to BeldaTia 2012 SR1.
 
-   The categories of a request are kept with the request instead of with its site: the hourly
+   The categories of a request are kept with the request instead of with its site: the daily
    activity (ActivityStatistics) is split over its categories in the new ActivityCategories, and
    each day's detail table "ACTIVITYLOGS_yyyy-MM-dd" gets the columns Category1 to Category3.
    SitesCategories and SP_ADD_SITE_CATEGORY go.
@@ -54,7 +54,7 @@ ALTER TABLE ActivityCategories
 
 /* [TAG] ALTER PROCEDURE SP_ADD_DAILY_ACTIVITY_LOG */
 SET TERM ^ ;
-/* Adds one request (allowed, 1) or block (2 to 5) to the hourly activity, the daily statistics and
+/* Adds one request (allowed, 1) or block (2 to 5) to the daily activity, the daily statistics and
    the detail table of its day. CATEGORY is a comma separated list of category names, of which
    the first three are kept with the request. */
 ALTER PROCEDURE SP_ADD_DAILY_ACTIVITY_LOG (
@@ -73,7 +73,6 @@ DECLARE VARIABLE CATEGORYID1 INTEGER;
 DECLARE VARIABLE CATEGORYID2 INTEGER;
 DECLARE VARIABLE CATEGORYID3 INTEGER;
 DECLARE VARIABLE LOGDAY DATE;
-DECLARE VARIABLE LOGHOUR SMALLINT;
 DECLARE VARIABLE ACTIVITYID BIGINT;
 DECLARE VARIABLE ALLOWED INTEGER;
 DECLARE VARIABLE BLOCKED INTEGER;
@@ -82,7 +81,6 @@ BEGIN
     IF (DATETIME IS NULL) THEN
         DATETIME = CURRENT_TIMESTAMP;
     LOGDAY = CAST(DATETIME AS DATE);
-    LOGHOUR = EXTRACT(HOUR FROM DATETIME);
     ALLOWED = IIF(ACTIVITYTYPE = 1, 1, 0);
     BLOCKED = 1 - ALLOWED;
     BYTESIN = COALESCE(BYTESIN, 0);
@@ -99,16 +97,16 @@ BEGIN
     SELECT ID FROM SP_GET_NAME_ID('Mimetypes', 'Name', TRIM(SUBSTRING(:MIMETYPE FROM 1 FOR COALESCE(NULLIF(POSITION(';' IN :MIMETYPE), 0) - 1, 4000)))) INTO :MIMETYPEID;
     SELECT ID FROM SP_GET_NAME_ID('Realtypes', 'Name', :REALTYPE) INTO :REALTYPEID;
 
-    /* hourly activity */
+    /* daily activity */
     ACTIVITYID = NULL;
     SELECT FIRST 1 ID FROM ActivityStatistics
-        WHERE "DATE" = :LOGDAY AND "HOUR" = :LOGHOUR AND ActivityType = :ACTIVITYTYPE
+        WHERE "DATE" = :LOGDAY AND ActivityType = :ACTIVITYTYPE
           AND UserID IS NOT DISTINCT FROM :USERID AND SiteID IS NOT DISTINCT FROM :SITEID
           AND PolicyID IS NOT DISTINCT FROM :POLICYID AND ThreatID IS NOT DISTINCT FROM :THREATID
         INTO :ACTIVITYID;
     IF (ACTIVITYID IS NULL) THEN
-        INSERT INTO ActivityStatistics ("DATE", "HOUR", UserID, SiteID, PolicyID, ThreatID, ActivityType, Hits, Download, Upload)
-            VALUES (:LOGDAY, :LOGHOUR, :USERID, :SITEID, :POLICYID, :THREATID, :ACTIVITYTYPE, 1, :BYTESIN, :BYTESOUT)
+        INSERT INTO ActivityStatistics ("DATE", UserID, SiteID, PolicyID, ThreatID, ActivityType, Hits, Download, Upload)
+            VALUES (:LOGDAY, :USERID, :SITEID, :POLICYID, :THREATID, :ACTIVITYTYPE, 1, :BYTESIN, :BYTESOUT)
             RETURNING ID INTO :ACTIVITYID;
     ELSE
         UPDATE ActivityStatistics SET Hits = Hits + 1, Download = Download + :BYTESIN, Upload = Upload + :BYTESOUT
@@ -153,7 +151,7 @@ SET TERM ; ^
 
 /* [TAG] ALTER PROCEDURE SP_ADD_ACTIVITY_CATEGORIES */
 SET TERM ^ ;
-/* One request of an hourly activity row in one of its categories. */
+/* One request of a daily activity row in one of its categories. */
 ALTER PROCEDURE SP_ADD_ACTIVITY_CATEGORIES (ACTIVITYID BIGINT, CATEGORYID INTEGER, BYTESIN BIGINT, BYTESOUT BIGINT)
 AS
 BEGIN
@@ -185,7 +183,7 @@ SET TERM ; ^
 /* [TAG] ALTER PROCEDURE SP_ADD_CATEGORIES */
 SET TERM ^ ;
 /* The categories of one request, a comma separated list of names: each new one is added to the
-   hourly activity row and to the day's category statistics; the first three are returned. */
+   daily activity row and to the day's category statistics; the first three are returned. */
 ALTER PROCEDURE SP_ADD_CATEGORIES (CATEGORY VARCHAR(4000), ACTIVITYID BIGINT, LOGDAY DATE, ALLOWED INTEGER, BYTESIN BIGINT, BYTESOUT BIGINT)
 RETURNS (CATEGORYID1 INTEGER, CATEGORYID2 INTEGER, CATEGORYID3 INTEGER)
 AS
@@ -227,7 +225,7 @@ SET TERM ; ^
 
 /* [TAG] ALTER PROCEDURE SP_ADD_DAILY_ACTIVITY_CATEGORY */
 SET TERM ^ ;
-/* One request in one category: the hourly activity row and the day's category statistics. */
+/* One request in one category: the daily activity row and the day's category statistics. */
 ALTER PROCEDURE SP_ADD_DAILY_ACTIVITY_CATEGORY (ACTIVITYID BIGINT, CATEGORYID INTEGER, LOGDAY DATE, ALLOWED INTEGER, BYTESIN BIGINT, BYTESOUT BIGINT)
 AS
 BEGIN

@@ -1,9 +1,9 @@
 /* Statistics database of WebMonitor (Firebird): BeldaTia 2012 SR1 to BeldaTia 2012 R2.
 
    Search term monitoring: the search engines, the search terms and the searches made
-   (SearchTermLogs), added by SP_ADD_SEARCHTERMLOG. The hourly activity gets the table it is kept in
-   from 2013 on, Activitylogs (one row per hour, user, site, policy, threat and activity type, the
-   hour in DataStamp); the next step moves the rows of ActivityStatistics into it.
+   (SearchTermLogs), added by SP_ADD_SEARCHTERMLOG. The daily activity gets the table it is kept in
+   from 2013 on, Activitylogs (one row per day, user, site, policy, threat and activity type, the
+   day in DataStamp); the next step moves the rows of ActivityStatistics into it.
 
    Run in one transaction by FirebirdUpdaterWorker.UpgradeDBToSr2. */
 
@@ -44,7 +44,8 @@ CREATE TABLE SearchTermLogs (
 )^
 CREATE INDEX IX_SearchTermLogs_DataStamp ON SearchTermLogs (DataStamp)^
 
-/* A search made on a search engine. */
+/* A search made on a search engine; the parameters in the order
+   QueryHelper.CompleteAddSearchTermCommand adds them. */
 CREATE PROCEDURE SP_ADD_SEARCHTERMLOG (
     DATASTAMP TIMESTAMP, USERNAME VARCHAR(4000), SEARCHTERM VARCHAR(4000), SEARCHENGINE VARCHAR(4000))
 RETURNS (TERMLOGID INTEGER)

@@ -3,7 +3,7 @@
 
    The procedures of 2012 give way to those of 2013, which keep a request's categories in the
    columns CategoriesID1 to CategoriesID3 of its day's detail table and in ActivityCategories
-   (CategoriesID), and the hourly activity in Activitylogs: ActivityCategories now refers to
+   (CategoriesID), and the daily activity in Activitylogs: ActivityCategories now refers to
    Activitylogs, whose ids go on after those copied from ActivityStatistics, and
    ActivityStatistics goes. The surf time is also kept per domain and per category and domain.
 
@@ -130,7 +130,7 @@ BEGIN
     SUSPEND;
 END^
 
-/* Adds one request (allowed, 1) or block (2 to 5) to the hourly activity, the daily statistics and
+/* Adds one request (allowed, 1) or block (2 to 5) to the daily activity, the daily statistics and
    the detail table of its day. CATEGORY is a comma separated list of category names, of which
    the first three are kept with the request. */
 CREATE OR ALTER PROCEDURE SP_ADD_LOG (
@@ -153,7 +153,7 @@ DECLARE VARIABLE CATEGORYCOUNT INTEGER = 0;
 DECLARE VARIABLE REST VARCHAR(4000);
 DECLARE VARIABLE NAME VARCHAR(4000);
 DECLARE VARIABLE SEPPOS INTEGER;
-DECLARE VARIABLE HOURSTAMP TIMESTAMP;
+DECLARE VARIABLE DAYSTAMP TIMESTAMP;
 DECLARE VARIABLE LOGDAY DATE;
 DECLARE VARIABLE ACTIVITYID BIGINT;
 DECLARE VARIABLE ALLOWED INTEGER;
@@ -163,7 +163,7 @@ BEGIN
     IF (DATETIME IS NULL) THEN
         DATETIME = CURRENT_TIMESTAMP;
     LOGDAY = CAST(DATETIME AS DATE);
-    HOURSTAMP = DATEADD(HOUR, EXTRACT(HOUR FROM DATETIME), CAST(LOGDAY AS TIMESTAMP));
+    DAYSTAMP = CAST(LOGDAY AS TIMESTAMP);
     ALLOWED = IIF(ACTIVITYTYPE = 1, 1, 0);
     BLOCKED = 1 - ALLOWED;
     BYTESIN = COALESCE(BYTESIN, 0);
@@ -180,16 +180,16 @@ BEGIN
     SELECT ID FROM SP_GET_NAME_ID('Mimetypes', 'Name', TRIM(SUBSTRING(:MIMETYPE FROM 1 FOR COALESCE(NULLIF(POSITION(';' IN :MIMETYPE), 0) - 1, 4000)))) INTO :MIMETYPEID;
     SELECT ID FROM SP_GET_NAME_ID('Realtypes', 'Name', :REALTYPE) INTO :REALTYPEID;
 
-    /* hourly activity */
+    /* daily activity */
     ACTIVITYID = NULL;
     SELECT FIRST 1 ID FROM Activitylogs
-        WHERE DataStamp = :HOURSTAMP AND ActivityType = :ACTIVITYTYPE
+        WHERE DataStamp = :DAYSTAMP AND ActivityType = :ACTIVITYTYPE
           AND UserID IS NOT DISTINCT FROM :USERID AND SiteID IS NOT DISTINCT FROM :SITEID
           AND PolicyID IS NOT DISTINCT FROM :POLICYID AND ThreatID IS NOT DISTINCT FROM :THREATID
         INTO :ACTIVITYID;
     IF (ACTIVITYID IS NULL) THEN
         INSERT INTO Activitylogs (DataStamp, UserID, SiteID, PolicyID, ThreatID, ActivityType, HitsCount, Download, Upload)
-            VALUES (:HOURSTAMP, :USERID, :SITEID, :POLICYID, :THREATID, :ACTIVITYTYPE, 1, :BYTESIN, :BYTESOUT)
+            VALUES (:DAYSTAMP, :USERID, :SITEID, :POLICYID, :THREATID, :ACTIVITYTYPE, 1, :BYTESIN, :BYTESOUT)
             RETURNING ID INTO :ACTIVITYID;
     ELSE
         UPDATE Activitylogs SET HitsCount = HitsCount + 1, Download = Download + :BYTESIN, Upload = Upload + :BYTESOUT
