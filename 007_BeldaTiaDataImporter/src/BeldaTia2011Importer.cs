@@ -144,9 +144,9 @@ namespace BeldaTia.DataImporter
                         Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "Trying to import data from {0}", settings.DatabaseSettings.EmbededDatabasePath);
 
                         // The database path is inserted into the connection string as given, and
-                        // ServerType=1 selects the embedded Firebird engine. Pooling is off, so the
-                        // source is detached when the import ends: a pooled attachment detached later
-                        // from another thread can hang the embedded engine.
+                        // ServerType=1 selects the embedded Firebird engine. Pooling is off, as in
+                        // the DAL: under Mono, FirebirdClient's pool cleanup, which detaches idle
+                        // embedded connections from pool threads, hangs.
                         string connectionString = string.Format(firebirdConnectionString, settings.DatabaseSettings.EmbededDatabasePath);
                         using (FbConnection connection = new FbConnection(connectionString))
                         {

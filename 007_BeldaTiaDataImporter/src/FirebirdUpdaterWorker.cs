@@ -412,11 +412,11 @@ namespace BeldaTia.DataImporter
 
         public override void Terminate(IDbConnection connection, bool isNormal)
         {
-            // An open connection keeps the embedded database file open, so the step's connection is
-            // closed before the copy and delete below. Its connection string turns pooling off, so
-            // closing it releases the file; clearing every pool of the process instead would detach
-            // the other modules' pooled connections all at once, which can hang the embedded engine.
+            // Pooled connections keep the embedded database file open. The copy and delete below
+            // would fail until the pools are cleared, and the step's own connection, still open
+            // here, is closed first.
             connection.Close();
+            FbConnection.ClearAllPools(); // we need this here to relese the db so we can delete or write over the file
             // After a failed import the temp file is left in place and the original is not
             // touched.
             if (!isNormal) 

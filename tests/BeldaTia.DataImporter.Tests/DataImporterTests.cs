@@ -20,7 +20,7 @@ namespace BeldaTia.DataImporter.Tests
     /// parts through CatalogManager as the service does and makes the statistics database the
     /// imports go to.
     /// </summary>
-    public class ImportFixture : IDisposable
+    public class ImportFixture
     {
         public static readonly string BinFolder = Path.GetDirectoryName(typeof(ImportFixture).Assembly.Location);
 
@@ -43,20 +43,6 @@ namespace BeldaTia.DataImporter.Tests
             Directory.CreateDirectory(Sources);
             CatalogManager.Instance.ComposeParts(this);
             Assert.True(DataLayer.CreateDatabaseSchema(Settings.GetDatabaseSettings()));
-        }
-
-        /// <summary>
-        /// The pooled connections to the embedded databases are closed while the test domain still
-        /// runs, one database after the other: FirebirdClient would close them all at once on the
-        /// domain's unload, as ClearAllPools does, and concurrent detaches can hang the embedded
-        /// engine.
-        /// </summary>
-        public void Dispose()
-        {
-            foreach (string path in Directory.GetFiles(Sources, "*.fdb").Concat(new[] { Settings.GetDatabaseSettings().EmbededDatabasePath }))
-            {
-                FbConnection.ClearPool(string.Format("User=SYSDBA; Password=masterkey; Database={0}; ServerType=1; Charset=UTF8;", path));
-            }
         }
     }
 
@@ -230,16 +216,22 @@ namespace BeldaTia.DataImporter.Tests
             Assert.True(f.DataLayer.CreateDatabaseSchema(new DatabaseSettings { DatabaseType = DatabaseType.Firebird, EmbededDatabasePath = fresh }));
             Query(fresh, "SELECT TABLENAME FROM SP_GET_DETAIL_TABLE('2012-05-31')");
 
-            var progress = Run(Job(DataImporterType.From2012, path));
+            var job = Job(DataImporterType.From2012, path);
+            job.StartDate = job.EndDate = new DateTime(2012, 5, 31);
+
+            var progress = Run(job);
 
             Assert.Equal(DataImporterStatusType.Finished, progress.Status);
             Assert.Equal(100, progress.Progress);
             Assert.Equal(SchemaCheckResult.Valid, f.DataLayer.CheckDatabaseVersion(new DatabaseSettings { DatabaseType = DatabaseType.Firebird, EmbededDatabasePath = path }));
             Assert.Equal(Schema(fresh, "ACTIVITYLOGS_2012-05-31"), Schema(path, "ACTIVITYLOGS_2012-05-31"));
-            // The activity keeps its ids and is split over the sites' categories; the requests of
-            // the day name their site's categories in name order.
+            // The activity keeps its ids and is split over the sites' categories.
             Assert.Equal(new[] { "1 1 2", "1 2 2", "2 3 1" }, Query(path, "SELECT a.ID || ' ' || c.CategoriesID || ' ' || c.Hits FROM Activitylogs a JOIN ActivityCategories c ON c.ActivityStatisticsID = a.ID ORDER BY 1").Select(row => (string)row[0]));
-            Assert.Equal(new[] { "1 2 -", "1 2 -", "3 - -" }, Query(path, "SELECT COALESCE(CAST(CategoriesID1 AS VARCHAR(6)), '-') || ' ' || COALESCE(CAST(CategoriesID2 AS VARCHAR(6)), '-') || ' ' || COALESCE(CAST(CategoriesID3 AS VARCHAR(6)), '-') FROM \"ACTIVITYLOGS_2012-05-31\" ORDER BY ID").Select(row => (string)row[0]));
+            // The requests of the day asked for name their site's categories in name order; those of
+            // a day outside the range get the columns empty.
+            Func<string, IEnumerable<string>> categories = table => Query(path, "SELECT COALESCE(CAST(CategoriesID1 AS VARCHAR(6)), '-') || ' ' || COALESCE(CAST(CategoriesID2 AS VARCHAR(6)), '-') || ' ' || COALESCE(CAST(CategoriesID3 AS VARCHAR(6)), '-') FROM \"" + table + "\" ORDER BY ID").Select(row => (string)row[0]);
+            Assert.Equal(new[] { "1 2 -", "1 2 -", "3 - -" }, categories("ACTIVITYLOGS_2012-05-31"));
+            Assert.Equal(new[] { "- - -" }, categories("ACTIVITYLOGS_2012-05-30"));
             // The 2013 procedures work on the upgraded data: a new day gets the next activity id.
             Execute(path, "EXECUTE PROCEDURE SP_ADD_ACTIVITY_LOG ('2012-06-01 12:00:00', '2012-06-01 12:01:00', 'www.news.com', 'alice', '10.0.0.5', 'News', 'news.com', 80, 'text/html', 'html', 0, 10, 1, 'http://www.news.com/')");
             Assert.Equal(new object[] { 3L, 3L }, Query(path, "SELECT MAX(ID), COUNT(*) FROM Activitylogs").Single());
@@ -277,6 +269,11 @@ namespace BeldaTia.DataImporter.Tests
 
             Assert.Equal(DataImporterStatusType.Canceled, f.Importer.GetJobProgress(id).Status);
             Assert.False(f.Importer.IsAnyJobPending());
+            while (f.Importer.GetJobProgress(id).Status == DataImporterStatusType.Canceled && watch.Elapsed < TimeSpan.FromSeconds(60))
+            {
+                Thread.Sleep(10);
+            }
+            Assert.True(f.Importer.GetJobProgress(id).Progress < 100);
             f.Importer.StopJob(id + 1000);
             Assert.Null(f.Importer.GetJobProgress(id + 1000));
             Assert.Throws<ArgumentException>(() => f.Importer.StartJob(Job((DataImporterType)99, folder)));

@@ -5,7 +5,8 @@
    columns CategoriesID1 to CategoriesID3 of its day's detail table and in ActivityCategories
    (CategoriesID), and the daily activity in Activitylogs: ActivityCategories now refers to
    Activitylogs, whose ids go on after those copied from ActivityStatistics, and
-   ActivityStatistics goes. The surf time is also kept per domain and per category and domain.
+   ActivityStatistics goes. Detail tables of days the 2012 SR1 step left out get the category
+   columns empty. The surf time is also kept per domain and per category and domain.
 
    Run in one transaction by FirebirdUpdaterWorker.UpgradeDbStructureToBeldatia2013. */
 
@@ -49,7 +50,10 @@ BEGIN
         WHERE RDB$RELATION_NAME STARTING WITH 'ACTIVITYLOGS_' AND COALESCE(RDB$SYSTEM_FLAG, 0) = 0
         INTO :RELATIONNAME
     DO
-        EXECUTE STATEMENT 'ALTER TABLE "' || RELATIONNAME || '" ALTER COLUMN Category1 TO CategoriesID1, ALTER COLUMN Category2 TO CategoriesID2, ALTER COLUMN Category3 TO CategoriesID3';
+        IF (EXISTS (SELECT 1 FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = :RELATIONNAME AND RDB$FIELD_NAME = 'CATEGORY1')) THEN
+            EXECUTE STATEMENT 'ALTER TABLE "' || RELATIONNAME || '" ALTER COLUMN Category1 TO CategoriesID1, ALTER COLUMN Category2 TO CategoriesID2, ALTER COLUMN Category3 TO CategoriesID3';
+        ELSE IF (NOT EXISTS (SELECT 1 FROM RDB$RELATION_FIELDS WHERE RDB$RELATION_NAME = :RELATIONNAME AND RDB$FIELD_NAME = 'CATEGORIESID1')) THEN
+            EXECUTE STATEMENT 'ALTER TABLE "' || RELATIONNAME || '" ADD CategoriesID1 SMALLINT, ADD CategoriesID2 SMALLINT, ADD CategoriesID3 SMALLINT';
     SELECT MAX(ID) FROM Activitylogs INTO :LASTID;
     IF (LASTID IS NOT NULL) THEN
         EXECUTE STATEMENT 'ALTER TABLE Activitylogs ALTER COLUMN ID RESTART WITH ' || LASTID;

@@ -1,6 +1,6 @@
-/* The statistics of one day, 31 May 2012, in the 2012 database: alice at www.news.com (News and
-   Sports) twice, bob blocked at games.example.com (Games). The ids are those the tables hand out
-   in this order. */
+/* The statistics of 31 May 2012 in the 2012 database: alice at www.news.com (News and Sports)
+   twice, bob blocked at games.example.com (Games); and a request of alice's on 30 May, which the
+   daily tables no longer hold. The ids are those the tables hand out in this order. */
 INSERT INTO DBVERSION (BeldaTia, SchemaVersion) VALUES ('BeldaTia 2012', '3');
 EXECUTE PROCEDURE SP_POPULATE_MINUTES_TABLE;
 INSERT INTO Users (Name) VALUES ('alice');
@@ -30,3 +30,4 @@ INSERT INTO "ACTIVITYLOGS_2012-05-31" (StartTime, EndTime, UserId, SiteID, Polic
 INSERT INTO CategoriesStatistics (CategoryID, "DATE", Hits, Blocks, Download, Upload) VALUES (1, '2012-05-31', 2, 0, 3000, 300);
 INSERT INTO CategoriesStatistics (CategoryID, "DATE", Hits, Blocks, Download, Upload) VALUES (2, '2012-05-31', 2, 0, 3000, 300);
 INSERT INTO CategoriesStatistics (CategoryID, "DATE", Hits, Blocks) VALUES (3, '2012-05-31', 0, 1);
+INSERT INTO "ACTIVITYLOGS_2012-05-30" (StartTime, EndTime, UserId, SiteID, Type) VALUES ('09:00:00', '09:01:00', 1, 1, 1);
