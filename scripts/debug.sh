@@ -5,11 +5,17 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 RUN_DIR="$(realpath -m "${RUN_DIR:-run}")"
+# The message broker (localhost:5672) first: the setup makes the data queue in it.
+bash setup/rabbitmq.sh "$RUN_DIR" start
 bash setup/setup.sh "$RUN_DIR"
 source "$RUN_DIR/env.sh"
 # The directory of users and groups; another run's, if it holds the port, serves as well.
 bash setup/ldap.sh "$RUN_DIR" start || true
 bash stubs/FilterEngine/filter-engine.sh "$RUN_DIR" start
+# The vendor's update, licence, telemetry and latest-builds servers (localhost:8095).
+bash stubs/VendorServer/vendor-server.sh "$RUN_DIR" start
+# The SMTP server of the alerting settings (127.0.0.1:2525); mails land in $RUN_DIR/mail.
+bash stubs/SmtpServer/smtp-server.sh "$RUN_DIR" start
 
 rm -f "$RUN_DIR/display"
 xvfb-run -a bash -c 'echo "$DISPLAY $XAUTHORITY" > "$0/display"; exec mono "$0/BeldaTia.WinService.exe" debug' "$RUN_DIR" &
@@ -25,4 +31,7 @@ until ! kill -0 "$app" 2>/dev/null; do
 done
 wait "$app"
 bash stubs/FilterEngine/filter-engine.sh "$RUN_DIR" stop
+bash stubs/VendorServer/vendor-server.sh "$RUN_DIR" stop
+bash stubs/SmtpServer/smtp-server.sh "$RUN_DIR" stop
 bash setup/ldap.sh "$RUN_DIR" stop
+bash setup/rabbitmq.sh "$RUN_DIR" stop

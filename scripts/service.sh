@@ -10,21 +10,33 @@ lock="$RUN_DIR/service.lock"
 
 case "${1:-}" in
 start)
+    # The message broker (localhost:5672) first: the setup makes the data queue in it.
+    bash setup/rabbitmq.sh "$RUN_DIR" start
     bash setup/setup.sh "$RUN_DIR"
     source "$RUN_DIR/env.sh"
     # The directory of users and groups; another run's, if it holds the port, serves as well.
     bash setup/ldap.sh "$RUN_DIR" start || true
     bash stubs/FilterEngine/filter-engine.sh "$RUN_DIR" start
+    # The vendor's update, licence, telemetry and latest-builds servers (localhost:8095).
+    bash stubs/VendorServer/vendor-server.sh "$RUN_DIR" start
+    # The SMTP server of the alerting settings (127.0.0.1:2525); mails land in $RUN_DIR/mail.
+    bash stubs/SmtpServer/smtp-server.sh "$RUN_DIR" start
     mono-service -l:"$lock" -d:"$RUN_DIR" -m:WebMonitor "$RUN_DIR/BeldaTia.WinService.exe"
     for _ in $(seq 50); do [ -s "$lock" ] && break; sleep 0.2; done
     echo "started, pid $(cat "$lock"); log in $RUN_DIR/log"
     ;;
 stop)
-    pid="$(cat "$lock")"
-    kill "$pid"
-    while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
+    # A service that ended by itself has no lock left; its stand-ins are stopped all the same.
+    pid="$(cat "$lock" 2>/dev/null || true)"
+    if [ -n "$pid" ]; then
+        kill "$pid"
+        while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
+    fi
     bash stubs/FilterEngine/filter-engine.sh "$RUN_DIR" stop
+    bash stubs/VendorServer/vendor-server.sh "$RUN_DIR" stop
+    bash stubs/SmtpServer/smtp-server.sh "$RUN_DIR" stop
     bash setup/ldap.sh "$RUN_DIR" stop
+    bash setup/rabbitmq.sh "$RUN_DIR" stop
     echo "stopped"
     ;;
 *)

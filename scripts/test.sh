@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 
 if [ "$(id -u)" = 0 ]; then SUDO=; else SUDO=sudo; fi
-packages="mono-complete publicsuffix sqlite3 xvfb xdotool slapd ldap-utils firebird3.0-server-core libfbclient2 firebird3.0-utils"
+packages="mono-complete publicsuffix sqlite3 xvfb xdotool slapd ldap-utils firebird3.0-server-core libfbclient2 firebird3.0-utils python3-aiosmtpd xdelta3 rabbitmq-server libmono-messaging-rabbitmq4.0-cil"
 if ! dpkg -s $packages >/dev/null 2>&1; then
     $SUDO apt-get update -qq
     DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -qq $packages >/dev/null
@@ -16,6 +16,12 @@ dotnet build BeldaTia.sln -nologo -v q -clp:ErrorsOnly
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 export MONO_IOMAP=all
 export LD_LIBRARY_PATH="$PWD/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
+
+# The message broker (localhost:5672) that the message collector's queue lives in, for all the
+# test assemblies; the setup of each makes the queue anew.
+broker="$(mktemp -d)"
+bash setup/rabbitmq.sh "$broker" start
+trap 'bash setup/rabbitmq.sh "$broker" stop; rm -rf "$broker"' EXIT
 
 # Each test assembly gets its own run folder: tests that need the installer's part lay it there
 # with setup/setup.sh (the parent folder of MONO_REGISTRY_PATH).

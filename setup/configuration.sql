@@ -134,7 +134,7 @@ INSERT INTO Config (Item, Value) VALUES
     ('StreamingMedia_Update_Success_Notifications', 'Enabled'),
     ('Notifications_Email_Address', 'WebMonitor@127.0.0.1'),
     ('Notifications_Smtp_Server', '127.0.0.1'),
-    ('Notifications_Smtp_Port', '25'),
+    ('Notifications_Smtp_Port', '2525'),
     ('Notifications_Smtp_Requires_Authentication', 'Disabled'),
     ('Notifications_Smtp_Username', ''),
     ('Notifications_Smtp_Password', '<DummyPassword>'),

@@ -34,7 +34,7 @@ if ! command -v sqlite3 >/dev/null || ! command -v isql-fb >/dev/null; then
 fi
 
 if [ -n "$reset" ]; then
-    rm -rf "$run/registry" "$run/Data" "$run/UserPages" "$run/WebUI" "$run/Agent"
+    rm -rf "$run/registry" "$run/Data" "$run/UserPages" "$run/WebUI" "$run/Agent" "$run/Engines" "$run/vendor" "$run/filter"
 fi
 
 # The application folder: the built assemblies and programs, linked from bin/.
@@ -48,9 +48,9 @@ for file in "$bin"/*; do
 done
 
 # The Data folder (the registry's DataPath) and the user pages, each file laid only when absent.
-mkdir -p "$run/Data/Alerting" "$run/UserPages/EN" "$run/log"
+mkdir -p "$run/Data/Alerting" "$run/Data/ExportedReports" "$run/UserPages/EN" "$run/log"
 for file in "$setup/Data"/*; do
-    [ -e "$run/Data/$(basename "$file")" ] || cp "$file" "$run/Data/"
+    [ -e "$run/Data/$(basename "$file")" ] || cp -r "$file" "$run/Data/"
 done
 for file in "$setup/UserPages/EN"/*; do
     name="$(basename "$file")"
@@ -64,6 +64,32 @@ for file in "$setup/WebUI"/* "$setup/Agent"/*; do
     name="$(basename "$(dirname "$file")")/$(basename "$file")"
     [ -e "$run/$name" ] || cp "$file" "$run/$name"
 done
+# The folder the vendor servers' stand-in (stubs/VendorServer) serves: the update files
+# (vendor/updates), the latest builds list (vendor/Buildscheck) and the telemetry it receives
+# (vendor/telemetry); each shipped file is laid only when absent.
+mkdir -p "$run/vendor"
+cp -rn "$setup/vendor/." "$run/vendor/"
+# The WebGrade update it serves (version 1, a full update): the engine's files of
+# setup/packages/WebGrade with its program (the engine stand-in), zipped as the updater reads them,
+# the MD5 of the engine's archive in the revision file.
+if [ ! -e "$run/vendor/updates/wg/WebGrade_full.zip" ]; then
+    python3 - "$setup/packages/WebGrade" "$bin/Engine.exe" "$run/vendor/updates/wg" <<'EOF'
+import base64, hashlib, io, os, sys, zipfile
+source, program, target = sys.argv[1:]
+def archive(files):
+    data = io.BytesIO()
+    with zipfile.ZipFile(data, "w") as z:
+        for name, content in files:
+            z.writestr(name, content)
+    return data.getvalue()
+files = [(os.path.relpath(os.path.join(d, f), source), open(os.path.join(d, f), "rb").read()) for d, _, names in os.walk(source) for f in names]
+engine = archive(files + [("CategorizationController.exe", open(program, "rb").read())])
+revision = "Version=1\nOldestpatch=0\nMd5=%s\n" % base64.b64encode(hashlib.md5(engine).digest()).decode()
+os.makedirs(target, exist_ok=True)
+open(os.path.join(target, "WebGrade_current_revision.txt"), "w").write(revision)
+open(os.path.join(target, "WebGrade_full.zip"), "wb").write(archive([("WebGrade.zip", engine), ("WebGrade_current_revision.txt", revision)]))
+EOF
+fi
 
 make_db() {
     if [ ! -e "$1" ]; then
@@ -86,8 +112,36 @@ if [ ! -e "$run/Data/emptywebmon.fdb" ]; then
     mv "$run/Data/emptywebmon.fdb.new" "$run/Data/emptywebmon.fdb"
 fi
 
+# The engines' instance folders, as 009's settings name them, each engine with two: the first
+# holds the engine at version 1 (the engine stand-in stubs/Engine, bin/Engine.exe, linked under
+# the engine's program name, or the filter engines' data files) with its version file, the second
+# is empty (version 0) until an update is deployed into it. Files are laid only when absent.
+lay_engine() { # <folder> <program or data file>... ; the version file is given as VERSION
+    mkdir -p "$run/Engines/${1}1" "$run/Engines/${1}2"
+    local folder="$run/Engines/${1}1" file
+    shift
+    [ -e "$folder/current_revision.txt" ] || printf '%s\r\n' "$VERSION" > "$folder/current_revision.txt"
+    for file in "$@"; do
+        case "$file" in
+        *.exe) ln -sfn "$bin/Engine.exe" "$folder/$file" ;;
+        *) [ -e "$folder/$file" ] || printf '%s\n' "${file%%.*}.example.test" > "$folder/$file" ;;
+        esac
+    done
+}
+VERSION=$'[versiononfo]\r\nc1version=1\r\nc2version=0\r\nc3version=0'
+lay_engine BitDefender BitDefenderController.exe
+lay_engine Kaspersky KasperskyController.exe
+VERSION='version=1'
+lay_engine Vipre VipreController.exe
+lay_engine WebGrade CategorizationController.exe
+lay_engine GaldeRel ttfilterrulesdomains.dat ttfilterrulesurls.dat
+lay_engine AntiPhishing antiphishing.db
+
 # The directory of users and groups (setup/ldap.sh; the start commands start its server).
 bash "$setup/ldap.sh" ${reset:+--reset} "$run"
+# The data queue of the message collector in the message broker (setup/rabbitmq.sh; the start
+# commands start the broker first).
+bash "$setup/rabbitmq.sh" ${reset:+--reset} "$run"
 
 # The registry, in the files of Mono's file registry: a folder per key (names in lower case) with
 # the key's values in values.xml.
@@ -127,6 +181,20 @@ hash="$(printf '%s' "$run" | md5sum | cut -c1-32)"
     echo '</values>'
 } > "$(key 'SOFTWARE\Microsoft\IISExpress\10.0')/values.xml"
 key 'SYSTEM\CurrentControlSet\Control\Lsa\MSV1_0' >/dev/null
+# Windows' own description of the processor, which the call-home telemetry reports.
+{
+    echo '<values>'
+    string ProcessorNameString "$(grep -m1 'model name' /proc/cpuinfo | cut -d: -f2- | sed 's/^ //' || true)"
+    echo '</values>'
+} > "$(key 'HARDWARE\DESCRIPTION\System\CentralProcessor\0')/values.xml"
+# The updates proxy: the vendor servers' stand-in (stubs/VendorServer), which also answers
+# requests for the vendor's own addresses, such as the product status's latest builds list.
+{
+    echo '<values>'
+    string UpdateProxyIP 127.0.0.1
+    string UpdateProxyPORT 8095
+    echo '</values>'
+} > "$(key 'SOFTWARE\LANDETRO\WebMonitor\Updates(AdminsOnly)')/values.xml"
 
 {
     echo '# The environment of the run laid by setup/setup.sh; source it before starting a program.'
@@ -135,4 +203,6 @@ key 'SYSTEM\CurrentControlSet\Control\Lsa\MSV1_0' >/dev/null
     printf 'export MONO_REGISTRY_PATH=%q\n' "$run/registry"
     printf 'export LD_LIBRARY_PATH=%q"${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"\n' "$bin"
     printf 'export PATH=%q:"$PATH"\n' "$repo/stubs/netsh"
+    # Mono's System.Messaging through the provider that asks the broker which queues exist.
+    echo 'export MONO_MESSAGING_PROVIDER="MessagingProvider.BrokerMessagingProvider, MessagingProvider"'
 } > "$run/env.sh"

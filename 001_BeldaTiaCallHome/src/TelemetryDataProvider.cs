@@ -8,6 +8,7 @@ using BeldaTia.Common.Data;
 using BeldaTia.Common.Interfaces;
 using BeldaTia.Common.Utils;
 using BeldaTia.ConfigManager;
+using IPRange = BeldaTia.Common.Utils.IPRange;
 
 namespace BeldaTia.CallHome
 {
@@ -178,7 +179,7 @@ namespace BeldaTia.CallHome
 
             for (var hour = 0; hour < 24; hour++)
             {
-                string securityFormatedData = GetSecurityFormatedData(hour, virusHits, phishingHits, galdeRelHits);
+                string securityFormatedData = GetSecurityFormatedData(hour, phishingHits, galdeRelHits, virusHits);
 
                 HourTelemetryData hourData = webActivityData.hourlyData.Find(p => p.hour == hour);
 

@@ -87,6 +87,11 @@ namespace BeldaTia.Common
 		public static readonly System.TimeSpan WaitIntervalToChangePendingState = System.TimeSpan.FromSeconds(30);
 
 		/// <summary>
+		/// How often the licence is checked online with the vendor's server.
+		/// </summary>
+		public static readonly System.TimeSpan OnlinceLicenseVerificationTimeSpan = System.TimeSpan.FromHours(12);
+
+		/// <summary>
 		/// How often the licence state is checked again for expiry notifications.
 		/// </summary>
 		public static readonly System.TimeSpan LicenseNotificationVerificationTimeSpan = System.TimeSpan.FromHours(12);

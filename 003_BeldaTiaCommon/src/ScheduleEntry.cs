@@ -73,7 +73,7 @@ namespace BeldaTia.Common
        /// Email Recepients
        /// </summary>
        [DataMember]
-       public IEnumerable<string> emailRecepients;
+       public string[] emailRecepients;
        /// <summary>
        /// Enabled
        /// </summary>

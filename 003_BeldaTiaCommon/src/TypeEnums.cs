@@ -43,7 +43,12 @@ namespace BeldaTia.Common
         Word = 3,
 
         [EnumMember]
-        Image = 4
+        Image = 4,
+
+        // Names read by the Reporter; not on the wire.
+        EXCEL = Excel,
+        PICT = Image,
+        WORD = Word,
     }
 
     [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
@@ -90,11 +95,27 @@ namespace BeldaTia.Common
         ThisMonth = 5,
 
         [EnumMember]
-        LastMonth = 6
+        LastMonth = 6,
+
+        [EnumMember]
+        LastHour = 7,
+
+        [EnumMember]
+        Last24Hours = 8,
+
+        [EnumMember]
+        Last3Months = 9,
+
+        [EnumMember]
+        Last6Months = 10,
+
+        // Names read by the Reporter; not on the wire.
+        CustomRange = Custom,
+        UserSelected = Custom,
     }
 
     /// <summary>
-    /// Numbers are sent over the wire; new methods go at the end with the next number, now 27.
+    /// Numbers are sent over the wire; new methods go at the end with the next number, now 28.
     /// </summary>
     [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum DALMethod : int
@@ -179,6 +200,21 @@ namespace BeldaTia.Common
 
         [EnumMember]
         GetVirusStatistics = 26,
+
+        [EnumMember]
+        GetSearchHit = 27,
+
+        // Names read by the Reporter; not on the wire.
+        WebRequestsPerSecond = GetWebRequests,
+        WebRequestsPerSecondNoSitesDuplicates = GetWebRequestsWithNoSitesDuplicatesPerSec,
+        GetWebRequestsChartData = GetChartDataCustom,
+        GetWebRequestsChartDataPerHour = GetChartDataHours,
+        GetWebRequestsChartDataPerDay = GetChartDataDays,
+        GetSearchChartData = GetSearchChartDataCustom,
+        GetSearchChartDataPerHour = GetSearchChartDataHours,
+        GetSearchChartDataPerDay = GetSearchChartDataDays,
+        GetTopVirus = GetTopVirusStatistics,
+        GetSecurityChartDataPerDay = GetSecurityChartDataDays,
     }
 
     #endregion

@@ -353,6 +353,15 @@ namespace BeldaTia.Dal
         }
 
         /// <summary>
+        /// Returns the alerts with the filter's ids, in their order; the sort info is not applied.
+        /// </summary>
+        public IEnumerable<AlertLogData> GetAlerts(AlertsFilter filter, PageInfo pageInfo, SortInfo sortInfo)
+        {
+            var adaptor = this.GetDataAdaptor();
+            return adaptor.GetAlerts(filter, this.dalAccessControler.IsDbReady(adaptor)).Skip(pageInfo.StartRecord).Take(pageInfo.RecordCount);
+        }
+
+        /// <summary>
         /// Marks an alert log entry as approved
         /// </summary>
         /// <param name="alertId">Alert log id</param>

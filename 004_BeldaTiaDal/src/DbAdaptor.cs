@@ -624,6 +624,19 @@ namespace BeldaTia.Dal
         }
 
         /// <summary>
+        /// Gets the alerts of the filter.
+        /// </summary>
+        public IEnumerable<AlertLogData> GetAlerts(AlertsFilter filter, bool isDbReady)
+        {
+            List<AlertLogData> list = new List<AlertLogData>();
+            if (isDbReady)
+            {
+                this.providerInstance.GetPoolDataAccessor().GetData(this.PrepareGetAlertsOfFilter, this.ReadGetAlerts, list, filter);
+            }
+            return list;
+        }
+
+        /// <summary>
         /// Marks the alert log entry as approved.
         /// </summary>
         /// <param name="alertId">The alert log id.</param>
@@ -2447,6 +2460,11 @@ namespace BeldaTia.Dal
             handler.PrepareGetAlerts(command);
         }
 
+        private void PrepareGetAlertsOfFilter(DbCommand command, DALParameters parameters)
+        {
+            QueryHelper.CompleteGetAlertsCommand(command, parameters.GetData<AlertsFilter>(typeof(AlertsFilter)));
+        }
+
         /// <summary>
         /// Reads the alerts.
         /// </summary>
@@ -2474,6 +2492,13 @@ namespace BeldaTia.Dal
                         User = DataUtils.ReadString(reader, index++), 
                         NotificationMessage = DataUtils.ReadString(reader, index++)
                     };
+                    // The alerts of a filter also carry their approval, details and e-mail address.
+                    if (reader.FieldCount > index)
+                    {
+                        entry.IsApproved = new[] { "T", "1", "True" }.Contains(reader.GetValue(index++).ToString());
+                        entry.Details = DataUtils.ReadString(reader, index++);
+                        entry.EmailAddress = DataUtils.ReadString(reader, index++);
+                    }
 
                     data.Add(entry);
                 }

@@ -2406,6 +2406,16 @@ namespace BeldaTia.Dal
             command.Parameters.Add(param);
 
             param = command.CreateParameter();
+            param.ParameterName = "Details";
+            param.Value = (object)alert.Details ?? DBNull.Value;
+            command.Parameters.Add(param);
+
+            param = command.CreateParameter();
+            param.ParameterName = "EmailAddress";
+            param.Value = (object)alert.EmailAddress ?? DBNull.Value;
+            command.Parameters.Add(param);
+
+            param = command.CreateParameter();
             param.ParameterName = "AlertLogID";
             param.Direction = ParameterDirection.Output;
             // The output parameter is given an initial Int32 value so it has a type before
@@ -2434,6 +2444,42 @@ namespace BeldaTia.Dal
             param.ParameterName = "@ALERTLOGID";
             param.Value = alertId;
             command.Parameters.Add(param);
+        }
+
+        /// <summary>
+        /// The alert log rows with the filter's ids (all when it has none), within its date range
+        /// when it has one, in the columns ReadGetAlerts reads.
+        /// </summary>
+        public static void CompleteGetAlertsCommand(DbCommand command, AlertsFilter filter)
+        {
+            var where = new List<string>();
+            var ids = filter.AlertIDs ?? new List<long>();
+            for (int i = 0; i < ids.Count; i++)
+            {
+                DbParameter param = command.CreateParameter();
+                param.ParameterName = "@ID" + i;
+                param.Value = ids[i];
+                command.Parameters.Add(param);
+            }
+            if (ids.Count > 0)
+            {
+                where.Add(string.Format("l.ID IN ({0})", string.Join(", ", ids.Select((id, i) => "@ID" + i))));
+            }
+            if (filter.DateRange != null)
+            {
+                DbParameter start = command.CreateParameter();
+                start.ParameterName = "@STARTDATE";
+                start.Value = filter.DateRange.Start.Date;
+                command.Parameters.Add(start);
+                DbParameter end = command.CreateParameter();
+                end.ParameterName = "@ENDDATE";
+                end.Value = filter.DateRange.End.Date.AddDays(1);
+                command.Parameters.Add(end);
+                where.Add("l.DataStamp >= @STARTDATE AND l.DataStamp < @ENDDATE");
+            }
+            command.CommandText = "SELECT a.Name, l.DataStamp, a.AlertType, u.Name, l.NotificationMessage, l.IsApproved, l.Details, l.EmailAddress " +
+                "FROM AlertLogs l INNER JOIN Alerts a ON a.ID = l.AlertLogID LEFT JOIN Users u ON u.ID = l.UserID" +
+                (where.Count > 0 ? " WHERE " + string.Join(" AND ", where) : "") + " ORDER BY l.ID";
         }
 
         /// <summary>

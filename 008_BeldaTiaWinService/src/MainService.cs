@@ -63,7 +63,7 @@ namespace BeldaTia.WinService
                 {
                     try
                     {
-                        Log.Trace.TraceInformation("Starting provider '{0}'...", peServiceProvider);
+                        Log.Trace.TraceEvent(TraceEventType.Information, 0, "Starting provider '{0}'...", peServiceProvider);
                         peServiceProvider.Start();
                     }
                     catch (Exception e)
@@ -89,7 +89,7 @@ namespace BeldaTia.WinService
                 {
                     try
                     {
-                        Log.Trace.TraceInformation("Stopping '{0}' provider...", peServiceProvider);
+                        Log.Trace.TraceEvent(TraceEventType.Information, 0, "Stopping '{0}' provider...", peServiceProvider);
                         peServiceProvider.Stop();
                     }
                     catch (Exception e)

@@ -207,10 +207,10 @@ namespace BeldaTia.ExtensionsController
         /// </summary>
         private bool IsINCAV2Extension()
         {
-            return (firstInstance.Type == EngineType.INCASULATEV2
-                && secondInstance.Type == EngineType.INCASULATEV2) ||
-                (firstInstance.Type == EngineType.INCAV2
-                && secondInstance.Type == EngineType.INCAV2);
+            return (firstInstance.Type == EngineType.Kaspersky
+                && secondInstance.Type == EngineType.Kaspersky) ||
+                (firstInstance.Type == EngineType.BitDefender
+                && secondInstance.Type == EngineType.BitDefender);
         }
 
         /// <summary>

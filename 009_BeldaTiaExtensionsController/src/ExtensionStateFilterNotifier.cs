@@ -11,7 +11,7 @@ namespace BeldaTia.ExtensionsController
         static Dictionary<EngineType, AntivirusEngine> engineConvertor = new Dictionary<EngineType, AntivirusEngine>()
         {
            { EngineType.BitDefender, AntivirusEngine.BitDefender },
-           { EngineType.ClamAV, AntivirusEngine.ClamAV }
+           { EngineType.Kaspersky, AntivirusEngine.Kaspersky }
         };
 
         public ExtensionStateFilterNotifier(IFilterConfigurationCommunicatorFactory filterChannelFactory)

@@ -17,7 +17,7 @@ namespace BeldaTia.ExtensionsController
         /// </summary>
         private static readonly List<EngineType> monitoredEnginesList = new List<EngineType>()
         {
-            EngineType.INCAV2, EngineType.WEBGRADE, EngineType.INCASULATEV2
+            EngineType.BitDefender, EngineType.WebGrade, EngineType.Kaspersky
         };
         private IScheduler scheduler;
         private ExtensionsStarter starter;

@@ -47,12 +47,12 @@ namespace BeldaTia.ExtensionsController
             this.filterExtensionStarters = new List<ExtensionProcessStarter>();
 
             this.filterExtensionStarters.Add(new ExtensionProcessStarter(
-                provider.GetFirstInstanceExtension(EngineType.Filter_Web),
-                provider.GetSecondInstanceExtension(EngineType.Filter_Web)));
+                provider.GetFirstInstanceExtension(EngineType.GaldeRel),
+                provider.GetSecondInstanceExtension(EngineType.GaldeRel)));
 
             this.filterExtensionStarters.Add(new ExtensionProcessStarter(
-                provider.GetFirstInstanceExtension(EngineType.Filter_Fra),
-                provider.GetSecondInstanceExtension(EngineType.Filter_Fra)));
+                provider.GetFirstInstanceExtension(EngineType.AntiPhishing),
+                provider.GetSecondInstanceExtension(EngineType.AntiPhishing)));
         }
 
         private void InitializeIndividualStarters(ExtensionProvider provider)
@@ -60,16 +60,16 @@ namespace BeldaTia.ExtensionsController
             this.extensionStarters = new List<ExtensionProcessStarter>();
 
             this.extensionStarters.Add(new ExtensionProcessStarter(
-                provider.GetFirstInstanceExtension(EngineType.Local_ArchiveClamAv), 
-                provider.GetSecondInstanceExtension(EngineType.Local_ArchiveClamAv)));
+                provider.GetFirstInstanceExtension(EngineType.Kaspersky), 
+                provider.GetSecondInstanceExtension(EngineType.Kaspersky)));
 
             this.extensionStarters.Add(new ExtensionProcessStarter(
-                provider.GetFirstInstanceExtension(EngineType.Local_FSGateway),
-                provider.GetSecondInstanceExtension(EngineType.Local_FSGateway)));
+                provider.GetFirstInstanceExtension(EngineType.BitDefender),
+                provider.GetSecondInstanceExtension(EngineType.BitDefender)));
 
             this.extensionStarters.Add(new ExtensionProcessStarter(
-                provider.GetFirstInstanceExtension(EngineType.Local_ScreenshotCapture),
-                provider.GetSecondInstanceExtension(EngineType.Local_ScreenshotCapture)));
+                provider.GetFirstInstanceExtension(EngineType.WebGrade),
+                provider.GetSecondInstanceExtension(EngineType.WebGrade)));
         }
 
         public Task Start(List<EngineType> licensedEngines, ExtensionLicensing licensingData)
@@ -82,7 +82,9 @@ namespace BeldaTia.ExtensionsController
 
                 Task currentEngineStartTask = null;
 
-                foreach (var licensedEngine in licensedEngines)
+                // Only engines with a starter here: the licence also names engines that the
+                // security engines controller holds no state for.
+                foreach (var licensedEngine in licensedEngines.Where(engine => GetStarter(engine) != null))
                 {
                     Log.Trace.TraceEvent(TraceEventType.Information, 0, "This engine is licensed: {0}", licensedEngine);
                     // A licensed engine that is disabled in the security engines controller is

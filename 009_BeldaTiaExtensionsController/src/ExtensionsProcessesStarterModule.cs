@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BeldaTia.Common.Utils;
 using BeldaTia.ExtensionsController.Engines;
-using Log = BeldaTia.Common.Utils.Logging.Logging;
+using Log = BeldaTia.ExtensionsController.Log;
 
 namespace BeldaTia.ExtensionsController
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using Log = BeldaTia.Common.Utils.Logging.Logging;
+using Log = BeldaTia.ExtensionsController.Log;
 using BeldaTia.Common.Data;
 using BeldaTia.Common.Utils;
 using BeldaTia.Common.Interfaces;
@@ -25,9 +25,9 @@ namespace BeldaTia.ExtensionsController
         private static readonly IEnumerable<EngineType> notifiableExtensions =
             new List<EngineType>
             {
-                EngineType.WebReputation,
-                EngineType.Categorization,
-                EngineType.URLClassification
+                EngineType.WebGrade,
+                EngineType.BitDefender,
+                EngineType.Kaspersky
             };
 
         /// <summary>
@@ -37,8 +37,8 @@ namespace BeldaTia.ExtensionsController
         private static readonly IEnumerable<EngineType> notifiableFilterExtensions =
             new List<EngineType>
             {
-                EngineType.CategorizationFilterForwarding,
-                EngineType.CloudCacheForwarding
+                EngineType.GaldeRel,
+                EngineType.AntiPhishing
             };
 
         private ExtensionProvider provider;
@@ -138,8 +138,9 @@ namespace BeldaTia.ExtensionsController
                 notifiableFilterExtensions.Where(type => !licensedEngines.Contains(type)));
 
 
-            // Licensed types are set first; a type in both lists therefore ends up unlicensed.
-            foreach (EngineType type in licensedEngines)
+            // Licensed types are set first; a type in both lists therefore ends up unlicensed. Only
+            // the types held here are set, as the licence also names engines no factory provides.
+            foreach (EngineType type in licensedEngines.Where(type => notifiableExtensions.Concat(notifiableFilterExtensions).Contains(type)))
             {
                 SetLicenseState(type, true);
             }

@@ -107,7 +107,7 @@ namespace BeldaTia.ExtensionsController
         bool IsINCAV2Extension(Extension firstInstance, Extension secondInstance)
         {
             return (firstInstance.Type == EngineType.Kaspersky && secondInstance.Type == EngineType.Kaspersky) ||
-                (firstInstance.Type == EngineType.INCAlter && secondInstance.Type == EngineType.INCAlter);
+                (firstInstance.Type == EngineType.BitDefender && secondInstance.Type == EngineType.BitDefender);
         }
     }
 }

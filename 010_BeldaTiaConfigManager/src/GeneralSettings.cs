@@ -146,6 +146,7 @@ namespace BeldaTia.ConfigManager
                 
                 var rsh = new Common.Utils.RegistryHelper();
                 string versionType = rsh.GetValue("SOFTWARE\\LANDETRO\\WebMonitor", "WMonVer");
+                applicationInfo.InstallID = rsh.GetValue("SOFTWARE\\LANDETRO\\WebMonitor", "ID");
 
                 // Throws if the registry value is missing; an unrecognised value throws
                 // ArgumentOutOfRangeException and leaves applicationInfo partly filled and cached,
@@ -525,6 +526,14 @@ namespace BeldaTia.ConfigManager
             return isValid;
         }
 
+        /// <summary>
+        /// Gets the info dialog flags of the web UI (Data\InfoModalFlags.xml)
+        /// </summary>
+        public InfoModalFlags GetInfoModalFlags()
+        {
+            return new InfoModalFlagsSettings(this.GetApplicationDataPath()).GetFlags();
+        }
+
 
         /// <summary>
         /// Gets database settings
@@ -771,6 +780,11 @@ namespace BeldaTia.ConfigManager
         public bool GetShowDownloadStatusForBrowsersOnly()
         {
             return new MiscellaneousSettings(this.GetApplicationPath()).GetShowDownloadStatusForBrowsersOnly();
+        }
+
+        public bool IsApprovalNotificationsEnabled()
+        {
+            return new MiscellaneousSettings(this.GetApplicationPath()).IsApprovalNotificationsEnabled();
         }
         #endregion
 

@@ -87,6 +87,9 @@ namespace BeldaTia.ConfigManager
                         return this.settings.IsGaldeRelEnabled;
                     case EngineType.WebGrade:
                         return this.settings.WebGradeSettings.IsWebGradeEnabled;
+                    case EngineType.Vipre:
+                        // The settings hold no switch for Vipre, whose engine factory asks: it is off.
+                        return false;
                     default: throw new ArgumentOutOfRangeException("Invalid security engine: " + engine);
                 }
             }

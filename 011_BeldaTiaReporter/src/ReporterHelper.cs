@@ -110,7 +110,7 @@ namespace BeldaTia.Reporter
                         .ToList();
 
                     dataFilter.Include.PolicyIds = filter.PolicyID > 0 ? (new[] { filter.PolicyID }).ToList() : null;
-                    dataFilter.Include.VirusIds = filter.VirusID > 0 ? (new[] { filter.VirusID }).ToList() : null;
+                    dataFilter.Include.VirusIds = filter.VirusID > 0 ? (new[] { (long)filter.VirusID }).ToList() : null;
                     // A template action of None is widened to All, so the dashboard's policy
                     // action can narrow it.
                     dataFilter.Include.Action = templateFilter.Include.Action != ActionType.None ?

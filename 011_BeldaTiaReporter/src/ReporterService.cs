@@ -1255,7 +1255,7 @@ namespace BeldaTia.Reporter
 																						   dalRequest.PageInfo, dalRequest.SearchSort);
 										}
 
-										if (dalMethod == DALMethod.CalculatePeekDay)
+										if (dalMethod == DALMethod.CalculatePeakDay)
 										{
 											result = DataLayer.CalculatePeekDay(combinedMetric, filter);
 										}
@@ -1527,7 +1527,7 @@ namespace BeldaTia.Reporter
 							                                               dalRequest.PageInfo, dalRequest.SearchSort);
 						}
 
-						if (dalMethod == DALMethod.CalculatePeekDay)
+						if (dalMethod == DALMethod.CalculatePeakDay)
 						{
 							result = DataLayer.CalculatePeekDay(metric, filter);
 						}

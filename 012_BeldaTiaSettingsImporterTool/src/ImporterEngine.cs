@@ -7,6 +7,7 @@ using System.ServiceProcess;
 using System.Windows.Forms;
 using BeldaTia.Upgrade.Common;
 using BeldaTia.Upgrade.Core;
+using UpgradeOptions = BeldaTia.Upgrade.Common.SettingsOptions;
 
 namespace BeldaTia.SettingsImporterTool
 {

@@ -9,8 +9,16 @@ namespace BeldaTia.SettingsImporterTool
 {
     public class Program
     {
+        [STAThread]
         public static void Main(string[] args)
         {
+            // With no arguments the tool opens its wizard.
+            if (args.Length == 0)
+            {
+                System.Windows.Forms.Application.Run(new ImporterToolWizard());
+                return;
+            }
+
             var options = new Options();
             // Nothing is contacted on the server when the arguments are invalid.
             if (!options.Parse(args, Console.Out))

@@ -12,13 +12,15 @@ using BeldaTia.Common.Interfaces;
 namespace BeldaTia.Alerter
 {
     /// <summary>
-    /// Shared creation policy means the IServiceModule and IAlerter exports resolve to one
-    /// instance, so queued e-mails and Start/Stop act on the same worker.
+    /// Shared creation policy means the IServiceModule, IAlerter, IEmailAlerter and IMessageSender
+    /// exports resolve to one instance, so queued e-mails and Start/Stop act on the same worker.
     /// </summary>
     [Export(typeof(IServiceModule))]
     [PartCreationPolicy(CreationPolicy.Shared)]
     [Export(typeof(IAlerter))]
-    public class Alerter : IAlerter, IServiceModule
+    [Export(typeof(IEmailAlerter))]
+    [Export(typeof(IMessageSender))]
+    public class Alerter : IAlerter, IEmailAlerter, IMessageSender, IServiceModule
     {
         #region private members
 
@@ -77,6 +79,59 @@ namespace BeldaTia.Alerter
             {
                 return SendEmailMessage(email, serverSettings);
             }
+        }
+
+        #endregion
+
+        #region IEmailAlerter implementation
+
+        public void StartMessageSenderWorker()
+        {
+            Start();
+        }
+
+        public void StopMessageSenderWorker()
+        {
+            Stop();
+        }
+
+        #endregion
+
+        #region IMessageSender implementation
+
+        /// <summary>
+        /// Sends at once on the caller's thread with the given settings.
+        /// </summary>
+        public bool SendMessage(EmailMessage email, NotificationsSettingsData settings)
+        {
+            using (new ActivityTracerScope(Log.Trace, String.Format("Sending email message server: {0}, port: {1}", settings.Name, settings.Port)))
+            {
+                return SendEmailMessage(email, settings);
+            }
+        }
+
+        /// <summary>
+        /// Sends at once on the caller's thread with the stored alerting settings and password.
+        /// </summary>
+        public bool SendMessage(EmailMessage email)
+        {
+            var notificationsSettings = GeneralSettings.GetAlertingSettings();
+            notificationsSettings.Password = GeneralSettings.GetAlertingServerPassword();
+            return SendMessage(email, notificationsSettings);
+        }
+
+        /// <summary>
+        /// Sends a test message to the recipients of the given settings through their server.
+        /// </summary>
+        public bool TestSettings(NotificationsSettingsData serverSettings)
+        {
+            var email = new EmailMessage
+            {
+                Subject = "WebMonitor SMTP settings test",
+                Body = "This message was sent by WebMonitor to test the SMTP settings.",
+                ToEmailAddresses = serverSettings.RecipientsEmails
+            };
+            return SendMessage(email, serverSettings);
         }
 
         #endregion

@@ -155,14 +155,12 @@ namespace BeldaTia.Alerter
 
             ProcessContentTypeData(ref contentTypeData, data);
 
-            // The threshold check sees the updated statistic totals, but the category and content
-            // type entries held here are written back only after it.
-            settingsManager.CheckTreshold(data.Username, data.ComputerIP, categoriesData, contentTypesData, ref statisticData);
-
             // These entries are struct copies, so changes are lost unless written back to the
-            // dictionaries.
+            // dictionaries; they are written back first, so the threshold check sees this request.
             SetCategoryData(data.Username, statisticData.TimeInterval.Type, categoryData);
             SetContentTypeData(data.Username, data.ContentType, statisticData.TimeInterval.Type, contentTypeData);
+
+            settingsManager.CheckTreshold(data.Username, data.ComputerIP, categoriesData, contentTypesData, ref statisticData);
         }
 
         private static void ProcessStatisticData(RequestData data, ref AlertStatisticData statisticData)

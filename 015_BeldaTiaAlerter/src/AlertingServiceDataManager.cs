@@ -46,7 +46,7 @@ namespace BeldaTia.Alerter
 
                     using (var stream = new FileStream(alertingServiceDataFilePath, FileMode.Open, FileAccess.Read))
                     {
-                        tempDataContainer = Serializer.Deserialize<AlertingServiceData>(stream);
+                        tempDataContainer = ProtoBuf.Serializer.Deserialize<AlertingServiceData>(stream);
                     }
 
                     // protobuf-net leaves an empty repeated member as null after deserializing, so
@@ -85,7 +85,7 @@ namespace BeldaTia.Alerter
                     // serialization can leave a partial file that the next Load will reject.
                     using (var stream = new FileStream(alertingServiceDataFilePath, FileMode.Create, FileAccess.Write))
                     {
-                        Serializer.Serialize(stream, alertingServiceData);
+                        ProtoBuf.Serializer.Serialize(stream, alertingServiceData);
                     }
 
                     Log.Trace.TraceInformation("Alerting service data saved.");

@@ -310,9 +310,8 @@ namespace BeldaTia.Alerter
 
                 if (!string.IsNullOrWhiteSpace(email))
                 {
-                    // The same message object is reused; the administrator recipients are replaced
-                    // only after their email has been sent.
-                    emailMessage.ToEmailAddresses = new List<string> { email };
+                    // A message of its own: the administrators' one is still queued for sending.
+                    emailMessage = new EmailMessage { Subject = emailMessage.Subject, ToEmailAddresses = new List<string> { email } };
                     emailMessage.Body = string.Format("{0}{1}{2}{3}", alertMessage, Environment.NewLine, Environment.NewLine, actionAlert.AlertUserMessage);
 
                     Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "Sending email message to user: {0}, email body: {1}", email, emailMessage.Body);

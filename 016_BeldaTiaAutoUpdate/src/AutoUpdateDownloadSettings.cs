@@ -93,10 +93,11 @@ namespace BeldaTia.AutoUpdate
         {
             switch (engineType)
             {
+                case EngineType.WebGrade:
                 case EngineType.BrightCloud:
                     return GetBrightCloudUpdateSettings(forPatchType);
 
-                case EngineType.Bitdefender:
+                case EngineType.BitDefender:
                     return GetBitdefenderUpdateSettings(forPatchType);
 
                 case EngineType.Kaspersky:
@@ -108,7 +109,7 @@ namespace BeldaTia.AutoUpdate
                 case EngineType.AntiPhishing:
                     return GetAntiPhUpdateSettings(forPatchType);
 
-                case EngineType.Patches:
+                case EngineType.Patch:
                     return GetPatchFilesUpdateSettings(forPatchType);
 
                 default:

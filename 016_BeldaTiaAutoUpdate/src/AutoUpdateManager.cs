@@ -429,11 +429,11 @@ namespace BeldaTia.AutoUpdate
         {
             switch (engineType)
             {
-                case EngineType.WebAdvisor:
-                case EngineType.Intuitive:
+                case EngineType.BitDefender:
+                case EngineType.Kaspersky:
                     return new INCAVEngineDownloader(AutoUpdateSettingsManager, DownloadSettings, licensing);
                 case EngineType.WebGrade:
-                case EngineType.WebAnalyzer:
+                case EngineType.BrightCloud:
                     return new EngineDownloader(AutoUpdateSettingsManager, DownloadSettings,licensing);
                 case EngineType.AntiPhishing:
                     return new AntiPhDownloader(AutoUpdateSettingsManager, DownloadSettings,licensing);

@@ -26,7 +26,7 @@ namespace BeldaTia.AutoUpdate
 
         public AutoUpdateSchedulerService()
         {
-            engineTypeList = Enum.GetValues(typeof(EngineType)).Cast<EngineType>();
+            engineTypeList = Enum.GetValues(typeof(EngineType)).Cast<EngineType>().Distinct();
         }
 
         public void Start()

@@ -74,7 +74,7 @@ namespace BeldaTia.AutoUpdate
 
         protected virtual bool IsDifferentialUpdateRequired()
         {
-            if (engineType == EngineType.Antivirus)
+            if (engineType == EngineType.BitDefender)
             {
                 Log.Trace.TraceEvent(
                     TraceEventType.Verbose,
@@ -94,11 +94,15 @@ namespace BeldaTia.AutoUpdate
             if (updateStatus.DownloadCompleted)
             {
                 UnZipper.UnZip(downloadParams.DownloadFolder, this.downloadParams.VersionFilename, true);
-                VersionInfo versionInfo = VersionInfoSettings.ReadVersionInfo<VersionInfo>(Path.Combine(this.downloadParams.DownloadFolder, this.downloadParams.RevisionFilename), false);
+                string revisionPath = Path.Combine(this.downloadParams.DownloadFolder, this.downloadParams.RevisionFilename);
+                VersionInfo versionInfo = VersionInfoSettings.ReadVersionInfo<VersionInfo>(revisionPath, false);
                 string archivePath = Path.Combine(this.downloadParams.DownloadFolder, this.downloadParams.VersionFilename.Split('_')[0] + ".zip");
                 bool verifyArchiveMd5 = FileManager.CheckMD5(versionInfo.Md5, archivePath);
                 if (!verifyArchiveMd5)
                 {
+                    // The package's version file must not stay as the local version, or the next
+                    // try finds the engine up to date.
+                    File.Delete(revisionPath);
                     throw new Exception("The dowloaded archive is corrupted");
                 }
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
-using BeldaTia.Common.Proxies;
 using BeldaTia.Common.Utils;
 
 namespace BeldaTia.AutoUpdate

@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using System.Diagnostics;
 using BeldaTia.AutoUpdate.Properties;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Exceptions;
 using BeldaTia.Common.Interfaces;
 
 namespace BeldaTia.AutoUpdate
@@ -19,7 +18,7 @@ namespace BeldaTia.AutoUpdate
 		private LicenseCheckCounter licenseCheckCounter;
 		
 
-		private EngineType testingEngine = EngineType.ANTISPAMEngine;
+		private EngineType testingEngine = EngineType.GSafe;
 
 
 		[ImportingConstructor]

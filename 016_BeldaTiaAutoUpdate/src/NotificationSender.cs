@@ -4,7 +4,6 @@ using System.Text;
 using BeldaTia.Common.Data;
 using BeldaTia.Common.Interfaces;
 using BeldaTia.Common.Properties;
-using BeldaTia.Common.Exceptions;
 using System.Diagnostics;
 
 namespace BeldaTia.AutoUpdate
@@ -79,21 +78,21 @@ namespace BeldaTia.AutoUpdate
 
 		private bool IsINCAV2Engine(AutoUpdateEngineData engineData)
 		{
-			return engineData.EngineType == EngineType.INCAV2Pattern || engineData.EngineType == EngineType.INCAV2URLPattern;
+			return engineData.EngineType == EngineType.BitDefender || engineData.EngineType == EngineType.Kaspersky;
 		}
 
 		private string GetFailedDownloadMessage(EngineType engineType)
 		{
-			if (engineType == EngineType.PatchManager)
+			if (engineType == EngineType.Patch)
 			{
 				string failedDownloads = GetFailedDownloadFiles();
 				if (String.IsNullOrWhiteSpace(failedDownloads))
 				{
-					return String.Format(Resources.UpdateFailedForPatches, Environment.NewLine, EngineType.PatchManager);
+					return String.Format(Resources.UpdateFailedForPatches, Environment.NewLine, EngineType.Patch);
 				}
 				else
 				{
-					return String.Format(Resources.UpdateFailedForTheFollowingPatches, Environment.NewLine, EngineType.PatchManager, GetFailedDownloadFiles());
+					return String.Format(Resources.UpdateFailedForTheFollowingPatches, Environment.NewLine, EngineType.Patch, GetFailedDownloadFiles());
 				}
 			}
 			return String.Format(Resources.UpdateFailedMessage, Environment.NewLine, engineType);
@@ -103,7 +102,7 @@ namespace BeldaTia.AutoUpdate
 		{
 			StringBuilder filesList = new StringBuilder();
 			filesList.AppendLine();
-			var files = AutoUpdateSettingsManager.GetFailedDownloadFiles(EngineType.PatchManager);
+			var files = AutoUpdateSettingsManager.GetFailedDownloadFiles(EngineType.Patch);
 			foreach (string file in files)
 			{
 				filesList.Append(file);

@@ -30,7 +30,7 @@ namespace BeldaTia.AutoUpdate
                 {
                     DownloadFile(autoUpdateSettingsManager, licensing);
 
-                    UpdateStatus status = autoUpdateSettingsManager.GetAutoUpdateStatus(EngineType.PatchManager);
+                    UpdateStatus status = autoUpdateSettingsManager.GetAutoUpdateStatus(EngineType.Patch);
                     if (status.DownloadCompleted)
                     {
                         bool isArchiveValid = FileManager.CheckMD5(this.serverPatchManagerSettings.Checksum,
@@ -88,7 +88,7 @@ namespace BeldaTia.AutoUpdate
         {
             downloadParams.VersionFilename = Settings.Default.PatchManagerArchiveFileName;
             downloadParams.PostData.Path = Path.Combine(Settings.Default.ServerPatchManagerFolder, Settings.Default.PatchManagerArchiveFileName);
-            Downloader downloader = new Downloader(settingsManager, licensing, EngineType.PatchManager);
+            Downloader downloader = new Downloader(settingsManager, licensing, EngineType.Patch);
 			downloader.Download(downloadParams);
         }
     }

@@ -108,7 +108,7 @@ namespace BeldaTia.AutoUpdate
 		private bool DownloadPatches()
 		{
 			bool result = true;
-			AutoUpdateSettingsManager.ClearFailedDownloadFiles(EngineType.PatchManager);
+			AutoUpdateSettingsManager.ClearFailedDownloadFiles(EngineType.Patch);
 
 			foreach (var patch in patchesToDownload)
 			{
@@ -265,7 +265,7 @@ namespace BeldaTia.AutoUpdate
 			downloadParams.VersionFilename = fileName;
 			downloadParams.PostData.Path = Path.Combine(Settings.Default.ServerPatchesFolder, fileName);
 
-			var downloader = new Downloader(AutoUpdateSettingsManager, licensing, EngineType.PatchManager);
+			var downloader = new Downloader(AutoUpdateSettingsManager, licensing, EngineType.Patch);
 			downloader.Download(downloadParams);
 		}
 
@@ -273,21 +273,21 @@ namespace BeldaTia.AutoUpdate
 		{
 			UpdatePatchesStatusMessage(patchesDownloadResult);
 			UpdatePatchesDownloadFilesList();
-			AutoUpdateSettingsManager.SetAutoUpdateDownloadCompleted(EngineType.PatchManager, true);
+			AutoUpdateSettingsManager.SetAutoUpdateDownloadCompleted(EngineType.Patch, true);
 		}
 
 		private void UpdatePatchesDownloadFilesList()
 		{
 			if (failedPatches.Any())
 			{
-				failedPatches.ForEach(p => AutoUpdateSettingsManager.AddFailedDownloadFile(EngineType.PatchManager, p));
+				failedPatches.ForEach(p => AutoUpdateSettingsManager.AddFailedDownloadFile(EngineType.Patch, p));
 			}
 		}
 
 		private void UpdatePatchesStatusMessage(bool patchesDownloadResult)
 		{
 			StatusMessage result = patchesDownloadResult ? StatusMessage.Updated : StatusMessage.Error;
-			AutoUpdateSettingsManager.SetAutoUpdateStatusMessage(EngineType.PatchManager, result);
+			AutoUpdateSettingsManager.SetAutoUpdateStatusMessage(EngineType.Patch, result);
 		}
 	}
 }

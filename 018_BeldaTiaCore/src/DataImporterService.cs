@@ -116,5 +116,10 @@ namespace BeldaTia.Core
             // reach the ErrorBehavior handler without being logged here.
             return DataImporter.IsDbSourceSameAsDestination(settings);
         }
+
+        public bool IsAnyJobPending()
+        {
+            return DataImporter.IsAnyJobPending();
+        }
     }
 }

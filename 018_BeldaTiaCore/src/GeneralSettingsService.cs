@@ -619,6 +619,22 @@ namespace BeldaTia.Core
             }
         }
 
+        public InfoModalFlags GetInfoModalFlags()
+        {
+            using (new ActivityTracerScope(Log.Trace, "Read info modal flags"))
+            {
+                try
+                {
+                    return GeneralSettings.GetInfoModalFlags();
+                }
+                catch (Exception err)
+                {
+                    Log.Trace.TraceEvent(TraceEventType.Warning, 0, "Failed to read info modal flags {0}", err);
+                    throw;
+                }
+            }
+        }
+
         public DatabaseSettings GetDatabaseSettings()
         {
             using (new ActivityTracerScope(Log.Trace, "Read database settings"))

@@ -42,5 +42,8 @@ namespace BeldaTia.Core
         /// </returns>
         [OperationContract]
         bool IsDbSourceSameAsDestination(DatabaseSettings settings);
+
+        [OperationContract]
+        bool IsAnyJobPending();
     }
 }

@@ -111,6 +111,9 @@ namespace BeldaTia.Core
         bool ValidateAnonimizationPassword(bool firstPassword, string password);
 
         [OperationContract]
+        InfoModalFlags GetInfoModalFlags();
+
+        [OperationContract]
         DatabaseSettings GetDatabaseSettings();
 
         /// <summary>

@@ -179,7 +179,28 @@ namespace BeldaTia.Core
             // UseShellExecute must be false to start without a window and without the shell.
             this.webServerProcess.StartInfo.UseShellExecute = false;
             this.webServerProcess.StartInfo.CreateNoWindow = true;
+            this.webServerProcess.StartInfo.RedirectStandardOutput = true;
             this.webServerProcess.Start();
+
+            // The web server's console goes to the log. The start returns once it says its sites
+            // are running (or it ends, or 30 s pass), so the warm-up request the service sends
+            // after the last module has started finds it listening.
+            var running = new System.Threading.ManualResetEvent(false);
+            var output = this.webServerProcess.StandardOutput;
+            new System.Threading.Thread(() =>
+            {
+                string line;
+                while ((line = output.ReadLine()) != null)
+                {
+                    Log.Trace.TraceEvent(TraceEventType.Information, 0, "IIS Express: {0}", line);
+                    if (line == "IIS Express is running.")
+                    {
+                        running.Set();
+                    }
+                }
+                running.Set();
+            }) { IsBackground = true }.Start();
+            running.WaitOne(TimeSpan.FromSeconds(30));
         }
 
         private static void SetWebUIPath(string webSitePath, string webSiteConfigFilePath)

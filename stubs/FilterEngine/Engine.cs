@@ -202,7 +202,8 @@ namespace FilterEngine
         }
 
         /// <summary>
-        /// An engine loads from a folder that exists; loading then completes at once.
+        /// An engine loads from a folder that exists, the data files in it (their names are
+        /// recorded); loading then completes at once.
         /// </summary>
         public void LoadEngine(ScanningEngineType engineType, string path)
         {
@@ -215,7 +216,8 @@ namespace FilterEngine
             {
                 loadedEngines[engineType] = path;
             }
-            Record("LoadEngine", "engine={0} path={1}", engineType, path);
+            Record("LoadEngine", "engine={0} path={1} files={2}", engineType, path,
+                   String.Join(",", Directory.GetFiles(path).Select(Path.GetFileName).OrderBy(n => n)));
         }
 
         public bool IsEngineLoadComplete(ScanningEngineType engineType)
@@ -255,13 +257,14 @@ namespace FilterEngine
         }
 
         /// <summary>
-        /// A key is kept and makes the licence invalid; no key returns to the evaluation.
+        /// A key is kept and makes the licence invalid; no key (or "Evaluation", which the product
+        /// stores while no key was entered) returns to the evaluation.
         /// </summary>
         public LicenseInformation SetLicense(LicenseType licenseType, string key)
         {
             lock (stateLock)
             {
-                licenseKey = key ?? "";
+                licenseKey = key == null || key.Equals("evaluation", StringComparison.OrdinalIgnoreCase) ? "" : key;
             }
             Record("SetLicense", "type={0} key={1}", licenseType, HasLicenseKey ? "given" : "none");
             return GetLicenseInformation();

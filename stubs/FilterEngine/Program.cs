@@ -1,6 +1,7 @@
 // Stands in for the native web-filter engine (the WebMonitor protector filter): a program that
 // serves the filter's configuration pipe (Thrift ConfigurationsService), the pipe its WMLH helper
-// asks and its web-browsing search pipe, keeping what it is sent in its working folder.
+// asks, its web-browsing search pipe and its MiddleMan queue pipe (the requests given to it, see
+// RequestFeed), keeping what it is sent in its working folder.
 //   mono FilterEngine.exe      (run in the folder that holds its record and licence state)
 using System;
 using System.Threading;
@@ -22,6 +23,9 @@ namespace FilterEngine
 
             StartServing(() => RequestPipe.Serve(WMLHInterop.HelperPipeName, helper.Answer));
             StartServing(() => RequestPipe.Serve(WebBrowsingSearchPipeName, helper.AnswerWebBrowsing));
+            var feed = new RequestFeed(engine, Environment.CurrentDirectory);
+            StartServing(feed.Watch);
+            StartServing(() => RequestPipe.Serve(RequestFeed.QueuePipeName, feed.Answer));
 
             var server = new TThreadedServer(new ConfigurationsService.Processor(engine),
                                              new TNamedPipeServerTransport(ConfigurationsPipeName));

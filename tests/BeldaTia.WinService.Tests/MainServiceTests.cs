@@ -2,7 +2,9 @@ using System;
 using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using BeldaTia.Common;
 using BeldaTia.Common.Interfaces;
@@ -61,6 +63,59 @@ namespace BeldaTia.WinService.Tests
 
             Invoke(service, "OnStop");
             Assert.False(RunsATask());
+        }
+
+        private static void Service(string command)
+        {
+            string repo = Path.GetFullPath(Path.Combine(InstallationFixture.BinFolder, "..", "..", ".."));
+            var info = new ProcessStartInfo("bash", string.Format("\"{0}/scripts/service.sh\" {1}", repo, command)) { UseShellExecute = false };
+            info.EnvironmentVariables["RUN_DIR"] = Path.GetDirectoryName(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"));
+            var script = Process.Start(info);
+            script.WaitForExit();
+            Assert.Equal(0, script.ExitCode);
+        }
+
+        private static string ServiceLog()
+        {
+            string log = Path.Combine(Path.GetDirectoryName(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH")), "log", "WebMonitorService.csv");
+            if (!File.Exists(log))
+            {
+                return "";
+            }
+            using (var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        private static int Providers(string log, string pattern)
+        {
+            return Regex.Matches(log, pattern).Cast<Match>().Select(m => m.Groups[1].Value).Distinct().Count();
+        }
+
+        [Fact]
+        public void TheServiceRunStartsAndStopsEveryModule()
+        {
+            Service("start");
+            try
+            {
+                // The warm-up request is sent once every module has started; its answer comes after
+                // the start has ended.
+                for (int i = 0; i < 240 && !ServiceLog().Contains("Receiving response for warmup request"); i++)
+                {
+                    Thread.Sleep(500);
+                }
+            }
+            finally
+            {
+                Service("stop");
+            }
+
+            string log = ServiceLog();
+            Assert.DoesNotContain("Failed to start provider", log);
+            Assert.DoesNotContain("Failed to stop provider", log);
+            Assert.Equal(18, Providers(log, "Starting provider '([^']+)'"));
+            Assert.Equal(18, Providers(log, "Stopping '([^']+)' provider"));
         }
 
         [Fact]

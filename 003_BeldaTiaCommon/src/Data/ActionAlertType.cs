@@ -45,5 +45,14 @@ namespace BeldaTia.Common.Data
         BandwidthContentType = BandwithContentTypesAlertSettings,
         BandwidthExceedContent = BandwithContentTypesAlertSettings,
         Security = SecurityAlertSettings,
+        // Names read by the alerting service.
+        BockedCategories = BlockedCategoriesAlertSettings,
+        Blocked = BlockedCategoriesAlertSettings,
+        Accessed = AccessedCategoriesAlertSettings,
+        Bandwidth = BandwithAlertSettings,
+        BandwidthCategories = BandwithCategoriesAlertSettings,
+        BandwidthContentTypes = BandwithContentTypesAlertSettings,
+        BlockedSecurityThreatsCount = SecurityAlertSettings,
+        SecurityBlocked = SecurityAlertSettings,
     }
 }

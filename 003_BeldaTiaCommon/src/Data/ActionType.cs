@@ -39,6 +39,21 @@ namespace BeldaTia.Common.Data
 
         [EnumMember]
         POLICY = 256,
+
+        [EnumMember]
+        Total = 512,
+
+        [EnumMember]
+        Category = 1024,
+
+        [EnumMember]
+        Virus = 2048,
+
+        [EnumMember]
+        Infected = 4096,
+
+        [EnumMember]
+        Malicious = 8192,
         // Names read by the DAL; not on the wire.
         Hit = Allowed,
         Allow = Allowed,
@@ -50,5 +65,7 @@ namespace BeldaTia.Common.Data
         AllBlockedAction = AllBlocked,
         BlockedOnly = AllBlocked,
         NotLogged = None,
+        // Name read by the Reporter.
+        Undefined = None,
     }
 }

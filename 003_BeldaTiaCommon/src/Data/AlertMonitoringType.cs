@@ -9,6 +9,8 @@ namespace BeldaTia.Common.Data
 		AllUsers = 0,
 
 		[EnumMember]
-		PerUser = 1
+		PerUser = 1,
+		// Name read by the alerting service.
+		SpecifiedUser = PerUser,
 	}
 }

@@ -30,5 +30,7 @@ namespace BeldaTia.Common.Data
 
         [EnumMember]
         All = 0x400,
+        // Name read by the notification center.
+        ApprovalRequestEmailAlert = AccessRequest,
     }
 }

@@ -14,5 +14,8 @@ namespace BeldaTia.Common.Data
         [EnumMember] Kaspersky = 1,
 
         [EnumMember] Vipre = 2,
+
+        // Name read by the call-home telemetry; not on the wire.
+        VIPRE = Vipre,
     }
 }

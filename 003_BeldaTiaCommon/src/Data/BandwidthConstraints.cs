@@ -16,6 +16,12 @@ namespace BeldaTia.Common.Data
 
 		[EnumMember]
 		UploadOnly = 2,
+
+		[EnumMember]
+		OnlyBlocked = 3,
+
+		[EnumMember]
+		OnlyAllowed = 4,
 		// Names read by the DAL; not on the wire.
 		None = NoConstraints,
 		Both = NoConstraints,
@@ -25,5 +31,8 @@ namespace BeldaTia.Common.Data
 		Upload = UploadOnly,
 		UpstreamOnly = UploadOnly,
 		WithUploadsOnly = UploadOnly,
+		// Names read by the call-home telemetry, beside the download and upload metrics.
+		MinBandwidth = DownloadOnly,
+		MaxBandwidth = UploadOnly,
 	}
 }

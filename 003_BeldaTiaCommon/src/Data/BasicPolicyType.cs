@@ -41,5 +41,11 @@ namespace BeldaTia.Common.Data
         AntiPhishing = Antiphishing,
         AVBlacklist = Blacklist,
         AVScanEngines = ScanEngines,
+        // Names read by the call-home telemetry.
+        Virus = ScanEngines,
+        Phishing = Antiphishing,
+        // Names read by the alerting service.
+        Antivirus = ScanEngines,
+        Default = Unknown,
     }
 }

@@ -79,6 +79,12 @@ namespace BeldaTia.Common.Data
         [DataMember]
         public BlockActionType? ActionType;
 
+        /// <summary>
+        /// The web application the filter recognised the request as, if any.
+        /// </summary>
+        [DataMember]
+        public string Application;
+
 		/// <summary>
 		/// The list of engine names travels with the message but is left out of ToString output.
 		/// </summary>
@@ -187,6 +193,12 @@ namespace BeldaTia.Common.Data
         public bool AppliesToAllUsers;
         [DataMember]
         public string User;
+        [DataMember]
+        public bool IsApproved;
+        [DataMember]
+        public string Details;
+        [DataMember]
+        public string EmailAddress;
 	}
 
     [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
@@ -579,6 +591,11 @@ namespace BeldaTia.Common.Data
 
         [DataMember]
         public string ProductVersion { get; set; }
+
+        /// <summary>
+        /// The installation's id (the registry's ID), sent with update and licence requests.
+        /// </summary>
+        public string InstallID { get; set; }
         /// <summary>
         /// The result includes LicenseKey verbatim, so anything that logs this object also writes
         /// the key.

@@ -21,5 +21,7 @@ namespace BeldaTia.Common.Data
         WarnedAndContinue = 3,
         // Names read by the DAL; not on the wire.
         WarnedContinue = WarnedAndContinue,
+        // Name read by the alerting service.
+        WarnProceed = WarnedAndContinue,
     }
 }

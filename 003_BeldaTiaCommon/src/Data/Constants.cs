@@ -71,6 +71,8 @@ namespace BeldaTia.Common.Data
 		SearchTermLogs = SearchTermLog,
 		Search = SearchTermLog,
 		Id = SearchTermLog,
+		// Name read by the Reporter.
+		Engines = Engine,
 	}
 
 	[DataContractAttribute (Namespace="http://www.landetro.com/WebMonitor/Services/")]
@@ -115,6 +117,10 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]GaldeRel = 1,
 		[EnumMemberAttribute ()]Antiphishing = 2,
 		[EnumMemberAttribute ()]Antivirus = 4,
+		// Names read by the alerting service's security rule.
+		BlockThreatsGreaterThan = GaldeRel,
+		BlockSecurityBreachesGreaterThan = Antiphishing,
+		BlockVirusesGreaterThan = Antivirus,
 	}
 
 	public enum ServerStatusCodes {
@@ -253,6 +259,7 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]UserAgentVersion,
 		[EnumMemberAttribute ()]Entity2Count,
 		[EnumMemberAttribute ()]SearchTerm,
+		[EnumMemberAttribute ()]DetailsColumn,
 		// Read by the DAL and the config manager; not on the wire.
 		UserName = User,
 		// Names read by the DAL; not on the wire.
@@ -276,6 +283,9 @@ namespace BeldaTia.Common.Data
 		UpStream = Uploaded,
 		BandwidthSent = Uploaded,
 		Upload = Uploaded,
+		// Names read by the Reporter.
+		HitsDownload = Downloaded,
+		HitsUpload = Uploaded,
 		TotalSurfTime = SurfTime,
 		SurftimeCount = SurfTime,
 		Policies = PoliciesCount,
@@ -343,6 +353,7 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]NEW_USERS_BLOCKED,
 		[EnumMemberAttribute ()]AmountCategoriesAccessedGroup,
 		[EnumMemberAttribute ()]BandwidthGroup,
+		[EnumMemberAttribute ()]Rank,
 		// Names read by the DAL; not on the wire.
 		Generic = Activity,
 		entity = Activity,
@@ -424,6 +435,9 @@ namespace BeldaTia.Common.Data
 		Monthly = Month,
 		DayOfYear = Day,
 		DETAILED = Detailed,
+		// Names read by the Reporter.
+		PerHour = Hour,
+		PerDay = Day,
 	}
 
 	[DataContractAttribute (Namespace="http://www.landetro.com/WebMonitor/Services/")]
@@ -432,6 +446,11 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]Group,
 		[EnumMemberAttribute ()]IPAddress,
 		[EnumMemberAttribute ()]Domain,
+		// Name the call-home telemetry reads: an IP address entry may hold a range.
+		IPRange = IPAddress,
+		// Names read by the alerting service's excluded users.
+		Account = User,
+		Computer = IPAddress,
 	}
 
 	[DataContractAttribute (Namespace="http://www.landetro.com/WebMonitor/Services/")]
@@ -462,5 +481,13 @@ namespace BeldaTia.Common.Data
 		[EnumMemberAttribute ()]NONE,
 		[EnumMemberAttribute ()]TRIAL,
 		[EnumMemberAttribute ()]Server,
+		// The editions a patch targets (Patch.TargetVersionType), read by the auto-update.
+		[EnumMemberAttribute ()]BeldaTiaAll,
+		[EnumMemberAttribute ()]BeldaTiaX86,
+		[EnumMemberAttribute ()]BeldaTiaX64,
+		[EnumMemberAttribute ()]BeldaTiaDesktopX86,
+		[EnumMemberAttribute ()]BeldaTiaDesktopX64,
+		[EnumMemberAttribute ()]BeldaTiaIsaX86,
+		[EnumMemberAttribute ()]BeldaTiaDesktopAndIsaX64,
 	}
 }

@@ -217,6 +217,10 @@ namespace BeldaTia.Common.Data
         DetectedUsers = 4,
         
         [EnumMember]
-        NotUsed = 5
+        NotUsed = 5,
+
+        // Names read by the call-home telemetry; not on the wire.
+        UsersLicensed = LicensedUsers,
+        UsersDetected = DetectedUsers
     }
 }

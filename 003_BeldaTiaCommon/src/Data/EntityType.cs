@@ -74,5 +74,7 @@ namespace BeldaTia.Common.Data
         Realtype = FileType,
         Threat = Virus,
         ThreatName = Virus,
+        // Name read by the alerting service.
+        Account = User,
     }
 }

@@ -24,5 +24,7 @@ namespace BeldaTia.Common.Data
         Allowed = Access,
         BlockLog = BlockAction,
         Blocked = BlockAction,
+        // Name read by the alerting service.
+        Block = BlockAction,
     }
 }

@@ -44,6 +44,12 @@ using System.Runtime.Serialization;
 
          [EnumMember]
          ResponseCount,
+
+         [EnumMember]
+         None,
+
+         [EnumMember]
+         Volume,
          // Names read by the DAL; not on the wire.
          HITS = Hits,
          RequestsCount = Hits,
@@ -59,5 +65,15 @@ using System.Runtime.Serialization;
          BandwidthSent = Upload,
          Mature = Upload,
          TimeOnline = SurfTime,
+         // Names read by the call-home telemetry.
+         HitsCount = Hits,
+         BlockedHitsCount = BlockedHits,
+         DownloadBandwidth = Download,
+         UploadBandwidth = Upload,
+         // Names read by the Reporter.
+         Requests = Hits,
+         BandwidthBoth = Bandwidth,
+         BandwidthDown = Download,
+         BandwidthUp = Upload,
      }
  }

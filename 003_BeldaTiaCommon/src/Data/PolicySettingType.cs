@@ -36,6 +36,8 @@ namespace BeldaTia.Common.Data
 		StreamingMediaControl = SMPolicies,
 		DownloadControl = DCPolicies,
 		SecurityControl = VSPolicies,
-		RemoteFilteringControl = RemoteFiltering
+		RemoteFilteringControl = RemoteFiltering,
+		// Name the call-home telemetry reads for the web browsing (quota) policies.
+		ContentCategories = WebBrowsing
 	}
 }

@@ -15,6 +15,8 @@ namespace BeldaTia.Common.Data
 		Medium,
 		
 		[EnumMember]
-		Low
+		Low,
+		// Name read by the alert e-mail.
+		High = Hight,
 	}
 }

@@ -33,6 +33,8 @@ namespace BeldaTia.Common.Data
         FullStats = 7,
 
         [EnumMember]
-        BlockPage = 8
+        BlockPage = 8,
+        // Name of the notification center's temporary access rules.
+        AllowOverride = TemporaryAllow,
     }
 }

@@ -38,6 +38,20 @@ namespace BeldaTia.Common.Data
         [EnumMember]
         SettingTimer,
 
-        Downloading = DownloadInProgress
+        /// <summary>
+        /// The update was put off; its engine keeps its schedule.
+        /// </summary>
+        PostponeUpdate,
+
+        Downloading = DownloadInProgress,
+
+        // Names the auto-update reads; not on the wire.
+        ReadyToUpdate = DownloadFinished,
+        Successfully = DownloadFinished,
+        Updated = DownloadFinished,
+        AlreadyUpdated = UpToDate,
+        ApplyingUpdates = ApplyingPatch,
+        StoppedDownload = DownloadCanceled,
+        Error = DownloadFailed
     }
 }

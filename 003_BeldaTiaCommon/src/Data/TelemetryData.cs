@@ -36,11 +36,11 @@ namespace BeldaTia.Common.Data
         XmlWriterSettings sett = new XmlWriterSettings();
         sett.OmitXmlDeclaration = true;
         sett.Indent = true;
-        // The writer is never flushed or closed, so any output still buffered may not be in the
-        // stream when it is read back.
+        // The writer is flushed so that all its output is in the stream when it is read back.
         XmlWriter writer = XmlWriter.Create(serialized, sett);
 
         ser.Serialize(writer, this, ns);
+        writer.Flush();
         serialized.Flush();
         serialized.Seek(0, SeekOrigin.Begin);
         result.Load(serialized);

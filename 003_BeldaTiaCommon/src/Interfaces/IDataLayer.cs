@@ -185,6 +185,10 @@ namespace BeldaTia.Common.Interfaces
 	/// <returns>AlertLogData list</returns>
 	IEnumerable<AlertLogData> GetAlerts (DateRange range, PageInfo pageInfo);
 	/// <summary>
+	/// Gets the alerts with the ids (and in the date range) of the filter.
+	/// </summary>
+	IEnumerable<AlertLogData> GetAlerts (AlertsFilter filter, PageInfo pageInfo, SortInfo sortInfo);
+	/// <summary>
 	/// Marks the alert log entry as approved.
 	/// </summary>
 	/// <param name="alertId">The alert log id.</param>

@@ -38,6 +38,7 @@ namespace BeldaTia.Common.Interfaces
         bool GetWebCategorizationState();
         bool SetWebCategorizationState(bool newState);
         bool GetShowDownloadStatusForBrowsersOnly();
+        bool IsApprovalNotificationsEnabled();
         
         NotificationsSettingsData GetAlertingSettings();
         bool SetAlertingSettings(NotificationsSettingsData settings);
@@ -52,6 +53,8 @@ namespace BeldaTia.Common.Interfaces
         /// firstPassword picks which of the two anonymization passwords is checked.
         /// </summary>
         bool ValidateAnonimizationPassword(bool firstPassword, string password);
+
+        InfoModalFlags GetInfoModalFlags();
 
         DatabaseSettings GetDatabaseSettings();
         bool SetDatabaseSettings(DatabaseSettings settings);

@@ -340,6 +340,24 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to WebMonitor: the update of {0} failed.
+        /// </summary>
+        public static string AutoUpdateFailedNotificationSubject {
+            get {
+                return ResourceManager.GetString("AutoUpdateFailedNotificationSubject", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to WebMonitor: {0} was updated.
+        /// </summary>
+        public static string AutoUpdateSuccessfulNotificationSubject {
+            get {
+                return ResourceManager.GetString("AutoUpdateSuccessfulNotificationSubject", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Byte.
         /// </summary>
         public static string Byte {
@@ -1719,6 +1737,42 @@ namespace BeldaTia.Common.Properties {
         public static string TerraByte {
             get {
                 return ResourceManager.GetString("TerraByte", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The download of the {1} updates failed.{0}It will be tried again at the next scheduled update..
+        /// </summary>
+        public static string UpdateFailedForPatches {
+            get {
+                return ResourceManager.GetString("UpdateFailedForPatches", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The download of the following {1} updates failed:{0}{2}It will be tried again at the next scheduled update..
+        /// </summary>
+        public static string UpdateFailedForTheFollowingPatches {
+            get {
+                return ResourceManager.GetString("UpdateFailedForTheFollowingPatches", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The update of {1} failed.{0}It will be tried again at the next scheduled update..
+        /// </summary>
+        public static string UpdateFailedMessage {
+            get {
+                return ResourceManager.GetString("UpdateFailedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {1} was updated on {0}. Version: {2}..
+        /// </summary>
+        public static string UpdateSucceededMessage {
+            get {
+                return ResourceManager.GetString("UpdateSucceededMessage", resourceCulture);
             }
         }
     }

@@ -99,6 +99,12 @@ namespace BeldaTia.Common.Utils
 
         public bool IsProcessStarted()
         {
+            // A program that a runtime runs (Mono runs a managed .exe itself) is not listed under
+            // its own name, so the process started here is asked first.
+            if (process != null && !process.HasExited)
+            {
+                return true;
+            }
             var processList = GetProcessesByFileName(info.FileName);
             int numberOfRunningProcesses = processList.Where(p => p.Modules[0].FileName.EndsWith(info.FileName)).Count();
             Log.Trace.TraceEvent(TraceEventType.Information, 0, "found {0} started from path {1}", numberOfRunningProcesses, info.FileName);

@@ -3,7 +3,7 @@ using BeldaTia.Dal;
 
 namespace BeldaTia.Dal.QueryBuilder {
 	/// <summary>
-	/// Maps each entity type to the builder that adds its id column to a query. Group and Site add
+	/// Maps each entity type to the builder that adds its id column to a query. Group and Domain add
 	/// an inner join to reach their id; the rest read an id column straight from the table the
 	/// selector names.
 	/// </summary>
@@ -17,14 +17,14 @@ namespace BeldaTia.Dal.QueryBuilder {
                                                                                                 DbNames.TableActivityCategories,
                                                                                                 DbNames.ColumnActivityCategoriesActivityStatisticsID,
                                                                                                 shouldGroupBy));
-            // Site rows are joined on their own id to get the domain id, so Site reports come out
+            // Site rows are joined on their own id to get the domain id, so Domain reports come out
             // keyed by domain id.
-            AddColumnBuilder(EntityType.Site, new ColumnHandlerBuilderForEntityIdWithInnerJoin(DbNames.ColumnSitesDomainid,
+            AddColumnBuilder(EntityType.Domain, new ColumnHandlerBuilderForEntityIdWithInnerJoin(DbNames.ColumnSitesDomainid,
                                                                                                tableSelector.GetSiteIdColumnName(),
                                                                                                DbNames.TableSites,
                                                                                                DbNames.ColumnSitesId,
                                                                                                shouldGroupBy));
-            AddColumnBuilder(EntityType.Domain, new ColumnHandlerBuilderForEntityId(tableSelector.GetSiteIdColumnName(), shouldGroupBy));
+            AddColumnBuilder(EntityType.Site, new ColumnHandlerBuilderForEntityId(tableSelector.GetSiteIdColumnName(), shouldGroupBy));
             AddColumnBuilder(EntityType.Policy, new ColumnHandlerBuilderForEntityId(tableSelector.GetPolicyIdColumnName(), shouldGroupBy));
 			AddColumnBuilder(EntityType.User, new ColumnHandlerBuilderForEntityId(tableSelector.GetUserIdColumnName(), shouldGroupBy));
             AddColumnBuilder(EntityType.Threat, new ColumnHandlerBuilderForEntityId(tableSelector.GetThreatIdColumnName(), shouldGroupBy));

@@ -62,7 +62,8 @@ CREATE TABLE Alerts (ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY, Name NVARCHAR(25
 CREATE TABLE AlertLogs (
     ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY, AlertLogID INT NOT NULL REFERENCES Alerts (ID),
     UserID INT NULL REFERENCES Users (ID), DataStamp DATETIME NOT NULL,
-    NotificationMessage NVARCHAR(4000) NULL, IsApproved BIT NOT NULL DEFAULT 0)
+    NotificationMessage NVARCHAR(4000) NULL, IsApproved BIT NOT NULL DEFAULT 0,
+    Details NVARCHAR(4000) NULL, EmailAddress NVARCHAR(255) NULL)
 CREATE INDEX IX_AlertLogs_DataStamp ON AlertLogs (DataStamp)
 CREATE TABLE SearchEngines (ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY, Name NVARCHAR(255) NOT NULL)
 CREATE UNIQUE INDEX IX_SearchEngines_Name ON SearchEngines (Name)
@@ -333,7 +334,7 @@ GO
 /* An alert that fired; the parameters of QueryHelper.CompleteAddAlertCommand. */
 CREATE PROCEDURE SP_ADD_ALERTLOG
     @NAME NVARCHAR(4000), @AlertType SMALLINT, @DATASTAMP DATETIME, @Username NVARCHAR(4000),
-    @EmailMessage NVARCHAR(4000), @AlertLogID INT OUTPUT
+    @EmailMessage NVARCHAR(4000), @Details NVARCHAR(4000), @EmailAddress NVARCHAR(255), @AlertLogID INT OUTPUT
 AS
 BEGIN
     SET NOCOUNT ON
@@ -346,8 +347,8 @@ BEGIN
         SET @AlertID = SCOPE_IDENTITY()
     END
     EXEC SP_GET_NAME_ID 'Users', 'Name', @Username, @UserID OUTPUT
-    INSERT INTO AlertLogs (AlertLogID, UserID, DataStamp, NotificationMessage)
-        VALUES (@AlertID, @UserID, ISNULL(@DATASTAMP, GETDATE()), @EmailMessage)
+    INSERT INTO AlertLogs (AlertLogID, UserID, DataStamp, NotificationMessage, Details, EmailAddress)
+        VALUES (@AlertID, @UserID, ISNULL(@DATASTAMP, GETDATE()), @EmailMessage, @Details, @EmailAddress)
     SET @AlertLogID = SCOPE_IDENTITY()
 END
 GO

@@ -39,7 +39,9 @@ CREATE TABLE [dbo].[AlertLogs](
     [UserId] [int] NULL REFERENCES [dbo].[Users] ([Id]),
     [DataStamp] [datetime] NOT NULL,
     [NotificationMessage] [nvarchar](4000) NULL,
-    [IsApproved] [char](1) NOT NULL DEFAULT ('F')
+    [IsApproved] [char](1) NOT NULL DEFAULT ('F'),
+    [Details] [nvarchar](4000) NULL,
+    [EmailAddress] [nvarchar](255) NULL
 ) ON [PRIMARY]
 GO
 CREATE NONCLUSTERED INDEX [IX_AlertLogs_DataStamp] ON [dbo].[AlertLogs] ([DataStamp] ASC)
@@ -47,7 +49,7 @@ GO
 -- An alert that fired. A missing user name means the alert applies to all users.
 CREATE PROCEDURE [dbo].[SP_ADD_ALERTLOG]
     @Name nvarchar(255), @AlertType smallint, @DataStamp datetime, @UserName nvarchar(255), @EmailMessage nvarchar(4000),
-    @AlertLogId int OUTPUT
+    @Details nvarchar(4000), @EmailAddress nvarchar(255), @AlertLogId int OUTPUT
 AS
 BEGIN
     SET NOCOUNT ON;
@@ -65,7 +67,7 @@ BEGIN
         INSERT INTO [dbo].[Users] (Name) VALUES (@UserName);
         SET @UserId = SCOPE_IDENTITY();
     END
-    INSERT INTO [dbo].[AlertLogs] (AlertLogId, UserId, DataStamp, NotificationMessage) VALUES (@AlertId, @UserId, ISNULL(@DataStamp, GETDATE()), @EmailMessage);
+    INSERT INTO [dbo].[AlertLogs] (AlertLogId, UserId, DataStamp, NotificationMessage, Details, EmailAddress) VALUES (@AlertId, @UserId, ISNULL(@DataStamp, GETDATE()), @EmailMessage, @Details, @EmailAddress);
     SET @AlertLogId = SCOPE_IDENTITY();
 END
 GO

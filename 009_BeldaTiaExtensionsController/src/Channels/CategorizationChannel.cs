@@ -1,5 +1,5 @@
 using System;
-using Log = BeldaTia.Common.Utils.Logging.Logging;
+using Log = BeldaTia.ExtensionsController.Log;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
 using BeldaTia.ThriftHelper;

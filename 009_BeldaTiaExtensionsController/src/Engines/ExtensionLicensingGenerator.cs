@@ -12,29 +12,29 @@ namespace BeldaTia.ExtensionsController.Engines
         static Dictionary<Edition, string> productIdConverter =
                                             new Dictionary<Edition, string>()
                                             {
-                                                {Edition.Full, Settings.Default.ProductIdForLicenseTypeFull},
+                                                {Edition.Unified, Settings.Default.ProductIdForLicenseTypeFull},
                                                 {Edition.WebFiltering, Settings.Default.ProductIdForLicenseTypeWebFiltering},
-                                                {Edition.Invalid, Settings.Default.ProductIdForLicenseTypeInvalid},
-                                                {Edition.Paid, Settings.Default.ProductIdForLicenseTypeInvalid}
+                                                {Edition.NotAvailable, Settings.Default.ProductIdForLicenseTypeInvalid},
+                                                {Edition.WebSecurity, Settings.Default.ProductIdForLicenseTypeInvalid}
                                             };
 
         static Dictionary<Edition, string> deviceIdConverter =
                                             new Dictionary<Edition, string>()
                                             {
-                                                {Edition.Full, Settings.Default.DeviceIdForLicenseTypeFull},
+                                                {Edition.Unified, Settings.Default.DeviceIdForLicenseTypeFull},
                                                 {Edition.WebFiltering, Settings.Default.DeviceIdForLicenseTypeWebFiltering},
-                                                {Edition.Invalid, Settings.Default.DeviceIdForLicenseTypeInvalid},
-                                                {Edition.Paid, Settings.Default.DeviceIdForLicenseTypeInvalid}
+                                                {Edition.NotAvailable, Settings.Default.DeviceIdForLicenseTypeInvalid},
+                                                {Edition.WebSecurity, Settings.Default.DeviceIdForLicenseTypeInvalid}
                                             };
 
         /// <summary>
         /// An edition missing from both tables throws KeyNotFoundException, but only when the
-        /// status is not Valid or Warning.
+        /// status is not an evaluation.
         /// </summary>
         public static ExtensionLicensing GenerateExtensionLicensing(ApplicationInfo appInfo, LicensingInformation licensingInformation)
         {
-            // Valid or Warning status always selects the evaluation IDs, whatever the edition.
-            bool evaluation = (licensingInformation.Status == LicensingStatus.Valid || licensingInformation.Status == LicensingStatus.Warning);
+            // An evaluation, running or expired, always selects the evaluation IDs, whatever the edition.
+            bool evaluation = (licensingInformation.Status == LicensingStatus.Evaluation || licensingInformation.Status == LicensingStatus.ExpiredEvaluation);
 
             return new ExtensionLicensing()
             {

@@ -20,7 +20,7 @@ namespace BeldaTia.ExtensionsController.Engines
 
         public EngineType Type
         {
-            get { return EngineType.INCASULATE; }
+            get { return EngineType.GaldeRel; }
         }
 
         [ImportingConstructor]

@@ -32,7 +32,7 @@ namespace BeldaTia.ExtensionsController.Engines
 
         public BeldaTia.Common.Data.EngineType Type
         {
-            get { return BeldaTia.Common.Data.EngineType.WEBGRADE; }
+            get { return BeldaTia.Common.Data.EngineType.WebGrade; }
         }
 
         public Extension GetFirstInstance()

@@ -60,7 +60,7 @@ namespace BeldaTia.ExtensionsController.Engines
 
         public EngineType Type
         {
-            get { return EngineType.WEBGRADE; }
+            get { return EngineType.WebGrade; }
         }
 
         public bool IsLicensed

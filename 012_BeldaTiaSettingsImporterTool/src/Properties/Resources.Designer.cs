@@ -48,6 +48,15 @@ namespace BeldaTia.SettingsImporterTool.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Destination path: the installation folder to import into, or the folder or file to export to.
+        /// </summary>
+        internal static string DestinationPath {
+            get {
+                return ResourceManager.GetString("DestinationPath", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Export all settings (policies, alerts).
         /// </summary>
         internal static string ExportAllSettings {
@@ -71,6 +80,33 @@ namespace BeldaTia.SettingsImporterTool.Properties {
         internal static string ExportFailedExit {
             get {
                 return ResourceManager.GetString("ExportFailedExit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export the settings to a single file instead of a folder.
+        /// </summary>
+        internal static string ExportToFile {
+            get {
+                return ResourceManager.GetString("ExportToFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Import the agents information.
+        /// </summary>
+        internal static string ImportAgentInfo {
+            get {
+                return ResourceManager.GetString("ImportAgentInfo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Import the agent listener settings.
+        /// </summary>
+        internal static string ImportAgentListener {
+            get {
+                return ResourceManager.GetString("ImportAgentListener", resourceCulture);
             }
         }
         
@@ -219,6 +255,15 @@ namespace BeldaTia.SettingsImporterTool.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Import the licensing settings.
+        /// </summary>
+        internal static string ImportLicensing {
+            get {
+                return ResourceManager.GetString("ImportLicensing", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Import all log settings in the Logs section.
         /// </summary>
         internal static string ImportLoggingSettings {
@@ -300,6 +345,15 @@ namespace BeldaTia.SettingsImporterTool.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Version of the source settings (V2013SR1, V2015, V2015SR2, V2015SR3, V2016, V2016SR1, V11).
+        /// </summary>
+        internal static string ImportSourceVersion {
+            get {
+                return ResourceManager.GetString("ImportSourceVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Import streaming media category policies.
         /// </summary>
         internal static string ImportStreamingMedia {
@@ -345,6 +399,16 @@ namespace BeldaTia.SettingsImporterTool.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap indexlogo {
+            get {
+                object obj = ResourceManager.GetObject("indexlogo", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Is not a valid command option..
         /// </summary>
         internal static string IsNotValidCommandOption {
@@ -368,6 +432,34 @@ namespace BeldaTia.SettingsImporterTool.Properties {
         internal static string PathToSettings {
             get {
                 return ResourceManager.GetString("PathToSettings", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap side_Landetro {
+            get {
+                object obj = ResourceManager.GetObject("side_Landetro", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Run without the wizard.
+        /// </summary>
+        internal static string SilentExecution {
+            get {
+                return ResourceManager.GetString("SilentExecution", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Source path: an installation folder or a settings file.
+        /// </summary>
+        internal static string SourcePath {
+            get {
+                return ResourceManager.GetString("SourcePath", resourceCulture);
             }
         }
         

@@ -43,9 +43,9 @@ namespace LANDETRO.WebMonitor.UI.Services.AutoUpdate
         Kaspersky = 3,
         [EnumMember]
         GaldeRel = 4,
-        [EnumMember]
+        [EnumMember(Value = "BrightCloud")]
         Categorization = 5,
-        [EnumMember]
+        [EnumMember(Value = "Patch")]
         PatchFiles = 6
     }
 }

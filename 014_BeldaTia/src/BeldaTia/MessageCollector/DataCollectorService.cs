@@ -38,6 +38,7 @@ namespace BeldaTia.MessageCollector
             {
                 try
                 {
+                    MessagingProviderSelector.Select();
                     dataQueue = new DataQueue();
 
                     StartWorker();
@@ -138,8 +139,7 @@ namespace BeldaTia.MessageCollector
 
         private void ReceiveMessage(List<RequestMessage> requests)
         {
-            MessageEnumerator reader = dataQueue.Queue.GetMessageEnumerator2();
-
+            using (MessageEnumerator reader = dataQueue.Queue.GetMessageEnumerator())
             if (reader.MoveNext())
             {
                 Message message = reader.Current;

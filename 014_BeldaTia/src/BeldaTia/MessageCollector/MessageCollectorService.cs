@@ -44,6 +44,7 @@ namespace BeldaTia.MessageCollector
         {
             using (new ActivityTracerScope(Log.Trace, "Starting message collector service"))
             {
+                MessagingProviderSelector.Select();
                 dataQueue = new DataQueue();
 
                 binaryMessageFormatter = new BinaryMessageFormatter();

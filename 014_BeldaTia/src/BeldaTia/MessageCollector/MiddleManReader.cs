@@ -23,8 +23,8 @@ namespace BeldaTia.MessageCollector
             IPropertyBag propBag = PropertyHolder.CreatePropertyBag();
             if (propBag != null)
             {
-                //the middle man
-                middleman = (IMiddleManRx)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("AB9FD814-1864-4321-B82A-6B5ED85ED945")));
+                //the middle man (COM CLSID AB9FD814-1864-4321-B82A-6B5ED85ED945; COM activation aborts Mono, so its class is made by name)
+                middleman = (IMiddleManRx)Activator.CreateInstance(Type.GetType("MiddleMan.MiddleManRx, MiddleMan", true));
                 middleman.Init(propBag);
             }
         }
