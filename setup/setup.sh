@@ -34,7 +34,7 @@ if ! command -v sqlite3 >/dev/null || ! command -v isql-fb >/dev/null; then
 fi
 
 if [ -n "$reset" ]; then
-    rm -rf "$run/registry" "$run/Data" "$run/UserPages" "$run/WebUI" "$run/Agent" "$run/Engines" "$run/vendor" "$run/filter"
+    rm -rf "$run/registry" "$run/Data" "$run/UserPages" "$run/WebUI" "$run/Agent" "$run/Engines" "$run/vendor" "$run/filter" "$run/mail"
 fi
 
 # The application folder: the built assemblies and programs, linked from bin/.

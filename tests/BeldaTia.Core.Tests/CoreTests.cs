@@ -122,6 +122,7 @@ namespace BeldaTia.Core.Tests
         [Import] public LicensingController Licensing { get; set; }
         [Import] public IGeneralSettings GeneralSettings { get; set; }
         [Import] public INotificationsSettings NotificationsSettings { get; set; }
+        [Import] public IFilterConfigurationCommunicatorFactory Channels { get; set; }
         [ImportMany] public IEnumerable<IServiceModule> Modules { get; set; }
     }
 
@@ -152,8 +153,11 @@ namespace BeldaTia.Core.Tests
             parts.NotificationsSettings.SetNotificationsSettings(notifications);
             var changes = new BlockingCollection<LicensingInformation>();
             parts.Licensing.LicensingChange += (sender, args) => changes.Add(args.Information);
-            Assert.Equal(LicensingStatus.Invalid, parts.Licensing.LincensingInformation.Status);
-            Assert.False(parts.Licensing.LincensingInformation.Limitations.EnginesState[EngineType.WebGrade]);
+            // The shared handler may already hold a licence from another class's start: a new one
+            // starts invalid.
+            var handler = new Licensing.LicensingServiceHandler(parts.GeneralSettings, parts.Channels);
+            Assert.Equal(LicensingStatus.Invalid, handler.LincensingInformation.Status);
+            Assert.False(handler.LincensingInformation.Limitations.EnginesState[EngineType.WebGrade]);
             Run("stubs/SmtpServer/smtp-server.sh", "start");
             Run("stubs/FilterEngine/filter-engine.sh", "start");
             try
@@ -183,7 +187,9 @@ namespace BeldaTia.Core.Tests
                 {
                     Thread.Sleep(100);
                 }
-                Assert.Contains("expire in 15 days", File.ReadAllText(Directory.GetFiles(mail).Single()));
+                // (A planner another class's start left subscribed in this process mails too.)
+                Assert.NotEmpty(Directory.GetFiles(mail));
+                Assert.All(Directory.GetFiles(mail), f => Assert.Contains("expire in 15 days", File.ReadAllText(f)));
 
                 // Engines forced off keep only the filter on, until they are let on again.
                 parts.Licensing.ToggleEnginesState(false);
