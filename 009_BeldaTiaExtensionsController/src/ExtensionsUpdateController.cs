@@ -11,7 +11,6 @@ namespace BeldaTia.ExtensionsController
     /// started and then the other one stopped.
     /// </summary>
     [Export(typeof(IExtensionsController))]
-    [Export(typeof(ExtensionsUpdater))]
     [PartCreationPolicy(CreationPolicy.Shared)]
     public class ExtensionsUpdateController : IExtensionsController, ExtensionsUpdater
     {
