@@ -180,6 +180,7 @@ namespace BeldaTia.Alerter.Tests
             var service = f.Modules.OfType<AlertingService>().Single();
             Assert.Same(service, f.Processors.Single());
             service.Start();
+            var before = DateTime.Now;
             for (int i = 0; i < 3; i++)
             {
                 service.ProcessMessage(Blocked("alice", "Gambling"));
@@ -189,7 +190,16 @@ namespace BeldaTia.Alerter.Tests
             Assert.Equal(new[] { "admins@corp.example" }, MailsWith("All gambling admin text", 1).Select(m => m.Item1));
             var perUser = MailsWith("Alice gambling", 2);
             Assert.Equal(new[] { "admins@corp.example", "alice@corp.example" }, perUser.Select(m => m.Item1).OrderBy(r => r));
-            Assert.Contains("Alice gambling user text", perUser.Single(m => m.Item1 == "alice@corp.example").Item3);
+            var mail = perUser.Single(m => m.Item1 == "alice@corp.example");
+            Assert.Contains("Alice gambling user text", mail.Item3);
+            // The mail shows the rule, the user, its categories and the configured count with the hits.
+            Assert.Contains("Alice gambling", mail.Item2);
+            Assert.Contains("Alert name: Alice gambling", mail.Item3);
+            Assert.Contains("Username: alice", mail.Item3);
+            Assert.Contains("Categories: Gambling", mail.Item3);
+            Assert.Contains("Blocked count: 3 (3)", mail.Item3);
+            var triggered = mail.Item3.Split('\n').Select(l => l.Trim()).Single(l => l.StartsWith("Triggered time: ")).Substring("Triggered time: ".Length);
+            Assert.InRange(DateTime.Parse(triggered), before.AddSeconds(-1), DateTime.Now);
             service.Stop();
             Assert.Single(MailsWith("All gambling admin text"));
 

@@ -61,7 +61,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Accessed count:.
+        ///   Looks up a localized string similar to Accessed count: {0} ({1}).
         /// </summary>
         public static string AlerterAlertEmailAccessedCount {
             get {
@@ -70,7 +70,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Action alert type:.
+        ///   Looks up a localized string similar to Action alert type: {0}.
         /// </summary>
         public static string AlerterAlertEmailActionAlertType {
             get {
@@ -79,7 +79,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Alert name:.
+        ///   Looks up a localized string similar to Alert name: {0}.
         /// </summary>
         public static string AlerterAlertEmailAlertName {
             get {
@@ -88,7 +88,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Alert type:.
+        ///   Looks up a localized string similar to Alert type: {0} ({1} - {2}).
         /// </summary>
         public static string AlerterAlertEmailAlertType {
             get {
@@ -187,7 +187,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Blocked count:.
+        ///   Looks up a localized string similar to Blocked count: {0} ({1}).
         /// </summary>
         public static string AlerterAlertEmailBlockedCount {
             get {
@@ -196,7 +196,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Bandwidth downloaded:.
+        ///   Looks up a localized string similar to Bandwidth downloaded: {0} ({1}).
         /// </summary>
         public static string AlerterAlertEmailBodyBandwidthDownloaded {
             get {
@@ -205,7 +205,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Bandwidth total:.
+        ///   Looks up a localized string similar to Bandwidth total: {0} ({1}).
         /// </summary>
         public static string AlerterAlertEmailBodyBandwidthTotal {
             get {
@@ -214,7 +214,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Bandwidth uploaded:.
+        ///   Looks up a localized string similar to Bandwidth uploaded: {0} ({1}).
         /// </summary>
         public static string AlerterAlertEmailBodyBandwidthUploaded {
             get {
@@ -223,7 +223,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Categories:.
+        ///   Looks up a localized string similar to Categories: {0}.
         /// </summary>
         public static string AlerterAlertEmailCategories {
             get {
@@ -241,7 +241,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Content types:.
+        ///   Looks up a localized string similar to Content types: {0}.
         /// </summary>
         public static string AlerterAlertEmailContentTypes {
             get {
@@ -286,7 +286,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Alert triggered on specified value.
+        ///   Looks up a localized string similar to Alert triggered on specified value: {0}.
         /// </summary>
         public static string AlerterAlertEmailSubject {
             get {
@@ -304,7 +304,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Triggered time:.
+        ///   Looks up a localized string similar to Triggered time: {0}.
         /// </summary>
         public static string AlerterAlertEmailTriggeredTime {
             get {
@@ -313,7 +313,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Username:.
+        ///   Looks up a localized string similar to Username: {0}.
         /// </summary>
         public static string AlerterAlertEmailUsername {
             get {
@@ -331,7 +331,7 @@ namespace BeldaTia.Common.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Warned and proceeded anyway count:.
+        ///   Looks up a localized string similar to Warned and proceeded anyway count: {0} ({1}).
         /// </summary>
         public static string AlerterAlertEmailWarnedAndProceededAnywayCount {
             get {
