@@ -44,7 +44,9 @@ namespace BeldaTia.SettingsImporterTool
                 new Label { Text = Resources.SourcePath, Location = new Point(20, 20), Size = new Size(520, 18) }, sourceTb,
                 new Label { Text = Resources.DestinationPath, Location = new Point(20, 80), Size = new Size(520, 18) }, destTb, toFileCb });
 
-            var groupsPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Padding = new Padding(15) };
+            // One column: the twelve boxes fit the page with thin margins, and a larger font scrolls
+            // instead of wrapping the last ones into a cut-off second column.
+            var groupsPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true, Padding = new Padding(15) };
             var groups = new[] {
                 Tuple.Create("PolicyGeneral", Resources.ImportAllPolicy), Tuple.Create("Authorizations", Resources.ImportAuthorization),
                 Tuple.Create("AutoUpdates", Resources.ImportAutoUpdate), Tuple.Create("Database", Resources.ImportDatabase),
@@ -54,7 +56,7 @@ namespace BeldaTia.SettingsImporterTool
                 Tuple.Create("Licensing", Resources.ImportLicensing), Tuple.Create("Reports", Resources.ImportAllReport) };
             foreach (var group in groups)
             {
-                groupCbs.Add(new CheckBox { Text = group.Item2, Tag = group.Item1, Checked = group.Item1 != "Reports", Size = new Size(520, 22) });
+                groupCbs.Add(new CheckBox { Text = group.Item2, Tag = group.Item1, Checked = group.Item1 != "Reports", Size = new Size(520, 22), Margin = new Padding(3, 1, 3, 1) });
             }
             groupsPanel.Controls.AddRange(groupCbs.ToArray());
 
