@@ -1,37 +1,22 @@
-using System;
-using System.Linq;
-using System.Net;
-using BeldaTia.Common.Data;
+using BeldaTia.Common.Interfaces;
+using BeldaTia.Common.Utils;
+using IPRange = BeldaTia.Common.Data.IPRange;
 
 namespace BeldaTia.Net
 {
     /// <summary>
-    /// Reads an address filter's text: a single address ("10.0.0.5", start and end are the same
-    /// object) or a range ("10.0.0.5-10.0.0.9", or with the end shortened to its last parts, as
-    /// in "10.0.0.5-9").
+    /// Reads an address filter's text with the network part's parser
+    /// (<see cref="INetwork.ParseIpv4MultiFormat"/>): a single address ("10.0.0.5", start and end
+    /// are the same object), a range ("10.0.0.5-10.0.0.9" or "10.0.0.5-9") or a subnet
+    /// ("10.0.0.0/24" or "10.0.0.0/255.255.255.0").
     /// </summary>
     public static class IPRangeHelper
     {
+        private static readonly INetwork network = new Network();
+
         public static IPRange Parse(string addressOrRange)
         {
-            var parts = addressOrRange.Split('-').Select(p => p.Trim()).ToArray();
-            if (parts.Length > 2)
-            {
-                throw new FormatException(String.Format("not an address or range: {0}", addressOrRange));
-            }
-
-            var start = IPAddress.Parse(parts[0]);
-            var end = start;
-            if (parts.Length == 2)
-            {
-                var startParts = parts[0].Split('.');
-                var endParts = parts[1].Split('.');
-                end = IPAddress.Parse(endParts.Length < startParts.Length
-                    ? String.Join(".", startParts.Take(startParts.Length - endParts.Length).Concat(endParts))
-                    : parts[1]);
-            }
-
-            return new IPRange { StartAddress = start, EndAddress = end };
+            return network.ParseIpv4MultiFormat(addressOrRange);
         }
     }
 }

@@ -188,6 +188,14 @@ namespace BeldaTia.FilterComm.Tests
         }
 
         [Fact]
+        public void ARuleWhoseSourceIsASubnetReachesTheFilter()
+        {
+            f.Rules.AddOrUpdateLicenseExcepted(new BeldaTia.Common.Data.SourceFilter[] { new IPAddressFilter { AddressOrRange = "192.0.2.0/24" } });
+
+            Assert.StartsWith("license excepted users", f.Calls().Last(c => c.Key == "SetRules").Value.Split(new[] { "rules=" }, StringSplitOptions.None)[1]);
+        }
+
+        [Fact]
         public void FilterCommAsksTheRunningFilter()
         {
             f.FilterComm.ReloadPoliciesConfiguration();
