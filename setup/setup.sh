@@ -69,9 +69,9 @@ done
 # (vendor/telemetry); each shipped file is laid only when absent.
 mkdir -p "$run/vendor"
 cp -rn "$setup/vendor/." "$run/vendor/"
-# The WebGrade update it serves (version 1, a full update): the engine's files of
-# setup/packages/WebGrade with its program (the engine stand-in), zipped as the updater reads them,
-# the MD5 of the engine's archive in the revision file.
+# The WebGrade update it serves (version 2, a full update, newer than the installed version 1 of
+# Engines/WebGrade1): the engine's files of setup/packages/WebGrade with its program (the engine
+# stand-in), zipped as the updater reads them, the MD5 of the engine's archive in the revision file.
 if [ ! -e "$run/vendor/updates/wg/WebGrade_full.zip" ]; then
     python3 - "$setup/packages/WebGrade" "$bin/Engine.exe" "$run/vendor/updates/wg" <<'EOF'
 import base64, hashlib, io, os, sys, zipfile
@@ -84,7 +84,7 @@ def archive(files):
     return data.getvalue()
 files = [(os.path.relpath(os.path.join(d, f), source), open(os.path.join(d, f), "rb").read()) for d, _, names in os.walk(source) for f in names]
 engine = archive(files + [("CategorizationController.exe", open(program, "rb").read())])
-revision = "Version=1\nOldestpatch=0\nMd5=%s\n" % base64.b64encode(hashlib.md5(engine).digest()).decode()
+revision = "Version=2\nOldestpatch=0\nMd5=%s\n" % base64.b64encode(hashlib.md5(engine).digest()).decode()
 os.makedirs(target, exist_ok=True)
 open(os.path.join(target, "WebGrade_current_revision.txt"), "w").write(revision)
 open(os.path.join(target, "WebGrade_full.zip"), "wb").write(archive([("WebGrade.zip", engine), ("WebGrade_current_revision.txt", revision)]))
