@@ -3,9 +3,14 @@
 // page, browser user agents, engine channels and switches), writes each call to its record file
 // (filter-engine-record.txt) and standard output, answers categories from a small table and
 // licence calls as a product that was never bought: an evaluation counted from the engine's first
-// start (filter-engine-first-start.txt), expired after the evaluation days, invalid for any key.
+// start (filter-engine-first-start.txt), expired after the evaluation days, invalid for any key
+// (given by SetLicense, or stored as Lic_Key in the installation's Data/configuration.db and read
+// when the general configuration is reloaded); its engines run only while it is licensed. It
+// keeps the figures of the requests it handed out (RequestFeed): counters, users and the last
+// connections.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -17,8 +22,14 @@ namespace FilterEngine
     {
         public const int EvaluationDays = 30;
 
+        /// <summary>
+        /// How many past connections the engine keeps (the last requests it handed out).
+        /// </summary>
+        private const int PastConnectionsKept = 100;
+
         private readonly object stateLock = new object();
         private readonly string recordPath;
+        private readonly string configurationPath;
         private readonly DateTime firstStart;
 
         private long rulesStamp;
@@ -33,6 +44,12 @@ namespace FilterEngine
         private bool galdeRelEnabled;
         private bool antiPhishingEnabled;
         private string licenseKey = "";
+        private readonly HashSet<string> users = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        private readonly List<HandedOutRequest> pastConnections = new List<HandedOutRequest>();
+        private int requestsCount;
+        private int virusesCount;
+        private int blockedCount;
+        private uint lastConnectionId;
 
         /// <summary>
         /// The category table: a host and its subdomains, their category names and reputation.
@@ -51,6 +68,8 @@ namespace FilterEngine
         public Engine(string folder)
         {
             recordPath = Path.Combine(folder, "filter-engine-record.txt");
+            // the engine runs in a folder of the installation (its filter folder)
+            configurationPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(folder)), "Data", "configuration.db");
             string firstStartPath = Path.Combine(folder, "filter-engine-first-start.txt");
             if (File.Exists(firstStartPath))
             {
@@ -91,12 +110,15 @@ namespace FilterEngine
             get { return !HasLicenseKey && !IsEvaluationExpired; }
         }
 
+        /// <summary>
+        /// The channel of a running antivirus engine: none while the engine is unlicensed.
+        /// </summary>
         public string AVChannel(AVEngineType engine)
         {
             lock (stateLock)
             {
                 string channel;
-                return avChannels.TryGetValue(engine, out channel) ? channel : null;
+                return IsLicensed && avChannels.TryGetValue(engine, out channel) ? channel : null;
             }
         }
 
@@ -105,8 +127,86 @@ namespace FilterEngine
             lock (stateLock)
             {
                 bool enabled = engine == ScanningEngineType.GaldeRel ? galdeRelEnabled : antiPhishingEnabled;
-                return enabled && loadedEngines.ContainsKey(engine);
+                return IsLicensed && enabled && loadedEngines.ContainsKey(engine);
             }
+        }
+
+        /// <summary>
+        /// Counts a request handed out and keeps it as a past connection, ended now.
+        /// </summary>
+        public void HandOut(HandedOutRequest request)
+        {
+            lock (stateLock)
+            {
+                request.Id = ++lastConnectionId;
+                request.End = DateTime.Now;
+                users.Add(request.User);
+                requestsCount++;
+                virusesCount += request.Virus.Length > 0 ? 1 : 0;
+                blockedCount += request.Policy.Length > 0 ? 1 : 0;
+                pastConnections.Add(request);
+                if (pastConnections.Count > PastConnectionsKept)
+                    pastConnections.RemoveAt(0);
+            }
+        }
+
+        public int DetectedUsers
+        {
+            get { lock (stateLock) { return users.Count; } }
+        }
+
+        public int RequestsCount
+        {
+            get { lock (stateLock) { return requestsCount; } }
+        }
+
+        /// <summary>
+        /// Requests blocked for a virus (by the antivirus scanning of a policy).
+        /// </summary>
+        public int VirusesCount
+        {
+            get { lock (stateLock) { return virusesCount; } }
+        }
+
+        public int BlockedCount
+        {
+            get { lock (stateLock) { return blockedCount; } }
+        }
+
+        public List<HandedOutRequest> PastConnections()
+        {
+            lock (stateLock)
+            {
+                return pastConnections.ToList();
+            }
+        }
+
+        /// <summary>
+        /// The general configuration reloaded: the licence key stored in configuration.db (Config
+        /// item Lic_Key), read with sqlite3.
+        /// </summary>
+        public void ReloadLicenseKey()
+        {
+            if (!File.Exists(configurationPath))
+            {
+                Record("ReloadLicenseKey", "no configuration at {0}", configurationPath);
+                return;
+            }
+            var sqlite = new ProcessStartInfo("sqlite3", String.Format("-readonly \"{0}\"", configurationPath))
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true
+            };
+            using (var process = Process.Start(sqlite))
+            {
+                process.StandardInput.Write(".timeout 5000\n.parameter set @item Lic_Key\nSELECT Value FROM Config WHERE Item = @item;\n");
+                process.StandardInput.Close();
+                string key = process.StandardOutput.ReadToEnd().Trim();
+                process.WaitForExit();
+                SetLicenseKey(key);
+            }
+            Record("ReloadLicenseKey", "key={0}", HasLicenseKey ? "given" : "none");
         }
 
         public void RequestUpdate(int engineType)
@@ -262,10 +362,7 @@ namespace FilterEngine
         /// </summary>
         public LicenseInformation SetLicense(LicenseType licenseType, string key)
         {
-            lock (stateLock)
-            {
-                licenseKey = key == null || key.Equals("evaluation", StringComparison.OrdinalIgnoreCase) ? "" : key;
-            }
+            SetLicenseKey(key);
             Record("SetLicense", "type={0} key={1}", licenseType, HasLicenseKey ? "given" : "none");
             return GetLicenseInformation();
         }
@@ -288,7 +385,9 @@ namespace FilterEngine
                 Limitations = new LicenseLimitations
                 {
                     IsUnlimited = licensed,
-                    UsersCount = 0,
+                    // the back end reads the users count alone (015's seats check): the
+                    // evaluation's unlimited users are the largest count
+                    UsersCount = licensed ? int.MaxValue : 0,
                     EnginesStatus = new EnginesLicensedStatus
                     {
                         WebCategorizationIsEnabled = licensed,
@@ -336,6 +435,14 @@ namespace FilterEngine
 
         #endregion
 
+        private void SetLicenseKey(string key)
+        {
+            lock (stateLock)
+            {
+                licenseKey = key == null || key.Equals("evaluation", StringComparison.OrdinalIgnoreCase) ? "" : key;
+            }
+        }
+
         private static string HostOf(string url)
         {
             Uri uri;
@@ -345,5 +452,22 @@ namespace FilterEngine
             }
             return uri.Host.ToLowerInvariant();
         }
+    }
+
+    /// <summary>
+    /// A request the engine handed out, as its past connection.
+    /// </summary>
+    class HandedOutRequest
+    {
+        public uint Id;
+        public DateTime End;
+        public string User;
+        public string ComputerIP;
+        public string Url;
+        public CategoryData Category;
+        public string BytesIn;
+        public string BytesOut;
+        public string Policy;
+        public string Virus;
     }
 }

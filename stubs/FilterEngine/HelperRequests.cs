@@ -1,10 +1,11 @@
 // Stands in for the native web-filter engine's answers to its WMLH helper and to the web-browsing
-// search: licence and engine states from the engine's state, categories from its table, and the
-// traffic figures of a filter no request has passed through (no connections, zero counters, no
-// quota used).
+// search: licence and engine states from the engine's state, categories from its table, the
+// traffic figures of the requests it handed out (counters, detected users, past connections) and
+// no quota used.
 using System;
 using System.Globalization;
 using System.IO;
+using System.Xml.Linq;
 using Contracts;
 
 namespace FilterEngine
@@ -28,7 +29,7 @@ namespace FilterEngine
 
         /// <summary>
         /// The licence lines GetStatus is asked for; its other numbers (6 to 17) are request
-        /// counters.
+        /// counters (FilterStatisticsType).
         /// </summary>
         private enum LicenseLine
         {
@@ -67,14 +68,20 @@ namespace FilterEngine
                     CategoryData category = engine.Categorize(arguments[0]);
                     return String.Join(",", category.Names) + ",<r>" + category.ReputationIndex + "<r>";
                 case "GetCheckNumber":
-                    return "0";
+                    return engine.PastConnections().Count.ToString(CultureInfo.InvariantCulture);
                 case "GetLiveConnection":
+                    // every request ended when it was handed out: no connection is live
+                    PastConnection(Number(arguments[0]));
+                    return "";
                 case "GetPastConnection":
-                    throw new ArgumentException("no connection " + arguments[0]);
+                    return PastConnection(Number(arguments[0]));
                 case "KillLiveConnection":
                     return "no connection " + arguments[1];
                 case "ConfigChanged":
                     engine.Record("ConfigChanged", "command={0}", arguments[0]);
+                    // the general configuration (no command) holds the licence key
+                    if (arguments[0].Length == 0)
+                        engine.ReloadLicenseKey();
                     return ((int)HelperStatus.OK).ToString(CultureInfo.InvariantCulture);
                 case "GetMaintenanceStartDate":
                     return engine.FirstStart.ToLocalTime().ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
@@ -129,7 +136,7 @@ namespace FilterEngine
         {
             if (type >= 6 && type <= 17)
             {
-                return "0";
+                return RequestCounter(type).ToString(CultureInfo.InvariantCulture);
             }
             switch ((LicenseLine)type)
             {
@@ -142,10 +149,51 @@ namespace FilterEngine
                 case LicenseLine.LicensedUsers:
                     return engine.IsLicensed ? "Unlimited" : "0";
                 case LicenseLine.DetectedUsers:
-                    return "0";
+                    return engine.DetectedUsers.ToString(CultureInfo.InvariantCulture);
                 default:
                     throw new ArgumentException("unknown status " + type);
             }
+        }
+
+        /// <summary>
+        /// The counters of the requests handed out: 6 all, 7 antivirus scans (the requests that
+        /// name a virus, the only scans the requests tell of), 8 blocked by web filtering policies,
+        /// 10 blocked by antivirus scanning, 15 all blocked. The requests tell of no quarantine
+        /// (9, 11, 13, 16) and of no download control (12), anti-phishing (14) or TT (17) block.
+        /// </summary>
+        private int RequestCounter(int type)
+        {
+            switch (type)
+            {
+                case 6: return engine.RequestsCount;
+                case 7: case 10: return engine.VirusesCount;
+                case 8: return engine.BlockedCount - engine.VirusesCount;
+                case 15: return engine.BlockedCount;
+                default: return 0;
+            }
+        }
+
+        /// <summary>
+        /// A past connection as the helper gives it: an XML record of the request (user, computer,
+        /// URL, category and reputation, bytes received and sent, status, end time, id).
+        /// </summary>
+        private string PastConnection(int index)
+        {
+            var connections = engine.PastConnections();
+            if (index < 0 || index >= connections.Count)
+                throw new ArgumentException("no connection " + index);
+            HandedOutRequest request = connections[index];
+            return new XElement("connection",
+                new XElement("tuser", request.User),
+                new XElement("tcomp", request.ComputerIP),
+                new XElement("turl", request.Url),
+                new XElement("tcat", String.Join(",", request.Category.Names)),
+                new XElement("trepindex", request.Category.ReputationIndex),
+                new XElement("trcv", request.BytesIn.Length > 0 ? request.BytesIn : "0"),
+                new XElement("tsnd", request.BytesOut.Length > 0 ? request.BytesOut : "0"),
+                new XElement("tstat", request.Policy.Length > 0 ? "Blocked by " + request.Policy : "Allowed"),
+                new XElement("tend", request.End.ToString("s", CultureInfo.InvariantCulture)),
+                new XElement("tkid", request.Id)).ToString(SaveOptions.DisableFormatting);
         }
 
         /// <summary>

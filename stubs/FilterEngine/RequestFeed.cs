@@ -1,10 +1,13 @@
 // Stands in for the native web-filter engine's web access records: the requests given to it as
 // files in the folder requests/ of its working folder, one request a line, tab-separated:
-//   user  computer-ip  url  bytes-in  bytes-out  [mime-type  [application  [policy  [virus]]]]
+//   user  computer-ip  url  bytes-in  bytes-out  [mime-type  [application  [policy  [virus  [engine]]]]]
 // (a line with a policy was blocked by that policy: by its antivirus scanning when a virus is
-// named; '#' starts a comment). Each file is read once and removed; each request becomes a
-// message of the MiddleMan queue (its properties as the collector reads them, the category and
-// reputation from the engine's table), handed out one per call on the queue pipe.
+// named, found by the antivirus engine named, BitDefender, Kaspersky or Vipre (BitDefender when
+// another or none is named); '#' starts a comment). Each file is read once and removed; each
+// request becomes a message of the MiddleMan queue (its properties as the collector reads them,
+// the category and reputation from the engine's table, a virus in the engine's section of the
+// antivirus reason with the engine's flag), handed out one per call on the queue pipe, and is
+// counted by the engine.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,6 +24,17 @@ namespace FilterEngine
         private readonly Engine engine;
         private readonly string folder;
         private readonly Queue<List<KeyValuePair<string, string>>> queue = new Queue<List<KeyValuePair<string, string>>>();
+
+        /// <summary>
+        /// The antivirus engines by their name in a request line: the section of the antivirus
+        /// reason each writes ("&lt;section&gt;:Infected:&lt;virus&gt;") and the property that flags it.
+        /// </summary>
+        private static readonly Dictionary<string, KeyValuePair<string, string>> antivirusEngines = new Dictionary<string, KeyValuePair<string, string>>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "BitDefender", new KeyValuePair<string, string>("Bitdefender", "BitDefender") },
+            { "Kaspersky", new KeyValuePair<string, string>("Kaspersky", "Kaspersky") },
+            { "Vipre", new KeyValuePair<string, string>("VIPRE", "Norman") },
+        };
 
         public RequestFeed(Engine engine, string workingFolder)
         {
@@ -103,10 +117,23 @@ namespace FilterEngine
                 add("PolicyName", Field(7));
                 add("PolicyType", Field(8).Length > 0 ? "3" : "2");
                 add("VirusName", Field(8));
+                if (Field(8).Length > 0)
+                {
+                    KeyValuePair<string, string> antivirus;
+                    if (!antivirusEngines.TryGetValue(Field(9), out antivirus))
+                        antivirus = antivirusEngines["BitDefender"];
+                    add("AvReason", antivirus.Key + ":Infected:" + Field(8));
+                    add(antivirus.Value, "1");
+                }
             }
 
             lock (queue)
                 queue.Enqueue(message);
+            engine.HandOut(new HandedOutRequest
+            {
+                User = Field(0), ComputerIP = Field(1), Url = url, Category = category,
+                BytesIn = Field(3), BytesOut = Field(4), Policy = Field(7), Virus = blocked ? Field(8) : ""
+            });
             engine.Record("Request", "{0} {1} {2} {3}", Field(0), Field(1), url, blocked ? "blocked by " + Field(7) : "allowed");
         }
     }

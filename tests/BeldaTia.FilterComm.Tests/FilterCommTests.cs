@@ -30,6 +30,7 @@ namespace BeldaTia.FilterComm.Tests
         [Import] public IFilterConfigurationCommunicatorFactory Channels { get; set; }
         [Import] public IFilterRulesSettings Rules { get; set; }
         [Import] public IFilterComm FilterComm { get; set; }
+        [Import] public IGeneralSettings Settings { get; set; }
 
         public string EngineFolder { get; private set; }
 
@@ -72,6 +73,23 @@ namespace BeldaTia.FilterComm.Tests
             string record = Path.Combine(EngineFolder, "filter-engine-record.txt");
             return !File.Exists(record) ? new List<KeyValuePair<string, string>>() :
                 File.ReadAllLines(record).Select(l => l.Split('\t')).Select(p => new KeyValuePair<string, string>(p[1], p[2])).ToList();
+        }
+
+        /// <summary>Gives the filter requests (its request file lines) and waits until it has read them.</summary>
+        public void Give(params string[] requests)
+        {
+            string file = Path.Combine(run, Guid.NewGuid().ToString("N"));
+            File.WriteAllLines(file, requests.Select(r => r.Replace('|', '\t')));
+            string folder = Path.Combine(EngineFolder, "requests");
+            for (int i = 0; i < 100 && !Directory.Exists(folder); i++)
+            {
+                Thread.Sleep(100);
+            }
+            File.Move(file, Path.Combine(folder, Path.GetFileName(file)));
+            for (int i = 0; i < 100 && Directory.EnumerateFiles(folder).Any(); i++)
+            {
+                Thread.Sleep(100);
+            }
         }
 
         public void Dispose()
@@ -185,6 +203,56 @@ namespace BeldaTia.FilterComm.Tests
                 Assert.Equal(LicensingStatus.ExpiredEvaluation, channel.GetLicenseInformation().Status);
                 Assert.Equal(LicensingStatus.ExpiredEvaluation, f.FilterComm.GetLicensingInformation().Status);
             }
+        }
+
+        [Fact]
+        public void AKeyStoredInTheSettingsMakesTheLicenceInvalidAndStopsTheEnginesWhenTheFilterReloads()
+        {
+            f.StopEngine();
+            f.StartEngine();
+            using (var channel = f.Channels.GetCommunicator())
+            {
+                channel.ChangeAVEngineChannel(AntivirusEngine.BitDefender, "BitDefender-channel");
+            }
+            Assert.Equal(LicensingStatus.Evaluation, f.FilterComm.GetLicensingInformation().Status);
+            Assert.Equal(EngineStatus.On, f.FilterComm.GetEngineStatus(EngineType.BitDefender));
+
+            Assert.True(f.Settings.SetLicenseKey("ABCDE-12345-FGHIJ"));
+            try
+            {
+                f.FilterComm.ReloadGeneralConfiguration();
+                Assert.Equal(LicensingStatus.Invalid, f.FilterComm.GetLicensingInformation().Status);
+                Assert.Equal(EngineStatus.Off, f.FilterComm.GetEngineStatus(EngineType.BitDefender));
+            }
+            finally
+            {
+                f.Settings.SetLicenseKey("Evaluation");
+                f.FilterComm.ReloadGeneralConfiguration();
+            }
+            Assert.Equal(LicensingStatus.Evaluation, f.FilterComm.GetLicensingInformation().Status);
+        }
+
+        [Fact]
+        public void TheFiltersFiguresAndPastConnectionsAreThoseOfTheRequestsItHandledOut()
+        {
+            f.StopEngine();
+            f.StartEngine();
+            var requests = new[] { "alice|192.0.2.10|http://www.google.com/search?q=x|5000|300",
+                                   "bob|192.0.2.11|http://games.example.com/play|100|50|text/html||No games",
+                                   "bob|192.0.2.11|http://downloads.example.com/setup.exe|3000|10|application/octet-stream||Security|EICAR-Test-File" };
+            f.Give(requests);
+            var fields = requests.Select(r => r.Split('|')).ToList();
+
+            Assert.Equal((uint)requests.Length, f.FilterComm.GetFilterStatistics(FilterStatisticsType.HttpRequestsCount));
+            Assert.Equal((uint)fields.Count(r => r.Length > 7), f.FilterComm.GetFilterStatistics(FilterStatisticsType.AllBlockedRequests));
+            Assert.Equal((uint)fields.Count(r => r.Length > 8), f.FilterComm.GetFilterStatistics(FilterStatisticsType.BlockedAVPRequests));
+            Assert.Equal(fields.Select(r => r[0]).Distinct().Count().ToString(), f.FilterComm.GetLicensingStatusString(LicensingStatusType.DetectedUsers));
+
+            var connections = f.FilterComm.GetConnections(TimeSpan.FromMinutes(5)).ToList();
+            Assert.Equal(fields.Select(r => r[2]), connections.Select(c => c.URL));
+            Assert.Equal(fields.Select(r => r[0]), connections.Select(c => c.User));
+            Assert.Equal(fields.Sum(r => long.Parse(r[3])), connections.Sum(c => (long)c.BytesReceived));
+            Assert.All(connections, c => Assert.False(c.IsActive));
         }
 
         [Fact]

@@ -154,6 +154,32 @@ namespace BeldaTia.MessageCollector.Tests
         }
 
         [Fact]
+        public void VirusesFoundByTheEnginesReachTheDatabaseWithTheirBatchAndAreCountedAsSecurityBlocks()
+        {
+            var viruses = new[] { "EICAR-Test-File", "Trojan.Generic.1" };
+            var collector = f.Module("MessageCollectorService");
+            collector.Start();
+            try
+            {
+                f.Give(new[] { "gina|192.0.2.30|http://downloads.example.com/a.exe|3000|10|application/octet-stream||Security|" + viruses[0] + "|Kaspersky",
+                               "gina|192.0.2.30|http://downloads.example.com/b.exe|4000|10|application/octet-stream||Security|" + viruses[1] }
+                       .Concat(Enumerable.Repeat("gina|192.0.2.30|http://www.bing.com/|800|80|text/html", 1000 - viruses.Length)).ToArray());
+                CollectorFixture.WaitFor(() => f.Rows("gina").Any());
+            }
+            finally
+            {
+                collector.Stop();
+            }
+
+            // the whole batch, viruses and the rest
+            Assert.Equal(1000, f.DataLayer.GetHitsCount(f.Today("gina")));
+            Assert.Equal(viruses.Length, f.DataLayer.CalculateSecurityCount(BasicPolicyType.ScanEngines, f.Today("gina")));
+            var found = f.DataLayer.GetVirusStatistics(f.Today("gina"), new PageInfo { StartRecord = 0, RecordCount = 10 },
+                new SortInfo { SortColumn = SortColumns.VirusName, SortDirection = SortOrder.Ascending });
+            Assert.Equal(viruses.OrderBy(v => v), found.Select(v => v.Name));
+        }
+
+        [Fact]
         public void ABatchTheDatabaseRefusesGoesToTheQueueAndIsDrainedIntoTheDatabaseLater()
         {
             var collector = f.Module("MessageCollectorService");
