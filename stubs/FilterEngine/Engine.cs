@@ -183,7 +183,8 @@ namespace FilterEngine
 
         /// <summary>
         /// The general configuration reloaded: the licence key stored in configuration.db (Config
-        /// item Lic_Key), read with sqlite3.
+        /// item Lic_Key), read with sqlite3. The configuration taken anew, the rules stamp is 0, so
+        /// the core service sends it again and takes the licence that goes with the key.
         /// </summary>
         public void ReloadLicenseKey()
         {
@@ -205,6 +206,10 @@ namespace FilterEngine
                 string key = process.StandardOutput.ReadToEnd().Trim();
                 process.WaitForExit();
                 SetLicenseKey(key);
+            }
+            lock (stateLock)
+            {
+                rulesStamp = 0;
             }
             Record("ReloadLicenseKey", "key={0}", HasLicenseKey ? "given" : "none");
         }
