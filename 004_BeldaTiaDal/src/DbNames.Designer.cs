@@ -203,6 +203,24 @@ namespace BeldaTia.Dal {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to AlertLogs.Details.
+        /// </summary>
+        internal static string ColumnAlertLogsDetails {
+            get {
+                return ResourceManager.GetString("ColumnAlertLogsDetails", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to AlertLogs.EmailAddress.
+        /// </summary>
+        internal static string ColumnAlertLogsEmailAddress {
+            get {
+                return ResourceManager.GetString("ColumnAlertLogsEmailAddress", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to AlertLogs.ID.
         /// </summary>
         internal static string ColumnAlertLogsId {

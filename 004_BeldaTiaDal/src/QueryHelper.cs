@@ -2463,7 +2463,7 @@ namespace BeldaTia.Dal
             }
             if (ids.Count > 0)
             {
-                where.Add(string.Format("l.ID IN ({0})", string.Join(", ", ids.Select((id, i) => "@ID" + i))));
+                where.Add(string.Format("{0} IN ({1})", DbNames.ColumnAlertLogsId, string.Join(", ", ids.Select((id, i) => "@ID" + i))));
             }
             if (filter.DateRange != null)
             {
@@ -2475,11 +2475,14 @@ namespace BeldaTia.Dal
                 end.ParameterName = "@ENDDATE";
                 end.Value = filter.DateRange.End.Date.AddDays(1);
                 command.Parameters.Add(end);
-                where.Add("l.DataStamp >= @STARTDATE AND l.DataStamp < @ENDDATE");
+                where.Add(string.Format("{0} >= @STARTDATE AND {0} < @ENDDATE", DbNames.ColumnAlertLogsDatastamp));
             }
-            command.CommandText = "SELECT a.Name, l.DataStamp, a.AlertType, u.Name, l.NotificationMessage, l.IsApproved, l.Details, l.EmailAddress " +
-                "FROM AlertLogs l INNER JOIN Alerts a ON a.ID = l.AlertLogID LEFT JOIN Users u ON u.ID = l.UserID" +
-                (where.Count > 0 ? " WHERE " + string.Join(" AND ", where) : "") + " ORDER BY l.ID";
+            command.CommandText = string.Format("SELECT {0}, {1}, {2}, {3}, {4}, {5}, {6}, {7} FROM {8} INNER JOIN {9} ON {10} = {11} LEFT JOIN {12} ON {13} = {14}",
+                DbNames.ColumnAlertsName, DbNames.ColumnAlertLogsDatastamp, DbNames.ColumnAlertsAlertType, DbNames.ColumnUsersName,
+                DbNames.ColumnAlertLogsNotificationMessage, DbNames.ColumnAlertLogsIsApproved, DbNames.ColumnAlertLogsDetails,
+                DbNames.ColumnAlertLogsEmailAddress, DbNames.TableAlertLogs, DbNames.TableAlerts, DbNames.ColumnAlertsId,
+                DbNames.ColumnAlertLogsAlertId, DbNames.TableUsers, DbNames.ColumnUsersId, DbNames.ColumnAlertLogsUserId) +
+                (where.Count > 0 ? " WHERE " + string.Join(" AND ", where) : "") + " ORDER BY " + DbNames.ColumnAlertLogsId;
         }
 
         /// <summary>

@@ -34,13 +34,6 @@ namespace BeldaTia.Dal.Firebird
 		}
 
 		/// <summary>
-		/// Inserts a given aggregate function to generate a formula.
-		/// </summary>
-		/// <param name="aggregator">The aggregator.</param>
-		/// <returns>
-		/// The given aggregator function.
-		/// </returns>
-		/// <summary>
 		/// Column and alias names the statistics database shares with SQL Server that are reserved
 		/// words in Firebird (Date, Time, Hour, Minute, Year). The schema creates those columns
 		/// quoted, in upper case.
@@ -59,6 +52,13 @@ namespace BeldaTia.Dal.Firebird
 				match => match.Groups[1].Success ? string.Format("\"{0}\"", match.Groups[1].Value.ToUpperInvariant()) : match.Value);
 		}
 
+		/// <summary>
+		/// Inserts a given aggregate function to generate a formula.
+		/// </summary>
+		/// <param name="aggregator">The aggregator.</param>
+		/// <returns>
+		/// The given aggregator function.
+		/// </returns>
 		public override string CalculateFormulae(Aggregator aggregator)
 		{
 			string function = GetInternalFunction(aggregator);

@@ -1,8 +1,6 @@
 using System.Data.Common;
 using FirebirdSql.Data.FirebirdClient;
 using BeldaTia.Common.Data;
-using BeldaTia.Common.Collections;
-using BeldaTia.Common.Extensions;
 
 namespace BeldaTia.Dal.QueryBuilder
 {

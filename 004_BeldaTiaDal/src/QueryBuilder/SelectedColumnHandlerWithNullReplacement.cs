@@ -18,6 +18,9 @@ namespace BeldaTia.Dal.QueryBuilder
         public string Alias { get { return column.Alias; } }
         public int SortPriority { get; set; }
         public bool IsNullValueAllowed { get; set; }
+        public string GetName() { return Name; }
+        public string GetAlias() { return Alias; }
+        public int GetSortPriority() { return SortPriority; }
         public SelectedColumnHandlerWithNullReplacement(string alias, string checkExpression, string replacementValue, bool shouldGroupBy = false)
         {
             column = new NullReplacementColumn(alias, checkExpression, replacementValue);
