@@ -70,12 +70,13 @@ done
 mkdir -p "$run/vendor"
 cp -rn "$setup/vendor/." "$run/vendor/"
 # The WebGrade update it serves (version 1, a full update): the engine's files of
-# setup/packages/WebGrade with its program (the engine stand-in), zipped as the updater reads them,
-# the MD5 of the engine's archive in the revision file.
+# setup/packages/WebGrade with its program (the engine stand-in) and the assemblies that loads,
+# zipped as the updater reads them, the MD5 of the engine's archive in the revision file.
 if [ ! -e "$run/vendor/updates/wg/WebGrade_full.zip" ]; then
-    python3 - "$setup/packages/WebGrade" "$bin/Engine.exe" "$run/vendor/updates/wg" <<'EOF'
+    python3 - "$setup/packages/WebGrade" "$bin/Engine.exe" "$run/vendor/updates/wg" "$bin/Thrift.dll" "$bin/BeldaTia.ExtensionsController.dll" <<'EOF'
 import base64, hashlib, io, os, sys, zipfile
-source, program, target = sys.argv[1:]
+source, program, target = sys.argv[1:4]
+libraries = sys.argv[4:]
 def archive(files):
     data = io.BytesIO()
     with zipfile.ZipFile(data, "w") as z:
@@ -83,7 +84,7 @@ def archive(files):
             z.writestr(name, content)
     return data.getvalue()
 files = [(os.path.relpath(os.path.join(d, f), source), open(os.path.join(d, f), "rb").read()) for d, _, names in os.walk(source) for f in names]
-engine = archive(files + [("CategorizationController.exe", open(program, "rb").read())])
+engine = archive(files + [("CategorizationController.exe", open(program, "rb").read())] + [(os.path.basename(l), open(l, "rb").read()) for l in libraries])
 revision = "Version=1\nOldestpatch=0\nMd5=%s\n" % base64.b64encode(hashlib.md5(engine).digest()).decode()
 os.makedirs(target, exist_ok=True)
 open(os.path.join(target, "WebGrade_current_revision.txt"), "w").write(revision)
@@ -114,8 +115,9 @@ fi
 
 # The engines' instance folders, as 009's settings name them, each engine with two: the first
 # holds the engine at version 1 (the engine stand-in stubs/Engine, bin/Engine.exe, linked under
-# the engine's program name, or the filter engines' data files) with its version file, the second
-# is empty (version 0) until an update is deployed into it. Files are laid only when absent.
+# the engine's program name beside the assemblies it loads, which Mono looks for in the folder of
+# the link, or the filter engines' data files) with its version file, the second is empty
+# (version 0) until an update is deployed into it. Files are laid only when absent.
 lay_engine() { # <folder> <program or data file>... ; the version file is given as VERSION
     mkdir -p "$run/Engines/${1}1" "$run/Engines/${1}2"
     local folder="$run/Engines/${1}1" file
@@ -123,7 +125,8 @@ lay_engine() { # <folder> <program or data file>... ; the version file is given 
     [ -e "$folder/current_revision.txt" ] || printf '%s\r\n' "$VERSION" > "$folder/current_revision.txt"
     for file in "$@"; do
         case "$file" in
-        *.exe) ln -sfn "$bin/Engine.exe" "$folder/$file" ;;
+        *.exe) ln -sfn "$bin/Engine.exe" "$folder/$file"
+               ln -sf "$bin/Thrift.dll" "$bin/BeldaTia.ExtensionsController.dll" "$folder/" ;;
         *) [ -e "$folder/$file" ] || printf '%s\n' "${file%%.*}.example.test" > "$folder/$file" ;;
         esac
     done
