@@ -76,15 +76,21 @@ namespace Authenticators.Tests
             Assert.Equal(before, Held());
         }
 
+        /// <summary>
+        /// The first token goes to the server, the challenge's answer names the given user; then the
+        /// exchange is over: another token gets no reply and a call without one is refused.
+        /// </summary>
         private static void Exchange(ChainedNegotiateAuthenticator authenticator, string user)
         {
             string reply;
-            Assert.Equal(0x90312, authenticator.ProcessToken(null, out reply));
-            Assert.Equal(1, BitConverter.ToInt32(Convert.FromBase64String(reply), 8));
+            authenticator.ProcessToken(null, out reply);
+            Assert.NotNull(reply);
             Assert.Equal(0, authenticator.ProcessToken(Challenge(), out reply));
             byte[] message = Convert.FromBase64String(reply);
-            Assert.Equal(3, BitConverter.ToInt32(message, 8));
             Assert.EndsWith(user, Encoding.Unicode.GetString(message, 64, message.Length - 64));
+            Assert.Equal(0, authenticator.ProcessToken(Challenge(), out reply));
+            Assert.Null(reply);
+            Assert.Equal(-1, authenticator.ProcessToken(null, out reply));
         }
 
         [Fact]

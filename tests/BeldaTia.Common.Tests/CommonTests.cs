@@ -34,17 +34,9 @@ namespace BeldaTia.Common.Tests
 
         public CommonTests()
         {
-            // The helpers are the parts that BeldaTia.Common.dll exports, found as BeldaTia.*.dll.
+            // The helpers are the parts that BeldaTia.Common.dll exports, found as BeldaTia.*.dll;
+            // the compression and cipher test runs through them.
             CatalogManager.Instance.ComposeParts(this);
-        }
-
-        [Fact]
-        public void CatalogManagerComposesTheExportedHelpers()
-        {
-            Assert.NotNull(Hash);
-            Assert.NotNull(ZLib);
-            Assert.NotNull(Aes);
-            Assert.NotNull(RC4);
         }
 
         [Theory]

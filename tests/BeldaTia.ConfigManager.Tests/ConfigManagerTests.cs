@@ -64,12 +64,18 @@ namespace BeldaTia.ConfigManager.Tests
             f = fixture;
         }
 
-        private object Sql(string database, string sql)
+        /// <summary>Runs the SQL with the values as its parameters @p0, @p1, ...</summary>
+        private object Sql(string database, string sql, params object[] values)
         {
             using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(f.Data, database)))
             {
                 connection.Open();
-                return new SQLiteCommand(sql, connection).ExecuteScalar();
+                var command = new SQLiteCommand(sql, connection);
+                for (int i = 0; i < values.Length; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                }
+                return command.ExecuteScalar();
             }
         }
 
@@ -272,9 +278,9 @@ namespace BeldaTia.ConfigManager.Tests
         public void QuarantinedItemsAreCountedGroupedApprovedAndDeleted()
         {
             string now = DateTime.Now.ToString("s"), later = DateTime.Now.AddDays(1).ToString("s");
-            foreach (var row in new[] { "'http://dl.example.org/a.exe','a.exe','10.0.0.5','',111", "'http://x.com/b.zip','b.zip','10.0.0.6','carol',110", "'http://old.com/c','c','10.0.0.6','carol',109" })
+            foreach (var row in new[] { new object[] { "http://dl.example.org/a.exe", "a.exe", "10.0.0.5", "", 111 }, new object[] { "http://x.com/b.zip", "b.zip", "10.0.0.6", "carol", 110 }, new object[] { "http://old.com/c", "c", "10.0.0.6", "carol", 109 } })
             {
-                Sql("quarantine.db", string.Format("insert into quarantine values ({0},'virus','{1}','{2}')", row, now, row.EndsWith("109") ? now : later));
+                Sql("quarantine.db", "insert into quarantine values (@p0,@p1,@p2,@p3,@p4,'virus',@p5,@p6)", row.Concat(new object[] { now, (int)row[4] == 109 ? now : later }).ToArray());
             }
 
             Assert.Equal(2, f.Quarantine.GetQuarantineItemsCount(null));

@@ -80,15 +80,8 @@ namespace BeldaTia.Core.Tests
                 var factory = new ChannelFactory<ILoggingSettingsService>(binding, LoggingSettingsAddress);
                 ILoggingSettingsService client = factory.CreateChannel();
 
-                LoggingOptions options = client.GetLoggingSettings();
-                Assert.Equal(LoggingStatus.Enabled, options.Status);
-                options.Status = LoggingStatus.Disabled;
-                options.ExcludedDomains = new[] { "example.org" };
-                client.UpdateLoggingSettings(options);
-
-                options = client.GetLoggingSettings();
-                Assert.Equal(LoggingStatus.Disabled, options.Status);
-                Assert.Equal(new[] { "example.org" }, options.ExcludedDomains);
+                // The host answers with the installation's settings (the web UI's test keeps a change).
+                Assert.Equal(LoggingStatus.Enabled, client.GetLoggingSettings().Status);
                 factory.Close();
 
                 // The warm-up request, sent once every module had started, found the web server
@@ -122,7 +115,6 @@ namespace BeldaTia.Core.Tests
         [Import] public LicensingController Licensing { get; set; }
         [Import] public IGeneralSettings GeneralSettings { get; set; }
         [Import] public INotificationsSettings NotificationsSettings { get; set; }
-        [Import] public IFilterConfigurationCommunicatorFactory Channels { get; set; }
         [ImportMany] public IEnumerable<IServiceModule> Modules { get; set; }
     }
 
@@ -153,11 +145,6 @@ namespace BeldaTia.Core.Tests
             parts.NotificationsSettings.SetNotificationsSettings(notifications);
             var changes = new BlockingCollection<LicensingInformation>();
             parts.Licensing.LicensingChange += (sender, args) => changes.Add(args.Information);
-            // The shared handler may already hold a licence from another class's start: a new one
-            // starts invalid.
-            var handler = new Licensing.LicensingServiceHandler(parts.GeneralSettings, parts.Channels);
-            Assert.Equal(LicensingStatus.Invalid, handler.LincensingInformation.Status);
-            Assert.False(handler.LincensingInformation.Limitations.EnginesState[EngineType.WebGrade]);
             Run("stubs/SmtpServer/smtp-server.sh", "start");
             Run("stubs/FilterEngine/filter-engine.sh", "start");
             try

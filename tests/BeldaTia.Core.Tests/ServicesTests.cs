@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
@@ -18,10 +20,16 @@ namespace BeldaTia.Core.Tests
     {
         public static readonly string Repo = Path.GetFullPath(Path.Combine(InstallationFixture.BinFolder, "..", "..", ".."));
 
+        /// <summary>The days the filter's evaluation has run when the service starts.</summary>
+        public const int EvaluationDaysPassed = 10;
+
         public RunningServiceFixture()
         {
             // A new installation: the other classes here change the licence and the filter's state.
             new InstallationFixture();
+            string filter = Path.Combine(InstallationFixture.RunFolder, "filter");
+            Directory.CreateDirectory(filter);
+            File.WriteAllText(Path.Combine(filter, "filter-engine-first-start.txt"), DateTime.UtcNow.AddDays(-EvaluationDaysPassed).AddHours(-1).ToString("o", CultureInfo.InvariantCulture));
             Script("start");
             // Mono's hosts answer some 45 seconds after the start.
             for (int i = 0; ; i++)
@@ -58,20 +66,9 @@ namespace BeldaTia.Core.Tests
         }
     }
 
-    /// <summary>The copy of an internal contract of 018, as the web UI declares it.</summary>
-    [ServiceContract(Name = "IFileTypeSettingsService")]
-    public interface IFileTypeSettings
-    {
-        [OperationContract]
-        void AddOrUpdateCustomFileType(FileType fileType);
-
-        [OperationContract]
-        IEnumerable<FileType> GetCustomFileTypes();
-    }
-
     /// <summary>
-    /// One call of each web service through a plain WCF client, answered by its backend part in the
-    /// running service.
+    /// One call of each web service that the web UI library's test does not reach, through a plain
+    /// WCF client, answered by its backend part in the running service.
     /// </summary>
     public class ServicesTests : IClassFixture<RunningServiceFixture>
     {
@@ -96,11 +93,23 @@ namespace BeldaTia.Core.Tests
             Call<TService, bool>(name, s => { call(s); return true; });
         }
 
-        [Fact]
-        public void PolicySettingsKeepTheBlacklist()
+        /// <summary>The details of the running filter's recorded calls of one name.</summary>
+        private static string[] FilterCalls(string call)
         {
+            string record = Path.Combine(InstallationFixture.RunFolder, "filter", "filter-engine-record.txt");
+            using (var reader = new StreamReader(new FileStream(record, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd().Split('\n').Select(l => l.Split('\t')).Where(p => p.Length > 2 && p[1] == call).Select(p => p[2].Trim()).ToArray();
+            }
+        }
+
+        [Fact]
+        public void PolicySettingsKeepTheBlacklistAndTellTheFilter()
+        {
+            int told = FilterCalls("ConfigChanged").Count(c => c == "command=LiveRules");
             Assert.True(Call<IPolicySettingsService, bool>("PolicySettings", s => s.UpdateBlacklistPolicy(new BlacklistPolicyData { Websites = new[] { "blocked.example" }, Users = new UserEntity[0] })));
             Assert.Contains("blocked.example", Call<IPolicySettingsService, BlacklistPolicyData>("PolicySettings", s => s.GetBlacklistPolicy()).Websites);
+            Assert.Equal(told + 1, FilterCalls("ConfigChanged").Count(c => c == "command=LiveRules"));
         }
 
         [Fact]
@@ -123,6 +132,9 @@ namespace BeldaTia.Core.Tests
                 hits = Call<IDataLayerService, int>("DataLayer", s => s.GetHitsCount(filter));
             }
             Assert.Equal(2, hits);
+
+            // Web insights start at the first day with data.
+            Assert.Equal(DateTime.Today, Call<IWebInsightsService, DateRange>("WebInsights", s => s.GetDateRange(WebInsightsType.Daily)).Start.Date);
         }
 
         [Fact]
@@ -134,13 +146,17 @@ namespace BeldaTia.Core.Tests
         [Fact]
         public void CategoryComesFromTheFilter()
         {
-            Assert.NotEmpty(Call<ICategoryService, CategoryData>("Category", s => s.GetCategory("http://www.example.com/")).Names);
+            // The names and the reputation come apart from the filter's one line.
+            string url = "http://www.example.com/";
+            CategoryData category = Call<ICategoryService, CategoryData>("Category", s => s.GetCategory(url));
+            Assert.Equal(WMLHInterop.GetCategory(url), string.Join(",", category.Names) + ",<r>" + category.ReputationIndex + "<r>");
         }
 
         [Fact]
-        public void ConnectionStatisticsComeFromTheFilter()
+        public void ConnectionKillIsDoneWhateverTheFilterAnswers()
         {
-            Assert.Equal(0u, Call<IConnectionService, uint>("Connection", s => s.GetFilterStatistics(FilterStatisticsType.AllBlockedRequests)));
+            // The filter holds no such connection; its answer is only logged.
+            Assert.True(Call<IConnectionService, bool>("Connection", s => s.KillActiveConnection(7, 4242)));
         }
 
         [Fact]
@@ -179,36 +195,9 @@ namespace BeldaTia.Core.Tests
         }
 
         [Fact]
-        public void LicensingIsAnEvaluation()
+        public void LicensingTellsTheEvaluationDaysPassed()
         {
-            LicensingInformation info = Call<ILicensingService, LicensingInformation>("Licensing", s => s.GetLicensingInformation());
-            Assert.Equal(LicensingStatus.Evaluation, info.Status);
-            Assert.Equal(30, info.EvaluationDaysRemaining);
-        }
-
-        [Fact]
-        public void GeneralSettingsKeepSafeSearch()
-        {
-            bool state = Call<IGeneralSettingsService, bool>("GeneralSettings", s => s.GetSafeSearchState());
-            Assert.True(Call<IGeneralSettingsService, bool>("GeneralSettings", s => s.SetSafeSearchState(!state)));
-            Assert.Equal(!state, Call<IGeneralSettingsService, bool>("GeneralSettings", s => s.GetSafeSearchState()));
-        }
-
-        [Fact]
-        public void AutoUpdateSettingsKeepTheInterval()
-        {
-            var settings = new EngineAutoUpdateSettings { Enabled = true, CheckInterval = 7 };
-            Assert.True(Call<IAutoUpdateSettingsService, bool>("AutoUpdateSettings", s => s.SetAutoUpdateSettings(EngineType.Kaspersky, settings)));
-            Assert.Equal(7, Call<IAutoUpdateSettingsService, EngineAutoUpdateSettings>("AutoUpdateSettings", s => s.GetAutoUpdateSettings(EngineType.Kaspersky)).CheckInterval);
-        }
-
-        [Fact]
-        public void ProxySettingsKeepThePort()
-        {
-            ProxySettingsData proxy = Call<IProxySettingsService, ProxySettingsData>("ProxySettings", s => s.GetProxySettings());
-            proxy.Port = 8181;
-            Assert.True(Call<IProxySettingsService, bool>("ProxySettings", s => s.SetProxySettings(proxy)));
-            Assert.Equal(8181, Call<IProxySettingsService, ProxySettingsData>("ProxySettings", s => s.GetProxySettings()).Port);
+            Assert.Equal(RunningServiceFixture.EvaluationDaysPassed, Call<ILicensingService, LicensingInformation>("Licensing", s => s.GetLicensingInformation()).EvaluationDaysPassed);
         }
 
         [Fact]
@@ -249,33 +238,38 @@ namespace BeldaTia.Core.Tests
         }
 
         [Fact]
-        public void AlertingSettingsListTheAlerts()
+        public void AlertingSettingsListASavedAlert()
         {
-            Assert.NotNull(Call<IAlertingSettingsService, IEnumerable<ActionAlertSettings>>("AlertingSettings", s => s.GetActionAlertsSettings()));
+            var alert = new ActionAlertSettings { Id = 4242, Name = "Downloads at night", ExcludedUsers = new List<UserEntity>(), AlertEmailAddresses = new List<string>(), Categories = new List<string>(), ContentTypes = new List<ContentType>() };
+            Assert.True(Call<IAlertingSettingsService, bool>("AlertingSettings", s => s.UpdateActionAlert(alert)));
+            Assert.Contains(Call<IAlertingSettingsService, IEnumerable<ActionAlertSettings>>("AlertingSettings", s => s.GetActionAlertsSettings()), a => a.Id == 4242 && a.Name == "Downloads at night");
         }
 
         [Fact]
-        public void QuarantineCountsItsItems()
+        public void QuarantineCountsTheHeldItems()
         {
-            Assert.Equal(0, Call<IQuarantineService, int>("Quarantine", s => s.GetQuarantineItemsCount(new ColumnFilter())));
+            // An item the filter held back until tomorrow.
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(InstallationFixture.RunFolder, "Data", "quarantine.db")))
+            {
+                connection.Open();
+                var command = new SQLiteCommand("insert into quarantine values (@url, 'held.exe', '192.0.2.40', '', 111, 'virus', @inserted, @destruct)", connection);
+                command.Parameters.AddWithValue("@url", "http://dl.example.org/held.exe");
+                command.Parameters.AddWithValue("@inserted", DateTime.Now.ToString("s"));
+                command.Parameters.AddWithValue("@destruct", DateTime.Now.AddDays(1).ToString("s"));
+                command.ExecuteNonQuery();
+            }
+            Assert.Equal(1, Call<IQuarantineService, int>("Quarantine", s => s.GetQuarantineItemsCount(new ColumnFilter())));
         }
 
         [Fact]
-        public void WebBrowsingDataComeFromTheFilter()
+        public void DataImporterKnowsTheStatisticsDatabaseAsTheDestination()
         {
-            Assert.NotNull(Call<IWebBrowsingService, IEnumerable<WebBrowsingTresholdData>>("WebBrowsing", s => s.GetWebBrowsingData(null, null)));
-        }
-
-        [Fact]
-        public void DataImporterHasNoJobPending()
-        {
-            Assert.False(Call<IDataImporterService, bool>("DataImporter", s => s.IsAnyJobPending()));
-        }
-
-        [Fact]
-        public void StartUpTaskAlertsAreListed()
-        {
-            Assert.NotNull(Call<IStartUpTasksAlertSettingsService, IEnumerable<TaskAlert>>("StartUpTaskAlertSettings", s => s.GetStartUpTaskAlertList()));
+            // An embedded source is the destination when its path is the same, in any case.
+            DatabaseSettings database = Call<IGeneralSettingsService, DatabaseSettings>("GeneralSettings", s => s.GetDatabaseSettings());
+            database.EmbededDatabasePath = database.EmbededDatabasePath.ToUpperInvariant();
+            Assert.True(Call<IDataImporterService, bool>("DataImporter", s => s.IsDbSourceSameAsDestination(database)));
+            database.EmbededDatabasePath += ".old";
+            Assert.False(Call<IDataImporterService, bool>("DataImporter", s => s.IsDbSourceSameAsDestination(database)));
         }
 
         [Fact]
@@ -284,28 +278,6 @@ namespace BeldaTia.Core.Tests
             Call<IAuthorizationSettingsService>("AuthorizationSettings", s => s.SetAuthenticationState(true));
             Assert.True(Call<IAuthorizationSettingsService, bool>("AuthorizationSettings", s => s.GetAuthenticationState()));
             Call<IAuthorizationSettingsService>("AuthorizationSettings", s => s.SetAuthenticationState(false));
-        }
-
-        [Fact]
-        public void ProductStatusAsksForTheLatestBuild()
-        {
-            ProductStatus status = Call<IProductStatusService, ProductStatus>("ProductStatus", s => s.GetProductStatus());
-            Assert.True(status.NewBuildAvailable);
-            Assert.Equal("20180115", status.NewBuildVersion);
-        }
-
-        [Fact]
-        public void AuthorizationGivesTheLoopbackFullRights()
-        {
-            AuthorizationRule rule = Call<IAuthorizationService, AuthorizationRule>("Authorization", s => s.GetAuthorizationRule(new LoginUserIdentity { Name = "someone", IPAddress = "127.0.0.1" }));
-            Assert.True(rule.AuthorizationAccess.ViewSettings && rule.AuthorizationAccess.ViewReports);
-        }
-
-        [Fact]
-        public void CallHomeReachesTheVendor()
-        {
-            Assert.Equal(200, Call<ICallHomeService, int>("CallHome", s => s.BuyNow()));
-            Assert.NotEmpty(Directory.GetFiles(Path.Combine(InstallationFixture.RunFolder, "vendor", "telemetry")));
         }
 
         [Fact]
@@ -357,16 +329,6 @@ namespace BeldaTia.Core.Tests
         }
 
         [Fact]
-        public void AutoUpdateDownloadsAnEngine()
-        {
-            // The vendor stand-in serves a WebGrade package: it is downloaded, extracted and loaded.
-            Assert.Equal(EngineStatus.On, EngineStarted());
-            Call<IAutoUpdateService>("AutoUpdate", s => s.StartUpdateForEngine(EngineType.WebGrade));
-            Assert.True(WaitFor(() => Call<IAutoUpdateService, UpdateStatus>("AutoUpdate", s => s.GetUpdateStatus(EngineType.WebGrade)).StatusMessage == StatusMessage.DownloadFinished));
-            Assert.True(File.Exists(Path.Combine(InstallationFixture.RunFolder, "Updates", "WebGrade", "WebGrade.zip")));
-        }
-
-        [Fact]
         public void ShieldControllerChecksTheFilters()
         {
             Assert.False(Call<IBeldaTiaShieldControllerService, bool>("BeldaTiaShieldController", s => s.CheckConfiguredFilters()));
@@ -383,42 +345,30 @@ namespace BeldaTia.Core.Tests
         }
 
         [Fact]
-        public void FileTypeSettingsKeepACustomType()
-        {
-            Call<IFileTypeSettings>("FileTypeSettings", s => s.AddOrUpdateCustomFileType(new FileType { Name = "Custom", Description = "custom", DeclaredMimeTypes = new DeclaredMimeTypes { "application/x-custom" }, DetectedMimeTypes = new DetectedMimeTypes(), Extensions = new Extensions { "cst" } }));
-            Assert.Contains(Call<IFileTypeSettings, IEnumerable<FileType>>("FileTypeSettings", s => s.GetCustomFileTypes()), t => t.Name == "Custom");
-        }
-
-        [Fact]
         public void FilterRulesSettingsListTheRules()
         {
             Assert.NotEmpty(Call<IFilterRulesSettingsService, IEnumerable<ExtendedRuleInfo>>("FilterRulesSettings", s => s.GetRulesInfo()));
         }
 
         [Fact]
-        public void GatewaySettingsKeepTheInterfaces()
+        public void GatewaySettingsAreSavedInTheDataFolder()
         {
             Call<IGatewaySettingsService>("GatewaySettings", s => s.UpdateGatewaySettings(new GatewaySettingsData { IncomingInterface = "eth1", OutgoingInterface = "eth0" }));
-            Assert.Equal("eth1", Call<IGatewaySettingsService, GatewaySettingsData>("GatewaySettings", s => s.GetGatewaySettings()).IncomingInterface);
+            Assert.Contains(">eth1<", File.ReadAllText(Path.Combine(InstallationFixture.RunFolder, "Data", "GatewaySettings.xml")));
         }
 
         [Fact]
-        public void JustInTimeCountsTheMonitoredUsers()
+        public void RelayStatusChecksTheSavedRelay()
         {
-            Assert.Equal(0, Call<IJustInTimeService, long>("JustInTime", s => s.GetMonitoredUsers()));
-        }
-
-        [Fact]
-        public void RelaySettingsKeepThePort()
-        {
-            Call<IRelaySettingsService>("RelaySettings", s => s.SetRelaySettings(new RelaySettings { RelayName = "relay.example", RelayPort = 5050 }));
-            Assert.Equal(5050, Call<IRelaySettingsService, RelaySettings>("RelaySettings", s => s.GetRelaySettings()).RelayPort);
-        }
-
-        [Fact]
-        public void RemoteRulesSettingsListTheRules()
-        {
-            Assert.NotNull(Call<IRemoteRulesSettingsService, IEnumerable<RemoteRule>>("RemoteRulesSettings", s => s.GetRules()));
+            // The saved relay is reached for its status: here the service's own port, then a closed one.
+            Call<IRelaySettingsService>("RelaySettings", s => s.SetRelaySettings(new RelaySettings { RelayName = "127.0.0.1", RelayPort = 8090, RelayIsEnabled = true }));
+            Call<IRelaySettingsService, RelayStatus>("RelaySettings", s => s.GetRelayStatus());
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int closed = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Call<IRelaySettingsService>("RelaySettings", s => s.SetRelaySettings(new RelaySettings { RelayName = "127.0.0.1", RelayPort = closed, RelayIsEnabled = true }));
+            Assert.ThrowsAny<FaultException>(() => Call<IRelaySettingsService, RelayStatus>("RelaySettings", s => s.GetRelayStatus()));
         }
 
         [Fact]
@@ -428,10 +378,5 @@ namespace BeldaTia.Core.Tests
             Assert.False(Call<ISecurityEnginesControllerService, bool>("SecurityEnginesController", s => s.GetSecurityEngineState(EngineType.Kaspersky)));
         }
 
-        [Fact]
-        public void WebInsightsGiveTheDateRange()
-        {
-            Assert.NotNull(Call<IWebInsightsService, DateRange>("WebInsights", s => s.GetDateRange(WebInsightsType.Daily)));
-        }
     }
 }

@@ -79,7 +79,7 @@ namespace BeldaTia.DataImporter.Tests
         {
             string path = f.Settings.GetDatabaseSettings().EmbededDatabasePath;
             string table = string.Format("ACTIVITYLOGS_{0:yyyy-MM-dd}", day);
-            return Query(path, "SELECT 1 FROM RDB$RELATIONS WHERE RDB$RELATION_NAME = '" + table + "'").Count == 0 ? 0 : (long)Query(path, "SELECT COUNT(*) FROM \"" + table + "\"").Single()[0];
+            return Query(path, "SELECT 1 FROM RDB$RELATIONS WHERE RDB$RELATION_NAME = @p0", table).Count == 0 ? 0 : (long)Query(path, "SELECT COUNT(*) FROM \"" + table + "\"").Single()[0];
         }
 
         private static void Sqlite(string file, string sql)
@@ -121,7 +121,8 @@ namespace BeldaTia.DataImporter.Tests
             return path;
         }
 
-        private static List<object[]> Query(string path, string sql)
+        /// <summary>The rows of the SQL, run with the values as its parameters @p0, @p1, ...</summary>
+        private static List<object[]> Query(string path, string sql, params object[] values)
         {
             var rows = new List<object[]>();
             using (var connection = new FbConnection(string.Format(Firebird, path)))
@@ -130,6 +131,10 @@ namespace BeldaTia.DataImporter.Tests
                 using (var command = connection.CreateCommand())
                 {
                     command.CommandText = sql;
+                    for (int i = 0; i < values.Length; i++)
+                    {
+                        command.Parameters.AddWithValue("@p" + i, values[i]);
+                    }
                     using (var reader = command.ExecuteReader())
                     {
                         while (reader.Read())
@@ -162,9 +167,9 @@ namespace BeldaTia.DataImporter.Tests
         {
             return Query(path, "SELECT TRIM(RF.RDB$RELATION_NAME) || '.' || TRIM(RF.RDB$FIELD_NAME) || ' ' || F.RDB$FIELD_TYPE || ' ' || F.RDB$FIELD_LENGTH || ' ' || COALESCE(RF.RDB$NULL_FLAG, 0) "
                     + "FROM RDB$RELATION_FIELDS RF JOIN RDB$RELATIONS R ON R.RDB$RELATION_NAME = RF.RDB$RELATION_NAME JOIN RDB$FIELDS F ON F.RDB$FIELD_NAME = RF.RDB$FIELD_SOURCE "
-                    + "WHERE COALESCE(R.RDB$SYSTEM_FLAG, 0) = 0 AND (RF.RDB$RELATION_NAME NOT STARTING WITH 'ACTIVITYLOGS_' OR RF.RDB$RELATION_NAME = '" + detailTable + "') "
+                    + "WHERE COALESCE(R.RDB$SYSTEM_FLAG, 0) = 0 AND (RF.RDB$RELATION_NAME NOT STARTING WITH 'ACTIVITYLOGS_' OR RF.RDB$RELATION_NAME = @p0) "
                     + "UNION ALL SELECT TRIM(P.RDB$PROCEDURE_NAME) || '(' || COALESCE(TRIM(PP.RDB$PARAMETER_NAME) || ' ' || PP.RDB$PARAMETER_TYPE, '') || ')' "
-                    + "FROM RDB$PROCEDURES P LEFT JOIN RDB$PROCEDURE_PARAMETERS PP ON PP.RDB$PROCEDURE_NAME = P.RDB$PROCEDURE_NAME WHERE COALESCE(P.RDB$SYSTEM_FLAG, 0) = 0")
+                    + "FROM RDB$PROCEDURES P LEFT JOIN RDB$PROCEDURE_PARAMETERS PP ON PP.RDB$PROCEDURE_NAME = P.RDB$PROCEDURE_NAME WHERE COALESCE(P.RDB$SYSTEM_FLAG, 0) = 0", detailTable)
                 .Select(row => (string)row[0]).OrderBy(line => line, StringComparer.Ordinal).ToList();
         }
 

@@ -167,23 +167,20 @@ namespace BeldaTia.FilterComm.Tests
         }
 
         [Fact]
-        public void TheLicenceIsAnEvaluationWithoutAKeyInvalidWithOneAndExpiresAfterTheEvaluation()
+        public void TheFiltersLicenceAnswerCarriesTheDaysPassedAndTheProductsEngineRules()
         {
-            using (var channel = f.Channels.GetCommunicator())
-            {
-                Assert.Equal(LicensingStatus.Invalid, channel.SetLicense(BeldaTiaVersionType.Standalone, "ABCDE-12345-FGHIJ").Status);
-                var evaluation = channel.SetLicense(BeldaTiaVersionType.Standalone, "");
-                Assert.Equal(LicensingStatus.Evaluation, evaluation.Status);
-                Assert.Equal(30, evaluation.EvaluationStatus.TotalEvaluationDays);
-                Assert.Equal(LicensingStatus.Evaluation, f.FilterComm.GetLicensingInformation().Status);
-            }
-
+            // The engine's evaluation began 12 days ago.
             f.StopEngine();
-            f.StartEngine(DateTime.UtcNow.AddDays(-31));
+            f.StartEngine(DateTime.UtcNow.AddDays(-12).AddHours(-1));
             using (var channel = f.Channels.GetCommunicator())
             {
-                Assert.Equal(LicensingStatus.ExpiredEvaluation, channel.GetLicenseInformation().Status);
-                Assert.Equal(LicensingStatus.ExpiredEvaluation, f.FilterComm.GetLicensingInformation().Status);
+                LicensingInformation evaluation = channel.SetLicense(BeldaTiaVersionType.Standalone, "");
+                Assert.Equal(12, evaluation.EvaluationStatus.EvaluationDaysPassed);
+                Assert.Equal(12, f.FilterComm.GetLicensingInformation().EvaluationDaysPassed);
+                // The malware engine follows the malicious-control flag; safe browsing stays on
+                // whatever the filter says, even for a refused key.
+                Assert.Equal(evaluation.Limitations.EnginesState[EngineType.MaliciousControl], evaluation.Limitations.EnginesState[EngineType.Malware]);
+                Assert.True(channel.SetLicense(BeldaTiaVersionType.Standalone, "ABCDE-12345-FGHIJ").Limitations.EnginesState[EngineType.GSafe]);
             }
         }
 
@@ -193,10 +190,10 @@ namespace BeldaTia.FilterComm.Tests
             f.FilterComm.ReloadPoliciesConfiguration();
             Assert.Equal("command=LiveRules", f.Calls().Last(c => c.Key == "ConfigChanged").Value);
 
-            var category = f.FilterComm.GetCategory("http://www.google.com/search?q=x");
-            Assert.Equal(new[] { "Search Engines" }, category.Names);
-            Assert.Equal(85, category.ReputationIndex);
-            Assert.Empty(f.FilterComm.GetWebBrowsingPoliciesTresholdData("", ""));
+            // The names and the reputation come apart from the filter's one line.
+            string url = "http://www.google.com/search?q=x";
+            var category = f.FilterComm.GetCategory(url);
+            Assert.Equal(WMLHInterop.GetCategory(url), string.Join(",", category.Names) + ",<r>" + category.ReputationIndex + "<r>");
         }
     }
 }

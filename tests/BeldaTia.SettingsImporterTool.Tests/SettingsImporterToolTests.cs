@@ -68,8 +68,9 @@ namespace BeldaTia.SettingsImporterTool.Tests
 
         private static string Retention(string value = null)
         {
-            string set = value == null ? "" : string.Format("update Config set Value='{0}' where Item='General_Data_Retention_Days';", value);
-            return Run("sqlite3", string.Format("\"{0}\" \"{1}select Value from Config where Item='General_Data_Retention_Days'\"", ConfigurationDb, set));
+            // The value goes in as the parameter @value of the sqlite3 command line.
+            string set = value == null ? "" : "update Config set Value=@value where Item='General_Data_Retention_Days';";
+            return Run("sqlite3", string.Format("-cmd \".parameter set @value {0}\" \"{1}\" \"{2}select Value from Config where Item='General_Data_Retention_Days'\"", value ?? "NULL", ConfigurationDb, set));
         }
 
         private static string Export()

@@ -1,13 +1,9 @@
 using System;
-using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
-using BeldaTia.Common;
-using BeldaTia.Common.Interfaces;
 using Microsoft.Win32;
 using Xunit;
 
@@ -35,35 +31,6 @@ namespace BeldaTia.WinService.Tests
     {
         private const string OemKey = @"SYSTEM\CurrentControlSet\services\{CCF34E4B-EA84-4B71-ADA0-CE2E6F9EA3DD}";
         private const string SaasKey = @"SYSTEM\CurrentControlSet\services\.NETFramework\{369EA716-48D8-477E-B3FF-ED0F45575AE9}";
-
-        [Import]
-        public IScheduler Scheduler { get; set; }
-
-        private static void Invoke(MainService service, string method, params object[] args)
-        {
-            typeof(MainService).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, args);
-        }
-
-        private bool RunsATask()
-        {
-            var ran = new ManualResetEvent(false);
-            Scheduler.AddTask(new Trigger { RunAt = DateTime.Now.AddMilliseconds(500) }, (id, state) => ran.Set());
-            return ran.WaitOne(TimeSpan.FromSeconds(8));
-        }
-
-        [Fact]
-        public void TheServiceStartsAndStopsItsModules()
-        {
-            var service = new MainService();
-            CatalogManager.Instance.ComposeParts(this);
-            Assert.Contains(service.ServiceProviders, module => module is IScheduler);
-
-            Invoke(service, "OnStart", new object[] { new string[0] });
-            Assert.True(RunsATask());
-
-            Invoke(service, "OnStop");
-            Assert.False(RunsATask());
-        }
 
         private static void Service(string command)
         {

@@ -18,7 +18,7 @@ namespace LANDETRO.WebMonitor.UI.Services.Tests
     public class RunningServiceFixture : IDisposable
     {
         private static readonly string Repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(RunningServiceFixture).Assembly.Location), "..", "..", ".."));
-        private static readonly string RunFolder = Path.GetDirectoryName(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"));
+        public static readonly string RunFolder = Path.GetDirectoryName(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"));
 
         public RunningServiceFixture()
         {
@@ -42,6 +42,18 @@ namespace LANDETRO.WebMonitor.UI.Services.Tests
                     throw;
                 }
             }
+
+            // The statistics database of the dashboards.
+            var database = new GeneralSettings.GeneralSettingsServiceClient().GetDatabaseSettings();
+            Assert.True(new Dal.DataLayerServiceClient().CreateDatabaseSchema(new Dal.DatabaseSettings { DatabaseType = (Dal.DatabaseType)(int)database.DatabaseType, EmbededDatabasePath = database.EmbededDatabasePath }));
+        }
+
+        /// <summary>Gives the filter requests, one a line as its stand-in reads them.</summary>
+        public static void Requests(params string[] lines)
+        {
+            string file = Path.Combine(RunFolder, Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(file, lines);
+            File.Move(file, Path.Combine(RunFolder, "filter", "requests", Path.GetFileName(file)));
         }
 
         private static void Bash(string format, params object[] args)
@@ -81,10 +93,23 @@ namespace LANDETRO.WebMonitor.UI.Services.Tests
             Assert.All(policies, p => Assert.True(p.ShowEditWarningModal));
         }
 
+        private static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 150 && !condition(); i++)
+            {
+                System.Threading.Thread.Sleep(1000);
+            }
+            return condition();
+        }
+
         [Fact]
         public void RemoteRules()
         {
-            Assert.NotNull(new RemoteRulesSettingsService().GetRulesInfo());
+            // The other rules' names leave out the rule of the given id.
+            var service = new RemoteRulesSettingsService();
+            Policy rule = service.GetRulesInfo().First();
+            Assert.DoesNotContain(rule.Name, service.GetOtherUnifiedPolicyNames(rule.ID));
+            Assert.Contains(rule.Name, service.GetOtherUnifiedPolicyNames(Guid.Empty));
         }
 
         [Fact]
@@ -99,7 +124,11 @@ namespace LANDETRO.WebMonitor.UI.Services.Tests
         [Fact]
         public void LiveDashboard()
         {
-            Assert.InRange(new JustInTimeService().GetOverviewData().TotalMonitoredUsers, 0, long.MaxValue);
+            // A user of the last minute is listed by name, an unauthenticated one by address.
+            RunningServiceFixture.Requests("dora\t192.0.2.30\thttp://www.example.com/\t100\t10", "UNAUTHENTICATED_USER\t192.0.2.31\thttp://www.example.org/\t100\t10");
+            var service = new JustInTimeService();
+            Assert.True(WaitFor(() => service.GetLicensedUsers().Any(u => u.EntityType == UserType.IPAddress && u.Value == "192.0.2.31")));
+            Assert.Contains(service.GetLicensedUsers(), u => u.EntityType == UserType.UserOrGroup && u.Value.EndsWith("dora"));
         }
 
         [Fact]
@@ -111,26 +140,41 @@ namespace LANDETRO.WebMonitor.UI.Services.Tests
         [Fact]
         public void WebInsights()
         {
-            Assert.InRange(new WebInsightsService().GetAverage(new WebInsightsFilter { TimeScale = TimeScale.Day, Metrics = Metric.Hits, ViewDataForUsers = new long[0] }), 0, long.MaxValue);
+            // The top users by bandwidth count the blocked requests: one the web filtering blocked.
+            RunningServiceFixture.Requests("frank\t192.0.2.33\thttp://www.example.com/\t5000\t500\t\t\tBlocked sites");
+            var filter = new WebInsightsFilter { TimeScale = TimeScale.Day, Metrics = Metric.Bandwidth };
+            Assert.True(WaitFor(() => new WebInsightsService().GetTopUserData(filter).Any(u => u.UserName.EndsWith("frank"))));
         }
 
         [Fact]
         public void Quotas()
         {
-            Assert.Equal(0, new WebBrowsingService().GetQuotaItemsCount(LastWeek));
+            new WebBrowsingService().ResetWebBrowsingData("Daily quota", "CORP\\carol");
+            Assert.Contains("\tResetWBPolicyTreshold\tpolicy=Daily quota user=CORP\\carol", File.ReadAllText(Path.Combine(RunningServiceFixture.RunFolder, "filter", "filter-engine-record.txt")));
         }
 
         [Fact]
         public void EnginesAndUpdates()
         {
-            // The categorization engine travels under the server's name for it.
-            Assert.NotNull(new AutoUpdateService().GetAutoUpdateSettings(EngineType.BrightCloud));
+            // The categorization engine travels under the server's name for it; the interval set in
+            // minutes is kept in seconds.
+            var updates = new AutoUpdateService();
+            Assert.True(updates.SetAutoUpdateSettings(EngineType.BrightCloud, new EngineSettings { Enabled = true, CheckInterval = 5, RunAt = DateTime.Today, WeeksInterval = 1 }));
+            Assert.Equal(5 * 60, updates.GetAutoUpdateSettings(EngineType.BrightCloud).CheckInterval);
+            // The engines page's own settings, read with the engine's status.
+            var settings = new AutoUpdateSettingsService();
+            Assert.True(settings.SetAutoUpdateSettings(new EngineData { EngineType = EngineType.Kaspersky, Enabled = true, CheckInterval = 7 }));
+            Assert.Equal(7, settings.GetAutoUpdateSettings(EngineType.Kaspersky).CheckInterval);
         }
 
         [Fact]
         public void Proxy()
         {
-            Assert.NotEqual(0, new ProxySettingsService().GetProxySettings().Port);
+            var service = new ProxySettingsService();
+            var proxy = service.GetProxySettings();
+            proxy.Port = 8181;
+            service.SetProxySettings(proxy);
+            Assert.Equal(8181, service.GetProxySettings().Port);
         }
 
         [Fact]
@@ -153,7 +197,13 @@ namespace LANDETRO.WebMonitor.UI.Services.Tests
         [Fact]
         public void StartUpTaskAlerts()
         {
-            Assert.NotNull(new StartupTasksAlertService().GetStartUpTasksAlertList());
+            // A dismissed alert is kept dismissed and no longer listed.
+            string alerts = Path.Combine(RunningServiceFixture.RunFolder, "Data", "startuptasksalerts.xml");
+            File.WriteAllText(alerts, "<TaskAlerts><TaskAlertList><TaskAlert><id>restart-needed</id><alertName>Restart needed</alertName><isDismissed>false</isDismissed></TaskAlert></TaskAlertList></TaskAlerts>");
+            var service = new StartupTasksAlertService();
+            service.DismissStartUpTaskAlert("restart-needed");
+            Assert.Contains("<isDismissed>true</isDismissed>", File.ReadAllText(alerts));
+            Assert.Empty(service.GetStartUpTasksAlertList());
         }
 
         [Fact]
