@@ -277,7 +277,8 @@ namespace BeldaTia.Dal
 
         #region GetTopEntity
         /// <summary>
-        /// Group is accepted here, unlike in GetRank and GetEntitiesStatistics.
+        /// Group is accepted here, unlike in GetRank and GetEntitiesStatistics, and Virus, the
+        /// security dashboard's top virus.
         /// </summary>
         public static void ValidateGetTopEntity(EntityType type, DataFilter filter)
         {
@@ -294,7 +295,8 @@ namespace BeldaTia.Dal
                 type != EntityType.Policy &&
                 type != EntityType.Site &&
                 type != EntityType.User &&
-                type != EntityType.Group)
+                type != EntityType.Group &&
+                type != EntityType.Virus)
             {
                 throw new ArgumentException("Cannot calculate top entity for entry: {0}", type.ToString());
             }

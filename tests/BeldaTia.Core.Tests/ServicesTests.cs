@@ -8,6 +8,7 @@ using System.Linq;
 using System.ServiceModel;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
+using BeldaTia.Common.Utils;
 using Xunit;
 
 namespace BeldaTia.Core.Tests
@@ -23,6 +24,13 @@ namespace BeldaTia.Core.Tests
         /// <summary>The days the filter's evaluation has run when the service starts.</summary>
         public const int EvaluationDaysPassed = 10;
 
+        /// <summary>The agents an earlier run saved, of an older version than the server's.</summary>
+        public static readonly List<AgentInfo> SavedAgents = new List<AgentInfo>
+        {
+            new AgentInfo { ID = "agent-1", IP = "192.0.2.60", LastRequest = DateTime.Today, Version = 9, Build = 1 },
+            new AgentInfo { ID = "agent-2", IP = "192.0.2.61", LastRequest = DateTime.Today, Version = 9, Build = 2 }
+        };
+
         public RunningServiceFixture()
         {
             // A new installation: the other classes here change the licence and the filter's state.
@@ -30,6 +38,7 @@ namespace BeldaTia.Core.Tests
             string filter = Path.Combine(InstallationFixture.RunFolder, "filter");
             Directory.CreateDirectory(filter);
             File.WriteAllText(Path.Combine(filter, "filter-engine-first-start.txt"), DateTime.UtcNow.AddDays(-EvaluationDaysPassed).AddHours(-1).ToString("o", CultureInfo.InvariantCulture));
+            new DataContractSerializerUtility<List<AgentInfo>>().Serialize(SavedAgents, Path.Combine(InstallationFixture.RunFolder, "Data", "AgentsInfoData.xml"));
             Script("start");
             // Mono's hosts answer some 45 seconds after the start.
             for (int i = 0; ; i++)
@@ -112,6 +121,14 @@ namespace BeldaTia.Core.Tests
             Assert.Equal(told + 1, FilterCalls("ConfigChanged").Count(c => c == "command=LiveRules"));
         }
 
+        /// <summary>Gives the filter requests, one a line as its stand-in reads them.</summary>
+        private static void Requests(params string[] lines)
+        {
+            string file = Path.Combine(InstallationFixture.RunFolder, Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(file, lines);
+            File.Move(file, Path.Combine(InstallationFixture.RunFolder, "filter", "requests", Path.GetFileName(file)));
+        }
+
         [Fact]
         public void DataLayerCountsTheRequests()
         {
@@ -120,9 +137,7 @@ namespace BeldaTia.Core.Tests
 
             // Requests given to the filter reach the database through the message collector,
             // which writes a batch each minute.
-            string requests = Path.Combine(InstallationFixture.RunFolder, "filter", "requests");
-            File.WriteAllLines(Path.Combine(InstallationFixture.RunFolder, "requests.txt"), new[] { "alice\t192.0.2.10\thttp://www.example.com/\t5000\t300", "bob\t192.0.2.11\thttp://www.example.org/\t100\t50" });
-            File.Move(Path.Combine(InstallationFixture.RunFolder, "requests.txt"), Path.Combine(requests, "requests.txt"));
+            Requests("alice\t192.0.2.10\thttp://www.example.com/\t5000\t300", "bob\t192.0.2.11\thttp://www.example.org/\t100\t50");
 
             var filter = new DataFilter { DateRange = new DateRange { Start = DateTime.Today, End = DateTime.Today }, Include = new BasicDataFilter { Action = ActionType.All }, Exclude = new BasicDataFilter() };
             int hits = 0;
@@ -153,10 +168,17 @@ namespace BeldaTia.Core.Tests
         }
 
         [Fact]
-        public void ConnectionKillIsDoneWhateverTheFilterAnswers()
+        public void ConnectionListsTheRequestsTheFilterHandedOut()
         {
-            // The filter holds no such connection; its answer is only logged.
-            Assert.True(Call<IConnectionService, bool>("Connection", s => s.KillActiveConnection(7, 4242)));
+            // Each request handed out is counted and kept as a past connection, whose site and
+            // domain come from its URL.
+            uint handedOut = Call<IConnectionService, uint>("Connection", s => s.GetFilterStatistics(FilterStatisticsType.HttpRequestsCount));
+            Requests("erin\t192.0.2.50\thttp://news.example.net/today\t700\t70");
+            Assert.True(WaitFor(() => Call<IConnectionService, uint>("Connection", s => s.GetFilterStatistics(FilterStatisticsType.HttpRequestsCount)) == handedOut + 1));
+            ConnectionData connection = Call<IConnectionService, IEnumerable<ConnectionData>>("Connection", s => s.GetConnections(TimeSpan.FromMinutes(10))).Single(c => c.URL == "http://news.example.net/today");
+            Assert.Equal("news.example.net", connection.Site);
+            Assert.Equal("example.net", connection.Domain);
+            Assert.Equal(700UL, connection.BytesReceived);
         }
 
         [Fact]
@@ -317,9 +339,13 @@ namespace BeldaTia.Core.Tests
         }
 
         [Fact]
-        public void AgentsInfoCountsTheAgents()
+        public void AgentsInfoKnowsTheSavedAgents()
         {
-            Assert.Equal(0, Call<IAgentsInfoService, int>("AgentsInfo", s => s.GetAgentsInfoCount(new AgentInfoColumnFilter())));
+            // The agents saved before the start, each of an older version than the server's.
+            Assert.Equal(RunningServiceFixture.SavedAgents.Count, Call<IAgentsInfoService, int>("AgentsInfo", s => s.GetAgentsInfoCount(new AgentInfoColumnFilter())));
+            AgentInfo agent = Call<IAgentsInfoService, IEnumerable<AgentInfo>>("AgentsInfo", s => s.GetAgentsInfo(new AgentInfoColumnFilter { IP = "192.0.2.61" }, null, null)).Single();
+            Assert.Equal("agent-2", agent.ID);
+            Assert.True(agent.Outdated);
         }
 
         [Fact]

@@ -134,7 +134,16 @@ namespace LANDETRO.WebMonitor.UI.Services.Tests
         [Fact]
         public void SecurityDashboard()
         {
-            Assert.InRange(new DashboardSecurityPageDataProvider().GetTotalSecurityHits(LastWeek), 0, long.MaxValue);
+            // Three files blocked by the antivirus scanning, two of them with the same virus.
+            RunningServiceFixture.Requests(
+                "erin\t192.0.2.34\thttp://dl.example.com/a.exe\t100\t10\t\t\tAntivirus\tEICAR-Test-File\tKaspersky",
+                "erin\t192.0.2.34\thttp://dl.example.com/b.exe\t100\t10\t\t\tAntivirus\tEICAR-Test-File\tKaspersky",
+                "gina\t192.0.2.35\thttp://dl.example.org/c.exe\t100\t10\t\t\tAntivirus\tTrojan.Example");
+            var provider = new DashboardSecurityPageDataProvider();
+            Assert.True(WaitFor(() => provider.GetTotalSecurityHits(LastWeek) == 3));
+            SecurityNuggets nuggets = provider.GetSecurityNuggets(LastWeek);
+            Assert.Equal(3, nuggets.InfectedFiles);
+            Assert.Equal("EICAR-Test-File", nuggets.TopVirus);
         }
 
         [Fact]

@@ -46,6 +46,8 @@ namespace BeldaTia.ConfigManager.Agents
             serverBuildNumber = int.Parse(applicationInfo.BuildNumber);
             agentsInfoSerializer = serializer;
             agentsInfoDataFile = Path.Combine(applicationInfo.ApplicationPath, "Data", "AgentsInfoData.xml");
+            // The agents saved (or imported by the settings importer) are known from the start.
+            LoadAgentsInfo();
         }
 
         #region IAgentsInfoManager implementation
