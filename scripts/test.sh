@@ -28,6 +28,9 @@ trap 'bash setup/rabbitmq.sh "$broker" stop; rm -rf "$broker"' EXIT
 status=0
 for project in tests/*/*.Tests.csproj; do
     name="$(basename "$project" .csproj)"
+    # A run with no results after 10 minutes is hung (seen now and then under Mono, with a thread
+    # spinning): it is stopped and run once more.
+    for attempt in 1 2; do
     run="$(mktemp -d)"
     # TMPDIR: the run's named pipes (Mono: <temp>/CoreFxPipe_<name>) stay apart from a running service's.
     # Embedded Firebird can hang the process while it detaches at exit, after the results are
@@ -36,22 +39,32 @@ for project in tests/*/*.Tests.csproj; do
         mono "$runner" "$(dirname "$project")/bin/$name.dll" -noshadow -parallel none -xml "$run/results.xml" &
     pid=$!
     waited=0
-    while kill -0 $pid 2>/dev/null && [ $waited -lt 30 ]; do
+    elapsed=0
+    while kill -0 $pid 2>/dev/null && [ $waited -lt 30 ] && [ $elapsed -lt 600 ]; do
         sleep 1
+        elapsed=$((elapsed + 1))
         [ -s "$run/results.xml" ] && waited=$((waited + 1))
     done
+    hung=0
     if kill -0 $pid 2>/dev/null; then
         kill -9 $pid
         wait $pid 2>/dev/null || true
         code=1
-        grep -qE '(failed|errors)="[1-9]' "$run/results.xml" || code=0
-        echo "   $name: stopped after its results were written (hung on exit)"
+        if [ -s "$run/results.xml" ]; then
+            grep -qE '(failed|errors)="[1-9]' "$run/results.xml" || code=0
+            echo "   $name: stopped after its results were written (hung on exit)"
+        else
+            hung=1
+            echo "   $name: stopped with no results after 10 minutes (hung), attempt $attempt"
+        fi
     else
         code=0
         wait $pid || code=$?
     fi
-    [ $code = 0 ] || status=1
     pkill -f "$run/" 2>/dev/null || true
     rm -rf "$run"
+    [ $hung = 1 ] || break
+    done
+    [ $code = 0 ] || status=1
 done
 exit $status
