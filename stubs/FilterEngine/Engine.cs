@@ -6,8 +6,9 @@
 // start (filter-engine-first-start.txt), expired after the evaluation days, invalid for any key
 // (given by SetLicense, or stored as Lic_Key in the installation's Data/configuration.db and read
 // when the general configuration is reloaded); its engines run only while it is licensed. It
-// keeps the figures of the requests it handed out (RequestFeed): counters, users and the last
-// connections.
+// keeps the figures of the requests it handed out (RequestFeed): counters, users, the last
+// connections and the browsing quotas they use (of the browsing-quota policies it reads from
+// configuration.db, as it does the key).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -46,6 +47,8 @@ namespace FilterEngine
         private string licenseKey = "";
         private readonly HashSet<string> users = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         private readonly List<HandedOutRequest> pastConnections = new List<HandedOutRequest>();
+        private readonly List<HandedOutRequest> browsingRequests = new List<HandedOutRequest>();
+        private readonly Dictionary<string, DateTime> quotaResets = new Dictionary<string, DateTime>(StringComparer.OrdinalIgnoreCase);
         private int requestsCount;
         private int virusesCount;
         private int blockedCount;
@@ -145,6 +148,7 @@ namespace FilterEngine
                 virusesCount += request.Virus.Length > 0 ? 1 : 0;
                 blockedCount += request.Policy.Length > 0 ? 1 : 0;
                 pastConnections.Add(request);
+                browsingRequests.Add(request);
                 if (pastConnections.Count > PastConnectionsKept)
                     pastConnections.RemoveAt(0);
             }
@@ -188,30 +192,83 @@ namespace FilterEngine
         /// </summary>
         public void ReloadLicenseKey()
         {
-            if (!File.Exists(configurationPath))
+            string key = ReadConfiguration(".parameter set @item Lic_Key\nSELECT Value FROM Config WHERE Item = @item;\n");
+            if (key == null)
             {
                 Record("ReloadLicenseKey", "no configuration at {0}", configurationPath);
                 return;
             }
-            var sqlite = new ProcessStartInfo("sqlite3", String.Format("-readonly \"{0}\"", configurationPath))
-            {
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true
-            };
-            using (var process = Process.Start(sqlite))
-            {
-                process.StandardInput.Write(".timeout 5000\n.parameter set @item Lic_Key\nSELECT Value FROM Config WHERE Item = @item;\n");
-                process.StandardInput.Close();
-                string key = process.StandardOutput.ReadToEnd().Trim();
-                process.WaitForExit();
-                SetLicenseKey(key);
-            }
+            SetLicenseKey(key.Trim());
             lock (stateLock)
             {
                 rulesStamp = 0;
             }
             Record("ReloadLicenseKey", "key={0}", HasLicenseKey ? "given" : "none");
+        }
+
+        /// <summary>
+        /// The browsing quotas of the requests handed out: for each enabled browsing-quota policy
+        /// of configuration.db (tb_BrowsingPolicies) and each user of the requests it applies to
+        /// (by user name, computer IP or "any"), its threshold and the count of its period (day,
+        /// week from Sunday, month) since its last reset: the bytes received (a download quota, in
+        /// bytes) or the minutes with a request (a time quota, in minutes), of the requests to its
+        /// limited sites or categories ("any" for all) and not to its excluded sites. Empty names
+        /// match every policy or user.
+        /// </summary>
+        public List<BrowsingQuota> BrowsingQuotas(string policyName, string username)
+        {
+            string policies = ReadConfiguration(".mode tabs\nSELECT p.name, p.enabled, p.bw_threshold, p.time_threshold, p.period, u.name, u.item_type,"
+                + " (SELECT group_concat(c.cat_url) FROM tb_BrowsingPoliciesCategories c WHERE lower(c.parent_id) = lower(p.id)),"
+                + " (SELECT group_concat(e.url) FROM tb_BrowsingPoliciesExcludedSites e WHERE lower(e.parent_id) = lower(p.id))"
+                + " FROM tb_BrowsingPolicies p JOIN tb_BrowsingPoliciesUsers u ON lower(u.parent_id) = lower(p.id);\n") ?? "";
+            var quotas = new List<BrowsingQuota>();
+            var rows = policies.Split('\n').Select(l => l.TrimEnd('\r').Split('\t')).Where(r => r.Length == 9 && r[1].Equals("true", StringComparison.OrdinalIgnoreCase));
+            foreach (var policy in rows.GroupBy(r => r[0]).Where(p => policyName.Length == 0 || p.Key == policyName))
+            {
+                string[] row = policy.First();
+                long bandwidth = long.Parse(row[2], CultureInfo.InvariantCulture);
+                long time = long.Parse(row[3], CultureInfo.InvariantCulture);
+                if (bandwidth == -1 && time == -1)
+                    continue;
+                string[] limited = row[7].Split(',');
+                string[] excluded = row[8].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                DateTime periodStart = row[4].Equals("week", StringComparison.OrdinalIgnoreCase) ? DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek)
+                                     : row[4].Equals("month", StringComparison.OrdinalIgnoreCase) ? DateTime.Today.AddDays(1 - DateTime.Today.Day)
+                                     : DateTime.Today;
+                List<HandedOutRequest> applying;
+                lock (stateLock)
+                {
+                    applying = browsingRequests.Where(r => policy.Any(u => u[5].Equals("any", StringComparison.OrdinalIgnoreCase)
+                        || (u[6].Equals("ip", StringComparison.OrdinalIgnoreCase) ? r.ComputerIP : r.User).Equals(u[5], StringComparison.OrdinalIgnoreCase))).ToList();
+                }
+                foreach (var user in applying.GroupBy(r => r.User, StringComparer.OrdinalIgnoreCase).Where(u => username.Length == 0 || u.Key.Equals(username, StringComparison.OrdinalIgnoreCase)))
+                {
+                    DateTime since = new[] { periodStart, ResetTime(policy.Key, ""), ResetTime(policy.Key, user.Key) }.Max();
+                    var counted = user.Where(r => r.End >= since
+                        && (limited.Contains("any") || r.Category.Names.Intersect(limited).Any() || limited.Any(s => IsSite(HostOf(r.Url), s)))
+                        && !excluded.Any(s => IsSite(HostOf(r.Url), s)));
+                    quotas.Add(new BrowsingQuota
+                    {
+                        Policy = policy.Key,
+                        User = user.Key,
+                        Threshold = bandwidth != -1 ? bandwidth : time,
+                        Count = bandwidth != -1 ? counted.Sum(r => r.BytesIn.Length > 0 ? long.Parse(r.BytesIn, CultureInfo.InvariantCulture) : 0)
+                              : counted.Select(r => r.End.ToString("yyyyMMddHHmm", CultureInfo.InvariantCulture)).Distinct().Count()
+                    });
+                }
+            }
+            return quotas;
+        }
+
+        /// <summary>
+        /// A policy's quota counts anew from now, for one user or (no user) for all.
+        /// </summary>
+        public void ResetBrowsingQuota(string policyName, string username)
+        {
+            lock (stateLock)
+            {
+                quotaResets[policyName + "\t" + username] = DateTime.Now;
+            }
         }
 
         public void RequestUpdate(int engineType)
@@ -448,6 +505,43 @@ namespace FilterEngine
             }
         }
 
+        private DateTime ResetTime(string policyName, string username)
+        {
+            lock (stateLock)
+            {
+                DateTime reset;
+                return quotaResets.TryGetValue(policyName + "\t" + username, out reset) ? reset : DateTime.MinValue;
+            }
+        }
+
+        private static bool IsSite(string host, string site)
+        {
+            return site.Length > 0 && (host == site.ToLowerInvariant() || host.EndsWith("." + site.ToLowerInvariant()));
+        }
+
+        /// <summary>
+        /// What sqlite3 writes for the commands, run on configuration.db; null when there is none.
+        /// </summary>
+        private string ReadConfiguration(string commands)
+        {
+            if (!File.Exists(configurationPath))
+                return null;
+            var sqlite = new ProcessStartInfo("sqlite3", String.Format("-readonly \"{0}\"", configurationPath))
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true
+            };
+            using (var process = Process.Start(sqlite))
+            {
+                process.StandardInput.Write(".timeout 5000\n" + commands);
+                process.StandardInput.Close();
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
+        }
+
         private static string HostOf(string url)
         {
             Uri uri;
@@ -474,5 +568,16 @@ namespace FilterEngine
         public string BytesOut;
         public string Policy;
         public string Virus;
+    }
+
+    /// <summary>
+    /// A user's quota of a browsing-quota policy: its threshold and how much of it is used.
+    /// </summary>
+    class BrowsingQuota
+    {
+        public string Policy;
+        public string User;
+        public long Threshold;
+        public long Count;
     }
 }

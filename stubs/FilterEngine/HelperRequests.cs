@@ -1,7 +1,7 @@
 // Stands in for the native web-filter engine's answers to its WMLH helper and to the web-browsing
 // search: licence and engine states from the engine's state, categories from its table, the
 // traffic figures of the requests it handed out (counters, detected users, past connections) and
-// no quota used.
+// the browsing quotas they use.
 using System;
 using System.Globalization;
 using System.IO;
@@ -97,9 +97,19 @@ namespace FilterEngine
                 case "CheckWBPoliciesStatus":
                     return "OK";
                 case "FindWBPolicy":
-                    answer.Write(0);
+                    var quotas = engine.BrowsingQuotas(arguments[0], arguments[1]);
+                    answer.Write(quotas.Count);
+                    foreach (BrowsingQuota quota in quotas)
+                    {
+                        answer.Write("OK");
+                        answer.Write(quota.Threshold);
+                        answer.Write(quota.Count);
+                        answer.Write(quota.Policy);
+                        answer.Write(quota.User);
+                    }
                     return "OK";
                 case "ResetWBPolicyTreshold":
+                    engine.ResetBrowsingQuota(arguments[0], arguments[1]);
                     engine.Record("ResetWBPolicyTreshold", "policy={0} user={1}", arguments[0], arguments[1]);
                     return "OK";
                 default:

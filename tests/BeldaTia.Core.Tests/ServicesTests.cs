@@ -333,9 +333,29 @@ namespace BeldaTia.Core.Tests
         }
 
         [Fact]
-        public void WebQuotaCountsItsItems()
+        public void WebQuotaCountsTheDownloadsOfAQuotaUser()
         {
-            Assert.Equal(0, Call<IWebQuotaService, int>("WebQuota", s => s.GetQuotaItemsCount(new QuotaColumnFilter())));
+            // A daily download quota of 2 MB for gina: the filter counts the bytes her requests
+            // received, and hank's requests under no quota.
+            var policy = new WebBrowsingPolicyData
+            {
+                Name = "Daily downloads", IsActive = true, Users = new[] { new UserEntity { Value = "gina", EntityType = UserEntityType.User } },
+                DownloadingFilter = new BrowsingPolicyDownloadData { Value = 2, Units = BrowsingPolicyDataUnits.MB, Period = BrowsingPolicyTimePeriod.Day },
+                LimitedSites = new string[0], LimitedCategories = new[] { new Category { Name = "any" } }, ExcludedWebsites = new string[0],
+                PolicyViolationNotification = new PolicyViolationNotificationData { AdminNotificationEmails = new string[0] }
+            };
+            Assert.True(Call<IPolicySettingsService, bool>("PolicySettings", s => s.UpdateWebBrowsingPolicy(policy)));
+            long[] received = { 1048576, 524288 };
+            Requests("gina\t192.0.2.70\thttp://www.example.com/\t" + received[0] + "\t100", "gina\t192.0.2.70\thttp://www.example.org/\t" + received[1] + "\t100",
+                     "hank\t192.0.2.71\thttp://www.example.com/\t4096\t100");
+
+            Func<IEnumerable<QuotaItem>> items = () => Call<IWebQuotaService, IEnumerable<QuotaItem>>("WebQuota", s => s.GetQuotaItems(new QuotaColumnFilter(), null, null));
+            double usedMegabytes = Math.Round(received.Sum() / (1024d * 1024d), 2);
+            Assert.True(WaitFor(() => items().Any(q => q.CurrentThreshold == usedMegabytes)));
+            QuotaItem item = items().Single(q => q.PolicyName == policy.Name);
+            Assert.Equal("gina", item.UserName);
+            Assert.Equal(ThresholdType.Bandwidth, item.ThresholdType);
+            Assert.Equal(policy.DownloadingFilter.Value, item.Threshold);
         }
 
         [Fact]
