@@ -136,17 +136,18 @@ namespace BeldaTia.Core.Tests
             Assert.True(Call<IDataLayerService, bool>("DataLayer", s => s.CreateDatabaseSchema(database)));
 
             // Requests given to the filter reach the database through the message collector,
-            // which writes a batch each minute.
+            // which writes a batch each minute: these two and those the other tests gave before.
+            int handedOut = (int)Call<IConnectionService, uint>("Connection", s => s.GetFilterStatistics(FilterStatisticsType.HttpRequestsCount)) + 2;
             Requests("alice\t192.0.2.10\thttp://www.example.com/\t5000\t300", "bob\t192.0.2.11\thttp://www.example.org/\t100\t50");
 
             var filter = new DataFilter { DateRange = new DateRange { Start = DateTime.Today, End = DateTime.Today }, Include = new BasicDataFilter { Action = ActionType.All }, Exclude = new BasicDataFilter() };
             int hits = 0;
-            for (int i = 0; i < 150 && hits < 2; i++)
+            for (int i = 0; i < 150 && hits < handedOut; i++)
             {
                 System.Threading.Thread.Sleep(1000);
                 hits = Call<IDataLayerService, int>("DataLayer", s => s.GetHitsCount(filter));
             }
-            Assert.Equal(2, hits);
+            Assert.Equal(handedOut, hits);
 
             // Web insights start at the first day with data.
             Assert.Equal(DateTime.Today, Call<IWebInsightsService, DateRange>("WebInsights", s => s.GetDateRange(WebInsightsType.Daily)).Start.Date);
