@@ -642,6 +642,9 @@ namespace BeldaTia.Dal
                         case StatisticInfo.SurfTime:
                             validSortColumns = new List<SortColumns> { SortColumns.Name, SortColumns.BlockedHitCount, SortColumns.SurfTimeParam0, SortColumns.SurfTimeParam1, SortColumns.SurfTimeParam2 };
                             break;
+                        case StatisticInfo.Security:
+                            validSortColumns = new List<SortColumns> { SortColumns.Name, SortColumns.Security, SortColumns.Infected, SortColumns.Malicious, SortColumns.Phishing };
+                            break;
                         default:
                             break;
                     }
@@ -669,6 +672,9 @@ namespace BeldaTia.Dal
                             break;
                         case StatisticInfo.SurfTime:
                             validSortColumns = new List<SortColumns> { SortColumns.Name, SortColumns.BlockedHitCount, SortColumns.SurfTimeParam0, SortColumns.SurfTimeParam1, SortColumns.SurfTimeParam2 };
+                            break;
+                        case StatisticInfo.Security:
+                            validSortColumns = new List<SortColumns> { SortColumns.Name, SortColumns.Security, SortColumns.Infected, SortColumns.Malicious, SortColumns.Phishing };
                             break;
                         default:
                             break;

@@ -144,6 +144,12 @@ namespace LANDETRO.WebMonitor.UI.Services.Tests
             SecurityNuggets nuggets = provider.GetSecurityNuggets(LastWeek);
             Assert.Equal(3, nuggets.InfectedFiles);
             Assert.Equal("EICAR-Test-File", nuggets.TopVirus);
+
+            // Its lists of users and categories, sorted by name and by the breached count.
+            var users = new Filter { Type = FilterType.Users, DateRange = LastWeek.DateRange, PageInfo = LastWeek.PageInfo, SortColumn = SortColumn.SecurityPageName, SortOrder = SortOrder.Ascending };
+            Assert.Equal(new[] { "erin 2", "gina 1" }, provider.GetSecurityStatistics(users).Select(s => s.Name + " " + s.Infected));
+            var categories = new Filter { Type = FilterType.Categories, DateRange = LastWeek.DateRange, PageInfo = LastWeek.PageInfo, SortColumn = SortColumn.SecurityPageBreached, SortOrder = SortOrder.Descending };
+            Assert.Equal(new[] { "Computer and Internet Info 2", "Uncategorized 1" }, provider.GetSecurityStatistics(categories).Select(s => s.Name + " " + s.Breached));
         }
 
         [Fact]

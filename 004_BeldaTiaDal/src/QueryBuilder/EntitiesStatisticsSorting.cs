@@ -91,6 +91,7 @@ namespace BeldaTia.Dal.QueryBuilder
             AddSortColumnByKey(SortColumns.MalwareInfectedHits, SecurityFinisher.resultInfectedColumnName);
             AddSortColumnByKey(SortColumns.MalwareMaliciousHits, SecurityFinisher.resultMaliciousColumnName);
             AddSortColumnByKey(SortColumns.MalwarePhishingHits, SecurityFinisher.resultPhishingColumnName);
+            AddSortColumnByKey(SortColumns.SecuritySum, BlockedActionFinisher.resultColumnNameBlockedHits);
         }
 
         public override void AddSort(Select select, SortInfo sortInfo)
