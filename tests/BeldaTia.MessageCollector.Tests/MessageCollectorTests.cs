@@ -204,13 +204,13 @@ namespace BeldaTia.MessageCollector.Tests
             drain.Start();
             try
             {
-                CollectorFixture.WaitFor(() => f.Rows("dave").Any());
+                // all of them, though a slow drain may save them in more than one batch
+                CollectorFixture.WaitFor(() => f.DataLayer.GetHitsCount(f.Today("dave")) == 1000);
             }
             finally
             {
                 drain.Stop();
             }
-            Assert.Equal(1000, f.DataLayer.GetHitsCount(f.Today("dave")));
             WebRequestData dave = f.Rows("dave").First();
             Assert.Equal("Reference and Research", dave.CategoryList);
             Assert.Equal("/wiki/Queue", dave.FullUrl);

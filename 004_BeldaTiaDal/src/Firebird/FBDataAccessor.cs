@@ -22,6 +22,10 @@ namespace BeldaTia.Dal.Firebird
     {
         private string databasePath = string.Empty;
 
+        // Under Mono with Firebird 3's embedded engine, a detach that closes the database while
+        // another thread attaches to it hangs both, so the connections are open one at a time.
+        private static readonly object attachLock = new object();
+
         [Import]
         private IGeneralSettings GeneralSettings { get; set; }
 
@@ -45,6 +49,7 @@ namespace BeldaTia.Dal.Firebird
 
             try
             {
+                lock (attachLock)
                 using (var conn = new FbConnection(this.ConnectionString))
                 {
                     conn.Open();
@@ -83,6 +88,7 @@ namespace BeldaTia.Dal.Firebird
         {
             try
             {
+                lock (attachLock)
                 using (var conn = new FbConnection(this.ConnectionString))
                 {
                     conn.Open();
@@ -127,6 +133,7 @@ namespace BeldaTia.Dal.Firebird
 
             try
             {
+                lock (attachLock)
                 using (var conn = new FbConnection(this.ConnectionString))
                 {
                     conn.Open();
@@ -170,6 +177,7 @@ namespace BeldaTia.Dal.Firebird
 
             try
             {
+                lock (attachLock)
                 using (var conn = new FbConnection(this.ConnectionString))
                 {
                     conn.Open();
@@ -214,6 +222,7 @@ namespace BeldaTia.Dal.Firebird
 
             try
             {
+                lock (attachLock)
                 using (var conn = new FbConnection(this.ConnectionString))
                 {
                     conn.Open();
@@ -298,6 +307,7 @@ namespace BeldaTia.Dal.Firebird
                 var script = new FbScript(reader.ReadToEnd());
                 script.Parse();
 
+                lock (attachLock)
                 using (var conn = new FbConnection(this.GetFirebirdConnectionString(configuration, configuration.Password)))
                 {
                     conn.Open();
@@ -363,8 +373,8 @@ namespace BeldaTia.Dal.Firebird
             var builder = new StringBuilder();
             // ServerType=1 selects the embedded Firebird engine, and Database is read as a local
             // file path. Connections are not pooled: each call attaches and detaches on its own
-            // thread. Under Mono, FirebirdClient's pool cleanup (a timer detaching idle embedded
-            // connections from pool threads, and the same at the domain's unload) hangs.
+            // thread, under attachLock. Under Mono, FirebirdClient's pool cleanup (a timer detaching
+            // idle embedded connections from pool threads, and the same at the domain's unload) hangs.
             builder.AppendFormat("User={0}; Password={1}; Database={2}; ServerType=1; Charset=UTF8; Pooling=false;", userName, password, settings.EmbededDatabasePath);
 
             return builder.ToString();
@@ -415,6 +425,7 @@ namespace BeldaTia.Dal.Firebird
 
             var tableExistsSql = "select rdb$relation_name from rdb$relations where rdb$view_blr is null and (rdb$system_flag is null or rdb$system_flag = 0) and rdb$relation_name = 'DBVERSION'";
 
+            lock (attachLock)
             using (var connection = new FbConnection(this.GetFirebirdConnectionString(configuration, configuration.Password)))
             {
                 try
