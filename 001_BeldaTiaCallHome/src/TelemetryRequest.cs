@@ -56,7 +56,7 @@ namespace BeldaTia.CallHome
             else
             {
                 //set it to the default proxy
-                proxy = new WebProxy("127.0.0.1", 8080);
+                proxy = WebRequest.GetSystemWebProxy();
             }
 
             if (proxySettings.User != string.Empty)
