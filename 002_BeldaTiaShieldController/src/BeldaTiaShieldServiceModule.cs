@@ -45,6 +45,7 @@ namespace BeldaTia.ShieldController
                     // does not add a second set beside them.
                     shieldController.StopRedirection();
                     shieldController.StartRedirection();
+                    redirectionStarted = true;
                 }
             }
             catch (Exception ex)
@@ -59,11 +60,12 @@ namespace BeldaTia.ShieldController
             {
                 try
                 {
-                    // The setting is read again at stop, so if it was switched off after start,
-                    // redirection is left as it is.
-                    if (proxySettings.GetTransparentProxySettings().Enabled)
+                    // The setting is read again at stop; redirection started by this module is
+                    // stopped even if the setting was switched off after start.
+                    if (redirectionStarted || proxySettings.GetTransparentProxySettings().Enabled)
                     {
                         shieldController.StopRedirection();
+                        redirectionStarted = false;
                     }
                 }
                 catch (Exception ex)
@@ -77,6 +79,7 @@ namespace BeldaTia.ShieldController
         
         private IBeldaTiaShieldController shieldController;
         private IProxySettings proxySettings;
+        private volatile bool redirectionStarted;
         #endregion
     }
 }
