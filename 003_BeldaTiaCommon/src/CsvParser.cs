@@ -109,8 +109,8 @@ namespace BeldaTia.Common
         {
             var parsedRow = new List<string>();
             // A value is either quoted text with no inner quotes or a run of non-comma characters;
-            // empty cells give no match, which shifts later values left.
-            var matches = Regex.Matches(row, "(?:\"(?<m>[^\"]*)\")|(?<m>[^,]+)");
+            // empty cells give an empty value, so later values keep their positions.
+            var matches = Regex.Matches(row, "(?<=^|,)(?:(?:\"(?<m>[^\"]*)\")|(?<m>[^,]*))");
 
             foreach (var m in matches)
                 parsedRow.Add(m.ToString());
