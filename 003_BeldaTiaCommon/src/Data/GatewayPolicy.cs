@@ -92,10 +92,12 @@ namespace BeldaTia.Common.Data
 
             Protocol = original.Protocol;
 
-            From = original.From;
-            To = original.To;
+            From = original.From == null ? null : new IpAddressRange(original.From);
+            To = original.To == null ? null : new IpAddressRange(original.To);
 
-            DestinationPort = original.DestinationPort;
+            DestinationPort = original.DestinationPort == null
+                ? null
+                : new PortRange { Start = original.DestinationPort.Start, End = original.DestinationPort.End };
 
             Action = original.Action;
         }
