@@ -17,7 +17,7 @@ namespace BeldaTia.Common.Diagnostics
         /// </summary>
         private readonly string defaultLogName = "Application";
 
-        public EventLogTraceListenerSafe() { }
+        public EventLogTraceListenerSafe() { eventLog = new EventLog( defaultLogName ); }
 
         /// <summary>
         /// The name has the form "source;log". For example, "BeldaTia;System" writes as source BeldaTia
