@@ -42,7 +42,7 @@ namespace BeldaTia.Common.Utils
 
         private void DeleteCurrentFolder(string currentFolder, bool shouldDeleteFolder)
         {
-            if (!currentFolder.Equals(targetFolder))
+            if (!currentFolder.Equals(targetFolder) || this.shouldDeleteFolder)
             {
                 if(shouldDeleteFolder)
                 {
