@@ -20,6 +20,7 @@ namespace BeldaTia.Common.Utils
             try
             {
                 CleanDestination(shouldCleanDestination);
+                Directory.CreateDirectory(destinationFolder);
                 Clone(originFolder, destinationFolder);
             }
             catch (Exception ex)
