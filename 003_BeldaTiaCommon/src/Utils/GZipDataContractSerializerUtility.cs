@@ -8,7 +8,7 @@ namespace BeldaTia.Common.Utils
     {
         public void Serialize(T objectToSerialize, string filePath)
         {            
-            using (var fs = new FileStream(filePath, FileMode.OpenOrCreate))
+            using (var fs = new FileStream(filePath, FileMode.Create))
             using (var writer = new GZipStream(fs, CompressionMode.Compress))
             {
                 var dcs1 = new DataContractSerializer(typeof(T));
