@@ -170,19 +170,15 @@ namespace BeldaTia.Common.Utils
 
             int rangeCount = GetIPRangeCount(startBytes, endBytes);
 
-            var ipList = new List<IPAddress>(rangeCount);
+            var ipList = new List<IPAddress>(Math.Max(rangeCount, 0));
 
-            for (int i = startBytes[0]; i <= endBytes[0]; ++i)
+            byte[] current = (byte[])startBytes.Clone();
+            while (CompareAddressBytes(current, endBytes) <= 0)
             {
-                for (int j = startBytes[1]; j <= endBytes[1]; ++j)
+                ipList.Add(new IPAddress((byte[])current.Clone()));
+                if (!IncrementAddressBytes(current))
                 {
-                    for (int k = startBytes[2]; k <= endBytes[2]; ++k)
-                    {
-                        for (int l = startBytes[3]; l <= endBytes[3]; ++l)
-                        {
-                            ipList.Add(new IPAddress(new byte[] { (byte)i, (byte)j, (byte)k, (byte)l }));
-                        }
-                    }
+                    break;
                 }
             }
 
@@ -198,6 +194,32 @@ namespace BeldaTia.Common.Utils
             }
 
             return multiplifer;
+        }
+
+        private static int CompareAddressBytes(byte[] left, byte[] right)
+        {
+            for (int i = 0; i < left.Length; ++i)
+            {
+                if (left[i] != right[i])
+                {
+                    return left[i].CompareTo(right[i]);
+                }
+            }
+
+            return 0;
+        }
+
+        private static bool IncrementAddressBytes(byte[] address)
+        {
+            for (int i = address.Length - 1; i >= 0; --i)
+            {
+                if (++address[i] != 0)
+                {
+                    return true;
+                }
+            }
+
+            return false;
         }
     }
 }
