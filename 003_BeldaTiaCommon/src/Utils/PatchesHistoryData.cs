@@ -138,8 +138,12 @@ namespace BeldaTia.Common.Utils
 
         private bool IsPatchStillAvailableOnServer(Patch patch)
         {
-            string dataFile = Path.Combine(installPath, "Updates\\Patches", "BeldaTiaPatchesUpdateInfo.xml.server");
+            string dataFile = Path.Combine(Path.GetDirectoryName(patchesDataFilePath), "BeldaTiaPatchesUpdateInfo.xml.server");
             PatchesUpdateInfo serverPatchesData = serializer.Deserialize(dataFile);
+            if (serverPatchesData.IsNull())
+            {
+                return false;
+            }
             foreach (Patch p in serverPatchesData.Patches)
             {
                 if (Equals(p.Id, patch.Id))
