@@ -113,9 +113,12 @@ namespace BeldaTia.Common.Utils
 
         public void Stop()
         {
-            if (process != null && process.Responding)
+            if (process != null && !process.HasExited)
             {
+                process.Kill();
+                process.WaitForExit(2000);
                 process.Dispose();
+                process = null;
             }
             else
             {
