@@ -38,7 +38,7 @@ namespace BeldaTia.Common.Utils
 
                 try
                 {
-                    Uri = new Uri(url, UriKind.RelativeOrAbsolute);
+                    Uri = new Uri(url, url[0] == '/' ? UriKind.Relative : UriKind.RelativeOrAbsolute);
                 }
                 catch (Exception ex)
                 {
@@ -127,7 +127,7 @@ namespace BeldaTia.Common.Utils
 
                 try
                 {
-                    if (Uri != null)
+                    if (Uri != null && Uri.IsAbsoluteUri)
                     {
                         urlPath = Uri.AbsolutePath.Equals("/") ? string.Empty : Uri.AbsolutePath;
                     }
@@ -155,7 +155,7 @@ namespace BeldaTia.Common.Utils
                 string urlQuery = notAvailableString;
                 try
                 {
-                    if (Uri != null)
+                    if (Uri != null && Uri.IsAbsoluteUri)
                     {
                         urlQuery = Uri.Query.TrimStart('?');
                     }
