@@ -276,7 +276,7 @@ namespace BeldaTia.Dal
 
         /// <summary>
         /// Each id list is copied, so editing the clone's lists leaves the source untouched.
-        /// DateRange and NameFilter are shared references, and VirusIds is not carried over.
+        /// DateRange and NameFilter are shared references.
         /// </summary>
         public static DataFilter CloneDataFilter(this DataFilter filter)
         {
@@ -325,6 +325,10 @@ namespace BeldaTia.Dal
             if (basicDataFilter.UserIds != null)
             {
                 f.UserIds = new List<Int64>(basicDataFilter.UserIds);
+            }
+            if (basicDataFilter.VirusIds != null)
+            {
+                f.VirusIds = new List<Int64>(basicDataFilter.VirusIds);
             }
 
             return f;
