@@ -291,9 +291,9 @@ namespace BeldaTia.Dal.QueryBuilder
                         return false;
                     }
 
-                    // A value of null in this selector throws NullReferenceException here; only
+                    // A value of null is compared like any other value here; only
                     // the constructor taking every column can store null values.
-                    if (!GetColumnForKey(key).Equals(otherTableSelector.GetColumnForKey(key)))
+                    if (!string.Equals(GetColumnForKey(key), otherTableSelector.GetColumnForKey(key)))
                     {
                         return false;
                     }
@@ -301,7 +301,7 @@ namespace BeldaTia.Dal.QueryBuilder
 
                 // The named column checks from here on repeat the key comparison above, since each
                 // getter reads from the same dictionary.
-                if (!GetThreatIdColumnName().Equals(otherTableSelector.GetThreatIdColumnName()))
+                if (!string.Equals(GetThreatIdColumnName(), otherTableSelector.GetThreatIdColumnName()))
                 {
                     return false;
                 }
@@ -312,32 +312,32 @@ namespace BeldaTia.Dal.QueryBuilder
                     return false;
                 }
                 if (HasDomainId() &&
-                    !GetDomainIdColumnName().Equals(otherTableSelector.GetDomainIdColumnName()))
+                    !string.Equals(GetDomainIdColumnName(), otherTableSelector.GetDomainIdColumnName()))
                 {
                     return false;
                 }
 
-                if (!GetUserIdColumnName().Equals(otherTableSelector.GetUserIdColumnName()))
+                if (!string.Equals(GetUserIdColumnName(), otherTableSelector.GetUserIdColumnName()))
                 {
                     return false;
                 }
 
-                if (!GetUploadColumnName().Equals(otherTableSelector.GetUploadColumnName()))
+                if (!string.Equals(GetUploadColumnName(), otherTableSelector.GetUploadColumnName()))
                 {
                     return false;
                 }
 
-                if (!GetDownloadColumnName().Equals(otherTableSelector.GetDownloadColumnName()))
+                if (!string.Equals(GetDownloadColumnName(), otherTableSelector.GetDownloadColumnName()))
                 {
                     return false;
                 }
 
-                if (!GetPolicyIdColumnName().Equals(otherTableSelector.GetPolicyIdColumnName()))
+                if (!string.Equals(GetPolicyIdColumnName(), otherTableSelector.GetPolicyIdColumnName()))
                 {
                     return false;
                 }
 
-                if (!GetSiteIdColumnName().Equals(otherTableSelector.GetSiteIdColumnName()))
+                if (!string.Equals(GetSiteIdColumnName(), otherTableSelector.GetSiteIdColumnName()))
                 {
                     return false;
                 }
@@ -359,27 +359,27 @@ namespace BeldaTia.Dal.QueryBuilder
                     }
                 }
 
-                if (!GetTableIdColumnName().Equals(otherTableSelector.GetTableIdColumnName()))
+                if (!string.Equals(GetTableIdColumnName(), otherTableSelector.GetTableIdColumnName()))
                 {
                     return false;
                 }
 
-                if (!GetHitsColumnName().Equals(otherTableSelector.GetHitsColumnName()))
+                if (!string.Equals(GetHitsColumnName(), otherTableSelector.GetHitsColumnName()))
                 {
                     return false;
                 }
 
-                if (!GetTypeColumnName().Equals(otherTableSelector.GetTypeColumnName()))
+                if (!string.Equals(GetTypeColumnName(), otherTableSelector.GetTypeColumnName()))
                 {
                     return false;
                 }
 
-                if (!GetDateColumnName().Equals(otherTableSelector.GetDateColumnName()))
+                if (!string.Equals(GetDateColumnName(), otherTableSelector.GetDateColumnName()))
                 {
                     return false;
                 }
 
-                if (!GetTableName().Equals(otherTableSelector.GetTableName()))
+                if (!string.Equals(GetTableName(), otherTableSelector.GetTableName()))
                 {
                     return false;
                 }
