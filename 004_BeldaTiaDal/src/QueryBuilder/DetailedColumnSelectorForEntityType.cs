@@ -119,15 +119,15 @@ namespace BeldaTia.Dal.QueryBuilder
                     finalSelectedColumn = selector.IdColumnName;
                 }
 
-                // This joining behavior is built but not passed on; the builder below receives a
-                // null join.
-                var joiningBehavior = new InnerJoinManyToOneBehavior(selector.TableName, selector.IdColumnName, tableSelector.GetTableCategoriesIdColumnNames().ToList());
+                // This joining behavior left-joins the categories table on the table's first
+                // category id column, so each row stays once, and is passed to the builder below.
+                var joiningBehavior = new LeftOuterJoinBehavior(selector.IdColumnName, tableSelector.GetTableCategoriesIdColumnNames().First(), selector.TableName);
                 // A copy is taken so the builder does not share the selector's own list.
                 var categoriesIdColumnNamesCopy = new List<string>(tableSelector.GetTableCategoriesIdColumnNames());
 
                 // The selected names are the table's category id columns themselves, with no
                 // aliases.
-                AddColumnBuilder(EntityType.Category, new ColumnHandlerBuilderForListWithCustomJoin(categoriesIdColumnNamesCopy, (IJoiningBehavior)null, finalSelectedColumn));
+                AddColumnBuilder(EntityType.Category, new ColumnHandlerBuilderForListWithCustomJoin(categoriesIdColumnNamesCopy, joiningBehavior, finalSelectedColumn));
             }
         }
 
@@ -230,9 +230,8 @@ namespace BeldaTia.Dal.QueryBuilder
                 }
 
                 var joiningBehavior = new InnerJoinBehavior(selector.IdColumnName, tableSelector.GetSiteIdColumnName(), selector.TableName);
-                // Column aliases are built but not passed, so sites come back under their own
-                // column names.
-                AddColumnBuilder(EntityType.Site, new ColumnHandlerBuilderForListWithCustomJoin(columnNames, joiningBehavior, finalSelectedColumn));
+                // Column aliases are passed, so sites come back under the result column names.
+                AddColumnBuilder(EntityType.Site, new ColumnHandlerBuilderForListWithCustomJoin(columnNames, columnAliases, joiningBehavior, finalSelectedColumn));
             }
         }
 
