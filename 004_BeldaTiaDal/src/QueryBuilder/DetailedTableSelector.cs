@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 namespace BeldaTia.Dal.QueryBuilder
 {
@@ -48,9 +49,9 @@ namespace BeldaTia.Dal.QueryBuilder
 
         public DetailedTableSelector(DateTime date)
         {
-            // The date is formatted with the current culture, which in most cultures gives the
+            // The date is formatted with the invariant culture, which gives the
             // digits of, e.g., 2013-05-07, so the daily table is "ACTIVITYLOGS_2013-05-07".
-            string dateString = date.ToString("yyyy-MM-dd");
+            string dateString = date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 
             // Quoted because the hyphens in the date are not allowed in an unquoted Firebird
             // identifier; the quotes also make the name case sensitive.
