@@ -36,7 +36,7 @@ namespace BeldaTia.Dal.QueryBuilder
             // Search users reuse the users table and are linked through the user column of the
             // search log.
             searchTableSelectorDictionary.Add(SearchEntityType.SearchUser, new EntityTypeTableSelector(DbNames.TableUsers, DbNames.ColumnUsersId, DbNames.ColumnUsersName, DbNames.ColumnSearchTermLogsUserId));
-            searchTableSelectorDictionary.Add(SearchEntityType.SearchDomain, new EntityTypeTableSelector(DbNames.TableSearchTerms, DbNames.ColumnSearchTermsId, DbNames.ColumnSearchTermsName));            
+            searchTableSelectorDictionary.Add(SearchEntityType.SearchDomain, new EntityTypeTableSelector(DbNames.TableDomains, DbNames.ColumnDomainsId, DbNames.ColumnDomainsName));            
         }
 
         /// <summary>
