@@ -56,8 +56,8 @@ namespace BeldaTia.Dal.QueryBuilder
         }
 
         /// <summary>
-        /// This constructor sets neither the contexts nor the secondary table selector, so
-        /// PrepareColumnSelectors gets a null secondary selector here.
+        /// This constructor uses the given table selector for the primary context and builds
+        /// the contexts and the secondary table selector before PrepareColumnSelectors.
         /// </summary>
         public GetCombinedEntitiesStatisticsHandler(DalEntityType entityType, StatisticInfo statisticInfo, DataFilter dataFilter,
             PageInfo pageInfo, SortInfo sortInfo, DbProviderBase provider, ITableSelector tableSelector)
@@ -70,7 +70,16 @@ namespace BeldaTia.Dal.QueryBuilder
             this.sortInfo = sortInfo;
             this.provider = provider;
             this.tableSelector = tableSelector;
+
+            precalculatedContext = new PrecalculatedEntitiesStatisticsContext(statisticInfo, dataFilter, primaryEntityType);
+            secondaryPrecalculatedContext = new PrecalculatedEntitiesStatisticsContext(statisticInfo, dataFilter, secondaryEntityType);
+            secondaryTableSelector = secondaryPrecalculatedContext.GetTableSelector();
             PrepareColumnSelectors();
+
+            precalculatedContext.Initialize(new EntitiesStatisticsFinisherContext(this.tableSelector), this.tableSelector,
+                columnSelectorForStatisticInfo, columnSelectorForEntityType, provider);
+            secondaryPrecalculatedContext.Initialize(new EntitiesStatisticsFinisherContext(secondaryTableSelector), secondaryTableSelector,
+                secondaryColumnSelectorForStatisticInfo, secondaryColumnSelectorForEntityType, provider);
         }
 
         private void PrepareColumnSelectors()
@@ -186,7 +195,7 @@ namespace BeldaTia.Dal.QueryBuilder
             context.GetSelectedColumns(innerSelect);
             context.AddConstraintsToSelect(innerSelect);
             Select select = null;
-            ITableSelector selectedTableSelector = tableSelector;
+            ITableSelector selectedTableSelector = context == secondaryPrecalculatedContext ? secondaryTableSelector : tableSelector;
             // Category rows for security or blocked statistics, and precalculated sources, are
             // used directly; other cases are wrapped in an inner select first.
             if (!(type == DalEntityType.ApplicationCategory && (statisticInfo == StatisticInfo.Security || 
