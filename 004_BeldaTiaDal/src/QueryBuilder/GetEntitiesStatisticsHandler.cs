@@ -39,8 +39,8 @@ namespace BeldaTia.Dal.QueryBuilder
         }
 
         /// <summary>
-        /// This overload skips the precalculated context, so precalculatedContext stays null and
-        /// the PrepareGetEntitiesStatistics methods would dereference it.
+        /// This overload uses the given table selector instead of the one resolved by the
+        /// precalculated context.
         /// </summary>
         public GetEntitiesStatisticsHandler(EntityType entityType, StatisticInfo statisticInfo, DataFilter dataFilter, PageInfo pageInfo, SortInfo sortInfo, DbProviderBase provider, ITableSelector tableSelector)
         {
@@ -51,7 +51,9 @@ namespace BeldaTia.Dal.QueryBuilder
             this.sortInfo = sortInfo;
             this.provider = provider;
             this.tableSelector = tableSelector;
+            precalculatedContext = new PrecalculatedEntitiesStatisticsContext(statisticInfo, dataFilter, entityType);
             PrepareColumnSelectors();
+            precalculatedContext.Initialize(new EntitiesStatisticsFinisherContext(tableSelector), tableSelector, columnSelectorForStatisticInfo, columnSelectorForEntityType, provider);
         }
 
         private void PrepareColumnSelectors()
