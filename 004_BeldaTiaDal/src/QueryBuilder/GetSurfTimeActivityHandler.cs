@@ -72,7 +72,7 @@ namespace BeldaTia.Dal.QueryBuilder
 
             // The sorting is built with the outer finisher so its sort columns refer to result
             // columns, not to raw table columns.
-            var surfTimeSortingBehavior = new SurfTimeSortingBehavior(tableSelector, calculationFinisher);
+            var surfTimeSortingBehavior = new SurfTimeSortingBehavior(resultTableSelector, calculationFinisher);
             surfTimeSortingBehavior.AddSortToSelect(resultSelect, sortInfo);
 
             resultSelect.PrepareCommand(command);
