@@ -103,9 +103,8 @@ namespace BeldaTia.Dal.QueryBuilder
         {
             bool usePrecalculated = false;
 
-            // The filter must not be null here, because DateRange is read before the null check
-            // below.
-            if (DataFilterUtils.IsMeasuringOneDay(filter.DateRange) && shouldForceDetailCalculation != false)
+            // The filter may be null here, so it is checked before DateRange is read.
+            if (filter != null && DataFilterUtils.IsMeasuringOneDay(filter.DateRange) && shouldForceDetailCalculation != false)
             {
                 usePrecalculated = false;
             }
