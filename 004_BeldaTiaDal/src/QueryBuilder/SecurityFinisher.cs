@@ -80,8 +80,17 @@ namespace BeldaTia.Dal.QueryBuilder {
                 columnList.Add(new SelectedColumnHandler(resultMaliciousColumnName, false));
                 columnList.Add(new SelectedColumnHandler(resultPhishingColumnName, false));
             }
+            else
+            {
+                EntityTypeTableSelector policySelector = new EntityTypeTableSelectorFactory().GetTableSelectorForEntityType(EntityType.POLICY);
+                select.LeftOuterJoin(policySelector.TableName, DbNames.ResultTabel + "." + DbNames.ResultColumnPolicyId, policySelector.IdColumnName);
+                columnList.Add(new SelectedColumnHandler(policySelector.IdColumnName, false));
+                columnList.Add(new SelectedColumnHandler(policySelector.NameColumnName, false));
+                columnList.Add(new SelectedColumnHandler(BlockedActionFinisher.resultColumnNameBlockedHits, false));
+                columnList.Add(new SelectedColumnHandler(BlockedPolicyFinisher.resultUsersCountColumnName, false));
+            }
 
-            // For policies, columnList stays empty, so no result columns are added.
+            // For policies, columnList holds the policy id and name, blocked hits and user count.
             foreach (ISelectedColumnHandler column in columnList)
             {
                 column.ComputeSelectForColumn(select);
