@@ -23,7 +23,7 @@ namespace BeldaTia.Dal.QueryBuilder
         /// </summary>
         protected Dictionary<string, Table> tables = new Dictionary<string, Table>();
         /// <summary>
-        /// Keyed by table name, or by alias in the aliased InnerJoin, so a second join to the same
+        /// Keyed by table name, or by alias in the aliased joins, so a second join to the same
         /// table is ignored.
         /// </summary>
         protected Dictionary<string, Join> joins = new Dictionary<string, Join>();
@@ -349,9 +349,8 @@ namespace BeldaTia.Dal.QueryBuilder
             {
                 Log.Trace.TraceEvent(TraceEventType.Warning, 0, "from column list count is different than to column list count, in inner join");
             }
-            // Keyed by fromTable even though an alias is given, so a second aliased join to the
-            // same table is ignored.
-            if (!joins.ContainsKey(fromTable))
+            // Keyed by alias, so one table can be joined several times under different aliases.
+            if (!joins.ContainsKey(alias))
             {
                 Join join = new Join(fromTable, alias, fromColumnList[0], toColumnList[0], JoinType.LeftOuter);
                 for (int i = 1; i < Math.Min(fromColumnList.Count, toColumnList.Count); i++)
@@ -359,7 +358,7 @@ namespace BeldaTia.Dal.QueryBuilder
                     join = join.AddConstraint(ConstraintType.And, fromColumnList[i], Comparison.Equals, toColumnList[i]);
                 }
 
-                this.joins.Add(fromTable, join);
+                this.joins.Add(alias, join);
             }
 
             return this;
