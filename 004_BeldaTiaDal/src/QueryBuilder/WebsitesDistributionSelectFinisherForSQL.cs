@@ -35,7 +35,7 @@ namespace BeldaTia.Dal.QueryBuilder
         }
 
         /// <summary>
-        /// Builds STUFF((SELECT CAST(', ' + name AS VARCHAR(MAX)) ... FOR XML PATH('')), 1, 2, '').
+        /// Builds STUFF((SELECT CAST(', ' + name AS VARCHAR(MAX)) ... FOR XML PATH(''), TYPE).value('.', 'VARCHAR(MAX)'), 1, 2, '').
         /// FOR XML PATH('') concatenates the rows, and STUFF removes the first two characters, the
         /// leading ", ". For example, ", News, Sports" becomes "News, Sports".
         /// </summary>
@@ -79,7 +79,7 @@ namespace BeldaTia.Dal.QueryBuilder
             SqlCommand cmd = new SqlCommand();
             select.PrepareCommand(cmd);
             string sql1 = cmd.CommandText;
-            return String.Format("STUFF (({0}\nFOR XML PATH ('')), 1, 2, '')", sql1);
+            return String.Format("STUFF (({0}\nFOR XML PATH (''), TYPE).value('.', 'VARCHAR(MAX)'), 1, 2, '')", sql1);
         }
     }
 }
