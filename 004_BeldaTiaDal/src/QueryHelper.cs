@@ -21,7 +21,7 @@ namespace BeldaTia.Dal
             // This flag is set only when categories are excluded and none are included. In that
             // case the sums below read the whole activity-log row instead of the per-category
             // rows.
-            if (filter.Exclude != null && !filter.Exclude.CategoryIds.IsNullOrEmpty() && filter.Include != null && filter.Include.CategoryIds.IsNullOrEmpty())
+            if (filter.Exclude != null && !filter.Exclude.CategoryIds.IsNullOrEmpty() && (filter.Include == null || filter.Include.CategoryIds.IsNullOrEmpty()))
             {
                 hasCatExcludes = true;
             }
@@ -2991,7 +2991,7 @@ namespace BeldaTia.Dal
                             {
                                 foreach (var cc in columnList)
                                 {
-                                    select.AndExpression(cc).IsNotEqualTo(idsList[0]);
+                                    select.AndExpression(cc).IsNotEqualTo(idsList[0]).CloseExpression();
                                 }
                             }
                         }
