@@ -125,8 +125,8 @@ namespace BeldaTia.Dal.SqlServer
         public string GetConnectionString(DatabaseSettings configuration, ConnectionType type)
         {
             // Builds a string such as "data Source=srv;Initial
-            // Catalog=\"Db\";Trusted_Connection=Yes". Values are inserted as they are, without
-            // escaping.
+            // Catalog=\"Db\";Trusted_Connection=Yes". Server and catalog values are inserted as
+            // they are, without escaping.
             var connectionStringBuilder = new StringBuilder();
             connectionStringBuilder.AppendFormat("data Source={0};", configuration.SQLServerAddress);
 
@@ -156,18 +156,18 @@ namespace BeldaTia.Dal.SqlServer
             // trusted_connection must be false
             connectionStringBuilder.Append("Trusted_Connection=False;");
 
-            connectionStringBuilder.AppendFormat("User ID={0};", configuration.UserName);
+            DbConnectionStringBuilder.AppendKeyValuePair(connectionStringBuilder, "User ID", configuration.UserName);
 
             if (type == ConnectionType.Query)
             {
                 // Query connections take the password from a separate settings call instead of the
                 // passed configuration. The other types use configuration.Password, so a caller
                 // can test credentials that have not been saved yet.
-                connectionStringBuilder.AppendFormat("Password={0};", ConfigurationSettings.GetDatabasePassword());
+                DbConnectionStringBuilder.AppendKeyValuePair(connectionStringBuilder, "Password", ConfigurationSettings.GetDatabasePassword());
             }
             else
             {
-                connectionStringBuilder.AppendFormat("Password={0};", configuration.Password);
+                DbConnectionStringBuilder.AppendKeyValuePair(connectionStringBuilder, "Password", configuration.Password);
             }
 
             return connectionStringBuilder.ToString();
@@ -610,7 +610,8 @@ namespace BeldaTia.Dal.SqlServer
 
                     using (SqlCommand cmd = connection.CreateCommand())
                     {
-                        cmd.CommandText = "SELECT TOP 1 BeldaTia, SchemaVersion FROM DBVersion";
+                        cmd.CommandText = "SELECT TOP 1 BeldaTia, SchemaVersion FROM DBVersion ORDER BY CASE WHEN SchemaVersion = @version THEN 0 ELSE 1 END";
+                        cmd.Parameters.AddWithValue("@version", Dal.Constants.DBVersion);
 
                         try
                         {
