@@ -131,12 +131,12 @@ namespace BeldaTia.Dal.SqlServer
         }
 
         /// <summary>
-        /// With BETWEEN paging the ordering goes inside ROW_NUMBER() OVER instead, and an outer
+        /// With BETWEEN or skip paging the ordering goes inside ROW_NUMBER() OVER instead, and an outer
         /// ORDER BY on the inner query would be invalid SQL.
         /// </summary>
         protected override void SqlAddOrderBy(StringBuilder builder)
         {
-            if (!this.IsPagingBetween())
+            if (!this.IsPagingBetween() && !this.IsPagingSkip())
             {
                 ComposeOrderByString(builder);
             }
@@ -587,7 +587,7 @@ namespace BeldaTia.Dal.SqlServer
 
             // The row number column is what the paging wrapper filters on, so it must be named
             // ROWNUM.
-            if (this.IsPagingBetween())
+            if (this.IsPagingBetween() || this.IsPagingSkip())
             {
                 builder.Append(", ROW_NUMBER() OVER (");
                 SqlAddPagingOrderBy(builder);
@@ -607,7 +607,7 @@ namespace BeldaTia.Dal.SqlServer
 
             if (constraint.Column is Aggregator)
             {
-                return ParseAggregate((Aggregator)constraint.Column);
+                return GetAggregatorFunction(((Aggregator)constraint.Column).Type, GetInternalFunction((Aggregator)constraint.Column));
             }
 
             return constraint.Column.Name;
