@@ -261,7 +261,7 @@ namespace BeldaTia.Dal
         /// With accountCurrent false, the reference moves back to the start of the current month,
         /// week or day, so only completed periods are covered. Year and month views run 1 s short
         /// of the reference so the open period is excluded. Day view spans 24 h starting at the
-        /// reference.
+        /// midnight of the reference day.
         /// </summary>
         private DateRange GetTypeDateRange(WebInsightsType type,bool accountCurrent)
         {
@@ -294,8 +294,8 @@ namespace BeldaTia.Dal
                 case WebInsightsType.DayView:
                     return new DateRange()
                     {
-                        Start = refDate,
-                        End = refDate.AddDays(1)
+                        Start = WebInsightsUtils.GetStartOfDay(refDate),
+                        End = WebInsightsUtils.GetStartOfDay(refDate).AddDays(1)
                     };
                 default:
                     return null;
@@ -683,12 +683,17 @@ namespace BeldaTia.Dal
 
         private IEnumerable<WebInsightsTrendData> GetBlockedTrends(WebInsightsType type, DateRange range, IList<long> userIds)
         {
-            // The user IDs are not applied to this filter, so the blocked-hits trends cover all
-            // users.
+            // The user IDs are applied to this filter, so the blocked-hits trends cover only the
+            // requested users.
             var trendsData = new TrendsBuilder();
 
             var filter = new DataFilter() { DateRange = range };
 
+            filter.Include = new BasicDataFilter()
+            {
+                Action = ActionType.Blocked,
+                UserIds = userIds
+            };
             filter.DataType = DataType.All;
             trendsData.AddTrend(WebInsightsResultType.RiskLevel,
                 dataLayer.GetChartData(Metric.BlockedHits, filter, GetTimeScale(type),false));
