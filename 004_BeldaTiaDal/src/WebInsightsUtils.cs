@@ -22,7 +22,7 @@ namespace BeldaTia.Dal
         /// </summary>
         public static DateTime GetFirstDayInWeek(DateTime day)
         {
-            return day.AddDays(-1 * (int) day.DayOfWeek).Subtract(new TimeSpan(day.Hour, day.Minute, day.Second));
+            return day.AddDays(-1 * (int) day.DayOfWeek).Date;
         }
 
         public static DateTime GetStartOfDay(DateTime day)
