@@ -273,7 +273,7 @@ namespace BeldaTia.Scheduler
                     }
 
                     DateTime? nextDay = GetTriggerWeekDay(trigger, weekDay);
-                    if (!nextDay.HasValue) // get next time available
+                    if (!nextDay.HasValue || nextDay.Value.StartOfWeek().Date != nextTriggerTime.Value.StartOfWeek().Date) // get next time available
                     {
                         // No matching day left in this week, so search the week WeeksInterval
                         // later.
