@@ -468,12 +468,15 @@ namespace BeldaTia.DataImporter
                 catch (SqlException ex)
                 {
                   // Error number -2 is the SqlClient timeout. The same batch is retried once after
-                  // a five-minute pause. Any other SqlException is swallowed and the batch is
-                  // dropped, because the list is cleared below either way.
+                  // a five-minute pause. Any other SqlException is rethrown.
                   if (ex.Number == -2)
                   {
                     Thread.Sleep(300000);
                     this.AddRequestMessages(messages);
+                  }
+                  else
+                  {
+                    throw;
                   }
                 }
 
