@@ -64,9 +64,12 @@ namespace BeldaTia.DataImporter
         public BeldaTia11DbImporter()
         {
             supportedTypes.Add(DataImporterType.BeldaTia11PaginatedUpgrade);
-            // The list is static and shared by all instances. Each construction empties it, so it
-            // only ever holds one run's table names.
-            activityLogsTableNames = new List<string>();
+            // The list is static and shared by all instances. It is created once and emptied at
+            // the start of each run, so it only ever holds one run's table names.
+            if (activityLogsTableNames == null)
+            {
+                activityLogsTableNames = new List<string>();
+            }
         }
 
         protected abstract DbConnection GetConnection(string connectionString);
@@ -332,6 +335,10 @@ namespace BeldaTia.DataImporter
                                         Thread.Sleep(300000); //sleep 5 mins
                                         AddRequestMessages(messages); // Retry
                                     }
+                                    else
+                                    {
+                                        throw;
+                                    }
                                 }
 
                                 messages.Clear();
@@ -435,6 +442,7 @@ namespace BeldaTia.DataImporter
         {
             try
             {
+                activityLogsTableNames.Clear();
                 command.CommandText = PrepareActivityLogsTableNamesSelectCommand(command, SelectActivityLogsTableNamesQuery);
                 Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "Executing get activity logs table names query: {0}", command.CommandText);
                 using (var reader = command.ExecuteReader())
