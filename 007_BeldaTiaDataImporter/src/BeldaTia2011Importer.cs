@@ -311,6 +311,7 @@ namespace BeldaTia.DataImporter
             if (settings.StartDate.HasValue == true && settings.EndDate.HasValue == true)
             {
                 command.CommandText = string.Format("{0} {1}", select, selectWhere);
+                command.Parameters.Clear();
                 // Only the date part is bound, and the WHERE clauses compare against the stored
                 // date column with inclusive bounds. A start of 5 March 14:00 therefore matches
                 // from the start of 5 March, and an end of 7 March 09:00 includes all of 7 March.
