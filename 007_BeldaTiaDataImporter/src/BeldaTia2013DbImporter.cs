@@ -129,6 +129,11 @@ namespace BeldaTia.DataImporter
                         surfTimeUpdateProgressMultiplier = (int)(0.05 * totalItemsCount);
                         itemsCount = totalItemsCount + activityLogsTableNames.Count * surfTimeUpdateProgressMultiplier;
                         ImportMessages(connection);
+                        if (worker.CancellationPending)
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
                         // Has to be last because just then we can splitt data to users and domains successfully
                         UpdateSurfTime();
                     }
@@ -197,6 +202,10 @@ namespace BeldaTia.DataImporter
             string select = string.Empty;
             foreach (string tableName in activityLogsTableNames)
             {
+                if (worker.CancellationPending)
+                {
+                    break;
+                }
                 // The per-day table name replaces the {DATABASENAME} placeholder in the shared
                 // request query.
                 select = SelectRequestMessagesQuery.Replace("{DATABASENAME}", tableName);
@@ -336,6 +345,10 @@ namespace BeldaTia.DataImporter
                                         Thread.Sleep(300000);
                                         AddRequestMessages(messageBuffer);
                                     }
+                                    else
+                                    {
+                                        throw;
+                                    }
                                 }
                                 messageBuffer.Clear();
                             }
@@ -434,6 +447,7 @@ namespace BeldaTia.DataImporter
         {
             try
             {
+                activityLogsTableNames.Clear();
                 command.CommandText = PrepareActivityLogsTableNamesSelectCommand(command, SelectActivityLogsTableNamesQuery);
 
                 Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "Executing get activity logs table names query: {0}", command.CommandText);
