@@ -8,7 +8,7 @@ namespace BeldaTia.DataImporter.DataImporterJobs.CategoriesUpgrade
     {
         /// <summary>
         /// For each pair i &lt; j of categoryIds, rows carrying categoryIds[j] go to updateFunction
-        /// with target categoryIds[i], and the other rows of the same key go to deleteFunction. The
+        /// with target categoryIds[i], and those same rows then go to deleteFunction. The
         /// order of categoryIds therefore decides which id is kept.
         /// </summary>
         public void Sort<T, TU>(IDictionary<T, List<TU>> dataFromDb, List<int> categoryIds, 
@@ -29,7 +29,7 @@ namespace BeldaTia.DataImporter.DataImporterJobs.CategoriesUpgrade
                         if(dataToUpdate.Count > 0)
                             updateFunction( dataToUpdate, id );
 
-                        var dataToDelete = keyAndValueList.Value.Where( d => d.CategoryId != categoryId ).ToList();
+                        var dataToDelete = keyAndValueList.Value.Where( d => d.CategoryId == categoryId ).ToList();
 
                         if(dataToDelete.Count > 0)
                             deleteFunction( dataToDelete );
