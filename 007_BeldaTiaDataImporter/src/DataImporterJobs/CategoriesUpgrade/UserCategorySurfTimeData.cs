@@ -20,12 +20,12 @@ namespace BeldaTia.DataImporter.DataImporterJobs.CategoriesUpgrade
         public long SurfTime { get; set; }
         
         /// <summary>
-        /// Adds only rows for the same Date with a different CategoryID. For example 1000 + 600 is
+        /// Adds only rows for the same Date and UserID with a different CategoryID. For example 1000 + 600 is
         /// capped at 1440.
         /// </summary>
         public void AddData(UserCategorySurfTimeData other)
         {
-            if ( Date != other.Date || CategoryId == other.CategoryId )
+            if ( Date != other.Date || UserId != other.UserId || CategoryId == other.CategoryId )
                 return;
             
             SurfTime += other.SurfTime;
