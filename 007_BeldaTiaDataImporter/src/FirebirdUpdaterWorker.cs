@@ -363,11 +363,11 @@ namespace BeldaTia.DataImporter
         {
             Log.Trace.TraceEvent(TraceEventType.Information, 0, "FirebirdUpdaterWorker: GetDbVersion");
             BeldaTiaSchemaVersion version = BeldaTiaSchemaVersion.NotAvailable;
+            // Only a connection created here is local. The finally block closes only a local
+            // connection, so one passed in by the caller stays open.
+            bool localConnection = connection == null;
             try
             {
-                // Only a connection created here is local. In both cases, the finally block closes
-                // the connection, including one passed in by the caller.
-                bool localConnection = connection == null;
                 if (localConnection)
                 {
                     connection = this.CreateConnectionInitialDb();
@@ -404,7 +404,10 @@ namespace BeldaTia.DataImporter
             }
             finally
             {
-                connection.Close();
+                if (localConnection)
+                {
+                    connection.Close();
+                }
             }
 
             return version;
