@@ -549,34 +549,44 @@ namespace BeldaTia.DataImporter
                 // that day's date is still in the upgrade table for the next run.
                 using (SqlTransaction dayTransaction = sqlConnection.BeginTransaction())
                 {
-                    //// each day: insert into activitycategories and update the table
-                    this.transactions[sqlConnection] = dayTransaction;
-                    using (SqlCommand command = sqlConnection.CreateCommand())
+                    try
                     {
-                        command.CommandText = commandTextBuilder.ToString();
-                        command.Transaction = dayTransaction;
-                        command.CommandTimeout = 1200; // 20 min
-                        SqlParameter dateParameter = command.CreateParameter();
-                        dateParameter.ParameterName = "GivenDate";
-                        dateParameter.Value = dateValue;
-                        command.Parameters.Add(dateParameter);
-                        Log.Trace.TraceEvent(TraceEventType.Information, 0, "SqlUpdaterWorker: PopulateActivityCategories: adding entries to activitycategories table from date: {0}", dateValue);
-                        command.ExecuteNonQuery();
+                        //// each day: insert into activitycategories and update the table
+                        this.transactions[sqlConnection] = dayTransaction;
+                        using (SqlCommand command = sqlConnection.CreateCommand())
+                        {
+                            command.CommandText = commandTextBuilder.ToString();
+                            command.Transaction = dayTransaction;
+                            command.CommandTimeout = 1200; // 20 min
+                            SqlParameter dateParameter = command.CreateParameter();
+                            dateParameter.ParameterName = "GivenDate";
+                            dateParameter.Value = dateValue;
+                            command.Parameters.Add(dateParameter);
+                            Log.Trace.TraceEvent(TraceEventType.Information, 0, "SqlUpdaterWorker: PopulateActivityCategories: adding entries to activitycategories table from date: {0}", dateValue);
+                            command.ExecuteNonQuery();
+                        }
+
+                        // Gives the per-day table name, for example 2013-03-07 becomes
+                        // "Activitylogs_2013-03-07".
+                        string activityLogsTableName = string.Format("Activitylogs_{0:yyyy-MM-dd}", dateValue);
+                        this.AlterActivityTable(connection, activityLogsTableName);
+                        this.UpdateActivityTableWithCategories(connection, activityLogsTableName);
+
+                        // remove it from the update table
+                        this.RemoveDateFromUpdateTable(sqlConnection, dayTransaction, dateValue);
+                        // The entry must be removed before Commit. Once the transaction is committed
+                        // it cannot be used again, and the next day stores its own transaction here.
+                        this.transactions.Remove(sqlConnection);
+                        Log.Trace.TraceEvent(TraceEventType.Information, 0, "SqlUpdaterWorker: PopulateActivityCategories: Commit to adding values to activity categories, updateing activity logs table and removing date from temp update table for date: {0}", dateValue);
+                        dayTransaction.Commit();
                     }
-
-                    // Gives the per-day table name, for example 2013-03-07 becomes
-                    // "Activitylogs_2013-03-07".
-                    string activityLogsTableName = string.Format("Activitylogs_{0:yyyy-MM-dd}", dateValue);
-                    this.AlterActivityTable(connection, activityLogsTableName);
-                    this.UpdateActivityTableWithCategories(connection, activityLogsTableName);
-
-                    // remove it from the update table
-                    this.RemoveDateFromUpdateTable(sqlConnection, dayTransaction, dateValue);
-                    // The entry must be removed before Commit. Once the transaction is committed
-                    // it cannot be used again, and the next day stores its own transaction here.
-                    this.transactions.Remove(sqlConnection);
-                    Log.Trace.TraceEvent(TraceEventType.Information, 0, "SqlUpdaterWorker: PopulateActivityCategories: Commit to adding values to activity categories, updateing activity logs table and removing date from temp update table for date: {0}", dateValue);
-                    dayTransaction.Commit();
+                    catch
+                    {
+                        // The day transaction is rolled back when disposed, so it must not stay
+                        // registered for Terminate.
+                        this.transactions.Remove(sqlConnection);
+                        throw;
+                    }
                 }
 
 
