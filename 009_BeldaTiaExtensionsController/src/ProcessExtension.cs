@@ -122,6 +122,7 @@ namespace BeldaTia.ExtensionsController
 			{
 				Log.Trace.TraceEvent(TraceEventType.Warning, 0, "unexpected exception when starting extension {0}, error: {1}", Utils.GetEnumName(type), e);
 				state = ExtensionState.IsInvalid;
+				StopProcess();
 				throw;
 			}
 		}
