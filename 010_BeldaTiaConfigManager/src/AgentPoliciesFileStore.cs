@@ -54,8 +54,8 @@ namespace BeldaTia.ConfigManager
             var miscellaneousSettings = new MiscellaneousSettings(appPath);
             var result = new RemoteFilteringPolicyVersionAndData()
             {
-                FileContent = System.IO.File.ReadAllBytes(System.IO.Path.Combine(appPath, "Data\\RemoteFilteringPolicies.xml")),
-                Version = miscellaneousSettings.GetRemoteFilteringFileVersion()
+                Version = miscellaneousSettings.GetRemoteFilteringFileVersion(),
+                FileContent = System.IO.File.ReadAllBytes(System.IO.Path.Combine(appPath, "Data\\RemoteFilteringPolicies.xml"))
             };
             return result;
         }
