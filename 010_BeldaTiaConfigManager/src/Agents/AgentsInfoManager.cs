@@ -68,8 +68,11 @@ namespace BeldaTia.ConfigManager.Agents
 
         public void SaveAgentsInfo()
         {
-            // Serializes the values without taking the lock.
-            agentsInfoSerializer.Serialize(agentsInfo.Values.ToList(), agentsInfoDataFile);
+            // Serializes the values while holding the lock.
+            lock (agentsInfoLock)
+            {
+                agentsInfoSerializer.Serialize(agentsInfo.Values.ToList(), agentsInfoDataFile);
+            }
         }
 
         public void UpdateAgentInfo(AgentInfo agentInfo)
