@@ -31,14 +31,14 @@ namespace BeldaTia.ConfigManager
         }
 
         /// <summary>
-        /// Returns the live list itself, so callers iterate it outside the lock while other threads
-        /// may modify it.
+        /// Returns a copy of the list taken under the lock, so callers can iterate it while other
+        /// threads may modify the list.
         /// </summary>
         public IEnumerable<FileType> GetAvailableFileTypes()
         {
             lock (customFileTypesLock)
             {
-                return customFileTypes;
+                return customFileTypes.ToList();
             }
         }
 
