@@ -212,6 +212,10 @@ namespace BeldaTia.ConfigManager
 
         private static void ChangeExistingRulesPriorities(IEnumerable<Guid> rulesIds, List<Rule> rulesToApply, GeneralRulesSettings<Rule> rulesSettings)
         {
+            if (rulesIds.Any(id => rulesSettings.GetRuleById(id) == null))
+            {
+                throw new RulesOutOfDateException();
+            }
             // The ids are enumerated again for every index; the caller's order becomes the new
             // priority order.
             for (int i = 0; i < rulesIds.Count(); i++)
