@@ -504,7 +504,12 @@ namespace BeldaTia.ConfigManager
 
             // The cache is replaced only after a successful commit, so a failed save leaves the
             // previous cached settings in place.
-            anonymizationSettings = settings;
+            anonymizationSettings = new AnonimizationSettings
+            {
+                Enabled = settings.Enabled,
+                FirstPassword = "<DummyPassword>",
+                SecondPassword = "<DummyPassword>"
+            };
 
             return true;
         }
