@@ -199,7 +199,7 @@ namespace BeldaTia.ConfigManager
             DisplayWarning = false;
             DomainsExceptedFromHTTPSInspection = new List<string>();
             UserIPsExceptedFromHTTPSInspection = new List<string>();
-            SslProtocolForRemoteServers = SslProtocols.Default;
+            SslProtocolForRemoteServers = SslProtocols.Default | SslProtocols.Tls11 | SslProtocols.Tls12;
 
             //cache
             CacheWhiteList = new List<string>();
