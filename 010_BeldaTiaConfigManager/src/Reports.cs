@@ -252,8 +252,8 @@ namespace BeldaTia.ConfigManager
                     reportEntries.Add(re);
                     BeldaTia.Common.Serializer.SerializeObjectDataContract(reportEntries, (reportFoundInDefaults) ? FilePathDefaultReports : FilePathCustomReports);
 
-                    // Uses the default data folder, not currentPath, unlike AddReport.
-                    ReportSettings settings = new ReportSettings();
+                    // Uses currentPath, like AddReport.
+                    ReportSettings settings = new ReportSettings(currentPath);
                     if (!settings.SaveReportData(reportData))
                     {
                         Log.Trace.TraceEvent(TraceEventType.Error, 0, "Unable to save report settings!");
@@ -344,7 +344,7 @@ namespace BeldaTia.ConfigManager
                     reportEntries.Remove(report);
                     BeldaTia.Common.Serializer.SerializeObjectDataContract(reportEntries, (reportFoundInDefaults) ? FilePathDefaultReports : FilePathCustomReports);
 
-                    ReportSettings settings = new ReportSettings();
+                    ReportSettings settings = new ReportSettings(currentPath);
                     if (!settings.RemoveReportData(report.reportId))
                     {
                         Log.Trace.TraceEvent(TraceEventType.Error, 0,
@@ -378,7 +378,7 @@ namespace BeldaTia.ConfigManager
                     report.IsFavorite = favorite;
                     BeldaTia.Common.Serializer.SerializeObjectDataContract(reportEntries, (reportFoundInDefaults) ? FilePathDefaultReports : FilePathCustomReports);
 
-                    ReportSettings settings = new ReportSettings();
+                    ReportSettings settings = new ReportSettings(currentPath);
                     ReportData data = settings.GetReportData(reportId);
 
                     if (data == null)
@@ -401,7 +401,7 @@ namespace BeldaTia.ConfigManager
 
         public ReportData GetReportData(string reportId)
         {
-            ReportSettings settings = new ReportSettings();
+            ReportSettings settings = new ReportSettings(currentPath);
             return settings.GetReportData(reportId);
         }
 
@@ -552,7 +552,7 @@ namespace BeldaTia.ConfigManager
                 List<ReportEntry> invalidOldReportEntriesDefault = reportEntries.Where(entry => entry.reportId == initialReportIDs.SingleOrDefault(reportid => reportid == entry.reportId)).ToList<ReportEntry>();
                 if (invalidOldReportEntriesDefault != null && invalidOldReportEntriesDefault.Count() > 0)
                 {
-                    List<ReportEntry> defaultReporEntries = GetReportEntriesFromFile(FilePathDefaultReports, true).Where(entry => entry.reportId != initialReportIDs.SingleOrDefault(reportid => reportid == entry.reportId)).ToList<ReportEntry>();
+                    List<ReportEntry> defaultReporEntries = GetReportEntriesFromFile(FilePathDefaultReports, true).Where(entry => !invalidOldReportEntriesDefault.Any(moved => moved.reportId == entry.reportId)).ToList<ReportEntry>();
                     defaultReporEntries.AddRange(invalidOldReportEntriesDefault);
                     lock (syncObj)
                     {
