@@ -91,14 +91,17 @@ namespace BeldaTia.ConfigManager
         {
             try
             {
-                var reportHistory = this.ReportsHistoryList.SingleOrDefault(rh => rh.ReportId == reportId);
-                if (reportHistory == null)
+                lock (this.syncObject)
                 {
-                    this.AddNewReportHistory(reportId, historyItem);
-                }
-                else
-                {
-                    this.AddNewHistoryItem(reportHistory, historyItem);
+                    var reportHistory = this.ReportsHistoryList.SingleOrDefault(rh => rh.ReportId == reportId);
+                    if (reportHistory == null)
+                    {
+                        this.AddNewReportHistory(reportId, historyItem);
+                    }
+                    else
+                    {
+                        this.AddNewHistoryItem(reportHistory, historyItem);
+                    }
                 }
             }
             catch (Exception ex)
