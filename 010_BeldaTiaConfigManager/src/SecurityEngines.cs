@@ -46,7 +46,7 @@ namespace BeldaTia.ConfigManager
                         this.settings.IsBitDefenderEnabled = newState;
                         break;
                     case EngineType.Kaspersky:
-                        // Assumes KasperskySettings and WebGradeSettings were present in the
+                        // Assumes KasperskySettings was present in the
                         // loaded settings; unlike online lookup, no null check is made here.
                         this.settings.KasperskySettings.IsKasperskyEnabled = newState;
                         break;
@@ -57,6 +57,7 @@ namespace BeldaTia.ConfigManager
                         this.settings.IsGaldeRelEnabled = newState;
                         break;
                     case EngineType.WebGrade:
+                        this.InitializeWebGradeSettingsIfNeeded();
                         this.settings.WebGradeSettings.IsWebGradeEnabled = newState;
                         break;
                     default:
@@ -86,7 +87,7 @@ namespace BeldaTia.ConfigManager
                     case EngineType.GaldeRel:
                         return this.settings.IsGaldeRelEnabled;
                     case EngineType.WebGrade:
-                        return this.settings.WebGradeSettings.IsWebGradeEnabled;
+                        return this.settings.WebGradeSettings != null && this.settings.WebGradeSettings.IsWebGradeEnabled;
                     case EngineType.Vipre:
                         // The settings hold no switch for Vipre, whose engine factory asks: it is off.
                         return false;
