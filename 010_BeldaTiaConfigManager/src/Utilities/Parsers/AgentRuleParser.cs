@@ -180,7 +180,7 @@ namespace BeldaTia.ConfigManager.Utilities.Parsers
             // Creates a filter with each type of category
             if (action == RemoteFilteringPolicyAction.Block)
                 basePolicy.Filter.RequestFilter.OrFilter.Add(new RequestFilter { Categories = ParseCategoryCondition(policy.EntityPolicyList, c => c.PolicyAction == action) });
-            else if (action == RemoteFilteringPolicyAction.Warn)
+            else if (action == RemoteFilteringPolicyAction.Warn || action == RemoteFilteringPolicyAction.Allow)
                 basePolicy.Filter.RequestFilter.OrFilter.Add(new RequestFilter { Categories = ParseCategoryCondition(policy.EntityPolicyList, c => c.PolicyAction == action) });
 
             // Defines the action that will be taken
