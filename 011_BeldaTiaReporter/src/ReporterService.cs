@@ -1410,6 +1410,7 @@ namespace BeldaTia.Reporter
 			switch (dalMethod)
 			{
 				case DALMethod.WebRequestsPerSecond:
+				case DALMethod.WebRequestsPerSecondNoSitesDuplicates:
 					// Build the per sec datatable by day - 1 day will generate 24x60x60 rows
 					// The idea is to build smaller requests because building requests for longer periods
 					// means the query runs faster if the timeframe is smaller (5-15 times smaller than for the complete requested one)
