@@ -146,9 +146,17 @@ namespace BeldaTia.SettingsImporterTool
             // per step up to the newest version, all in the same temp folder.
             while (previousVersion != upgradeCompleteVersion)
             {
-                // A failure inside a step is only logged, so the loop still advances and the later
-                // steps see whatever that step left in the temp folder.
-                UpgradeConfiguration(previousVersion, upgOptions, sourcePath, tempDestinationPath);
+                // A failure inside a step is logged and ends the run, so no later step works on
+                // whatever that step left in the temp folder.
+                try
+                {
+                    UpgradeConfiguration(previousVersion, upgOptions, sourcePath, tempDestinationPath);
+                }
+                catch (Exception)
+                {
+                    Directory.Delete(tempFolder, true);
+                    return false;
+                }
                 sourcePath = tempDestinationPath;
                 previousVersion = UpgraderFactory.GetNextVersion(previousVersion);
             }
@@ -224,7 +232,7 @@ namespace BeldaTia.SettingsImporterTool
         }
         
         /// <summary>
-        /// Errors are logged and swallowed so one failed step does not stop the run; an empty
+        /// Errors are logged and rethrown so one failed step stops the run; an empty
         /// destination means convert in place.
         /// </summary>
         private void UpgradeConfiguration(SettingsVersion previousVersion, UpgradeOptions options, string sourcePath, string destinationPath = "")
@@ -239,7 +247,7 @@ namespace BeldaTia.SettingsImporterTool
             catch (Exception ex)
             {
                 Logger.Write(string.Format("Error while trying to load source configurations. {0}\nStackTrace:\n{1}", ex.Message, ex.StackTrace));
-                return;
+                throw;
             }
 
             try
@@ -255,6 +263,7 @@ namespace BeldaTia.SettingsImporterTool
             catch (Exception ex)
             {
                 Logger.Write(string.Format("Error while trying to convert and save configurations. {0}\nStackTrace:\n{1}", ex.Message, ex.StackTrace));
+                throw;
             }
         }
 
