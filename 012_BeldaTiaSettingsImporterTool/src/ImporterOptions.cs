@@ -138,9 +138,9 @@ namespace BeldaTia.SettingsImporterTool
             }
             catch
             {
-                // An unparseable version yields 0 rather than failing the parse, so a typo in the
-                // version is not reported to the user.
-                version = 0;
+                // An unparseable version fails the parse, so a typo in the version is reported to
+                // the user.
+                throw;
             }
 
             return version;
