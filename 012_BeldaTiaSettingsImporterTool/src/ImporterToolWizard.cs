@@ -165,6 +165,7 @@ namespace BeldaTia.SettingsImporterTool
 				backgroundWorker.DoWork += new DoWorkEventHandler(worker_DoWork);
 				backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
 				backgroundWorker.RunWorkerAsync();
+				return;
 			}
 			else if (optionsChooser.IsCurrentPanelValid)
 			{
@@ -338,7 +339,7 @@ namespace BeldaTia.SettingsImporterTool
             List<ServiceController> services = ImporterHelper.GetDetectedWebMonitorServices();
             foreach (ServiceController service in services)
             {
-                restartStatusLbl.Text = $"Restarting {service.ServiceName} ...";
+                restartStatusLbl.Invoke((MethodInvoker)(() => restartStatusLbl.Text = $"Restarting {service.ServiceName} ..."));
                 ImporterHelper.RestartService(service.ServiceName, msToWait);
             }
         }
