@@ -27,14 +27,14 @@ namespace BeldaTia.FilterComm.ContractsConverter
 
         /// <summary>
         /// The alert counts as empty only when no notification-center alert is sent, there is no
-        /// breacher message, and there is an admin message or no admin emails.
+        /// breacher message, and there are no admin emails.
         /// </summary>
         private bool CheckIfEmpty(Common.Data.AlertAction alert)
         {
             var anyNotificationCenter = !alert.SendNotificationCenterAlert;
             var everyBreachSet = string.IsNullOrEmpty(alert.BreacherMessage);
-            // AdministratorsEmails must not be null, or Any throws.
-            var anyAlertsSet = !string.IsNullOrEmpty(alert.AdministratorMessage) || !alert.AdministratorsEmails.Any();
+            // AdministratorsEmails is null when no admin is notified.
+            var anyAlertsSet = alert.AdministratorsEmails == null || !alert.AdministratorsEmails.Any();
 
             return anyNotificationCenter && everyBreachSet && anyAlertsSet;
 
