@@ -14,7 +14,7 @@ namespace BeldaTia.FilterComm.ContractsConverter
 
         public ClientAddressCondition(string first, string last)
         {
-            this.first = ConvertIp(first);
+            this.first = string.IsNullOrEmpty(first) ? 0 : ConvertIp(first);
             // A missing last address is stored as 0, and 0 means no upper bound, so only
             // FirstAddress is sent.
             this.last = string.IsNullOrEmpty(last) ? 0 : ConvertIp(last);
