@@ -16,9 +16,10 @@ namespace BeldaTia.FilterComm.ContractsConverter
         public ReputationCondition(uint start, uint end)
         {
             // Start 0 is kept at 0 instead of wrapping below zero, so 0 itself falls outside the
-            // range. Values above 127 wrap when cast to sbyte.
+            // range. End 127 is likewise kept at 127, so 127 itself falls outside the range.
+            // Values above 127 wrap when cast to sbyte.
             rangeStart = (sbyte) (start > 0 ? start - 1 : start);
-            rangeEnd = (sbyte) (end + 1);
+            rangeEnd = (sbyte) (end == sbyte.MaxValue ? end : end + 1);
             IsEmpty = false;
         }
 
