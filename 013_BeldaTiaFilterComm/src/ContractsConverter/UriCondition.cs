@@ -86,10 +86,9 @@ namespace BeldaTia.FilterComm.ContractsConverter
         {
             var absoluteUrl = GetAbsoluteUrl(decodedUrl);
             Uri uri;
-            // RelativeOrAbsolute lets odd patterns through TryCreate. Host and LocalPath on a
-            // relative Uri then throw InvalidOperationException rather than the conversion
-            // exception.
-            var canCrack = Uri.TryCreate(absoluteUrl, UriKind.RelativeOrAbsolute, out uri);
+            // Only an absolute Uri is accepted, so an odd pattern fails with the conversion
+            // exception rather than later when Host or LocalPath is read.
+            var canCrack = Uri.TryCreate(absoluteUrl, UriKind.Absolute, out uri);
             ValidateCanCrack(canCrack, absoluteUrl);
             return uri;
         }
