@@ -120,7 +120,7 @@ namespace BeldaTia.MessageCollector
                         }
                     }
                 }
-                if (!workerThread.CancellationPending)
+                if (requests.Count > 0 || !workerThread.CancellationPending)
                 {
                     ProcessData(requests);
                     lastProcess = DateTime.Now;
