@@ -62,13 +62,14 @@ namespace BeldaTia.MessageCollector
             using (new ActivityTracerScope(Log.Trace, "Stopping message collector service"))
             {
                 MiddleManReader.Close();
-                dataQueue.Close();
 
                 if (workerThread.IsBusy)
                 {
                     workerThread.CancelAsync();
                     workerIsDone.WaitOne();
                 }
+
+                dataQueue.Close();
 
                 middleManReader = null;
             }
@@ -138,6 +139,9 @@ namespace BeldaTia.MessageCollector
                         Log.Trace.TraceEvent(TraceEventType.Error, 0, "Message collector thread thrown an exception: {0}", ex);
                     }
                 }
+
+                //save the requests still waiting in the batch before finishing
+                ProcessData();
 
                 workerIsDone.Set();
             }
