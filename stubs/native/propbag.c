@@ -1,6 +1,6 @@
 /* Stands in for the MiddleMan's propbag.dll: CreatePropertyHolder hands out a property holder,
- * a COM object (IUnknown and the IPropertyBag Write that BeldaTia.MessageCollector's
- * PropertyHolder calls) that keeps a copy of each property written to it, name and VARIANT
+ * a COM object (IUnknown and the IPropertyBag Read and Write, of which BeldaTia.MessageCollector's
+ * PropertyHolder calls Write) that keeps a copy of each property written to it, name and VARIANT
  * (strings as their own copy), until its last reference is released. */
 #include <stdint.h>
 #include <stdlib.h>
@@ -28,6 +28,7 @@ typedef struct {
     int32_t (*QueryInterface)(Holder *self, const void *iid, void **object);
     uint32_t (*AddRef)(Holder *self);
     uint32_t (*Release)(Holder *self);
+    int32_t (*Read)(Holder *self, const wchar16 *name, VARIANT *value, void *errorLog);
     int32_t (*Write)(Holder *self, const wchar16 *name, const VARIANT *value);
 } HolderVtbl;
 
@@ -78,6 +79,13 @@ static uint32_t Release(Holder *self)
     return 0;
 }
 
+/* Nothing reads through the holder: Read holds its place in the IPropertyBag table. */
+static int32_t Read(Holder *self, const wchar16 *name, VARIANT *value, void *errorLog)
+{
+    (void)self; (void)name; (void)value; (void)errorLog;
+    return 0x80004001; /* E_NOTIMPL */
+}
+
 /* A property written again replaces the earlier value. */
 static int32_t Write(Holder *self, const wchar16 *name, const VARIANT *value)
 {
@@ -100,7 +108,7 @@ static int32_t Write(Holder *self, const wchar16 *name, const VARIANT *value)
     return 0;
 }
 
-static const HolderVtbl holderVtbl = { QueryInterface, AddRef, Release, Write };
+static const HolderVtbl holderVtbl = { QueryInterface, AddRef, Release, Read, Write };
 
 uint32_t CreatePropertyHolder(Holder **holder)
 {

@@ -11,6 +11,11 @@ namespace LANDETRO.ML.MiddleMan
         // Here, we employ the use of VARIANT to "package" our custom data. 
         // Literally, it means variable type. That is, the items, or rather the values 
         // within it, can be changed from one to another. 
+        [PreserveSig]
+        int Read([In, MarshalAs(UnmanagedType.LPWStr)] String pszPropName,
+                             [Out, MarshalAs(UnmanagedType.Struct)] out Object pVar,
+                             [In] IntPtr pErrorLog);
+
         void Write([In, MarshalAs(UnmanagedType.LPWStr)] String pszPropName,
                              [In, MarshalAs(UnmanagedType.Struct)] ref Object pVar);
     }
