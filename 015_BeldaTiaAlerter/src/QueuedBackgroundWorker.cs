@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Threading;
 
 namespace BeldaTia.Alerter
@@ -83,18 +84,28 @@ namespace BeldaTia.Alerter
                     {
                         workItem = workerQueue.Dequeue();
                     }
+                    else
+                    {
+                        // Reset under the lock together with the empty check, so a Set that arrives
+                        // after it still leaves the event signalled and is not lost.
+                        workerResetEvent.Reset();
+                    }
                 }
 
                 if (workItem != null)
                 {
-                    // A throwing action ends the loop, and workerIsDone is then never set.
-                    workItem.Action.Invoke(workItem.StateObject);
+                    // A throwing action is traced and the loop goes on with the next item.
+                    try
+                    {
+                        workItem.Action.Invoke(workItem.StateObject);
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Trace.TraceEvent(TraceEventType.Error, 0, "Queued work item failed: {0}", ex);
+                    }
                 }
                 else
                 {
-                    // Reset before waiting, so a Set that arrives after the dequeue check still
-                    // leaves the event signalled and is not lost.
-                    workerResetEvent.Reset();
                     workerResetEvent.WaitOne();
                 }
             } while (!worker.CancellationPending);
