@@ -35,8 +35,9 @@ namespace BeldaTia.AutoUpdate
                 UpdateStatus updateStatus = this.AutoUpdateSettingsManager.GetAutoUpdateStatus(engineType);
                 if(updateStatus.DownloadCompleted)
                 {
-                    VersionInfoSettings.WriteVersionInfoToFile(new VersionInfo { Version = i }, Path.Combine(downloadParams.DownloadFolder, downloadParams.RevisionFilename));
                     database.Load(Path.Combine(downloadParams.DownloadFolder, diffFilename));
+                    database.Save(path);
+                    VersionInfoSettings.WriteVersionInfoToFile(new VersionInfo { Version = i }, Path.Combine(downloadParams.DownloadFolder, downloadParams.RevisionFilename));
                     DeleteUpdatePatches(Path.Combine(downloadParams.DownloadFolder, diffFilename));
                 }
                 else
