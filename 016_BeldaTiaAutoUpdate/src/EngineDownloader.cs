@@ -133,6 +133,11 @@ namespace BeldaTia.AutoUpdate
                         throw;
                     }
                 }
+                else
+                {
+                    this.DeleteUpdatePatches(Path.Combine(this.downloadParams.DownloadFolder, diffFilename));
+                    throw new Exception("Failed to apply the differential update");
+                }
             }
             this.DeleteUpdatePatches(Path.Combine(this.downloadParams.DownloadFolder, diffFilename));
 
