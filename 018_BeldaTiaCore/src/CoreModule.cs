@@ -56,6 +56,10 @@ namespace BeldaTia.Core
                     // Log any exceptions and re-throw
                     Log.Trace.TraceEvent(System.Diagnostics.TraceEventType.Warning, 0, "Failed to start the core service module {0}", e);
                     // Cleared so that a later Stop skips Close on a host that failed to start.
+                    if (service != null)
+                    {
+                        service.Close();
+                    }
                     service = null;
                     throw;
                 }
