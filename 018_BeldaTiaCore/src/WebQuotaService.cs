@@ -104,8 +104,15 @@ namespace BeldaTia.Core
             {
                 try
                 {
-                    // The count is queried with the filter as received, without de-anonymizing
-                    // UserName or NameFilter, unlike GetQuotaItems.
+                    // The filter is de-anonymized before counting, as in GetQuotaItems.
+                    if (!String.IsNullOrEmpty(columnFilter.UserName))
+                    {
+                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.UserName, true);
+                    }
+                    if (!String.IsNullOrEmpty(columnFilter.NameFilter))
+                    {
+                        columnFilter.NameFilter = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.NameFilter, true);
+                    }
                     int quotaItemsCount = WebQuota.GetQuotaItemsCount(columnFilter);
                     return quotaItemsCount;
                 }
@@ -174,7 +181,15 @@ namespace BeldaTia.Core
             {
                 try
                 {
-                    // As with GetQuotaItemsCount, the filter is not de-anonymized before counting.
+                    // As with GetQuotaItemsCount, the filter is de-anonymized before counting.
+                    if (!String.IsNullOrEmpty(columnFilter.UserName))
+                    {
+                        columnFilter.UserName = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.UserName, true);
+                    }
+                    if (!String.IsNullOrEmpty(columnFilter.NameFilter))
+                    {
+                        columnFilter.NameFilter = DataAnonymizer.DeAnonymizeEntity(EntityType.User, columnFilter.NameFilter, true);
+                    }
                     int quotaItemsCount = WebQuota.GetFilterItemsCount(columnFilter, groupByColumn);
                     return quotaItemsCount;
                 }
