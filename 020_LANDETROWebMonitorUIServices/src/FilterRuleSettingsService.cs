@@ -833,23 +833,35 @@ namespace LANDETRO.WebMonitor.UI.Services
 
         private bool GetWarningFlag(RuleBehavior ruleBehavior)
         {
-            // This makes a separate service call for every converted rule, and the client is never
-            // opened or closed explicitly. GetAllUnifiedPolicy therefore makes one call per rule.
-            var modalFlags = new GeneralSettingsServiceClient().GetInfoModalFlags();
-            switch (ruleBehavior)
+            // This makes a separate service call for every converted rule. GetAllUnifiedPolicy
+            // therefore makes one call per rule.
+            var client = new GeneralSettingsServiceClient();
+            try
             {
-                case RuleBehavior.Default:
-                    return modalFlags.ShowWarningForDefaultPolicy;
-                case RuleBehavior.AlwaysAllow:
-                    return modalFlags.ShowWarningForWhitelist;
-                case RuleBehavior.AlwaysBlock:
-                    return modalFlags.ShowWarningForBlacklist;
-                case RuleBehavior.Regular:
-                // Regular and TemporaryAllow both use the tutorial flag.
-                case RuleBehavior.TemporaryAllow:
-                    return modalFlags.ShowEditPolicyTutorial;
-                default:
-                    throw new ArgumentOutOfRangeException();
+                client.Open();
+                var modalFlags = client.GetInfoModalFlags();
+                client.Close();
+
+                switch (ruleBehavior)
+                {
+                    case RuleBehavior.Default:
+                        return modalFlags.ShowWarningForDefaultPolicy;
+                    case RuleBehavior.AlwaysAllow:
+                        return modalFlags.ShowWarningForWhitelist;
+                    case RuleBehavior.AlwaysBlock:
+                        return modalFlags.ShowWarningForBlacklist;
+                    case RuleBehavior.Regular:
+                    // Regular and TemporaryAllow both use the tutorial flag.
+                    case RuleBehavior.TemporaryAllow:
+                        return modalFlags.ShowEditPolicyTutorial;
+                    default:
+                        throw new ArgumentOutOfRangeException();
+                }
+            }
+            catch (Exception)
+            {
+                client.Abort();
+                throw;
             }
         }
 
@@ -934,7 +946,7 @@ namespace LANDETRO.WebMonitor.UI.Services
                 return
                     executableActions
                         .OfType<AlertAction>()
-                        .Where(action => action.HitsThreshold != 0)
+                        .Where(action => action.HitsThreshold != 0 && action.TimeInterval != HitsTimeInterval.Minute)
                         .Select(action => new HitsNotificationInfo
                         {
                             HitsCount = action.HitsThreshold,
@@ -960,8 +972,8 @@ namespace LANDETRO.WebMonitor.UI.Services
                 case HitsTimeInterval.Month:
                     return TimeIntervalType.Monthly;
                 default:
-                    // HitsTimeInterval.Minute is not mapped and falls through to this throw. It is
-                    // not a silent default the way it is in ToServiceTimeInterval.
+                    // Any value not mapped falls through to this throw. It is not a silent default
+                    // the way it is in ToServiceTimeInterval.
                     throw new ArgumentOutOfRangeException();
             }
         }
