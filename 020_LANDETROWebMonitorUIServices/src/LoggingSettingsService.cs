@@ -36,6 +36,9 @@ namespace LANDETRO.WebMonitor.UI.Services
                     DetailedRetentionDays = globalClient.GetDetailedDataRetention()
                 };
 
+                adminClient.Close();
+                globalClient.Close();
+
                 return result;
             }
             catch
@@ -72,6 +75,9 @@ namespace LANDETRO.WebMonitor.UI.Services
                 };
                 
                 adminClient.UpdateLoggingSettings(adminLoggingOptions);
+
+                adminClient.Close();
+                globalClient.Close();
             }
             catch
             {
