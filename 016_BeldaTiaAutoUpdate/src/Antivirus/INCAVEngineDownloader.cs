@@ -167,6 +167,11 @@ namespace BeldaTia.AutoUpdate.Antivirus
                         throw;
                     }
                 }
+                else
+                {
+                    this.DeleteUpdatePatches(Path.Combine(downloadParams.DownloadFolder, diffFilename));
+                    throw new Exception("Failed to apply the differential update");
+                }
             }
             this.DeleteUpdatePatches(Path.Combine(downloadParams.DownloadFolder, diffFilename));
         }
