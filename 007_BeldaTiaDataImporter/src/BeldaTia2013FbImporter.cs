@@ -219,11 +219,10 @@ namespace BeldaTia.DataImporter
             if (settings.StartDate.HasValue && settings.EndDate.HasValue)
             {
                 command.CommandText = string.Format("{0} {1}", select, selectWhere);
+                command.Parameters.Clear();
                 // The start is cut to midnight so the whole first day is included, while the end
                 // is used as given, with its time of day.
                 command.Parameters.AddWithValue("@StartDate", settings.StartDate.Value.Date);
-                // Parameters are added without clearing first, so each command object must be
-                // prepared only once.
                 command.Parameters.AddWithValue("@EndDate", settings.EndDate.Value);
             }
             else
