@@ -676,10 +676,11 @@ namespace BeldaTia.DataImporter
             Log.Trace.TraceEvent(TraceEventType.Information, 0, "SqlUpdaterWorker: GetDbVersion");
             // NotAvailable is returned when the query fails or DBVersion has no row.
             var version = BeldaTiaSchemaVersion.NotAvailable;
+            bool localConnection = connection == null;
 
             try
             {
-                if (connection == null)
+                if (localConnection)
                 {
                     connection = new SqlConnection(this.GetConnectionString(false));
                 }
@@ -713,9 +714,11 @@ namespace BeldaTia.DataImporter
             }
             finally
             {
-                // The connection is closed even when the caller passed in one that was already
-                // open, so callers must not expect it to stay usable.
-                connection.Close();
+                // Only a connection created here is closed; one passed in by the caller stays open.
+                if (localConnection)
+                {
+                    connection.Close();
+                }
             }
 
             return version;
