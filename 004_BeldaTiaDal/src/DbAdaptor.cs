@@ -2026,7 +2026,7 @@ namespace BeldaTia.Dal
         /// </returns>
         internal static string GetDetailedActivityLogTableName(DateTime date)
         {
-            string currentDate = date.ToString("yyyy-MM-dd");
+            string currentDate = date.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
             // Daily tables are named by date and quoted so the dashes are legal. For example, 2
             // March 2024 gives "ACTIVITYLOGS_2024-03-02".
             return string.Format("\"ACTIVITYLOGS_{0}\"", currentDate);

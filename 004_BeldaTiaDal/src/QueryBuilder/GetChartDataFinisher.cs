@@ -26,7 +26,7 @@ namespace BeldaTia.Dal.QueryBuilder
             // every row carries the same year and the query stays on one day's table.
             if (chartType == TimeScaleType.DETAILED)
             {
-                list.Add(new SelectedColumnHandler(filterWrapper.GetDataFilter().DateRange.Start.ToString("yyyy"), DbNames.ResultColumnYear, false));
+                list.Add(new SelectedColumnHandler(filterWrapper.GetDataFilter().DateRange.Start.ToString("yyyy", System.Globalization.CultureInfo.InvariantCulture), DbNames.ResultColumnYear, false));
             }
             else
             {

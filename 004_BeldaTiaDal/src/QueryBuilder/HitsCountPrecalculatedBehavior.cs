@@ -100,7 +100,7 @@ namespace BeldaTia.Dal.QueryBuilder
 
         private bool DoesDetailedDataTableExists(DataFilter filter)
         {
-            string day = filter.DateRange.Start.ToString("yyyy-MM-dd");
+            string day = filter.DateRange.Start.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
             // The quoted name keeps the mixed case and dashes of the day table name, for example
             // "ACTIVITYLOGS_2020-01-31".
             string tableName = string.Format("\"ACTIVITYLOGS_{0}\"", day);
