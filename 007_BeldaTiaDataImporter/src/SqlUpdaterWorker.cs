@@ -76,8 +76,8 @@ namespace BeldaTia.DataImporter
             else
             {
                 connStr.Append("Trusted_Connection=False;");
-                connStr.AppendFormat("User ID={0};", this.settings.DatabaseSettings.UserName);
-                connStr.AppendFormat("Password={0};", this.settings.DatabaseSettings.Password);
+                System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(connStr, "User ID", this.settings.DatabaseSettings.UserName);
+                System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(connStr, "Password", this.settings.DatabaseSettings.Password);
             }
 
             return connStr.ToString();
