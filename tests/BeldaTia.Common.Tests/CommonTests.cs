@@ -43,6 +43,7 @@ namespace BeldaTia.Common.Tests
         [InlineData("http://www.example.co.uk/path/page?q=1", "example.co.uk", "www.example.co.uk", "/path/page", "q=1")]
         [InlineData("news.bbc.com", "bbc.com", "news.bbc.com", "", "")]
         [InlineData("https://a.b.city.kawasaki.jp/", "city.kawasaki.jp", "a.b.city.kawasaki.jp", "", "")]
+        [InlineData("/a/b?q=1", "N/A", "N/A", "/a/b", "q=1")]
         public void UrlParserSplitsUrlsOnThePublicSuffixes(string url, string domain, string site, string path, string query)
         {
             var parser = new UrlParser(url);
@@ -65,6 +66,9 @@ namespace BeldaTia.Common.Tests
 
             Assert.True(IPRange.TryParse("10.0.0.1 - 10.0.0.3", out range));
             Assert.Equal(new List<string> { "10.0.0.1", "10.0.0.2", "10.0.0.3" }, range.IPRangeToIPList());
+            // A range across a byte boundary lists every address in it.
+            Assert.True(IPRange.TryParse("10.0.0.250 - 10.0.1.5", out range));
+            Assert.Equal(12, range.IPRangeToIPList().Count);
             Assert.False(IPRange.TryParse("10.0.0.1", out range));
             Assert.False(IPRange.TryParse("10.0.0.1-x", out range));
         }

@@ -247,6 +247,9 @@ namespace BeldaTia.MessageCollector.Tests
             Thread.Sleep(4100);
             Assert.Equal(0, f.LiveData.GetMonitoredUsers());
             Assert.Empty(f.LiveData.GetTopUsersByBandwidth().TopEntities);
+
+            // the requests short of a batch are saved when the collector stops
+            Assert.Equal(2, f.DataLayer.GetHitsCount(f.Today("frank")));
         }
     }
 }

@@ -80,6 +80,17 @@ namespace BeldaTia.Scheduler.Tests
         }
 
         [Fact]
+        public void AWeeklyTriggerThatJustRanRunsAgainAfterItsIntervalOfWeeks()
+        {
+            // Today and Sunday, the first day of the week, every two weeks: the next run is the
+            // Sunday that starts the week two weeks on.
+            DateTime runAt = DateTime.Now.AddSeconds(-1);
+            int id = scheduler.AddTask(new WeeklyTrigger { RunAt = runAt, WeeksInterval = 2, DaysOfWeek = Today() | DaysOfTheWeek.Sunday }, (taskId, state) => { });
+
+            Assert.Equal(runAt.Date.AddDays(14 - (int)runAt.DayOfWeek).Add(runAt.TimeOfDay), scheduler.GetNextUpdateRunAt(id));
+        }
+
+        [Fact]
         public void ATaskIsDisabledAfterThreeFailuresInARow()
         {
             int calls = 0;

@@ -145,11 +145,13 @@ namespace LANDETRO.WebMonitor.UI.Services.Tests
             Assert.Equal(3, nuggets.InfectedFiles);
             Assert.Equal("EICAR-Test-File", nuggets.TopVirus);
 
-            // Its lists of users and categories, sorted by name and by the breached count.
+            // Its lists of users, categories and policies, sorted by name and by the breached count.
             var users = new Filter { Type = FilterType.Users, DateRange = LastWeek.DateRange, PageInfo = LastWeek.PageInfo, SortColumn = SortColumn.SecurityPageName, SortOrder = SortOrder.Ascending };
             Assert.Equal(new[] { "erin 2", "gina 1" }, provider.GetSecurityStatistics(users).Select(s => s.Name + " " + s.Infected));
             var categories = new Filter { Type = FilterType.Categories, DateRange = LastWeek.DateRange, PageInfo = LastWeek.PageInfo, SortColumn = SortColumn.SecurityPageBreached, SortOrder = SortOrder.Descending };
             Assert.Equal(new[] { "Computer and Internet Info 2", "Uncategorized 1" }, provider.GetSecurityStatistics(categories).Select(s => s.Name + " " + s.Breached));
+            var policies = new Filter { Type = FilterType.Policies, DateRange = LastWeek.DateRange, PageInfo = LastWeek.PageInfo, SortColumn = SortColumn.SecurityPageName, SortOrder = SortOrder.Ascending };
+            Assert.Equal(new[] { "Antivirus 3" }, provider.GetSecurityStatistics(policies).Select(s => s.Name + " " + s.Breached));
         }
 
         [Fact]
