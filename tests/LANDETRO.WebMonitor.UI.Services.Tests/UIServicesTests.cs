@@ -91,6 +91,13 @@ namespace LANDETRO.WebMonitor.UI.Services.Tests
             var policies = new FilterRuleSettingsService().GetAllUnifiedPolicy().ToList();
             Assert.NotEmpty(policies);
             Assert.All(policies, p => Assert.True(p.ShowEditWarningModal));
+
+            // A policy that mails the administrators, with no hits setting, is read back.
+            var service = new FilterRuleSettingsService();
+            var policy = new UnifiedPolicySettings { ID = Guid.NewGuid(), Name = "Mail the administrators", Action = FilterAction.Allow };
+            policy.AdminNotificationInfo = new AdminNotificationInfo { Emails = new[] { "admin@example.com" }, Message = "Blocked" };
+            service.AddOrUpdateUnifiedPolicy(policy);
+            Assert.Equal(new[] { "admin@example.com" }, service.GetUnifiedPolicy(policy.ID).AdminNotificationInfo.Emails);
         }
 
         private static bool WaitFor(Func<bool> condition)
