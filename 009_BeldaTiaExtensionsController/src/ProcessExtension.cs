@@ -48,7 +48,7 @@ namespace BeldaTia.ExtensionsController
 		DateTime lastUpdate;
 
 
-		public ProcessExtension(EngineType type, ExtensionFileInfo1 info, ExtensionVersion versioning, bool isEnabled)
+		public ProcessExtension(EngineType type, ExtensionFileInfo info, ExtensionVersion versioning, bool isEnabled)
 		{
 			this.isEnabled = isEnabled;
 			this.type = type;

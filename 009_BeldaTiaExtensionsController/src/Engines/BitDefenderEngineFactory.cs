@@ -49,7 +49,7 @@ namespace BeldaTia.ExtensionsController.Engines
             // and the controller address differ.
             ProcessExtension instance = new ProcessExtension(
                                                             Type,
-                                                            new ExtensionFileInfo1(
+                                                            new ExtensionFileInfo(
                                                                 instancePath,
                                                                 Settings.Default.BitDefenderFirstInstaceControllerAddress,
                                                                 Settings.Default.BitDefender,
@@ -67,7 +67,7 @@ namespace BeldaTia.ExtensionsController.Engines
             string instancePath = Path.Combine(applicationPath, Settings.Default.BitDefenderSecondInstanceSubfolder);
             ProcessExtension instance = new ProcessExtension(
                                                             Type,
-                                                            new ExtensionFileInfo1(
+                                                            new ExtensionFileInfo(
                                                                                 instancePath,
                                                                                 Settings.Default.BitDefenderSecondInstaceControllerAddress,
                                                                                 Settings.Default.BitDefender,

@@ -40,7 +40,7 @@ namespace BeldaTia.ExtensionsController.Engines
 		public Extension GetFirstInstance()
 		{
 			string firstInstancePath = Path.Combine(applicationPath, Properties.Settings.Default.KasperskyFirstInstanceSubfolder);
-			ProcessExtension extension = new ProcessExtension(EngineType.Kaspersky, new ExtensionFileInfo1(firstInstancePath,
+			ProcessExtension extension = new ProcessExtension(EngineType.Kaspersky, new ExtensionFileInfo(firstInstancePath,
 				Properties.Settings.Default.KasperskyFirstInstanceControllerAddress,
 				Properties.Settings.Default.Kaspersky,
 				Properties.Settings.Default.KasperskyFile),
@@ -55,7 +55,7 @@ namespace BeldaTia.ExtensionsController.Engines
 		public Extension GetSecondInstance()
 		{
 			string secondInstancePath = Path.Combine(applicationPath, Properties.Settings.Default.KasperskySecondInstanceSubfolder);
-			ProcessExtension extension = new ProcessExtension(EngineType.Kaspersky, new ExtensionFileInfo1(secondInstancePath,
+			ProcessExtension extension = new ProcessExtension(EngineType.Kaspersky, new ExtensionFileInfo(secondInstancePath,
 				Properties.Settings.Default.KasperskySecondInstanceControllerAddress,
 				Properties.Settings.Default.Kaspersky,
 				Properties.Settings.Default.KasperskyFile),

@@ -40,7 +40,7 @@ namespace BeldaTia.ExtensionsController.Engines
         {
             string extensionDirectory = Path.Combine(this.applicationPath, Settings.Default.VipreFirstInstanceSubfolder);
             ProcessExtension result = new ProcessExtension(EngineType.Vipre,
-                new ExtensionFileInfo1(extensionDirectory, Settings.Default.VipreFirstInstanceControllerAddress,
+                new ExtensionFileInfo(extensionDirectory, Settings.Default.VipreFirstInstanceControllerAddress,
                     Settings.Default.Vipre, Settings.Default.VipreFile),
                 new ExtensionFileVersion(extensionDirectory, Settings.Default.VipreVersionFile),
                 this.isEnabled);
@@ -56,7 +56,7 @@ namespace BeldaTia.ExtensionsController.Engines
             // and version file are the same settings.
             string extensionDirectory = Path.Combine(this.applicationPath, Settings.Default.VipreSecondInstanceSubfolder);
             ProcessExtension result = new ProcessExtension(EngineType.Vipre,
-                new ExtensionFileInfo1(extensionDirectory, Settings.Default.VipreSecondInstanceControllerAddress,
+                new ExtensionFileInfo(extensionDirectory, Settings.Default.VipreSecondInstanceControllerAddress,
                     Settings.Default.Vipre, Settings.Default.VipreFile),
                 new ExtensionFileVersion(extensionDirectory, Settings.Default.VipreVersionFile),
                 this.isEnabled);

@@ -61,7 +61,7 @@ namespace BeldaTia.ExtensionsController.Engines
             // The two copies differ only by subfolder and controller address. The executable name
             // and version file are the same for both.
             return new WebGradeProcessExtension(
-                new ExtensionFileInfo1(instanceLocation,
+                new ExtensionFileInfo(instanceLocation,
                     Properties.Settings.Default.WebGradeFirstInstanceControllerAddress, 
                     Properties.Settings.Default.WebGrade, 
                     Properties.Settings.Default.WebGradeFile),
@@ -72,7 +72,7 @@ namespace BeldaTia.ExtensionsController.Engines
         {
             string instanceLocation = Path.Combine(applicationPath, Properties.Settings.Default.WebGradeSecondInstanceSubfolder);
             return new WebGradeProcessExtension(
-                new ExtensionFileInfo1(instanceLocation, 
+                new ExtensionFileInfo(instanceLocation, 
                     Properties.Settings.Default.WebGradeSecondInstanceControllerAddress, 
                     Properties.Settings.Default.WebGrade, 
                     Properties.Settings.Default.WebGradeFile),

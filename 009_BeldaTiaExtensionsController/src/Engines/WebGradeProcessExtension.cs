@@ -24,7 +24,7 @@ namespace BeldaTia.ExtensionsController.Engines
         ExtensionProcessInfo processInfo;
         SecurityEnginesStateHolder securityEnginesSettings;
 
-        public WebGradeProcessExtension(ExtensionFileInfo1 extensionInfo, ExtensionVersion versioning, SecurityEnginesStateHolder securityEnginesSettings)
+        public WebGradeProcessExtension(ExtensionFileInfo extensionInfo, ExtensionVersion versioning, SecurityEnginesStateHolder securityEnginesSettings)
         {
             this.versioning = versioning;
             processInfo = new ExtensionProcessInfo(extensionInfo);

@@ -3,7 +3,7 @@ using System.IO;
 
 namespace BeldaTia.ExtensionsController
 {
-    public class ExtensionFileInfo1 : IExtensionInformation
+    public class ExtensionFileInfo : IExtensionInformation
     {
         string path;
         string channelId;
@@ -37,7 +37,7 @@ namespace BeldaTia.ExtensionsController
         /// currentInstancePath is reduced to its parent directory, so a trailing separator changes
         /// which folder is used.
         /// </summary>
-        public ExtensionFileInfo1(string currentInstancePath, string channelId, string extensionName, string executableName)
+        public ExtensionFileInfo(string currentInstancePath, string channelId, string extensionName, string executableName)
         {
             this.path = Path.GetDirectoryName(currentInstancePath);
             this.channelId = channelId;
