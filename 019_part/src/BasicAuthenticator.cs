@@ -16,7 +16,7 @@ public class BasicAuthenticator : IDisposable
     // Clearing the field after closing makes repeated UnInit or Dispose calls do nothing.
     if (IntPtr.Zero != (IntPtr) pVoid)
     {
-      Module1.CloseHandle(pVoid);
+      NativeMethods.CloseHandle(pVoid);
       hToken = null;
     }
   }

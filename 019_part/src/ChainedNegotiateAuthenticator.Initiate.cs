@@ -29,19 +29,19 @@ public partial class ChainedNegotiateAuthenticator
         identity.Flags = 2U;
         // With a token, the credentials are those of its user, taken while impersonating it.
         if (hImpersonationToken != null)
-          Module1.ImpersonateLoggedOnUser(hImpersonationToken);
+          NativeMethods.ImpersonateLoggedOnUser(hImpersonationToken);
         // 2 is SECPKG_CRED_OUTBOUND.
-        status = Module1.AcquireCredentialsHandleW((string) null, "Negotiate", 2U, null,
+        status = NativeMethods.AcquireCredentialsHandleW((string) null, "Negotiate", 2U, null,
           hImpersonationToken != null ? null : &identity, null, null, phCreds, &expiry);
         if (hImpersonationToken != null)
-          Module1.RevertToSelf();
+          NativeMethods.RevertToSelf();
       }
       if (status != 0)
         return status;
       // The context handle lives in an 8-byte block like the credentials handle; UnInit frees it.
-      void* pv = Module1.LocalAlloc(64U, 8U);
+      void* pv = NativeMethods.LocalAlloc(64U, 8U);
       if (pv != null)
-        Interlocked.Increment(ref Module1.g_allocationCounter);
+        Interlocked.Increment(ref NativeMethods.g_allocationCounter);
       pContextHandle = (_SecHandle*) pv;
     }
     _SecBuffer inBuffer;
@@ -65,7 +65,7 @@ public partial class ChainedNegotiateAuthenticator
       outDesc.cBuffers = 1U;
       outDesc.pBuffers = &outBuffer;
       // 16 is SECURITY_NATIVE_DREP. The first call has no context yet and no input.
-      status = Module1.InitializeSecurityContextW(phCreds,
+      status = NativeMethods.InitializeSecurityContextW(phCreds,
         state == ChainedAuthenticationState.cauthsNotInitialized ? null : pContextHandle, (string) null,
         0U, 0U, 16U, tokenBytes == null ? null : &inDesc, 0U, pContextHandle, &outDesc, &attributes,
         &expiry);

@@ -28,9 +28,9 @@ public partial class ChainedNegotiateAuthenticator : NegotiateAuthenticator
       hImpersonationToken = null;
       // A zeroed 8-byte block holds the credentials handle. The counter rises only if the
       // allocation succeeded.
-      void* pv = Module1.LocalAlloc(64U, 8U);
+      void* pv = NativeMethods.LocalAlloc(64U, 8U);
       if (pv != null)
-        Interlocked.Increment(ref Module1.g_allocationCounter);
+        Interlocked.Increment(ref NativeMethods.g_allocationCounter);
       phCreds = (_SecHandle*) pv;
       oSucceeded = true;
     }
@@ -49,9 +49,9 @@ public partial class ChainedNegotiateAuthenticator : NegotiateAuthenticator
     {
       state = ChainedAuthenticationState.cauthsNotInitialized;
       hImpersonationToken = p_hImpersonationToken;
-      void* pv = Module1.LocalAlloc(64U, 8U);
+      void* pv = NativeMethods.LocalAlloc(64U, 8U);
       if (pv != null)
-        Interlocked.Increment(ref Module1.g_allocationCounter);
+        Interlocked.Increment(ref NativeMethods.g_allocationCounter);
       phCreds = (_SecHandle*) pv;
       oSucceeded = true;
     }
@@ -104,12 +104,12 @@ public partial class ChainedNegotiateAuthenticator : NegotiateAuthenticator
     if (pCreds == null)
       return;
     // The SSPI handle is freed before the memory block that holds it.
-    Module1.FreeCredentialsHandle(pCreds);
+    NativeMethods.FreeCredentialsHandle(pCreds);
     void* v = phCreds;
     if (v == null)
       return;
-    Module1.LocalFree(v);
-    Interlocked.Decrement(ref Module1.g_allocationCounter);
+    NativeMethods.LocalFree(v);
+    Interlocked.Decrement(ref NativeMethods.g_allocationCounter);
     phCreds = null;
   }
 

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 /// The module-level part of the library (C++/CLI's &lt;Module&gt;): the count of blocks taken
 /// with LocalAlloc and not yet freed, and the native calls the authenticators make.
 /// </summary>
-internal static class Module1
+internal static class NativeMethods
 {
   public static int g_allocationCounter;
 

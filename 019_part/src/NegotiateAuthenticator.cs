@@ -34,28 +34,28 @@ public class NegotiateAuthenticator : MarshalByRefObject, IDisposable
     if (IntPtr.Zero != (IntPtr) pContext)
     {
       // The SSPI context is deleted before the memory that holds its handle is freed.
-      Module1.DeleteSecurityContext(pContext);
+      NativeMethods.DeleteSecurityContext(pContext);
       v1 = pContextHandle;
       if (null != v1)
       {
-        Module1.LocalFree(v1);
+        NativeMethods.LocalFree(v1);
         // Each LocalFree is paired with a decrement so g_allocationCounter stays equal to the
         // outstanding LocalAlloc blocks.
-        Interlocked.Decrement(ref Module1.g_allocationCounter);
+        Interlocked.Decrement(ref NativeMethods.g_allocationCounter);
       }
       pContextHandle = null;
     }
     byte* pData = pDataBuffer;
     if (IntPtr.Zero != (IntPtr) pData)
     {
-      Module1.LocalFree((void*) pData);
-      Interlocked.Decrement(ref Module1.g_allocationCounter);
+      NativeMethods.LocalFree((void*) pData);
+      Interlocked.Decrement(ref NativeMethods.g_allocationCounter);
       pDataBuffer = null;
     }
     void* pHandle = hToken;
     if (IntPtr.Zero != (IntPtr) pHandle)
     {
-      Module1.CloseHandle(pHandle);
+      NativeMethods.CloseHandle(pHandle);
       hToken = null;
     }
   }
@@ -71,20 +71,20 @@ public class NegotiateAuthenticator : MarshalByRefObject, IDisposable
     {
       // Flag 64 is LMEM_ZEROINIT, so the new block starts zero-filled. On failure the old buffer
       // stays in place.
-      void* pv = Module1.LocalAlloc(64U, (uint) newDataSize);
+      void* pv = NativeMethods.LocalAlloc(64U, (uint) newDataSize);
       if (pv == null)
         return false;
-      Interlocked.Increment(ref Module1.g_allocationCounter);
+      Interlocked.Increment(ref NativeMethods.g_allocationCounter);
       byte* pOldDataBuffer = pDataBuffer;
       if (IntPtr.Zero != (IntPtr) pOldDataBuffer)
       {
         // Existing bytes carry over. Growing from 3000 to 4000 bytes copies the first 3000.
-        Module1.memcpy_s(pv, (uint) newDataSize, (void*) pOldDataBuffer, (uint) nBufferSize);
+        NativeMethods.memcpy_s(pv, (uint) newDataSize, (void*) pOldDataBuffer, (uint) nBufferSize);
         void* v = pDataBuffer;
         if (null != v)
         {
-          Module1.LocalFree(v);
-          Interlocked.Decrement(ref Module1.g_allocationCounter);
+          NativeMethods.LocalFree(v);
+          Interlocked.Decrement(ref NativeMethods.g_allocationCounter);
         }
       }
       nBufferSize = newDataSize;
