@@ -58,9 +58,9 @@ namespace BeldaTia.Dal
                 }
             }
 
-            TEnum vale;
-            Enum.TryParse<TEnum>(param.ToString(), out vale);
-            return vale;
+            TEnum value;
+            Enum.TryParse<TEnum>(param.ToString(), out value);
+            return value;
         }
         /// <summary>
         /// Same fallback to the first argument as GetEnumData. The unboxing cast throws

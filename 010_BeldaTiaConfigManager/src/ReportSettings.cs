@@ -27,10 +27,10 @@ namespace BeldaTia.ConfigManager
         {
             get
             {
-                GeneralSettings gettings = new GeneralSettings();
+                GeneralSettings generalSettings = new GeneralSettings();
                 if ((currentPath == null) || (currentPath == ""))
                 {
-                    return Path.Combine(gettings.GetApplicationInfo().ApplicationPath, "Data");
+                    return Path.Combine(generalSettings.GetApplicationInfo().ApplicationPath, "Data");
                 }
                 return currentPath;
             }

@@ -59,12 +59,12 @@ namespace BeldaTia.ConfigManager
         {
             get
             {
-                GeneralSettings gettings = new GeneralSettings();
+                GeneralSettings generalSettings = new GeneralSettings();
                 if ((currentPath != null) && (currentPath != ""))
                 {
                     return Path.Combine(currentPath, "Reports.xml");
                 }
-                return Path.Combine(gettings.GetApplicationInfo().ApplicationPath, "Data", "Reports.xml");
+                return Path.Combine(generalSettings.GetApplicationInfo().ApplicationPath, "Data", "Reports.xml");
             }
         }
 
@@ -72,12 +72,12 @@ namespace BeldaTia.ConfigManager
         {
             get
             {
-                GeneralSettings gettings = new GeneralSettings();
+                GeneralSettings generalSettings = new GeneralSettings();
                 if ((currentPath != null) && (currentPath != ""))
                 {
                     return Path.Combine(currentPath, "ReportsDefault.xml");
                 }
-                return Path.Combine(gettings.GetApplicationInfo().ApplicationPath, "Data", "ReportsDefault.xml");
+                return Path.Combine(generalSettings.GetApplicationInfo().ApplicationPath, "Data", "ReportsDefault.xml");
             }
         }
 

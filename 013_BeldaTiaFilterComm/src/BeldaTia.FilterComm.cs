@@ -441,16 +441,16 @@ namespace BeldaTia.FilterComm
                 // Because this is an iterator, the search runs only when the result is enumerated,
                 // and it runs again on every enumeration. No filter status check is made first.
                 List<WBUsersResponse> ret = new WebBrowsingSearch().FindWBPolicy(policyName, username);
-                foreach (WBUsersResponse fifc in ret)
+                foreach (WBUsersResponse response in ret)
                 {
                     // Only entries whose status is exactly "OK", compared case-sensitively, are
                     // returned.
-                    if (String.Compare(fifc.szStatus, "OK", StringComparison.CurrentCulture) == 0)
+                    if (String.Compare(response.szStatus, "OK", StringComparison.CurrentCulture) == 0)
                     {
-                        yield return new WebBrowsingTresholdData() { Threshold = fifc.imThreshold, 
-                                                                     CurrentThreshold = fifc.imCurrentCount, 
-                                                                     PolicyName = fifc.ruleName.value, 
-                                                                     Username = fifc.userName.value };
+                        yield return new WebBrowsingTresholdData() { Threshold = response.imThreshold, 
+                                                                     CurrentThreshold = response.imCurrentCount, 
+                                                                     PolicyName = response.ruleName.value, 
+                                                                     Username = response.userName.value };
                     }
                 }
             }

@@ -11,8 +11,8 @@ namespace BeldaTia.Common.Utils
             using (var fs = new FileStream(filePath, FileMode.Create))
             using (var writer = new GZipStream(fs, CompressionMode.Compress))
             {
-                var dcs1 = new DataContractSerializer(typeof(T));
-                dcs1.WriteObject(writer, objectToSerialize);
+                var serializer = new DataContractSerializer(typeof(T));
+                serializer.WriteObject(writer, objectToSerialize);
             }
         }
 
@@ -21,8 +21,8 @@ namespace BeldaTia.Common.Utils
             using (var fs = new FileStream(filePath, FileMode.Open))
             using (var reader = new GZipStream(fs, CompressionMode.Decompress))
             {
-                var dcs3 = new DataContractSerializer(typeof(T));
-                return dcs3.ReadObject(reader) as T;
+                var serializer = new DataContractSerializer(typeof(T));
+                return serializer.ReadObject(reader) as T;
             }
         }
     }
