@@ -68,8 +68,7 @@ namespace BeldaTia.ExtensionsController
                 fileStream = File.Open(versionFile, FileMode.Open);
                 reader = new StreamReader(fileStream);
                 string versionValue = GetVersionValueFromFile(reader);
-                ulong version = ConvertVersionString(versionValue);
-                return version;
+                return ConvertVersionString(versionValue);
             }
             finally
             {

@@ -499,7 +499,7 @@ namespace BeldaTia.ConfigManager
             }
             finally
             {
-                if (cuh != null) ((IDisposable)cuh).Dispose();
+                if (cuh != null) cuh.Dispose();
             }
 
             // The cache is replaced only after a successful commit, so a failed save leaves the

@@ -268,10 +268,10 @@ namespace BeldaTia.Alerter
         {
             Log.Trace.TraceEvent(TraceEventType.Verbose, 0, "Comparing bandwidth data: {0}, alert data: {1}", data, alert);
 
-            if ((alert.BytesTotal != null && alert.BytesTotal * 1024d <= (data.BytesIn + data.BytesOut)) ||
-                (alert.BytesDownloaded != null && alert.BytesUploaded != null && alert.BytesDownloaded * 1024d <= data.BytesIn && alert.BytesUploaded * 1024d <= data.BytesOut) ||
-                (alert.BytesDownloaded != null && alert.BytesDownloaded * 1024d <= data.BytesIn) ||
-                (alert.BytesUploaded != null && alert.BytesUploaded * 1024d <= data.BytesOut))
+            if ((alert.BytesTotal != null && alert.BytesTotal * Constants.Kb <= (data.BytesIn + data.BytesOut)) ||
+                (alert.BytesDownloaded != null && alert.BytesUploaded != null && alert.BytesDownloaded * Constants.Kb <= data.BytesIn && alert.BytesUploaded * Constants.Kb <= data.BytesOut) ||
+                (alert.BytesDownloaded != null && alert.BytesDownloaded * Constants.Kb <= data.BytesIn) ||
+                (alert.BytesUploaded != null && alert.BytesUploaded * Constants.Kb <= data.BytesOut))
             {
                 return true;
             }

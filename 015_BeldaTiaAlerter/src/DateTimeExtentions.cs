@@ -27,7 +27,7 @@ namespace BeldaTia.Alerter
         {
             // Returns the start of the following week, seven days after StartOfWeek, not the last
             // day of this week.
-            return dt.StartOfWeek().AddDays(7);
+            return dt.StartOfWeek().AddDays(Constants.DaysInWeek);
         }
     }
 }

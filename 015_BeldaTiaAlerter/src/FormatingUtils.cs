@@ -180,7 +180,7 @@ namespace BeldaTia.Alerter
         {
             var result = string.Empty;
 
-            double kb = sizeInBytes ? 1024 * 1024 : 1024;
+            double kb = sizeInBytes ? Constants.Kb * Constants.Kb : Constants.Kb;
             var mb = Constants.Kb * kb;
             // A null size fails all three comparisons, so the result is an empty string.
             if (size < kb)
