@@ -547,8 +547,8 @@ namespace BeldaTia.Dal
 
             CompleteSorting(callDataFilter, tableInfo, callSortInfo, select, callEntityType);
 
-            //if sorting is not by name complete also additional sorting as a workaround
-            //for #913 [Firebird] Entity lists not sorted approperiatly 
+            //if sorting is not by name complete also additional sorting, as Firebird otherwise
+            //leaves entity lists not sorted approperiatly 
             if (callSortInfo.SortColumn != SortColumns.Name)
             {
                 // A secondary sort on the name makes the order of equal values stable.
