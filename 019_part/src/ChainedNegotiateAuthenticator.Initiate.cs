@@ -11,7 +11,7 @@ public partial class ChainedNegotiateAuthenticator
   /// </summary>
   protected unsafe int InitiateSecurityToken(byte[] tokenBytes, out string infoToSendToClient)
   {
-    infoToSendToClient = (string) null;
+    infoToSendToClient = null;
     long expiry;
     int status;
     if (pContextHandle == null)
@@ -31,7 +31,7 @@ public partial class ChainedNegotiateAuthenticator
         if (hImpersonationToken != null)
           NativeMethods.ImpersonateLoggedOnUser(hImpersonationToken);
         // 2 is SECPKG_CRED_OUTBOUND.
-        status = NativeMethods.AcquireCredentialsHandleW((string) null, "Negotiate", 2U, null,
+        status = NativeMethods.AcquireCredentialsHandleW(null, "Negotiate", 2U, null,
           hImpersonationToken != null ? null : &identity, null, null, phCreds, &expiry);
         if (hImpersonationToken != null)
           NativeMethods.RevertToSelf();
@@ -66,7 +66,7 @@ public partial class ChainedNegotiateAuthenticator
       outDesc.pBuffers = &outBuffer;
       // 16 is SECURITY_NATIVE_DREP. The first call has no context yet and no input.
       status = NativeMethods.InitializeSecurityContextW(phCreds,
-        state == ChainedAuthenticationState.cauthsNotInitialized ? null : pContextHandle, (string) null,
+        state == ChainedAuthenticationState.cauthsNotInitialized ? null : pContextHandle, null,
         0U, 0U, 16U, tokenBytes == null ? null : &inDesc, 0U, pContextHandle, &outDesc, &attributes,
         &expiry);
     }

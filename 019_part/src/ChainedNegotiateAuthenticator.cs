@@ -65,8 +65,8 @@ public partial class ChainedNegotiateAuthenticator : NegotiateAuthenticator
   public int ProcessToken(string inputContext, out string infoToSendToClient)
   {
     int result = 0;
-    Exception exception = (Exception) null;
-    byte[] tokenBytes = (byte[]) null;
+    Exception exception = null;
+    byte[] tokenBytes = null;
     try
     {
       // Null or empty input means no client token. Invalid Base64 throws, and the exception is
@@ -79,7 +79,7 @@ public partial class ChainedNegotiateAuthenticator : NegotiateAuthenticator
         // no reply.
         if (state != ChainedAuthenticationState.cauthsNotInitialized)
         {
-          infoToSendToClient = (string) null;
+          infoToSendToClient = null;
           return -1;
         }
         return this.InitiateSecurityToken(tokenBytes, out infoToSendToClient);
@@ -94,7 +94,7 @@ public partial class ChainedNegotiateAuthenticator : NegotiateAuthenticator
     }
     if (exception != null)
       throw exception;
-    infoToSendToClient = (string) null;
+    infoToSendToClient = null;
     return result;
   }
 

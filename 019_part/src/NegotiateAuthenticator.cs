@@ -48,7 +48,7 @@ public class NegotiateAuthenticator : MarshalByRefObject, IDisposable
     byte* pData = pDataBuffer;
     if (IntPtr.Zero != (IntPtr) pData)
     {
-      NativeMethods.LocalFree((void*) pData);
+      NativeMethods.LocalFree(pData);
       Interlocked.Decrement(ref NativeMethods.g_allocationCounter);
       pDataBuffer = null;
     }
@@ -79,7 +79,7 @@ public class NegotiateAuthenticator : MarshalByRefObject, IDisposable
       if (IntPtr.Zero != (IntPtr) pOldDataBuffer)
       {
         // Existing bytes carry over. Growing from 3000 to 4000 bytes copies the first 3000.
-        NativeMethods.memcpy_s(pv, (uint) newDataSize, (void*) pOldDataBuffer, (uint) nBufferSize);
+        NativeMethods.memcpy_s(pv, (uint) newDataSize, pOldDataBuffer, (uint) nBufferSize);
         void* v = pDataBuffer;
         if (null != v)
         {
@@ -93,7 +93,7 @@ public class NegotiateAuthenticator : MarshalByRefObject, IDisposable
     }
     finally
     {
-      ((IDisposable) p).Dispose();
+      p.Dispose();
     }
   }
 
