@@ -280,7 +280,7 @@ namespace BeldaTia.Dal
                             // weekStart is the day offset of the first Sunday after January 1,
                             // from 1 to 7. A value of 7 means January 1 is itself a Sunday.
                             var weekStart = 7 - (int)result.DayOfWeek;
-                            var numWeeks = weekStart < (int)DayOfWeek.Thursday ? -1 : -2; // if first week of the year is the actual first week or not
+                            var numWeeks = weekStart < (int)DayOfWeek.Wednesday ? -1 : -2; // if first week of the year is the actual first week or not
                             // For example, 2015 starts on a Thursday, so weekStart is 3 and the
                             // offset is -2. Week 2 then gives 3 + 0 * 7 = 3 days, which is Sunday
                             // January 4.

@@ -237,6 +237,11 @@ namespace BeldaTia.Dal.Tests
             var month = this.dataLayer.GetChartData(Metric.BlockedHits, this.Today, TimeScaleType.Month).Single();
             Assert.Equal(new DateTime(this.fixture.Today.Year, this.fixture.Today.Month, 1), month.Key);
             Assert.Equal(3, month.Value);
+
+            // 2032 starts on a Thursday: the week of Tuesday 6 January (its week 2) begins on Sunday 4 January.
+            DateTime tuesday = new DateTime(2032, 1, 6);
+            Assert.True(this.dataLayer.AddRequestMessages(new[] { DatabaseFixture.Allowed(tuesday.AddHours(8), 1, "alice", "www.news.com", "news.com", "News and Media") }));
+            Assert.Equal(new DateTime(2032, 1, 4), this.dataLayer.GetChartData(Metric.Hits, this.fixture.Day(tuesday), TimeScaleType.Week).Single().Key);
         }
 
         [Fact]
