@@ -31,6 +31,7 @@ namespace BeldaTia.FilterComm.Tests
         [Import] public IFilterRulesSettings Rules { get; set; }
         [Import] public IFilterComm FilterComm { get; set; }
         [Import] public IGeneralSettings Settings { get; set; }
+        [Import] public RulesNotifier Notifier { get; set; }
 
         public string EngineFolder { get; private set; }
 
@@ -258,6 +259,25 @@ namespace BeldaTia.FilterComm.Tests
             f.Rules.AddOrUpdateLicenseExcepted(new BeldaTia.Common.Data.SourceFilter[] { new IPAddressFilter { AddressOrRange = "192.0.2.0/24" } });
 
             Assert.StartsWith("license excepted users", f.Calls().Last(c => c.Key == "SetRules").Value.Split(new[] { "rules=" }, StringSplitOptions.None)[1]);
+        }
+
+        [Fact]
+        public void ARoutingRuleReachesTheFilterWithItsDestinationPort()
+        {
+            string file = Path.Combine(f.Settings.GetApplicationPath(), "Data", "GoogleRoutingRules.xml");
+            string saved = File.ReadAllText(file);
+            File.WriteAllText(file, "<ArrayOfRoutingRule xmlns=\"http://www.landetro.com/WebMonitor/Services/\"><RoutingRule><RuleInfo><Id>3f2504e0-4f89-11d3-9a0c-0305e82c3301</Id><Name>safe search</Name><IsEnabled>true</IsEnabled></RuleInfo><Destination />"
+                + "<RouteDestination><Host>safe.example.com</Host><Port>40443</Port></RouteDestination></RoutingRule></ArrayOfRoutingRule>");
+            try
+            {
+                f.Notifier.SetEnabledStateForRouting(true);
+                Assert.EndsWith("rules=safe search -> safe.example.com:40443", f.Calls().Last(c => c.Key == "SetRoutingRules").Value);
+            }
+            finally
+            {
+                File.WriteAllText(file, saved);
+                f.Notifier.SetEnabledStateForRouting(false);
+            }
         }
 
         [Fact]

@@ -11,10 +11,7 @@ namespace BeldaTia.Common.Data
         [DataMember(Order = 1)]
         public string Host { get; set; }
 
-        /// <summary>
-        /// A short port holds values only up to 32767.
-        /// </summary>
         [DataMember(Order = 2)]
-        public short Port { get; set; }
+        public int Port { get; set; }
     }
 }
