@@ -55,9 +55,9 @@ namespace BeldaTia.Core
             {
                 try
                 {
-                    // The policy name and user name are passed through unchanged here, whereas the
-                    // reset path de-anonymizes the user name first.
-                    return FilterComm.GetWebBrowsingPoliciesTresholdData(policyName, username);
+                    // The console works with anonymized user names, so the name is mapped back to
+                    // the real one before the filter is asked, as for the reset.
+                    return FilterComm.GetWebBrowsingPoliciesTresholdData(policyName, DataAnonymizer.DeAnonymizeEntity(EntityType.User, username, true));
                 }
                 catch (Exception exc)
                 {

@@ -357,6 +357,21 @@ namespace BeldaTia.Core.Tests
             Assert.Equal("gina", item.UserName);
             Assert.Equal(ThresholdType.Bandwidth, item.ThresholdType);
             Assert.Equal(policy.DownloadingFilter.Value, item.Threshold);
+
+            // With anonymization on, the console names gina by her pseudonym, and her own quota is read.
+            var anonymization = new AnonimizationSettings { Enabled = true, FirstPassword = "<DummyPassword>", SecondPassword = "<DummyPassword>" };
+            Assert.True(Call<IGeneralSettingsService, bool>("GeneralSettings", s => s.SetAnonimizationSettings(anonymization)));
+            try
+            {
+                string pseudonym = items().Single(q => q.PolicyName == policy.Name).UserName;
+                Assert.NotEqual("gina", pseudonym);
+                Assert.Equal("gina", Call<IWebBrowsingService, IEnumerable<WebBrowsingTresholdData>>("WebBrowsing", s => s.GetWebBrowsingData(policy.Name, pseudonym)).Single().Username);
+            }
+            finally
+            {
+                anonymization.Enabled = false;
+                Call<IGeneralSettingsService, bool>("GeneralSettings", s => s.SetAnonimizationSettings(anonymization));
+            }
         }
 
         [Fact]
