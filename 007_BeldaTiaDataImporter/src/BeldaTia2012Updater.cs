@@ -132,9 +132,10 @@ namespace BeldaTia.DataImporter
                         UpgradeToBeldaTia2013(updaterWorker);
                     }
 
-                    // Not reached after an exception. The catch block has already set
-                    // DataInUnavailable through SetLastError.
-                    status = DataImporterStatusType.Finished;
+                    // Not reached after an exception, whose catch block sets ErrorOccured through
+                    // SetLastError. A first step that found no database has set ErrorOccured, which
+                    // stays.
+                    status = status == DataImporterStatusType.ErrorOccured ? status : DataImporterStatusType.Finished;
                 }
                 catch (Exception exception)
                 {
@@ -160,7 +161,7 @@ namespace BeldaTia.DataImporter
         /// <summary>
         /// Runs the BeldaTia2012 upgrade script task by task, converts the activity tables in the
         /// requested range, and marks the database as SR1. A missing database leaves the schema
-        /// unchanged and sets DataInUnavailable, which makes the later steps skip their work.
+        /// unchanged and sets ErrorOccured, which makes the later steps skip their work.
         /// </summary>
         private void UpgradeToBeldaTia2012SR1(DbUpdaterBase updaterWorker)
         {
