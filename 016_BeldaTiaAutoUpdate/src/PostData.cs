@@ -20,7 +20,7 @@ namespace BeldaTia.AutoUpdate
 
         public override string ToString()
         {
-            string resource = string.Format("license={0}&path={1}&email={2};&prodcode={3}&prodver={4}&build={5}&InstallID={6}&hashData={7}",
+            string resource = string.Format("license={0}&path={1}&email={2}&prodcode={3}&prodver={4}&build={5}&InstallID={6}&hashData={7}",
                                         LicenseKey, Path, EmailAddress, ProductCode, Version, BuildNumber, InstallID, HashData);
 
             return resource;
