@@ -209,13 +209,15 @@ namespace BeldaTia.AccessControl
 				userSecurityIdentifier.GetBinaryForm(buffSid, 0);
 
 				Trustee trustee = new Trustee();
-				// The trustee points at buffSid, so the SID bytes must stay alive until the
+				// The trustee points at buffSid, so the SID bytes stay pinned until the
 				// effective-rights call has returned.
+				GCHandle pinnedSid = GCHandle.Alloc(buffSid, GCHandleType.Pinned);
 				BuildTrusteeWithSid(ref trustee, buffSid);
 				int access = 0;
 				// The return code is not checked; if the call fails and leaves access at 0, the
 				// rule counts as not matched.
 				GetEffectiveRightsFromAcl(buffDacl, ref trustee, ref access);
+				pinnedSid.Free();
 
 				// The DACL holds only allow entries granting mask 1, so an effective right of
 				// exactly 1 means the user's SID, or a group the user belongs to, is named by a
