@@ -46,7 +46,7 @@ namespace BeldaTia.Dal.QueryBuilder
         {
             Select innerSelect = selectCalculator.ComputeSelect(command);
             context.GetSelectedColumns(innerSelect);
-            // Unlike the base, no context constraints are added to the inner select here.
+            context.AddConstraintsToSelect(innerSelect);
             Select select = null;
             ITableSelector selectedTableSelector = new ResultTableSelector();
             innerSelect.PrepareCommand(command);
