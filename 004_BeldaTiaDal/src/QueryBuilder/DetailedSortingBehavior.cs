@@ -26,7 +26,7 @@ namespace BeldaTia.Dal.QueryBuilder
         {
             var columnSelectorForEntityType = new DetailedColumnSelectorForEntityType(tableSelector, true, false);
             var entityTypeTableSelectorFactory = new EntityTypeTableSelectorFactory();
-            var categoriesEntityTableSelector = entityTypeTableSelectorFactory.GetTableSelectorForEntityType(EntityType.Category);
+            var policiesEntityTableSelector = entityTypeTableSelectorFactory.GetTableSelectorForEntityType(EntityType.Policy);
             sortableColumnsDictionary.Add(SortColumns.UserName, new SelectedColumnHandler(tableSelector.GetTableIdColumnName(), false));
             sortableColumnsDictionary.Add(SortColumns.Domain, columnSelectorForEntityType.GetColumnDataForKey(EntityType.Site));
             sortableColumnsDictionary.Add(SortColumns.StartTime, new SelectedColumnHandler(tableSelector.GetDateColumnName(), false));
@@ -40,7 +40,7 @@ namespace BeldaTia.Dal.QueryBuilder
             // Sorting by policy depends on a left join, so rows with no matching policy row stay
             // in the result.
             sortableColumnsDictionary.Add(SortColumns.Policy, new SelectedColumnHandlerLeftJoinDependency(
-                DbNames.ColumnPoliciesPolicytype, tableSelector.GetPolicyIdColumnName(), categoriesEntityTableSelector.TableName, categoriesEntityTableSelector.IdColumnName, false));
+                DbNames.ColumnPoliciesPolicytype, tableSelector.GetPolicyIdColumnName(), policiesEntityTableSelector.TableName, policiesEntityTableSelector.IdColumnName, false));
             sortableColumnsDictionary.Add(SortColumns.SpecificUserName, columnSelectorForEntityType.GetColumnDataForKey(EntityType.SpecificUser));
         }
         
