@@ -131,7 +131,8 @@ namespace BeldaTia.MessageCollector.Tests
                 f.Give(new[] { "carol|192.0.2.12|http://monitor.isa/probe|1|1", "carol|192.0.2.12|http://1.1.1.1/|1|1",
                                "bob|192.0.2.11|http://games.example.com/play|100|50|text/html||No games" }
                        .Concat(Enumerable.Repeat("alice|192.0.2.10|http://www.google.com/search?q=x|5000|300|text/html", 999)).ToArray());
-                CollectorFixture.WaitFor(() => f.Rows("bob").Any());
+                // all of them, though a slow read may save them in more than one batch
+                CollectorFixture.WaitFor(() => f.Rows("bob").Any() && f.DataLayer.GetHitsCount(f.Today("alice")) == 999);
             }
             finally
             {
@@ -164,15 +165,13 @@ namespace BeldaTia.MessageCollector.Tests
                 f.Give(new[] { "gina|192.0.2.30|http://downloads.example.com/a.exe|3000|10|application/octet-stream||Security|" + viruses[0] + "|Kaspersky",
                                "gina|192.0.2.30|http://downloads.example.com/b.exe|4000|10|application/octet-stream||Security|" + viruses[1] }
                        .Concat(Enumerable.Repeat("gina|192.0.2.30|http://www.bing.com/|800|80|text/html", 1000 - viruses.Length)).ToArray());
-                CollectorFixture.WaitFor(() => f.Rows("gina").Any());
+                CollectorFixture.WaitFor(() => f.DataLayer.GetHitsCount(f.Today("gina")) == 1000);
             }
             finally
             {
                 collector.Stop();
             }
 
-            // the whole batch, viruses and the rest
-            Assert.Equal(1000, f.DataLayer.GetHitsCount(f.Today("gina")));
             Assert.Equal(viruses.Length, f.DataLayer.CalculateSecurityCount(BasicPolicyType.ScanEngines, f.Today("gina")));
             var found = f.DataLayer.GetVirusStatistics(f.Today("gina"), new PageInfo { StartRecord = 0, RecordCount = 10 },
                 new SortInfo { SortColumn = SortColumns.VirusName, SortDirection = SortOrder.Ascending });
