@@ -477,7 +477,7 @@ namespace BeldaTia.Dal
 
         /// <summary>
         /// Surf time has no split, so the whole value goes into WebsitesOrMalicious and
-        /// ApplicationsOrInfected is 0. Unlike the other values, no user filter is applied.
+        /// ApplicationsOrInfected is 0.
         /// </summary>
         private WebInsigthsResult GetSurfTimeValue(WebInsightsType type, DateRange range, IList<long> userIds)
         {
@@ -485,6 +485,11 @@ namespace BeldaTia.Dal
             {
                 DataType = DataType.All,
                 DateRange = range,
+            };
+            filter.Include = new BasicDataFilter()
+            {
+                Action = ActionType.All,
+                UserIds = userIds
             };
             var metric = Metric.SurfTime;
             var result=new WebInsigthsResult();

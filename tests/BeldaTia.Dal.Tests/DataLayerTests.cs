@@ -327,6 +327,10 @@ namespace BeldaTia.Dal.Tests
                 var activity = this.dataLayer.GetUserSurfTimeActivity(this.Today, new PageInfo { StartRecord = 0, RecordCount = 20 },
                     new SortInfo { SortColumn = SortColumns.SurfTime, SortDirection = SortOrder.Descending }).ToList();
                 Assert.Contains(activity, a => a.UserName == "alice" && a.Domain == "news.com" && a.SurfTimeMinutes == 6);
+                // The web insights' surf time of the week, of all users and of alice alone.
+                var alice = new List<long> { this.dataLayer.GetEntityList(EntityType.User, new[] { "alice" }).Single().Id };
+                Assert.Equal(12, this.fixture.WebInsights.CalculateValueNugget(WebInsightsType.WeekView, WebInsightsMetric.SurfTime, null).Total);
+                Assert.Equal(9, this.fixture.WebInsights.CalculateValueNugget(WebInsightsType.WeekView, WebInsightsMetric.SurfTime, alice).Total);
 
                 // The retention job: a day older than the 365 days kept goes, today stays.
                 DateTime old = this.fixture.Today.AddDays(-400);
