@@ -4,6 +4,7 @@ using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using BeldaTia.Common;
 using BeldaTia.Common.Data;
@@ -161,6 +162,20 @@ namespace BeldaTia.Common.Tests
             Assert.StartsWith("Date,Time,Milliseconds,Thread Id", lines[0]);
             Assert.Contains(",\"Warning    \",7,", lines[1]);
             Assert.EndsWith("\"BeldaTia.Tests\",\"disk C: is full\"", lines[1]);
+
+            // A full log is rotated when its stream closes: only its own backups are counted, and
+            // a backup count that is no number keeps the default.
+            File.WriteAllText(Path.Combine(folder, "other.csv"), "");
+            foreach (string backups in new[] { "1", "x" })
+            {
+                var rolling = new RollingTextWritterTraceListener("rolled.csv");
+                rolling.Attributes["maxLogFileSize"] = "1";
+                rolling.Attributes["maxLogBackupFiles"] = backups;
+                rolling.WriteLine("full");
+                ((Stream)typeof(RollingTextWritterTraceListener).GetField("writer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rolling)).Close();
+            }
+            Assert.True(File.Exists(Path.Combine(folder, "other.csv")));
+            Assert.Equal(2, Directory.GetFiles(folder, "*-rolled.csv").Length);
         }
     }
 }

@@ -101,8 +101,8 @@ namespace BeldaTia.Common.Diagnostics
 
         #region Private Methods
         /// <summary>
-        /// Renames the current log with a timestamp prefix, keeps the newest maxBackupFiles csv
-        /// files in the folder and recreates an empty log with its header.
+        /// Renames the current log with a timestamp prefix, keeps the newest maxBackupFiles
+        /// backups of this log and recreates an empty log with its header.
         /// </summary>
         private void BackUp()
         {
@@ -123,13 +123,11 @@ namespace BeldaTia.Common.Diagnostics
                 // file only collide within the same 0.1 ms.
                 File.Move(path, nextName);
 
-                //get all the log files
-                string[] logfiles = Directory.GetFiles(dir, "*.csv", SearchOption.TopDirectoryOnly);
+                //get the backups of this log file
+                string[] logfiles = Directory.GetFiles(dir, "*-" + Path.GetFileName(path), SearchOption.TopDirectoryOnly);
                 //sort them descending
                 var logFilesList = new List<string>(logfiles);
                 var dateComparer = new DateComparer();
-                // All csv files in the folder are counted, including the live log if it exists,
-                // and not just this log's backups.
                 logFilesList.Sort(dateComparer);
                 //remove surplus
                 for (int i = this.maxBackupFiles; i < logFilesList.Count; i++)
@@ -406,9 +404,11 @@ namespace BeldaTia.Common.Diagnostics
                     maxLogFileSize = 10*1024*1024;
                     if (this.Attributes.ContainsKey("maxLogFileSize"))
                     {
-                        // If parsing fails, TryParse sets the value to 0, so the next read tries
-                        // again and falls back to the default.
-                        long.TryParse(Attributes["maxLogFileSize"], out maxLogFileSize);
+                        // A value that is no number keeps the default.
+                        if (!long.TryParse(Attributes["maxLogFileSize"], out maxLogFileSize))
+                        {
+                            maxLogFileSize = 10*1024*1024;
+                        }
                     }
                 }
                 return maxLogFileSize;
@@ -427,9 +427,11 @@ namespace BeldaTia.Common.Diagnostics
                     maxLogBackupFiles = 30;
                     if (this.Attributes.ContainsKey("maxLogBackupFiles"))
                     {
-                        // An unparsable or zero value leaves 0, so the next read resets to the
-                        // default of 30.
-                        int.TryParse(Attributes["maxLogBackupFiles"], out maxLogBackupFiles);
+                        // A value that is no number keeps the default.
+                        if (!int.TryParse(Attributes["maxLogBackupFiles"], out maxLogBackupFiles))
+                        {
+                            maxLogBackupFiles = 30;
+                        }
                     }
                 }
                 return maxLogBackupFiles;
