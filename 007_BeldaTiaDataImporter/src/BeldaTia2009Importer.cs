@@ -511,12 +511,11 @@ namespace BeldaTia.DataImporter
 
         private bool CheckFileDate(DateTime fileDate)
         {
-            // Files are filtered only when both dates are given or neither is. With only one bound
-            // set, no file passes. The comparison uses the whole DateTime, so a file date of
-            // midnight falls outside an end date whose time is later on the same day only if the
-            // start bound has a time part.
-            return (!settings.StartDate.HasValue && !settings.EndDate.HasValue)
-                || (settings.StartDate.HasValue && settings.EndDate.HasValue && fileDate >= settings.StartDate.Value && fileDate <= settings.EndDate.Value);
+            // Each bound that is given limits the files; with neither, every file passes. The
+            // comparison uses the whole DateTime, so a file date of midnight falls before a start
+            // bound that has a time part on the same day.
+            return (!settings.StartDate.HasValue || fileDate >= settings.StartDate.Value)
+                && (!settings.EndDate.HasValue || fileDate <= settings.EndDate.Value);
         }
     }
 }

@@ -195,6 +195,12 @@ namespace BeldaTia.DataImporter.Tests
             Assert.Equal(DataImporterStatusType.Finished, progress.Status);
             Assert.Equal(100, progress.Progress);
             Assert.Equal(3, RequestsOf(day));
+
+            // With only an end date, the files up to it are imported.
+            var untilThen = Job(DataImporterType.From2009, folder);
+            untilThen.EndDate = day;
+            Assert.Equal(DataImporterStatusType.Finished, Run(untilThen).Status);
+            Assert.Equal(6, RequestsOf(day));
         }
 
         [Theory]
