@@ -668,9 +668,13 @@ namespace BeldaTia.DataImporter
     {
       if (this.settings.StartDate.HasValue && this.settings.EndDate.HasValue)
       {
-        // Only the start date is placed into the condition. The end date is only checked to be
-        // present. The fixed en-US culture keeps the yyyy-MM-dd text free of local digits.
+        // The start date is placed into the condition, and the end date's table name is its
+        // @LastTable parameter. The fixed en-US culture keeps the yyyy-MM-dd text free of local digits.
         string whereDateText = Convert.ToDateTime(this.settings.StartDate).ToString("yyyy-MM-dd", CultureInfo.CreateSpecificCulture("en-US"));
+        DbParameter lastTable = command.CreateParameter();
+        lastTable.ParameterName = "@LastTable";
+        lastTable.Value = "ACTIVITYLOGS_" + Convert.ToDateTime(this.settings.EndDate).ToString("yyyy-MM-dd", CultureInfo.CreateSpecificCulture("en-US"));
+        command.Parameters.Add(lastTable);
         return select + string.Format(CultureInfo.InvariantCulture, this.SelectActivityLogsTableNamesQueryDateRangeCondition, whereDateText);
       }
       else

@@ -36,7 +36,7 @@ namespace BeldaTia.DataImporter
                                                                     AND RDB$RELATION_NAME LIKE 'ACTIVITYLOGS_%'";
         
         // beldatia 10.0
-        private const string selectActivityLogsTableNamesQueryDateRangeCondition = @" AND RDB$RELATION_NAME >= 'ACTIVITYLOGS_{0}'";
+        private const string selectActivityLogsTableNamesQueryDateRangeCondition = @" AND RDB$RELATION_NAME >= 'ACTIVITYLOGS_{0}' AND RDB$RELATION_NAME <= @LastTable";
         
         // beldatia 10.0
         private const string selectActivityLogsCountQuery = @"SELECT COUNT(0) FROM ""{0}"" a";

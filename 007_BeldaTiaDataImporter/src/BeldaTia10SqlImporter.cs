@@ -29,9 +29,9 @@ namespace BeldaTia.DataImporter
 
         /// <summary>
         /// This is appended to the table-names query. It compares names as text, so the {0} suffix
-        /// must sort in time order, and earlier tables are excluded.
+        /// must sort in time order; earlier tables, and those after @LastTable, are excluded.
         /// </summary>
-        private const string selectActivityLogsTableNamesQueryDateRangeCondition = " AND TABLE_NAME >= 'ACTIVITYLOGS_{0}'";
+        private const string selectActivityLogsTableNamesQueryDateRangeCondition = " AND TABLE_NAME >= 'ACTIVITYLOGS_{0}' AND TABLE_NAME <= @LastTable";
         
         /// <summary>
         /// {0} is inserted bare, without brackets, so the table name must be a valid unquoted

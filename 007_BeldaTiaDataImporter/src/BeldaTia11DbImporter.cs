@@ -495,13 +495,17 @@ namespace BeldaTia.DataImporter
         {
             string startDate = string.Empty;
 
-            // The date range condition is added only when both dates are set, and only the start
-            // date is put into it.
+            // The date range condition is added only when both dates are set: the start date is
+            // put into it, and the end date's table name is its @LastTable parameter.
             if (settings.StartDate != null && settings.EndDate != null)
             {
                 // A fixed culture and the yyyy-MM-dd pattern keep the SQL literal independent of
                 // the machine's locale.
                 startDate = Convert.ToDateTime(settings.StartDate).ToString("yyyy-MM-dd", CultureInfo.CreateSpecificCulture("en-US"));
+                DbParameter lastTable = command.CreateParameter();
+                lastTable.ParameterName = "@LastTable";
+                lastTable.Value = "ACTIVITYLOGS_" + Convert.ToDateTime(settings.EndDate).ToString("yyyy-MM-dd", CultureInfo.CreateSpecificCulture("en-US"));
+                command.Parameters.Add(lastTable);
                 var selectWhere = String.Format(SelectActivityLogsTableNamesQueryDateRangeCondition, startDate);
                 return select + selectWhere;
             }

@@ -45,9 +45,9 @@ namespace BeldaTia.DataImporter
                                                                     AND RDB$RELATION_NAME LIKE 'ACTIVITYLOGS_%'";
         /// <summary>
         /// Appended to the table-name query. The comparison is on text, so the value put into {0}
-        /// must sort the same way as the table name suffix. Only a lower bound is applied here.
+        /// must sort the same way as the table name suffix. @LastTable, the end day's table, is the upper bound.
         /// </summary>
-        private const string selectActivityLogsTableNamesQueryDateRangeCondition = @" AND RDB$RELATION_NAME >= 'ACTIVITYLOGS_{0}'";
+        private const string selectActivityLogsTableNamesQueryDateRangeCondition = @" AND RDB$RELATION_NAME >= 'ACTIVITYLOGS_{0}' AND RDB$RELATION_NAME <= @LastTable";
         /// <summary>
         /// {0} is a table name passed to String.Format. It is double-quoted so Firebird keeps the
         /// stored upper-case name exactly.

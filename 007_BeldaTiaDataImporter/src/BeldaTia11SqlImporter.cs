@@ -46,9 +46,9 @@ namespace BeldaTia.DataImporter
                                                                   TABLE_NAME like 'ActivityLogs_%'";
         /// <summary>
         /// The comparison is on text, so the value put into {0} must sort like the table name
-        /// suffix. It gives a lower bound only.
+        /// suffix. It gives the lower bound, and @LastTable the upper one.
         /// </summary>
-        private const string selectActivityLogsTableNamesQueryDateRangeCondition = @" AND TABLE_NAME >= 'ACTIVITYLOGS_{0}'";
+        private const string selectActivityLogsTableNamesQueryDateRangeCondition = @" AND TABLE_NAME >= 'ACTIVITYLOGS_{0}' AND TABLE_NAME <= @LastTable";
 
         /// <summary>
         /// {0} is a table name inserted by String.Format without brackets.

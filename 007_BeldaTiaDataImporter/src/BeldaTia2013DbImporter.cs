@@ -492,11 +492,16 @@ namespace BeldaTia.DataImporter
         private string PrepareActivityLogsTableNamesSelectCommand(DbCommand command, string select)
         {
             var selectCommand = string.Empty;
-            // The date-range condition applies only when both dates are set. Only the start date,
-            // formatted as yyyy-MM-dd, is passed to the condition.
+            // The date-range condition applies only when both dates are set. The start date,
+            // formatted as yyyy-MM-dd, is passed to the condition, and the end date's table name
+            // is its @LastTable parameter.
             if (settings.StartDate.HasValue && settings.EndDate.HasValue)
             {
                 var suffix = Convert.ToDateTime(settings.StartDate).ToString("yyyy-MM-dd");
+                DbParameter lastTable = command.CreateParameter();
+                lastTable.ParameterName = "@LastTable";
+                lastTable.Value = "ACTIVITYLOGS_" + Convert.ToDateTime(settings.EndDate).ToString("yyyy-MM-dd");
+                command.Parameters.Add(lastTable);
                 selectCommand = select + string.Format(SelectActivityLogsTableNamesQueryDateRangeCondition, suffix);
             }
             else

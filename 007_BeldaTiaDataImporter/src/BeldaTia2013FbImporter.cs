@@ -152,9 +152,9 @@ namespace BeldaTia.DataImporter
         /// <summary>
         /// Table names compare as text, so this works only because the date is written as
         /// year-month-day with fixed-width parts; appended to the table-name query, it keeps tables
-        /// on or after the start day.
+        /// from the start day to the end day's table, @LastTable.
         /// </summary>
-        private const string selectActivityLogsTableNamesQueryDateRangeCondition = @" AND RDB$RELATION_NAME >= 'ACTIVITYLOGS_{0}'"; //add activity logs date condition
+        private const string selectActivityLogsTableNamesQueryDateRangeCondition = @" AND RDB$RELATION_NAME >= 'ACTIVITYLOGS_{0}' AND RDB$RELATION_NAME <= @LastTable"; //add activity logs date condition
         /// <summary>
         /// The table name is quoted so that Firebird keeps its exact case; the {0} placeholder
         /// takes a name returned by the table-name query.

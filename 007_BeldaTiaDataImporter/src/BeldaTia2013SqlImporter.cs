@@ -139,7 +139,7 @@ namespace BeldaTia.DataImporter
         /// Text comparison against the upper-case prefix relies on the server collation for case,
         /// because the table-name query matches on 'ActivityLogs_%'.
         /// </summary>
-        private const string selectActivityLogsTableNamesQueryDateRangeCondition = @" AND TABLE_NAME >= 'ACTIVITYLOGS_{0}'"; //add activity logs date condition
+        private const string selectActivityLogsTableNamesQueryDateRangeCondition = @" AND TABLE_NAME >= 'ACTIVITYLOGS_{0}' AND TABLE_NAME <= @LastTable"; //add activity logs date condition
 
         /// <summary>
         /// The {0} table name is inserted unbracketed, unlike the request query, which wraps it in
