@@ -36,9 +36,7 @@ namespace BeldaTia.Dal.QueryBuilder
         public ConfigurableTableSelector(ITableSelector tableSelector)
         {
             columnsDictionary = new Dictionary<string, string>();
-            // Only the keyed columns are copied; the categories fall back to a single empty name
-            // and must be set through SetTableCategoriesIdColumnName.
-            categoriesColumnNameList = new List<string>() { string.Empty };
+            categoriesColumnNameList = new List<string>(tableSelector.GetTableCategoriesIdColumnNames());
 
             //Copy each key and value to the columns dictionary
             //so that the tableSelector is configurable
